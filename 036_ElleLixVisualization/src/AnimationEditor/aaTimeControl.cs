@@ -1,0 +1,141 @@
+using System.Windows.Forms;
+
+using ElleLix.Visualization.GraphicEditor;
+
+namespace ElleLix.Visualization.AnimationEditor
+{
+    /// <summary>
+    /// Time animation panel. The expression field sits above the splitter and the bottom host panel
+    /// below it.
+    /// </summary>
+    public class aaTimeControl : aaAnimationControl
+    {
+        private System.ComponentModel.IContainer components;
+
+        protected aaExpressionEdit m_expressionEdit;
+
+        protected System.Windows.Forms.Panel m_bottomHostPanel;
+        private GraphicEditor.ColorPicker.aaCustomBorderPanel m_borderLinePanel2;
+        private GraphicEditor.ColorPicker.aaCustomBorderPanel m_borderLinePanel1;
+        protected System.Windows.Forms.Label m_labelTime;
+        protected System.Windows.Forms.Label label1;
+        protected System.Windows.Forms.SplitContainer m_splitContainer;
+
+
+        public aaTimeControl()
+        {
+            this.InitializeComponent();
+            // This reads sizes loaded from resources, so it must run after InitializeComponent.
+            // Panel2 gets all the height that Panel1 and the splitter leave, e.g. 300 - 25 - 4 =
+            // 271, which pins the splitter. It is not recomputed on resize.
+            m_splitContainer.Panel2MinSize = m_splitContainer.Height - m_splitContainer.Panel1MinSize - m_splitContainer.SplitterWidth;
+
+            m_borderLinePanel1.PanelBorderStyle = GraphicEditor.ColorPicker.aaBorderStyle.HorizontalLine;
+            m_borderLinePanel1.BorderColor = GraphicEditor.ThemeColor.BorderColor;
+            m_borderLinePanel2.PanelBorderStyle = GraphicEditor.ColorPicker.aaBorderStyle.HorizontalLine;
+            m_borderLinePanel2.BorderColor = GraphicEditor.ThemeColor.BorderColor;
+        }
+
+        public override Control DefaultControl
+        {
+            get
+            {
+                return m_expressionEdit;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ElleLix.Visualization.AnimationEditor.aaTimeControl));
+            this.m_splitContainer = new System.Windows.Forms.SplitContainer();
+            this.m_borderLinePanel1 = new ElleLix.Visualization.GraphicEditor.ColorPicker.aaCustomBorderPanel();
+            this.m_expressionEdit = new ElleLix.Visualization.AnimationEditor.aaExpressionEdit();
+            this.m_labelTime = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.m_bottomHostPanel = new System.Windows.Forms.Panel();
+            this.m_borderLinePanel2 = new ElleLix.Visualization.GraphicEditor.ColorPicker.aaCustomBorderPanel();
+            this.m_splitContainer.Panel1.SuspendLayout();
+            this.m_splitContainer.Panel2.SuspendLayout();
+            this.m_splitContainer.SuspendLayout();
+            this.m_bottomHostPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // m_splitContainer
+            // 
+            resources.ApplyResources(this.m_splitContainer, "m_splitContainer");
+            this.m_splitContainer.Name = "m_splitContainer";
+            // 
+            // m_splitContainer.Panel1
+            // 
+            this.m_splitContainer.Panel1.Controls.Add(this.m_borderLinePanel1);
+            this.m_splitContainer.Panel1.Controls.Add(this.m_expressionEdit);
+            this.m_splitContainer.Panel1.Controls.Add(this.m_labelTime);
+            this.m_splitContainer.Panel1.Controls.Add(this.label1);
+            // 
+            // m_splitContainer.Panel2
+            // 
+            this.m_splitContainer.Panel2.Controls.Add(this.m_bottomHostPanel);
+            this.m_splitContainer.TabStop = false;
+            // 
+            // m_borderLinePanel1
+            // 
+            resources.ApplyResources(this.m_borderLinePanel1, "m_borderLinePanel1");
+            this.m_borderLinePanel1.GradientStopPosition = 0;
+            this.m_borderLinePanel1.Name = "m_borderLinePanel1";
+            // 
+            // m_expressionEdit
+            // 
+            resources.ApplyResources(this.m_expressionEdit, "m_expressionEdit");
+            this.m_expressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
+            this.m_expressionEdit.Expression = "";
+            this.m_expressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
+            this.m_expressionEdit.MinimumSize = new System.Drawing.Size(30, 24);
+            this.m_expressionEdit.Name = "m_expressionEdit";
+            // 
+            // m_labelTime
+            // 
+            resources.ApplyResources(this.m_labelTime, "m_labelTime");
+            this.m_labelTime.Name = "m_labelTime";
+            // 
+            // label1
+            // 
+            resources.ApplyResources(this.label1, "label1");
+            this.label1.Name = "label1";
+            // 
+            // m_bottomHostPanel
+            // 
+            this.m_bottomHostPanel.Controls.Add(this.m_borderLinePanel2);
+            resources.ApplyResources(this.m_bottomHostPanel, "m_bottomHostPanel");
+            this.m_bottomHostPanel.Name = "m_bottomHostPanel";
+            // 
+            // m_borderLinePanel2
+            // 
+            resources.ApplyResources(this.m_borderLinePanel2, "m_borderLinePanel2");
+            this.m_borderLinePanel2.GradientStopPosition = 0;
+            this.m_borderLinePanel2.Name = "m_borderLinePanel2";
+            // 
+            // aaTimeControl
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.Controls.Add(this.m_splitContainer);
+            this.Name = "aaTimeControl";
+            this.m_splitContainer.Panel1.ResumeLayout(false);
+            this.m_splitContainer.Panel1.PerformLayout();
+            this.m_splitContainer.Panel2.ResumeLayout(false);
+            this.m_splitContainer.ResumeLayout(false);
+            this.m_bottomHostPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+    }
+}

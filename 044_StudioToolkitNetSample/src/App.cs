@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace StudioToolkitNetSample
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace StudioScreen
+{
+    [Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("xsd", "4.6.1055.0")]
+    public enum AlignType
+    {
+        TopLeft,
+
+        TopCenter,
+
+        TopRight,
+
+        CenterLeft,
+
+        Center,
+
+        CenterRight,
+
+        BottomLeft,
+
+        BottomCenter,
+
+        BottomRight,
+    }
+}

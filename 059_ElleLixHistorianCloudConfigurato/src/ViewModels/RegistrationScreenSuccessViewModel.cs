@@ -1,0 +1,9 @@
+namespace ElleLix.Historian.CloudConfigurator.ViewModels
+{
+    /// <summary>
+    /// Class that handles the success screen.
+    /// </summary>
+    public class RegistrationScreenSuccessViewModel : BaseScreenViewModel
+    {
+    }
+}
