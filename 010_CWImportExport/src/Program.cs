@@ -23,7 +23,7 @@ namespace CWImportExport
                 return;
             }
 
-            var cwImportExport = new CWImportExport.CWImportExport(args[1], args[2]);
+            var cwImportExport = new global::CWImportExport.CWImportExport(args[1], args[2]);
             if (args[0] == "e")
             {
                 cwImportExport.ExportCWPackage(args);

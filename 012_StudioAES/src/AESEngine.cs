@@ -23,8 +23,9 @@ namespace StudioAES
         }
         public int Decrypt(Array cipherData, Array plainData)
         {
-            plainData = RijndaelSimple.Decrypt((byte[])cipherData, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return plainData.Length;
+            byte[] plain = RijndaelSimple.Decrypt((byte[])cipherData, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
+            Array.Copy(plain, plainData, plain.Length);
+            return plain.Length;
         }
         public string Encrypt(string plainText)
         {
@@ -33,8 +34,9 @@ namespace StudioAES
         }
         public int Encrypt(Array plainData, Array cipherData)
         {
-            cipherData = RijndaelSimple.Encrypt((byte[])plainData, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return cipherData.Length;
+            byte[] cipher = RijndaelSimple.Encrypt((byte[])plainData, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
+            Array.Copy(cipher, cipherData, cipher.Length);
+            return cipher.Length;
         }
 
         public string ReadFromEncryptedFile(string filePath)

@@ -22,8 +22,8 @@ namespace SetupTools
         /// Sets the log in the exe directory
         /// </summary>
         /// <param name="ex">Exception</param>
-        /// <param name="exe">exe name</param>
-        public ExceptionControl(Exception ex, string exe)
+        /// <param name="mCallFrom">exe name</param>
+        public ExceptionControl(Exception ex, string mCallFrom)
         {
             // The exception's fields are copied now, so later changes to the exception object do
             // not affect the log text.
@@ -31,7 +31,7 @@ namespace SetupTools
             _message = ex.Message;
             _source = ex.Source;
             _stackTrace = ex.StackTrace;
-            _exe = exe;
+            _exe = mCallFrom;
 
             _logMessage = new StringBuilder();
         }
