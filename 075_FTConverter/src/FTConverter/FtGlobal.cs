@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using driver;
 using alarm;
 
-using office;
 
 namespace FTConverter {
     public static class FtGlobal {

@@ -93,7 +93,7 @@ namespace FTConverter
                     // for it, then 2 and 3 for the others.
                     for (iCnt = 0, cnt = 0; iCnt < iObjCnt; iCnt++, cnt++)
                     {
-                        switch (group.objects[cnt].typeObject)
+                        switch (((ScreenFT.Base)group.objects[cnt]).typeObject)
                         {
                             case "Rectangle":
                                 ((SymbolType)ObjectsList).ObjectsList[iCnt] = new RectangleType();

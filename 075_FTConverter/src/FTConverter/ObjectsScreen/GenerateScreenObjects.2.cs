@@ -1,4 +1,3 @@
-using FTConverter.ScreenRSView;
 using System;
 using System.Drawing;
 

@@ -1,6 +1,4 @@
 using System;
-using FTConverter.ScreenFT;
-using FTConverter.SymbolFT;
 using System.Drawing;
 
 namespace FTConverter.ObjectsScreen

@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
-using FTConverter.Tags;
-using FTConverter.CSK;
 using System.Drawing;
-using FTConverter.ScreenFT;
-using FactoryTalkConverter.Library.ObjectsScreen;
 
 namespace FTConverter.ObjectsScreen
 {

@@ -1,5 +1,4 @@
 using System;
-using FTConverter.Enumerate;
 using System.Drawing.Text;
 using System.Drawing;
 using System.Security.Cryptography;
