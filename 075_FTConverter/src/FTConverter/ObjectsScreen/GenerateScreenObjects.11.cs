@@ -572,13 +572,13 @@ namespace FTConverter.ObjectsScreen
                                     // For LN, only a value in braces is treated as an expression
                                     // to convert. A bare value is inserted as a literal number.
                                     if (newItems[1].Contains("{") && newItems[1].Contains("}"))
-                                        caption += "{Format(\"%." + newItems[3] + "f\", " + ConvertExpression(newItems[1]) + ")}";
+                                        caption += "{Format(\"%." + newItems[3] + "f\"," + ConvertExpression(newItems[1]) + ")}";
                                     else
-                                        caption += "{Format(\"%." + newItems[3] + "f\", " + newItems[1] + ")}";
+                                        caption += "{Format(\"%." + newItems[3] + "f\"," + newItems[1] + ")}";
                                 }
                                 else if (newList[i].Contains("N:"))
                                 {
-                                    caption += "{Format(\"%." + newItems[3] + "f\", " + ConvertExpression(newItems[1]) + ")}";
+                                    caption += "{Format(\"%." + newItems[3] + "f\"," + ConvertExpression(newItems[1]) + ")}";
                                 }
                                 else if (newList[i].Contains("LS:"))
                                 {
@@ -595,9 +595,9 @@ namespace FTConverter.ObjectsScreen
                                     else
                                     {
                                         if (newItems[1].Contains("{") && newItems[1].Contains("}"))
-                                            caption += "{Format(\"%." + newItems[0] + "s\", " + ConvertExpression(newItems[1]) + ")}";
+                                            caption += "{Format(\"%." + newItems[0] + "s\"," + ConvertExpression(newItems[1]) + ")}";
                                         else
-                                            caption += "{Format(\"%." + newItems[0] + "s\", \"" + newItems[1] + "\")}";
+                                            caption += "{Format(\"%." + newItems[0] + "s\",\"" + newItems[1] + "\")}";
                                     }
                                 }
                                 else
