@@ -13,7 +13,7 @@ namespace FTConverter {
         public static string prefix;
         public static string pathTagXML;
         public static string pathImages;
-        public static string pathAlarmXML;
+        public static string pathAlarmXML = "";
 
         // App FactoryTalk View Site Edition
         public static string pathFtApp;
