@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -30,6 +31,7 @@ namespace FTConverter.Tests
   <numericDisplay name=""Num1"" height=""20"" width=""80"" left=""140"" top=""100"" backStyle=""solid"" backColor=""#FFFFFF"" foreColor=""#000000"" fontFamily=""Arial"" decimalPlaces=""1"">
     <connections><connection name=""Value"" expression=""{[PLC1]N7:0}""/></connections>
   </numericDisplay>
+  <image name=""Img1"" height=""32"" width=""32"" left=""300"" top=""20"" imageName=""pumprunning""/>
 </gfx>";
 
         private const string AlarmXml =
@@ -51,6 +53,8 @@ namespace FTConverter.Tests
             File.WriteAllText(Path.Combine(root, "tags.csv"), TagCsv);
             File.WriteAllText(Path.Combine(root, "Main.xml"), ScreenXml);
             File.WriteAllText(Path.Combine(root, "alarms.xml"), AlarmXml);
+            Directory.CreateDirectory(Path.Combine(root, "images"));
+            File.WriteAllText(Path.Combine(root, "images", "PumpRunning.bmp"), "");
         }
 
         [TestCleanup]
@@ -99,16 +103,31 @@ namespace FTConverter.Tests
         [TestMethod]
         public void ScreenFileBecomesScreenWorksheet()
         {
-            Run("-out:%/out", "-tag:%/tags.csv", "-screen:%/Main.xml");
+            Run("-out:%/out", "-tag:%/tags.csv", "-screen:%/Main.xml", "-images:%/images");
 
             XDocument screen = XDocument.Load(Out("Screen/screen1.xml"));
             Assert.AreEqual("Level {Format(\"%.1f\",Tank_Level)}", (string)screen.Root.Element("Attributes").Element("TitleBar"));
             XElement[] objects = screen.Root.Element("ObjectsList").Elements("Object").ToArray();
-            Assert.AreEqual(3, objects.Length);
+            Assert.AreEqual(4, objects.Length);
             Assert.AreEqual("110", (string)objects[0].Element("Position").Element("right"));
             Assert.AreEqual("Tank level", (string)objects[1].Element("Caption"));
             // The display's PLC address is replaced by the tag that holds it.
             Assert.AreEqual("{Format(\"%.1f\",Tank_Level)}", (string)objects[2].Element("Caption"));
+            // The image name is matched to a file of the image folder and takes its file name.
+            Assert.AreEqual("PumpRunning.bmp", (string)objects[3].Element("PicturePath"));
+        }
+
+        [TestMethod]
+        public void ScreenWithoutImageFolderKeepsItsImage()
+        {
+            Run("-out:%/out", "-screen:%/Main.xml");
+
+            XElement[] objects = XDocument.Load(Out("Screen/screen1.xml")).Root.Element("ObjectsList").Elements("Object").ToArray();
+            Assert.AreEqual(4, objects.Length);
+            Assert.IsNull(objects[3].Element("PicturePath"));
+            // Without a tag file the converter only warns that tag names were mapped by guess.
+            StringAssert.StartsWith(File.ReadAllText(Out("LogImportFile.txt")), "Warning:");
+            StringAssert.DoesNotMatch(File.ReadAllText(Out("LogImportFile.txt")), new Regex("Error"));
         }
 
         [TestMethod]

@@ -12,7 +12,7 @@ namespace FTConverter {
         public static string pathOutXMLs;
         public static string prefix;
         public static string pathTagXML;
-        public static string pathImages;
+        public static string pathImages = "";
         public static string pathAlarmXML = "";
 
         // App FactoryTalk View Site Edition

@@ -209,13 +209,13 @@ namespace FTConverter.ObjectsScreen
                     
                     for (int i = 0; i < Root.Length; i++)
                     {
-                        // The file name after the last backslash is matched case-insensitively
+                        // The file name is matched case-insensitively
                         // against the image name as a substring. On a match, the image name is
                         // replaced by the real file name, extension included. The loop keeps
                         // going, so a later matching file replaces an earlier one. An empty image
                         // name never matches.
-                        if (Root[i].Substring(Root[i].LastIndexOf("\\") + 1).IndexOf(image.imageName, StringComparison.OrdinalIgnoreCase) != -1 && !image.imageName.Equals(""))
-                            image.imageName = Root[i].Substring(Root[i].LastIndexOf("\\") + 1);
+                        if (Path.GetFileName(Root[i]).IndexOf(image.imageName, StringComparison.OrdinalIgnoreCase) != -1 && !image.imageName.Equals(""))
+                            image.imageName = Path.GetFileName(Root[i]);
                     }
                     ((LinkedPictureType)ObjectsList).PicturePath = image.imageName;
                 }

@@ -655,17 +655,17 @@ namespace FTConverter.ObjectsScreen
                     String[] files = System.IO.Directory.GetFiles(FtGlobal.pathImages);
                     for (int i = 0; i < files.Length; i++)
                     {
-                        // This compares only the file-name part after the last backslash, without
+                        // This compares only the file name, without
                         // case, so "pump" matches "Pump_On.png". The loop does not stop at the
                         // first hit, so when several files match, the last one returned by
                         // GetFiles is used.
-                        if (files[i].Substring(files[i].LastIndexOf("\\") + 1).IndexOf(keyButton.image.imageName, StringComparison.OrdinalIgnoreCase) != -1)
+                        if (System.IO.Path.GetFileName(files[i]).IndexOf(keyButton.image.imageName, StringComparison.OrdinalIgnoreCase) != -1)
                         {
                             // An empty image name is contained in every file name, and this guard
                             // keeps it empty so no file is picked.
                             if (!keyButton.image.imageName.Equals(""))
                             {
-                                keyButton.image.imageName = files[i].Substring(files[i].LastIndexOf("\\") + 1);
+                                keyButton.image.imageName = System.IO.Path.GetFileName(files[i]);
                             }
                         }
                     }

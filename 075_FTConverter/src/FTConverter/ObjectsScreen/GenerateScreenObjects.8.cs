@@ -220,12 +220,12 @@ namespace FTConverter.ObjectsScreen
                         for (int i = 0; i < imageFiles.Length; i++)
                         {
                             // The match is a case-insensitive substring test on the file name
-                            // only, the part after the last backslash. Because of this, a short
+                            // only. Because of this, a short
                             // image name can match several files. An empty image name is never
                             // replaced.
-                            if ((imageFiles[i].Substring(imageFiles[i].LastIndexOf("\\") + 1)).
+                            if (Path.GetFileName(imageFiles[i]).
                                             IndexOf(button.up.image.imageName, StringComparison.OrdinalIgnoreCase) != -1 && !(button.up.image.imageName.Equals("")))
-                                button.up.image.imageName = imageFiles[i].Substring(imageFiles[i].LastIndexOf("\\") + 1);
+                                button.up.image.imageName = Path.GetFileName(imageFiles[i]);
                         }
 
                         ((ButtonType)ObjectsList).ImageFilePath = button.up.image.imageName;
