@@ -6,15 +6,14 @@ using System.Collections.Generic;
 using driver;
 using alarm;
 
-using office;
 
 namespace FTConverter {
     public static class FtGlobal {
         public static string pathOutXMLs;
         public static string prefix;
         public static string pathTagXML;
-        public static string pathImages;
-        public static string pathAlarmXML;
+        public static string pathImages = "";
+        public static string pathAlarmXML = "";
 
         // App FactoryTalk View Site Edition
         public static string pathFtApp;
