@@ -221,7 +221,8 @@ namespace ScreenDataContracts
         settings.ValidationType = ValidationType.Schema;
         settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler( ValidationEventHandler );
 
-        System.Xml.XmlReader.Create( path, settings );
+        reader = System.Xml.XmlReader.Create( file, settings );
+        new XmlDocument().Load( reader );
 
         return ! isSchemaInvalid;
       }
@@ -283,7 +284,8 @@ namespace ScreenDataContracts
         settings.ValidationType = ValidationType.Schema;
         settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler( ValidationEventHandler );
 
-        System.Xml.XmlReader.Create( path, settings );
+        reader = System.Xml.XmlReader.Create( file, settings );
+        new XmlDocument().Load( reader );
 
         return ! isSchemaInvalid;
       }
@@ -343,7 +345,8 @@ namespace ScreenDataContracts
         settings.ValidationType = ValidationType.Schema;
         settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler( ValidationEventHandler );
 
-        System.Xml.XmlReader.Create( path, settings );
+        reader = System.Xml.XmlReader.Create( file, settings );
+        new XmlDocument().Load( reader );
 
         return ! isSchemaInvalid;
       }

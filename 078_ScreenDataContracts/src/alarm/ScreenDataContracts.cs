@@ -1,4 +1,4 @@
-namespace alarm {
+namespace ScreenDataContracts.alarm {
     
     
     public enum AlarmTypeEnumeratorTypeAlarmTypeValues {

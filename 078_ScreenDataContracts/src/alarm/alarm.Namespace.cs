@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-namespace alarm {
+namespace ScreenDataContracts.alarm {
   /// <summary>
   /// Root element of an alarm worksheet file, mapped by XmlSerializer with no XML namespace.
   /// Integer fields are strings typed as xsd:integer, so the value must be a plain integer with no

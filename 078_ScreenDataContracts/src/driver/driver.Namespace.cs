@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-namespace driver {
+namespace ScreenDataContracts.driver {
   /// <summary>
   /// Root element of a device-communication worksheet, mapped by XmlSerializer with no XML
   /// namespace. Min and Max are written only when MinSpecified or MaxSpecified is true; those flags
