@@ -275,7 +275,7 @@ namespace CalroRel
             {
                 // The search runs again on every pass because each insert lengthens the string.
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                CalroRel.Util.TrendPoint tp = new CalroRel.Util.TrendPoint(point_index, point);
+                global::CalroRel.Util.TrendPoint tp = new global::CalroRel.Util.TrendPoint(point_index, point);
                 widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, tp.ToString());
                 point_index++;
             }
@@ -300,7 +300,7 @@ namespace CalroRel
             foreach (XmlNode column in columnNodes)
             {
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                CalroRel.Util.GridColumn gridColumn = new CalroRel.Util.GridColumn(column_index, column);
+                global::CalroRel.Util.GridColumn gridColumn = new global::CalroRel.Util.GridColumn(column_index, column);
                 widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, gridColumn.ToString());
                 column_index++;
             }
@@ -322,7 +322,7 @@ namespace CalroRel
             foreach (XmlNode dataBase in dataBaseNodes)
             {
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                CalroRel.Util.DataBase dataBaseColumn = new CalroRel.Util.DataBase(point_index, dataBase);
+                global::CalroRel.Util.DataBase dataBaseColumn = new global::CalroRel.Util.DataBase(point_index, dataBase);
                 widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, dataBaseColumn.ToString());
                 point_index++;
             }
@@ -345,7 +345,7 @@ namespace CalroRel
             foreach (XmlNode column in selectedValuesColumns)
             {
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                CalroRel.Util.SelectedValue gridColumn = new CalroRel.Util.SelectedValue(column_index, column);
+                global::CalroRel.Util.SelectedValue gridColumn = new global::CalroRel.Util.SelectedValue(column_index, column);
                 widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, gridColumn.ToString());
                 column_index++;
             }
@@ -769,8 +769,8 @@ namespace CalroRel
                 _stringExpressions.Add(exp.Id, exp);
             }
 
-            var expressionJson = new CalroRel.Util.JsonExpressionAttr { id = exp.Id, isExp = true };
-            var jsonExpressionString = CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(expressionJson);
+            var expressionJson = new global::CalroRel.Util.JsonExpressionAttr { id = exp.Id, isExp = true };
+            var jsonExpressionString = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(expressionJson);
             // The source node's text is replaced by {"id":n,"isExp":true}. The constraint parsers
             // depend on this: they deserialize the same node later and read Tag, Min, Max and the
             // like back as these id stubs, not as raw expressions. That is why ParseConstraints
@@ -1005,7 +1005,7 @@ namespace CalroRel
 
             if (animation_position.HorizontalTagExpression != null)
             {
-                var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalTagExpression);
+                var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalTagExpression);
                 if (jsonExpressionAttr != null)
                 {
                     RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1013,7 +1013,7 @@ namespace CalroRel
                         exp.Security = Convert.ToInt32(animation_position.Security);
                     if (animation_position.HorizontalValueRangeFrom != null)
                     {
-                        var jsonExpressionAttrFrom = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalValueRangeFrom);
+                        var jsonExpressionAttrFrom = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalValueRangeFrom);
                         if (jsonExpressionAttrFrom != null)
                         {
                             RENMENOScreenParserExpression exp_from = GetExpressionById(jsonExpressionAttrFrom.id);
@@ -1023,7 +1023,7 @@ namespace CalroRel
                     }
                     if (animation_position.HorizontalValueRangeTo != null)
                     {
-                        var jsonExpressionAttrTo = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalValueRangeTo);
+                        var jsonExpressionAttrTo = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.HorizontalValueRangeTo);
                         if (jsonExpressionAttrTo != null)
                         {
                             RENMENOScreenParserExpression exp_to = GetExpressionById(jsonExpressionAttrTo.id);
@@ -1035,7 +1035,7 @@ namespace CalroRel
             }
             if (animation_position.VerticalTagExpression != null)
             {
-                var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalTagExpression);
+                var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalTagExpression);
                 if (jsonExpressionAttr != null)
                 {
                     RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1043,7 +1043,7 @@ namespace CalroRel
                         exp.Security = Convert.ToInt32(animation_position.Security);
                     if (animation_position.VerticalValueRangeFrom != null)
                     {
-                        var jsonExpressionAttrFrom = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalValueRangeFrom);
+                        var jsonExpressionAttrFrom = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalValueRangeFrom);
                         if (jsonExpressionAttrFrom != null)
                         {
                             RENMENOScreenParserExpression exp_from = GetExpressionById(jsonExpressionAttrFrom.id);
@@ -1053,7 +1053,7 @@ namespace CalroRel
                     }
                     if (animation_position.VerticalValueRangeTo != null)
                     {
-                        var jsonExpressionAttrTo = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalValueRangeTo);
+                        var jsonExpressionAttrTo = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(animation_position.VerticalValueRangeTo);
                         if (jsonExpressionAttrTo != null)
                         {
                             RENMENOScreenParserExpression exp_to = GetExpressionById(jsonExpressionAttrTo.id);
@@ -1076,7 +1076,7 @@ namespace CalroRel
             if ((textdatalink == null) ||
                 textdatalink.TagExpression == null || textdatalink.TagExpression.Length <= 0)
                 return;
-            var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.TagExpression);
+            var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.TagExpression);
             if (jsonExpressionAttr == null) return;
             
             RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1084,7 +1084,7 @@ namespace CalroRel
                 exp.Security = Convert.ToInt32(textdatalink.Security);
             if (textdatalink.Min != null)
             {
-                var jsonExpressionAttrMin = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.Min);
+                var jsonExpressionAttrMin = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.Min);
                 if (jsonExpressionAttrMin != null)
                 {
                     RENMENOScreenParserExpression exp_from = GetExpressionById(jsonExpressionAttrMin.id);
@@ -1094,7 +1094,7 @@ namespace CalroRel
             }
             if (textdatalink.Max != null)
             {
-                var jsonExpressionAttrMax = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.Max);
+                var jsonExpressionAttrMax = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textdatalink.Max);
                 if (jsonExpressionAttrMax != null)
                 {
                     RENMENOScreenParserExpression exp_to = GetExpressionById(jsonExpressionAttrMax.id);
@@ -1109,7 +1109,7 @@ namespace CalroRel
 
             if (radiobutton == null) return;
             if (radiobutton.Tag == null) return;
-            var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(radiobutton.Tag);
+            var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(radiobutton.Tag);
             if (jsonExpressionAttr == null) return;
 
             RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1122,7 +1122,7 @@ namespace CalroRel
 
             if (checkbox == null) return;
             if (checkbox.Tag == null) return;
-            var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(checkbox.Tag);
+            var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(checkbox.Tag);
             if (jsonExpressionAttr == null) return;
 
             RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1139,7 +1139,7 @@ namespace CalroRel
 
             if (textBox == null) return;
             if (textBox.Tag == null) return;
-            var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Tag);
+            var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Tag);
             if (jsonExpressionAttr == null) return;
 
             RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1148,7 +1148,7 @@ namespace CalroRel
 
             if (textBox.Min != null)
             {
-                var jsonExpressionAttrMin = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Min);
+                var jsonExpressionAttrMin = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Min);
                 if (jsonExpressionAttrMin != null)
                 {
                     RENMENOScreenParserExpression exp_from = GetExpressionById(jsonExpressionAttrMin.id);
@@ -1158,7 +1158,7 @@ namespace CalroRel
             }
             if (textBox.Max != null)
             {
-                var jsonExpressionAttrMax = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Max);
+                var jsonExpressionAttrMax = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(textBox.Max);
                 if (jsonExpressionAttrMax != null)
                 {
                     RENMENOScreenParserExpression exp_to = GetExpressionById(jsonExpressionAttrMax.id);
@@ -1178,7 +1178,7 @@ namespace CalroRel
 
             if (comboBox.Label != null)
             {
-                var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Label);
+                var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Label);
                 if (jsonExpressionAttr != null)
                 {
                     RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1189,7 +1189,7 @@ namespace CalroRel
 
             if (comboBox.ComboPosition != null)
             {
-                var jsonExpressionAttr = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.ComboPosition);
+                var jsonExpressionAttr = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.ComboPosition);
                 if (jsonExpressionAttr != null)
                 {
                     RENMENOScreenParserExpression exp = GetExpressionById(jsonExpressionAttr.id);
@@ -1245,11 +1245,11 @@ namespace CalroRel
                     JsonExpressionAttr jsonExpressionAttrReload = null;
 
                     if (comboBox.Field != null)
-                        jsonExpressionAttrField = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Field);
+                        jsonExpressionAttrField = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Field);
                     if (comboBox.TableName != null)
-                        jsonExpressionAttrTableName = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.TableName);
+                        jsonExpressionAttrTableName = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.TableName);
                     if (comboBox.Reload != null)
-                        jsonExpressionAttrReload = CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Reload);
+                        jsonExpressionAttrReload = global::CalroRel.Util.JsonHelper.JsonDeserialize<JsonExpressionAttr>(comboBox.Reload);
                     if (jsonExpressionAttrField != null)
                     {
                         RENMENOScreenParserExpression exp_field = GetExpressionById(jsonExpressionAttrField.id);
@@ -1587,17 +1587,17 @@ namespace CalroRel
                         _commands.Add(pCmd.Id, pCmd);
 
                         // encoding a ids
-                        var jsonCustomCommandAttr = new CalroRel.Util.JsonCustomCommandAttr();
+                        var jsonCustomCommandAttr = new global::CalroRel.Util.JsonCustomCommandAttr();
                         jsonCustomCommandAttr.id = pCmd.Id;
                         jsonCustomCommandAttr.security = rsecurity;
                         jsonCustomCommandAttr.disableId = exp.Id;
 
-                        pAtrr.Value = CalroRel.Util.JsonHelper.JsonSerializer<JsonCustomCommandAttr>(jsonCustomCommandAttr);
-                        var jsonExpressionAttr = new CalroRel.Util.JsonExpressionAttr();
+                        pAtrr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonCustomCommandAttr>(jsonCustomCommandAttr);
+                        var jsonExpressionAttr = new global::CalroRel.Util.JsonExpressionAttr();
                         jsonExpressionAttr.id = exp.Id;
                         jsonExpressionAttr.security = 0;
                         jsonExpressionAttr.isExp = true;
-                        pdAttr.Value = CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
+                        pdAttr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
                     }
 
                     p_json.Add(pAtrr.Name);
@@ -1607,7 +1607,7 @@ namespace CalroRel
                 }
             }
             pAtrr = _htmlDoc.CreateAttribute("commands");
-            pAtrr.Value = CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(p_json);
+            pAtrr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(p_json);
 
             cw_attr.Value += "'" + pAtrr.Name + "':" + pAtrr.Value;
         }
@@ -1695,11 +1695,11 @@ namespace CalroRel
                     }
                 }
 
-                var jsonExpressionAttr = new CalroRel.Util.JsonExpressionAttr();
+                var jsonExpressionAttr = new global::CalroRel.Util.JsonExpressionAttr();
                 jsonExpressionAttr.id = obj_id;
                 jsonExpressionAttr.isExp = true;
                 jsonExpressionAttr.security = rsecurity;
-                var jsonExpressionAttrValue = CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
+                var jsonExpressionAttrValue = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
 
                 xatr.Value = jsonExpressionAttrValue;
 
@@ -1709,7 +1709,7 @@ namespace CalroRel
             }
             xatr = _htmlDoc.CreateAttribute("properties");
 
-            xatr.Value = CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(cw_jsonp);
+            xatr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(cw_jsonp);
 
             cw_attr.Value += "'" + xatr.Name + "':" + xatr.Value;
         }
@@ -2195,7 +2195,7 @@ namespace CalroRel
             foreach (XmlNode item in itemList.ChildNodes)
                 labels.Add(item.InnerText);
 
-            return CalroRel.Util.JsonHelper.JsonSerializer<string[]>(labels.ToArray());
+            return global::CalroRel.Util.JsonHelper.JsonSerializer<string[]>(labels.ToArray());
         }
 
         /// <summary>

@@ -34,6 +34,8 @@ namespace StudioScreen
 
         private string allowSortingField;
 
+        private string selectedValuesSizeField;
+
         private string selectedValuesField;
 
         private GridColumn[] columnsField;
@@ -197,6 +199,19 @@ namespace StudioScreen
             set
             {
                 this.allowSortingField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(DataType = "integer")]
+        public string SelectedValuesSize
+        {
+            get
+            {
+                return this.selectedValuesSizeField;
+            }
+            set
+            {
+                this.selectedValuesSizeField = value;
             }
         }
 

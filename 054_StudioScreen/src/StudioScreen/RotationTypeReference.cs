@@ -1,0 +1,20 @@
+using System;
+
+namespace StudioScreen
+{
+    [Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("xsd", "4.6.1055.0")]
+    [System.Xml.Serialization.XmlType(AnonymousType = true)]
+    public enum RotationTypeReference
+    {
+        LeftTop,
+
+        LeftBottom,
+
+        Center,
+
+        RightTop,
+
+        RightBottom,
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace StudioScreen
+{
+    [Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("xsd", "4.6.1055.0")]
+    public enum VirtualKeyboardType
+    {
+        UseDefault,
+
+        AlphaNumeric,
+
+        EnhKeypad,
+
+        Keypad,
+    }
+}
