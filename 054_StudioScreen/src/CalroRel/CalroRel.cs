@@ -32,15 +32,13 @@ namespace CalroRel
 
             try
             {
-                // A missing .ssma file throws FileNotFoundException here, with the framework's own
-                // message rather than the publish hint below.
-                fs = new FileStream(dir + screen_name + ".ssma", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                sr = new StreamReader(fs);
-                
-                if (sr == null)
+                // A screen that is not published has no .ssma file.
+                if (!File.Exists(dir + screen_name + ".ssma"))
                 {
                     throw new Exception("Screen not found, if the screen exists on your project, please make sure it is published.");
                 }
+                fs = new FileStream(dir + screen_name + ".ssma", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                sr = new StreamReader(fs);
 
                 // The .xml file is optional; without it the parser receives null for the custom
                 // widget data.
