@@ -33,10 +33,13 @@ namespace MobileAccessConfiguration
         }
 
         /// <summary>
-        /// Records the locator and result, and refills sb, only when the text changed.
+        /// Records the locator and result, and refills sb, only when the text changed. A null value
+        /// (an area inserted without a label) has nothing to replace.
         /// </summary>
         public static bool CheckReplaceRegister(string value, string find_text, string replace_text, string locator, List<KeyValuePair<string,string>> reps, StringBuilder sb)
         {
+            if (value == null)
+                return false;
             string result = ReplaceCaseInsensitive(value, find_text, replace_text);
             if (result != value)
             {

@@ -6,7 +6,7 @@ namespace studio_search
     /// Wraps one native search document, identified by the integer handle that StudioSearchOpen
     /// returns. Every Add call and Save pass that handle back.
     /// </summary>
-    class SearchDocument
+    public class SearchDocument
     {
         /// <summary>
         /// CharSet.Unicode marshals each string as UTF-16.
