@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace WPFDocument.Base
 {
-    public class RadGridRowNumberColumn : GridViewColumn
+    public class RadGridRowNumberColumn : Telerik.Windows.Controls.GridViewColumn
     {
         /// <summary>
         /// Shows the one-based position of the item in DataControl.Items; the first item reads 1.
