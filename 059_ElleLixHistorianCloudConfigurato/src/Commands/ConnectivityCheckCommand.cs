@@ -194,7 +194,6 @@ namespace ElleLix.Historian.CloudConfigurator.Commands
                                 CultureInfo.InvariantCulture,
                                 Resource.ErrorMessageWWOnlineFirewallIssue,
                                 Environment.NewLine,
-                                dataSourceURI.Host,
                                 NetworkDiagnosticService.GetFullyQualifiedDomainName(),
                                 NetworkDiagnosticService.GetLocalIPAddress(),
                                 NetworkDiagnosticService.GetGatewayIPAddress());

@@ -17,8 +17,6 @@ namespace ElleLix.Historian.CloudConfigurator.ViewModels
     using System.Windows.Threading;
 
     using ElleLix.Historian.CloudConfigurator.Commands;
-    using ElleLix.Historian.CloudConfigurator.Properties;
-    using ElleLix.Historian.CloudConfigurator.Validators;
 
     using global::Historian.CBE;
     using global::Historian.DPAPI;
@@ -111,7 +109,7 @@ namespace ElleLix.Historian.CloudConfigurator.ViewModels
             }
             catch (Exception ex)
             {
-                ElleLix.Diagnostics.Logger.LogError(string.Format(CultureInfo.InvariantCulture, Resource.ExceptionMessage, ex.Message));
+                ElleLix.Diagnostics.Logger.LogError(string.Format(CultureInfo.InvariantCulture, Resource.ExceptionMessage, ex.GetType().Name, ex.Message, "StackTrace", ex.StackTrace));
             }
 
             return exitCode;
