@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using TagSourceLibrary.Resources;
 using System.Windows.Forms;
 using TagSourceLibrary.Config;
 using System.Net;

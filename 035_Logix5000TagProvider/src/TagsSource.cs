@@ -149,7 +149,7 @@ namespace Logix5000TagProvider
             // type, so expanding a tag can reach nested structure types.
             PLC.DataType newDataType = new PLC.DataType(_providerTypes, "", "S_", SourceName, Structures);
             newDataType.Name = oldDataType.Name;
-            newDataType.Type = TagType.Struct;
+            newDataType.Type = TagType.Structure;
             newDataType.Members = new List<PLC.DataTypeMember>();
             foreach (var old_mem in oldDataType.MembersList)
             {
@@ -199,11 +199,11 @@ namespace Logix5000TagProvider
             // still treated as a structure.
             if (IsTypeStruct(oldMember.Type, structList))
             {
-                type.Type = TagType.Struct;
+                type.Type = TagType.Structure;
             }
             else if(oldMember.Type == "BIT")
             {
-                type.Type = TagType.Bool;
+                type.Type = TagType.Boolean;
             }
             else
             {
@@ -250,7 +250,7 @@ namespace Logix5000TagProvider
             else
             {
                // Unknown types still produce a browsable tag, marked UNSUPPORTED with size 0.
-               tags.Add(new Tag(controllerTag.Name, controllerTag.Name, controllerTag.Name, TagType.UNSUPPORTED, 0, "", null));
+               tags.Add(new Tag(controllerTag.Name, controllerTag.Name, controllerTag.Name, TagType.Unsupported, 0, "", null));
             }
 
             // The address must be built before program prefixing, because FixCommUrlForProgram
@@ -447,7 +447,7 @@ namespace Logix5000TagProvider
             {
                 if (tag.SourceName != null)
                 {
-                    if (tag.Type != TagType.Struct)
+                    if (tag.Type != TagType.Structure)
                     {
                         // A dotted source name is a member reached inside a structure, so its type
                         // has to be found by walking the structure definitions.

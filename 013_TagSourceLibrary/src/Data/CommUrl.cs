@@ -5,8 +5,8 @@ namespace TagSourceLibrary.Data
     /// </summary>
     public class CommURL
     {
-        public enum Action { Read, Write, ReadWrite };
-        public enum Scan { Always, Screen, Auto };
+        public enum Action { Read, Write, ReadWrite, NoAction };
+        public enum Scan { Always, Screen, Auto, Normal };
 
         /// <summary>
         /// Builds the commurl.

@@ -12,6 +12,7 @@ namespace TagSourceLibrary.Data
         Type,
         CommUrl,
         Structure,
-        Rename
+        Rename,
+        None
     }
 }

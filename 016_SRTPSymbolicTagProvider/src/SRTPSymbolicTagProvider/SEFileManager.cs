@@ -78,7 +78,7 @@ namespace SRTPSymbolicTagProvider
 				            }
 				            else 
 				            {
-					            variables.SetAttribute(Constants.typeName, TagSourceLibrary.Data.TagType.UNSUPPORTED.ToString());
+					            variables.SetAttribute(Constants.typeName, TagSourceLibrary.Data.TagType.Unsupported.ToString());
 				            }
 				            variables.SetAttribute(Constants.topologicalAddress, Variablelist[nIdx].GetTopologicalAddress());
 				            // An empty whitespace child keeps the element from being saved as a
@@ -120,7 +120,7 @@ namespace SRTPSymbolicTagProvider
                                     // members are added, so index 0 exists.
                                     if (m_ListDDTs[idx].GetVariables()[0].GetStructType() == 2)
                                     {
-                                        variables.SetAttribute(Constants.typeName, TagSourceLibrary.Data.TagType.UNSUPPORTED.ToString());
+                                        variables.SetAttribute(Constants.typeName, TagSourceLibrary.Data.TagType.Unsupported.ToString());
                                     }
                                     else if (m_ListDDTs[idx].GetVariables()[0].GetStructType() == 1)
                                     {
@@ -236,7 +236,7 @@ namespace SRTPSymbolicTagProvider
                                                     // below still uses the original strDataType.
                                                     if(strIOAddress.Contains("%L") == true)
                                                     {
-                                                        varDataBlock.SetTypeName(TagSourceLibrary.Data.TagType.UNSUPPORTED.ToString());
+                                                        varDataBlock.SetTypeName(TagSourceLibrary.Data.TagType.Unsupported.ToString());
                                                     }
                                                 if (Array.IndexOf(Constants.atomicTypeLists, strDataType) == -1)
                                                 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TagSourceLibrary;
 using TagSourceLibrary.Data;
 using TagSourceLibrary.PLC;
-using TagSourceLibrary.Utils;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.Linq;
@@ -243,8 +242,8 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Int);
-                AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Double);
+                AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Integer);
+                AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Real);
                 AddPrimitiveType(Constants.PrimitiveTypes.String, TagType.String);
                 AddPrimitiveType(Constants.PrimitiveTypes.Boolean, TagType.Boolean);
             }
@@ -261,7 +260,7 @@ namespace SRTPSymbolicTagProvider
                 string unSupported = Constants.unSupported;
                 TagSourceLibrary.PLC.DataType dataType = new TagSourceLibrary.PLC.DataType(this._providerTypes, Constants.addressPrefix, Constants.sanitizationPrefix, this.SourceName, this.Structures);
                 dataType.Name = unSupported;
-                dataType.Type = TagType.UNSOPPORTED_DATA_TYPE;
+                dataType.Type = TagType.Unsupported;
                 // Registered under a fixed name so unresolved types still map to an entry.
                 if (!_providerTypes.ContainsKey(unSupported))
                 {

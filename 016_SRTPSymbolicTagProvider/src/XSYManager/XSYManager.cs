@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using System.Collections.Generic;
-using SRTPSymbolicTagProvider;
 using TagSourceLibrary.Data;
 
 
@@ -364,12 +363,12 @@ namespace XSYManager
 
                     if (Constants.intValuesList.Contains(typeName.ToLower()))
                     {
-                        return TagType.Int;
+                        return TagType.Integer;
                     }
 
                     if (Constants.realValuesList.Contains(typeName.ToLower()))
                     {
-                        return TagType.Double;
+                        return TagType.Real;
                     }
 
                     if (Constants.stringValuesList.Contains(typeName.ToLower()))
@@ -386,12 +385,12 @@ namespace XSYManager
 
                     if (Constants.intValuesListCustom.Contains(typeName))
                     {
-                        return TagType.Int;
+                        return TagType.Integer;
                     }
 
                     if (Constants.realValuesListCustom.Contains(typeName))
                     {
-                        return TagType.Double;
+                        return TagType.Real;
                     }
 
                     if (Constants.stringValuesListCustom.Contains(typeName))
@@ -421,7 +420,7 @@ namespace XSYManager
             {
                 // Never true for a freshly created block type unless DataBlockType starts in that
                 // state.
-                if (dbType.tagType == TagType.UNSOPPORTED_DATA_TYPE) { return; }
+                if (dbType.tagType == TagType.Unsupported) { return; }
                 TagType typeID = IsPrimitiveType(dbType.typeName);
 
                 if (typeID == TagType.Structure)
@@ -435,7 +434,7 @@ namespace XSYManager
                     {
                         // A structure type with no matching definition becomes unsupported rather
                         // than failing.
-                        dbType.tagType = TagType.UNSOPPORTED_DATA_TYPE;
+                        dbType.tagType = TagType.Unsupported;
                     }
                 }
                 else

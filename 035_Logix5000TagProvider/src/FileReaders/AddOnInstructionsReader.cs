@@ -30,7 +30,7 @@ namespace Logix5000TagProvider.FileReaders
 
             // Encoded data blocks are stripped first so their contents cannot match the section
             // keywords searched for below.
-            content = Logix5000TagProvider.StringManipulation.RemoveAllBlocks(content, constEncodedData, constEncodedDataEnd); // Remove the encoded data
+            content = StringManipulation.RemoveAllBlocks(content, constEncodedData, constEncodedDataEnd); // Remove the encoded data
             string[] splitAddOnInstructions;
 
             int startLoc = content.IndexOf(constAddOn);
@@ -49,7 +49,7 @@ namespace Logix5000TagProvider.FileReaders
                 {
                     // Removing the opening keyword leaves each chunk starting with the instruction
                     // name, which GetAddOnInstructions reads up to the first '('.
-                    splitAddOnInstructions[i] = Logix5000TagProvider.StringManipulation.RemoveSubstring(splitAddOnInstructions[i], constAddOn).Trim();
+                    splitAddOnInstructions[i] = StringManipulation.RemoveSubstring(splitAddOnInstructions[i], constAddOn).Trim();
                 }
 
                 sr.Close();
@@ -189,7 +189,7 @@ namespace Logix5000TagProvider.FileReaders
                         string buff = instructions[i].Substring(startLoc, stopLoc - startLoc).Trim();
                         // Only the first occurrence of the section keyword is expected here; the
                         // END keyword is already outside the Substring.
-                        buff = Logix5000TagProvider.StringManipulation.RemoveSubstring(buff, words).Trim();
+                        buff = StringManipulation.RemoveSubstring(buff, words).Trim();
                         paramList = GetParameters(buff).ToList();
 
                         // Instructions whose section yields no entries are left out entirely.

@@ -100,7 +100,7 @@ namespace BrivoVia
         public static Char commaChar = ',';
 
         /// <summary>
-        /// Key under which AddUnsupportedType registers the TagType.NotSupported type. A DDT of the
+        /// Key under which AddUnsupportedType registers the TagType.Unsupported type. A DDT of the
         /// same name read earlier keeps that key.
         /// </summary>
         public static String unSupported = "Unsupported";

@@ -198,10 +198,10 @@ namespace BrivoVia
         {
             try
             {
-                AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Int32);
-                AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Float32);
+                AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Integer);
+                AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Real);
                 AddPrimitiveType(Constants.PrimitiveTypes.String, TagType.String);
-                AddPrimitiveType(Constants.PrimitiveTypes.Boolean, TagType.Bool);
+                AddPrimitiveType(Constants.PrimitiveTypes.Boolean, TagType.Boolean);
             }
             catch (Exception ex)
             {
@@ -218,7 +218,7 @@ namespace BrivoVia
                 DataType dataType = new DataType(_providerTypes, Constants.addressPrefix,
                     Constants.sanitizationPrefix, SourceName, Structures);
                 dataType.Name = name;
-                dataType.Type = TagType.NotSupported;
+                dataType.Type = TagType.Unsupported;
                 if (!_providerTypes.ContainsKey(name))
                 {
                     _providerTypes.Add(name, dataType);

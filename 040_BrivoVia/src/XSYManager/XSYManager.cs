@@ -253,7 +253,7 @@ namespace XSYManager
                 catch (Exception)
                 { }
                 // Must run before SetTagType: it sets typeName and may already mark the type
-                // ComplexType, which SetTagType then keeps.
+                // Unsupported, which SetTagType then keeps.
                 InitializeDataBlockType(initType, Type);
                 SetTagType(Type);
                 return Type;
@@ -305,7 +305,7 @@ namespace XSYManager
         /// </summary>
         /// <param name="typeName">Name of the type.</param>
         /// <returns>
-        /// Nat if type name is not a primitive otherwise TagType
+        /// Structure if type name is not a primitive otherwise TagType
         /// </returns>
         private TagType IsPrimitiveType(string typeName)
         {
@@ -318,9 +318,9 @@ namespace XSYManager
                     if (BrivoVia.Constants.boolValuesList.Contains(typeName.ToLower()))
                     { return TagType.Boolean; }
                     if (BrivoVia.Constants.intValuesList.Contains(typeName.ToLower()))
-                    { return TagType.Int; }
+                    { return TagType.Integer; }
                     if (BrivoVia.Constants.realValuesList.Contains(typeName.ToLower()))
-                    { return TagType.Double; }
+                    { return TagType.Real; }
                     if (BrivoVia.Constants.stringValuesList.Contains(typeName.ToLower()))
                     { return TagType.String; }
                 }
@@ -329,13 +329,13 @@ namespace XSYManager
                     if (BrivoVia.Constants.boolValuesListCustom.Contains(typeName))
                     { return TagType.Boolean; }
                     if (BrivoVia.Constants.intValuesListCustom.Contains(typeName))
-                    { return TagType.Int; }
+                    { return TagType.Integer; }
                     if (BrivoVia.Constants.realValuesListCustom.Contains(typeName))
-                    { return TagType.Double; }
+                    { return TagType.Real; }
                     if (BrivoVia.Constants.stringValuesListCustom.Contains(typeName))
                     { return TagType.String; }
                 }
-                return TagType.Nat;
+                return TagType.Structure;
             }
             catch (Exception e)
             {
@@ -352,23 +352,23 @@ namespace XSYManager
             try
             {
 
-                // Keeps a ComplexType set while parsing array bounds.
-                if (dbType.tagType == TagType.ComplexType) { return; }
+                // Keeps a Unsupported set while parsing array bounds.
+                if (dbType.tagType == TagType.Unsupported) { return; }
                 TagType primeType = IsPrimitiveType(dbType.typeName);
 
-                // A non-primitive name that matches a DDT source is Nat; any other unknown name
-                // becomes ComplexType.
-                if (primeType == TagType.Nat)
+                // A non-primitive name that matches a DDT source is Structure; any other unknown name
+                // becomes Unsupported.
+                if (primeType == TagType.Structure)
                 {
                     bool typeExists = TypeExists(dbType.typeName);
                     if (typeExists)
                     {
-                        dbType.tagType = TagType.Nat;
+                        dbType.tagType = TagType.Structure;
                         return;
                     }
                     else
                     {
-                        dbType.tagType = TagType.ComplexType;
+                        dbType.tagType = TagType.Unsupported;
                         return;
                     }
                 }
@@ -517,11 +517,11 @@ namespace XSYManager
                         }
 
                         // Any dimension not starting at 0, or with end below begin, marks the
-                        // whole type ComplexType; SetTagType then returns early and leaves that
+                        // whole type Unsupported; SetTagType then returns early and leaves that
                         // tag type alone.
                         if (beginNumber != 0 || endNumber < beginNumber)
                         {
-                            dbType.tagType = TagType.ComplexType;
+                            dbType.tagType = TagType.Unsupported;
                         }
 
                         // Element count of the range, e.g. "0..9" gives 9 - 0 + 1 = 10; a failed
