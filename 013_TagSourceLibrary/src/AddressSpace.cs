@@ -157,7 +157,7 @@ namespace TagSourceLibrary
 
         /// <summary>
         /// The unique names of the tags of that type whose source names are closest to the
-        /// original one, nearest first, with the original's array positions.
+        /// original one, nearest first, with the original's array positions where these exist.
         /// </summary>
         public string[] GetUniqueNameSuggestions(TagType type, string originalUniqueName)
         {
@@ -166,8 +166,9 @@ namespace TagSourceLibrary
 
             return _tags.Values.Where(t => t.Type == type)
                 .OrderBy(t => EditDistance(t.SourceName.ToUpperInvariant(), originalSourceName.ToUpperInvariant()))
-                .Take(MAX_SUGGESTIONS)
                 .Select(t => TagNameConverter.UniqueNameFromSourceName(t.SourceName, positions))
+                .Where(uniqueName => FindUniqueElement(uniqueName) != null)
+                .Take(MAX_SUGGESTIONS)
                 .ToArray();
         }
 

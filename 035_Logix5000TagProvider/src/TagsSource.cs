@@ -234,7 +234,7 @@ namespace Logix5000TagProvider
             PLC.DataType datatype;
             if (_providerTypes.TryGetValue(controllerTag.Type, out datatype))
             {
-                if (controllerTag.Size != null && Int32.Parse(controllerTag.Size.ToString()) != 0)
+                if (controllerTag.Size != null && Int32.Parse(controllerTag.Size.Split(',')[0]) != 0)
                 {
                     // The size string lists one count per dimension, e.g. "2,3" gives dimensions
                     // [2, 3].
