@@ -269,8 +269,10 @@ namespace TagSourceLibrary
             Populate(true);
 
             // Due time 0 and an infinite period: the first synchronize starts at once and runs one
-            // time. Synchronize schedules any later runs itself.
-            _timer = new Timer(Synchronize, this, 0, Timeout.Infinite);
+            // time. Synchronize schedules any later runs itself. The lock keeps that first run
+            // waiting until _timer is set, since it returns at once on a null timer.
+            lock (this)
+                _timer = new Timer(Synchronize, this, 0, Timeout.Infinite);
         }
 
         private void Synchronize(object State)
