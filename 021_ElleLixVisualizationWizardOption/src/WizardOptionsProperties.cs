@@ -502,7 +502,7 @@ int choiceGroupCount = {0};
                 parameters.GenerateExecutable = false;
                 parameters.CompilerOptions = "/optimize";
 
-                parameters.ReferencedAssemblies.Add("system.dll");
+                parameters.ReferencedAssemblies.Add("System.dll");
                 parameters.ReferencedAssemblies.Add("System.Drawing.dll");
                 parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
 

@@ -1412,7 +1412,7 @@ namespace ElleLix.Visualization.WizardOptions
                 parameters.GenerateInMemory = true;
                 parameters.GenerateExecutable = false;
                 parameters.ReferencedAssemblies.Add("System.dll");
-                parameters.ReferencedAssemblies.Add("System.core.dll");
+                parameters.ReferencedAssemblies.Add("System.Core.dll");
                 StringBuilder sources = new StringBuilder();
                 sources.Append(@"using System;
                             using System.Linq;

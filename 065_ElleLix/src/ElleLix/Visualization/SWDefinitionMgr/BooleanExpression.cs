@@ -489,6 +489,13 @@ namespace ElleLix.Visualization.SWDefinitionMgr
         /// <returns>Returns the root expression tree node.</returns>
         private static BooleanExpressionTreeNode MakeExpressionTree(IEnumerator<Token> polishNotationTokensEnumerator)
         {
+            // An operator short of operands runs the enumerator out. Mono's enumerator then gives
+            // a null Current (.NET kept the last token), so the end is reported here.
+            if (polishNotationTokensEnumerator.Current == null)
+            {
+                throw new ApplicationException("Unexpected end of expression encountered");
+            }
+
             // start with a literal. Just return it as a leaf
             if (polishNotationTokensEnumerator.Current.Type == TokenType.Literal)
             {

@@ -137,7 +137,8 @@ namespace ElleLix.Visualization.SWDefinitionMgr
             }
             else
             {
-                this._visibleExpression = reader.ReadString();
+                // Through the property, so the indexes that Save writes are made from the text.
+                this.ExpressionString = reader.ReadString();
             }
         }
 

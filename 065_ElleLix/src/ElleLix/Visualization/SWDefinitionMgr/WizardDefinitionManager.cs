@@ -464,7 +464,7 @@ namespace ElleLix.Visualization.SWDefinitionMgr
 
             switch (nodeType)
             {
-                case NodeType.option:
+                case NodeType.Option:
                     option = new Option(this.configMappingTable);
                     break;
 
