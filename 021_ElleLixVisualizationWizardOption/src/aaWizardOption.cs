@@ -558,7 +558,7 @@ namespace ElleLix.Visualization.WizardOptions
 
         #endregion
 
-        public static string InvalidExpressionMessage { get; set; }
+        public static string InvalidExpressionMessage { get; set; } = string.Empty;
 
         [Browsable(false)]
         private string TempExpressionString { get; set; }

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace ElleLix.Visualization.WizardOptions.Tests
+{
+    [TestClass]
+    public class WizardOptionTests
+    {
+        private aaWizardExpressionList expressions;
+        private aaWizardOptionList options;
+
+        // A choice group Pump with the choices On and Off, and an option Manual, added as the
+        // options editor adds them.
+        [TestInitialize]
+        public void BuildOptions()
+        {
+            expressions = new aaWizardExpressionList();
+            options = new aaWizardOptionList(expressions);
+            var pump = new aaWizardOption(options) { Type = NodeType.ChoiceGroup, WizardExpressionManager = expressions };
+            pump.Name = "Pump";
+            options.Add(pump);
+            pump.ChildNodes = new List<aaWizardOption>();
+            foreach (string name in new[] { "On", "Off" })
+            {
+                var choice = new aaWizardOption(options) { Type = NodeType.Choice, Parent = pump, WizardExpressionManager = expressions };
+                choice.Name = name;
+                pump.ChildNodes.Add(choice);
+            }
+            var manual = new aaWizardOption(options) { Type = NodeType.Option };
+            manual.Name = "Manual";
+            options.Add(manual);
+        }
+
+        private aaWizardOption Option(string hierarchicalName) => options.WizardOptionMap[hierarchicalName];
+
+        [TestMethod]
+        public void OptionsCompileToAPropertyObjectWhoseRulesFollowTheValues()
+        {
+            Option("Pump.On").WizardExpressionString = "NOT Manual";
+            var properties = new WizardOptionsProperties();
+            properties.SetWizardOptionList(options);
+            properties.SetCustomizedRules(new Dictionary<int, string> { { 1, "Pump.Off" } });
+            int changes = 0;
+
+            object instance = properties.GetWizardOptionInstance(() => changes++);
+
+            Assert.IsNotNull(instance);
+            PropertyDescriptor[] grid = TypeDescriptor.GetProperties(instance).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).ToArray();
+            Assert.AreEqual(2, grid.Length);
+            PropertyDescriptor pump = grid.Single(p => p.PropertyType.IsEnum);
+            Assert.AreEqual("On", pump.Converter.ConvertToString(pump.GetValue(instance)));
+            CollectionAssert.AreEqual(new[] { "On", "Off" }, pump.Converter.GetStandardValues().Cast<object>().Select(pump.Converter.ConvertToString).ToArray());
+            Assert.IsFalse(properties.GetCustomRuleValue(1));
+            Assert.AreEqual(0, properties.OverriddenValues.Count);
+
+            // Manual makes the rule of On false, so Pump moves on to Off.
+            properties.OverriddenValues = new Dictionary<string, string> { { "Manual", "True" } };
+            Assert.IsTrue(properties.GetCustomRuleValue(1));
+            Assert.AreEqual("Off", properties.OverriddenValues["Pump"]);
+            Assert.AreEqual("True", properties.OverriddenValues["Manual"]);
+
+            pump.SetValue(instance, pump.Converter.ConvertFromString("On"));
+            Assert.AreEqual(1, changes);
+            properties.OverriddenValues = null;
+            Assert.AreEqual(0, properties.OverriddenValues.Count);
+        }
+
+        [TestMethod]
+        public void BadNamesAreRefused()
+        {
+            aaWizardOption manual = Option("Manual");
+            foreach (string name in new[] { "A.B", "_1$", "and", "Pump", new string('x', 374) })
+            {
+                Assert.ThrowsException<ArgumentException>(() => manual.Name = name, name);
+            }
+            Assert.AreEqual("Manual", manual.Name);
+
+            manual.Name = "Auto_2";
+            Option("Pump.On").Name = "Run";
+            CollectionAssert.AreEquivalent(new[] { "Pump", "Pump.Run", "Pump.Off", "Auto_2" }, options.WizardOptionMap.Keys.ToArray());
+        }
+
+        [TestMethod]
+        public void RulesAreValidatedAndFollowRenames()
+        {
+            aaWizardOption manual = Option("Manual");
+            var refused = new Dictionary<string, string>
+            {
+                { "Pump.On AND", "Invalid expression syntax" },
+                { "Pump", "Invalid rule. Choice Group item can not refer to any of its decendant's value" },
+                { "Manual", "Invalid rule. Wizard option can not refer to itself" },
+                { "Ghost", "This operation is not allowed" },
+            };
+            foreach (var rule in refused)
+            {
+                Assert.AreEqual(rule.Value, Assert.ThrowsException<Exception>(() => manual.WizardExpressionString = rule.Key).Message);
+            }
+            Assert.AreEqual(string.Empty, manual.WizardExpressionString);
+
+            manual.WizardExpressionString = "Pump.On OR NOT Pump.Off";
+            Assert.AreEqual(1, Option("Pump.On").RefExpressionList.Count);
+            Assert.AreEqual(2, Option("Pump").RefExpressionList.Count);
+            Assert.ThrowsException<Exception>(() => Option("Pump.Off").WizardExpressionString = "Pump.On");
+
+            Option("Pump").Name = "Motor";
+            Assert.AreEqual("Motor.On OR NOT Motor.Off", manual.WizardExpressionString);
+            Option("Motor.Off").Name = "Stop";
+            Assert.AreEqual("Motor.On OR NOT Motor.Stop", manual.WizardExpressionString);
+        }
+
+        [TestMethod]
+        public void BinarySaveAndLoadKeepOptionsRulesAndTheCompiledObject()
+        {
+            Option("Manual").WizardExpressionString = "Pump.Off";
+            Option("Manual").DefaultValueForOption = true;
+            Option("Pump").DefaultValueForChoiceGroup = Option("Pump.Off");
+            var properties = new WizardOptionsProperties();
+            properties.SetWizardOptionList(options);
+            properties.SetCustomizedRules(new Dictionary<int, string> { { 4, "Manual" } });
+            properties.GetWizardOptionInstance(() => { });
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            expressions.Save(writer);
+            options.Save(writer);
+            properties.Save(writer);
+
+            stream.Position = 0;
+            var reader = new BinaryReader(stream);
+            var loadedExpressions = new aaWizardExpressionList();
+            loadedExpressions.Load(reader, 211);
+            var loaded = new aaWizardOptionList(loadedExpressions);
+            loaded.Load(reader, 211);
+            var loadedProperties = new WizardOptionsProperties();
+            loadedProperties.Load(reader, 211);
+
+            Assert.AreEqual(stream.Length, stream.Position);
+            CollectionAssert.AreEquivalent(options.WizardOptionMap.Keys.ToArray(), loaded.WizardOptionMap.Keys.ToArray());
+            Assert.AreEqual("Pump.Off", loaded.GetWizardOption("Manual").WizardExpressionString);
+            Assert.IsTrue(loaded.GetWizardOption("Manual").DefaultValueForOption);
+            Assert.AreEqual("Off", loaded.GetWizardOption("Pump").DefaultValueForChoiceGroup.Name);
+            Assert.IsFalse(loadedProperties.IsEmpty);
+            Assert.IsTrue(loadedProperties.GetCustomRuleValue(4));
+        }
+
+        [TestMethod]
+        public void XmlSaveAndLoadKeepOptionsAndSkipABadRule()
+        {
+            Option("Manual").WizardExpressionString = "Pump.Off";
+            Option("Pump").DefaultValueForChoiceGroup = Option("Pump.Off");
+            var document = new XmlDocument();
+            XmlNode symbol = document.AppendChild(document.CreateElement("Symbol"));
+            options.Save(document, symbol);
+            Assert.AreEqual("Pump.Off", symbol.SelectSingleNode("WizardOptions/Option[@Name='Manual']/@Rule").Value);
+            Assert.AreEqual("Off", symbol.SelectSingleNode("WizardOptions/ChoiceGroup/@DefaultValue").Value);
+
+            ((XmlElement)symbol.SelectSingleNode("WizardOptions/ChoiceGroup/Choice[@Name='On']")).SetAttribute("Rule", "Manual AND");
+            var loaded = new aaWizardOptionList(new aaWizardExpressionList());
+            loaded.Load(symbol, 1);
+
+            CollectionAssert.AreEquivalent(new[] { "Pump", "Pump.On", "Pump.Off", "Manual" }, loaded.WizardOptionMap.Keys.ToArray());
+            Assert.AreEqual("Pump.Off", loaded.WizardOptionMap["Manual"].WizardExpressionString);
+            Assert.AreEqual(string.Empty, loaded.WizardOptionMap["Pump.On"].WizardExpressionString);
+            Assert.AreEqual("Off", loaded.WizardOptionMap["Pump"].DefaultValueForChoiceGroup.Name);
+        }
+    }
+}
