@@ -244,11 +244,11 @@ namespace StudioToolkitNet
                         CreatePendingTags();
                     }
 
-                    // tagGroupRestarted is tested against publishTags, which was already cleared
-                    // above, so this check never clears it within this loop.
+                    // Once a tag read has come back after a (re)connect, later reads ask only for
+                    // changes.
                     if (tagGroupRestarted)
                     {
-                        if (publishTags)
+                        if (tags != null)
                             tagGroupRestarted = false;
                     }
 
@@ -534,8 +534,8 @@ namespace StudioToolkitNet
         }
 
         /// <summary>
-        /// Stops the worker once no alarm, tag, ack or expression work is left. Trend, data source
-        /// and helper watchers do not keep it running. The tag, alarm and expression wrappers are
+        /// Stops the worker once no alarm, tag, ack, expression, trend or data source work is left.
+        /// Helper watchers do not keep it running. The tag, alarm and expression wrappers are
         /// disposed, so they are created again when new watchers are added.
         /// </summary>
         private void CheckThreadStop()
@@ -545,7 +545,7 @@ namespace StudioToolkitNet
                 if (_executionThread == null)
                     return;
 
-                if (_alarms.Count > 0 || _tags.Count > 0 || _alarmsToAck.Count > 0 || _expressions.Count > 0)
+                if (_alarms.Count > 0 || _tags.Count > 0 || _alarmsToAck.Count > 0 || _expressions.Count > 0 || _trends.Count > 0 || _dataSources.Count > 0)
                     return;
 
                 if (_tagsWrapper != null)

@@ -222,9 +222,7 @@ namespace StudioToolkitNet
                         // security system disabled or logoff fails
                         this.User = "";
                         this.Status = LogonHelperStatus.FAIL;
-                        // This return skips the signal at the end, so the Logoff call waiting on
-                        // the handle is never released in this case.
-                        return;
+                        break;
                     }
                     // Logoff ok
                     this.Status = LogonHelperStatus.OK;

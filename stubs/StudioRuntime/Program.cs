@@ -12,8 +12,7 @@ namespace StudioRuntime
                 Console.Error.WriteLine("usage: StudioRuntime.exe <host> <port> <project file>");
                 return 1;
             }
-            RuntimeServer server = new RuntimeServer(new Runtime(args[2]));
-            server.Start(args[0], int.Parse(args[1]));
+            RuntimeServer server = RuntimeServer.Start(args[2], args[0], int.Parse(args[1]));
             Console.WriteLine("Runtime serving " + args[2] + " on " + args[0] + ":" + server.Port + " until stopped.");
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             return 0;

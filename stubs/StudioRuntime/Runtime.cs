@@ -171,7 +171,6 @@ namespace StudioRuntime
             Tag t = new Tag { Id = _tagsById.Count + 1, Name = name, Type = type, Value = value, Description = description, ReadOnly = readOnly };
             _tags[name] = t;
             _tagsById.Add(t);
-            t.History.Add(new Sample { Time = t.Time, Value = value, Quality = t.Quality });
         }
 
         static string DefaultValue(string type) { return type == "TEXT" ? "" : "0"; }

@@ -20,6 +20,14 @@ namespace StudioRuntime
 
         public RuntimeServer(Runtime runtime) { _runtime = runtime; }
 
+        /// <summary>Loads a project and serves it on host:port (0: a free port, see Port).</summary>
+        public static RuntimeServer Start(string projectFile, string host, int port)
+        {
+            RuntimeServer server = new RuntimeServer(new Runtime(projectFile));
+            server.Start(host, port);
+            return server;
+        }
+
         public Runtime Runtime { get { return _runtime; } }
 
         /// <summary>The port it listens on (the one given, or the one the system chose for 0).</summary>
@@ -48,12 +56,13 @@ namespace StudioRuntime
             catch (ObjectDisposedException) { }
         }
 
-        /// <summary>Stops listening and drops every open connection.</summary>
+        /// <summary>Stops listening, drops every open connection and stops the runtime's clock.</summary>
         public void Dispose()
         {
             _listener.Stop();
             lock (_clients)
                 foreach (TcpClient c in _clients) c.Close();
+            _runtime.Dispose();
         }
 
         class Session
