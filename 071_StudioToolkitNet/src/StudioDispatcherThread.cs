@@ -60,8 +60,8 @@ namespace StudioToolkitNet
         /// Worker loop for one server connection. The first connect happens before the loop and its
         /// result is reported to tag and alarm watchers. Each pass then reconnects if needed, polls
         /// each wrapper whose period has elapsed, raises events, sends queued acks, writes and
-        /// creates, and sleeps 30 ms. The loop ends only when CheckThreadStop sets _stopThread, and
-        /// the toolkit is disposed after that.
+        /// creates, and sleeps 30 ms. The loop ends when CheckThreadStop sets _stopThread or a newer
+        /// worker has taken its place, and the toolkit is disposed after that.
         /// </summary>
         private void ThreadProc()
         {
@@ -80,7 +80,7 @@ namespace StudioToolkitNet
             t.GetLastError(out error, out et);
             ReportConnStatus(error, et);
 
-            while (!_stopThread)
+            while (!_stopThread && _executionThread == Thread.CurrentThread)
             {
                 try
                 {
@@ -534,9 +534,9 @@ namespace StudioToolkitNet
         }
 
         /// <summary>
-        /// Stops the worker once no alarm, tag, ack, expression, trend or data source work is left.
-        /// Helper watchers do not keep it running. The tag, alarm and expression wrappers are
-        /// disposed, so they are created again when new watchers are added.
+        /// Stops the worker once no alarm, tag, ack, expression, trend, data source or helper work is
+        /// left. The tag, alarm and expression wrappers are disposed, so they are created again when
+        /// new watchers are added.
         /// </summary>
         private void CheckThreadStop()
         {
@@ -545,7 +545,7 @@ namespace StudioToolkitNet
                 if (_executionThread == null)
                     return;
 
-                if (_alarms.Count > 0 || _tags.Count > 0 || _alarmsToAck.Count > 0 || _expressions.Count > 0 || _trends.Count > 0 || _dataSources.Count > 0)
+                if (_alarms.Count > 0 || _tags.Count > 0 || _alarmsToAck.Count > 0 || _expressions.Count > 0 || _trends.Count > 0 || _dataSources.Count > 0 || _helpers.Count > 0)
                     return;
 
                 if (_tagsWrapper != null)

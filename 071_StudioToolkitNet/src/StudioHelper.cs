@@ -311,9 +311,9 @@ namespace StudioToolkitNet
         /// </summary>
         public void Dispose()
         {
-            // Only the reference is cleared; this helper stays registered with the dispatcher.
             if (_dispatcher != null)
             {
+                _dispatcher.RemoveHelperWatcher(this);
                 _dispatcher = null;
             }
         }
