@@ -277,6 +277,23 @@ namespace StudioToolkitNet.Tests
         }
 
         [TestMethod]
+        public void HelperMessage_ReachesAMessageHelperUntilItIsDisposed()
+        {
+            List<string> messages = new List<string>();
+            StudioHelper helper = new StudioHelper("localhost", Port, false, User, Password);
+            helper.ReceiveHelperMessage += (s, e) => { lock (messages) messages.Add(e.Message.Message); };
+            Runtime.PostMessage("Shift change at 14:00");
+            Assert.IsTrue(WaitFor(() => { lock (messages) return messages.Count == 1; }));
+            Assert.AreEqual("Shift change at 14:00", messages[0]);
+
+            helper.Dispose();
+            Runtime.PostMessage("After dispose");
+            Thread.Sleep(500);
+            lock (messages)
+                Assert.AreEqual(1, messages.Count);
+        }
+
+        [TestMethod]
         public void TranslateEx_TranslatesForTheLanguageAndKeepsUnknownText()
         {
             using (StudioToolkit toolkit = new StudioToolkit())
