@@ -5,6 +5,7 @@ using System.Security.Principal;
 using xmldanet.xmlda;
 using OPCDA.NET;
 using OPC;
+using ItemValue = xmldanet.xmlda.ItemValue;
 
 namespace opcxml
 {

@@ -194,7 +194,7 @@ namespace opcxml
     /// <summary>
     /// OPC XML-DA error codes according to [1]Part1 V1.00 3.2.19 resp. D.I.12
     /// </summary>
-    class OpcErrorCode
+    partial class OpcErrorCode
     {
         /// <summary>
         /// Index 0 is used for 'x' and 't' rows, 2 for 'm' rows, and 3 for 'o' rows and for codes

@@ -8,6 +8,9 @@ using OPCDA;
 using OPCDA.NET;
 using System.Threading;
 using OpcXmlDa;
+using ItemValue = xmldanet.xmlda.ItemValue;
+using qualityBits = xmldanet.xmlda.qualityBits;
+using OPCQuality = xmldanet.xmlda.OPCQuality;
 
 namespace opcxml
 {

@@ -7,6 +7,7 @@ using OpcXmlDa;
 using xmldanet.xmlda;
 using OPCDA.NET;
 using System.Security.Principal;
+using ItemValue = xmldanet.xmlda.ItemValue;
 
 namespace opcxml
 {

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Web;
 using xmldanet.dxtypes;
 using xmldanet.xmlda;
+using Type = System.Type;
 
 
 namespace xmldanet

@@ -1,4 +1,4 @@
-namespace xmldanet
+namespace StudioOpcManaged.XmlClient
 {
     /// <summary>
     /// Messages are dropped while no handler is set.

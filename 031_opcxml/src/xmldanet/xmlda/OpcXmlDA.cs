@@ -294,7 +294,7 @@ namespace xmldanet.xmlda {
                 }
                 // OpcDA is the only backend in this branch. XmlDA stays null, so the proxy-related
                 // properties only keep their backing fields here.
-                OpcDA = new xmldanet.opcxml.daGateway(this, ComputerProgID, HostAndAccount, RingBufferSize);
+                OpcDA = new opcxml.daGateway(this, ComputerProgID, HostAndAccount, RingBufferSize);
             }
 
             connected = true;

@@ -1,0 +1,24 @@
+// Message type of the OPC XML-DA 1.0 web service (the schema of its WSDL), as the proxy generator writes it.
+namespace xmldanet.xmlda {
+	/// <summary>
+	/// Items to read; the list's ItemPath, ReqType and MaxAge apply to items that give none.
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://opcfoundation.org/webservices/XMLDA/1.0/")]
+	public class ReadRequestItemList {
+
+		[System.Xml.Serialization.XmlElementAttribute("Items")]
+		public ReadRequestItem[] Items;
+
+		[System.Xml.Serialization.XmlAttributeAttribute()]
+		public string ItemPath;
+
+		[System.Xml.Serialization.XmlAttributeAttribute()]
+		public System.Xml.XmlQualifiedName ReqType;
+
+		[System.Xml.Serialization.XmlAttributeAttribute()]
+		public int MaxAge;
+
+		[System.Xml.Serialization.XmlIgnoreAttribute()]
+		public bool MaxAgeSpecified;
+	}
+}

@@ -1,0 +1,11 @@
+// Message type of the OPC XML-DA 1.0 web service (the schema of its WSDL), as the proxy generator writes it.
+namespace xmldanet.xmlda {
+	/// <summary>
+	/// Interface versions a server supports.
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://opcfoundation.org/webservices/XMLDA/1.0/")]
+	public enum interfaceVersion {
+
+		XML_DA_Version_1_0,
+	}
+}

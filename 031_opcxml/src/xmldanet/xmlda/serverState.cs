@@ -1,0 +1,21 @@
+// Message type of the OPC XML-DA 1.0 web service (the schema of its WSDL), as the proxy generator writes it.
+namespace xmldanet.xmlda {
+	/// <summary>
+	/// State of the server as a reply reports it.
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://opcfoundation.org/webservices/XMLDA/1.0/")]
+	public enum serverState {
+
+		running,
+
+		failed,
+
+		noConfig,
+
+		suspended,
+
+		test,
+
+		commFault,
+	}
+}
