@@ -1,0 +1,9 @@
+namespace IndWorkSheet
+{
+    /// <summary>
+    /// Native worksheet data of IndStudio.dll, held only by pointer.
+    /// </summary>
+    public struct CIndWorkSheetData
+    {
+    }
+}
