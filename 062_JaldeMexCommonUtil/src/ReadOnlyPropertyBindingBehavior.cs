@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interactivity;
-using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Common.Util
 {

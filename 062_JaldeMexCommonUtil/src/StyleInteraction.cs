@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Interactivity;
 using System.Windows.Markup;
-using Microsoft.Practices.ServiceLocation;
+using TriggerBase = System.Windows.Interactivity.TriggerBase;
 
 namespace JaldeMex.Common.Util
 {

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Interactivity;
 using System.Windows.Markup;
+using TriggerBase = System.Windows.Interactivity.TriggerBase;
 
 namespace JaldeMex.Common.Util
 {

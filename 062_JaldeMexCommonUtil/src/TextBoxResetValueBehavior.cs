@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Interactivity;
-using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Common.Util
 {

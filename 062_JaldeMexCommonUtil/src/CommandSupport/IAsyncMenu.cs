@@ -1,0 +1,9 @@
+namespace ElleLix.Visualization.CommandSupport
+{
+    /// <summary>
+    /// A menu that is still being built when it is shown.
+    /// </summary>
+    public interface IAsyncMenu
+    {
+    }
+}
