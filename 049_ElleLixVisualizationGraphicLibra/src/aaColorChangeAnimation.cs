@@ -8,13 +8,9 @@ using System.Xml;
 using System.Text;
 
 using ElleLix.Diagnostics;
-using ElleLix.Visualization.CommonUtilities;
-using ElleLix.Visualization.Diagnostics;
-using ElleLix.Visualization.Properties;
 using ElleLix.Visualization.GraphicLibrary;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using ElleLix.Visualization.GraphicScriptTypes;
-using ElleLix.Visualization.GraphicEngine;
 using ElleLix.Visualization.GraphicLibrary.CommonControls;
 using ElleLix.Visualization.GraphicLibraryInternal;
 
@@ -26,7 +22,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 	/// selected). It owns its expressions and fill styles and disposes them. Type decides which
 	/// element style serves as the default colour.
 	/// </summary>
-	public abstract class aaColorChangeAnimation : aaAnimation
+	public abstract partial class aaColorChangeAnimation : aaAnimation
     {
         internal aaColorChangeAnimation(aaGraphicElement graphicElement, bool initializeDefaultValues)
             : base(graphicElement)

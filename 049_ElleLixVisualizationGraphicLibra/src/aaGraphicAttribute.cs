@@ -8,8 +8,6 @@ using System.Xml;
 
 using ElleLix.Diagnostics;
 using ElleLix.QuickScript;
-using ElleLix.QuickScript.Contracts;
-using ElleLix.Scripting;
 
 using ElleLix.Visualization.GraphicLibrary;
 using ElleLix.Visualization.GraphicLibrary.Common;

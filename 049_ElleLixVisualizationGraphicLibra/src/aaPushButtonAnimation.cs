@@ -612,7 +612,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 				// In a running container, the translated text replaces the expression string as
 				// well as the compiled constant. Otherwise only the constant changes, and the
 				// animation is re-evaluated and applied.
-				if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+				if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
 				{
 					// We are IN a container, so design time is possible.
 					// Store the resultant string as the expression, in addition to
@@ -652,7 +652,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 				aaStringType locText = (aaStringType) elem;
 				sText = locText.Value;
 				
-				if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+				if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
 				{
 					// We are IN a container, so design time is possible.
 					// Store the resultant string as the expression, in addition to

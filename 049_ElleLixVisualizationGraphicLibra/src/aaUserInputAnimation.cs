@@ -574,7 +574,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                replacementText = stringType.Value;
                if (replacementText != null)
                {
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_message.ExpressionString = replacementText;
                   m_message.SetCompiledConstant(replacementText);
                }
@@ -593,7 +593,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                if (stringType != null)
                {
                   replacementText = stringType.Value;
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_truePrompt.ExpressionString = replacementText;
                   m_truePrompt.SetCompiledConstant(replacementText);
                }
@@ -606,7 +606,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                if (stringType != null)
                {
                   replacementText = stringType.Value;
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_falsePrompt.ExpressionString = replacementText;
                   m_falsePrompt.SetCompiledConstant(replacementText);
                }

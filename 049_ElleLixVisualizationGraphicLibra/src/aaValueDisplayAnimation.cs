@@ -4,13 +4,11 @@ namespace ElleLix.Visualization.GraphicLibrary
    using System.Collections.Generic;
    using System.Linq;
    using System.Xml;
-   using ElleLix.Visualization.GalaxyProxy;
    using ElleLix.Visualization.GraphicLibrary.Common;
    using ElleLix.Visualization.GraphicLibraryInternal;
    using ElleLix.Visualization.GraphicLibraryPublic;
    using ElleLix.Visualization.GraphicScriptTypes;
    using ElleLix.Visualization.TextFormatter;
-   using GRAccessApp;
    using Diagnostics;
    
    public class aaValueDisplayAnimation : aaAnimation
@@ -543,7 +541,7 @@ namespace ElleLix.Visualization.GraphicLibrary
          // At runtime, both the configured string and the compiled constant take the translation.
          // At design time, only the compiled constant changes, so the configured string stays as
          // authored. The text is then re-evaluated so the translation shows immediately.
-         if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == ContainerDesignMode.RunTime)
+         if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
          {
             //at run-time
             msg.ExpressionString = strValue;
@@ -721,7 +719,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             var element = (aaTextBox)m_graphicElement;
             if (element.m_textStyleData != null)
             {
-               if (element.m_container != null && element.m_container.DesignMode == ContainerDesignMode.RunTime)
+               if (element.m_container != null && element.m_container.DesignMode == aaDesignMode.Runtime)
                {
                   // Perform a resync of the code the first time
                   // since this data is not persisted.

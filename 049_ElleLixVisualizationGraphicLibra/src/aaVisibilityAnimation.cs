@@ -3,7 +3,6 @@ using ElleLix.Visualization.GraphicLibraryPublic;
 using System.IO;
 using ElleLix.Diagnostics;
 using System.Xml;
-using ElleLix.Visualization.HistorianConnector;
 
 namespace ElleLix.Visualization.GraphicLibrary
 {

@@ -3,7 +3,6 @@ namespace ElleLix.Visualization.GraphicLibrary.Common
   using System;
   using System.Globalization;
 
-  using ElleLix.Visualization.GraphicLibraryCommon;
   using ElleLix.Visualization.GraphicLibraryPublic;
   using ElleLix.Visualization.TextFormatter;
 

@@ -1,0 +1,34 @@
+namespace ElleLix.Visualization.GraphicLibraryPublic
+{
+    /// <summary>
+    /// What the text of an expression turned out to be when it was compiled.
+    /// </summary>
+    public enum aaExpressionType
+    {
+        Unknown,
+        NotAnExpression,
+        Constant,
+        StringConstant,
+        ConstString,
+        Literal,
+        String,
+        Text,
+        Reference,
+        DAReference,
+        Attribute,
+        ClientTag,
+        Tag,
+        ExternalTagReference,
+        ExternalTagReferenceArray,
+        DataSourceReference,
+        ManufacturingViewType,
+        Expression,
+        DataSourceExpression,
+        CompiledExpression,
+        ScriptExpression,
+        Script,
+        Function,
+        Animator,
+        AnimatorTooltip
+    }
+}

@@ -1,0 +1,10 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// Receives the new value of a custom property for the data source ID it was subscribed under.
+    /// </summary>
+    public interface ILocalDataChangeCallback
+    {
+        void SendDataChange(int dataSourceID, aaData value, aaQuality quality, aaDataStatus status, ref string description);
+    }
+}

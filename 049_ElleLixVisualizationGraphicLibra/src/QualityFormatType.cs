@@ -1,0 +1,13 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The quality a value is shown with.
+    /// </summary>
+    public enum QualityFormatType
+    {
+        Good,
+        Bad,
+        Initializing,
+        Uncertain
+    }
+}

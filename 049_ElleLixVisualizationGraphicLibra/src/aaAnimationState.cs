@@ -1,0 +1,12 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// Whether an animation is switched on.
+    /// </summary>
+    public enum aaAnimationState
+    {
+        Inactive,
+        Active,
+        Enabled
+    }
+}

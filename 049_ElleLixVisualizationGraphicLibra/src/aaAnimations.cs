@@ -1,0 +1,125 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The animations of one element, at most one of each animation type. Add creates the
+    /// animation class that belongs to a type.
+    /// </summary>
+    public class aaAnimations : IDisposable
+    {
+        private readonly aaGraphicElement m_owner;
+        private readonly Dictionary<aaAnimationType, aaAnimation> m_animations = new Dictionary<aaAnimationType, aaAnimation>();
+
+        internal aaAnimations(aaGraphicElement owner)
+        {
+            m_owner = owner;
+        }
+
+        public int Count
+        {
+            get { return m_animations.Count; }
+        }
+
+        /// <summary>
+        /// The animation of the given type, or null.
+        /// </summary>
+        public aaAnimation this[aaAnimationType type]
+        {
+            get
+            {
+                aaAnimation animation;
+                return m_animations.TryGetValue(type, out animation) ? animation : null;
+            }
+        }
+
+        public IEnumerable<aaAnimation> Values
+        {
+            get { return m_animations.Values; }
+        }
+
+        /// <summary>
+        /// Whether the element has animations and whether one of them has errors.
+        /// </summary>
+        public aaAnimationsState State
+        {
+            get
+            {
+                if (m_animations.Count == 0)
+                    return aaAnimationsState.NoAnimations;
+                foreach (aaAnimation animation in m_animations.Values)
+                {
+                    if (animation.HasErrors)
+                        return aaAnimationsState.AnimationsWithErrors;
+                }
+                return aaAnimationsState.Animations;
+            }
+        }
+
+        /// <summary>
+        /// Adds a new animation of the given type, or returns the one the element already has.
+        /// </summary>
+        public aaAnimation Add(aaAnimationType type)
+        {
+            aaAnimation animation = this[type];
+            if (animation != null)
+                return animation;
+            animation = Create(type);
+            m_animations.Add(type, animation);
+            MarkModified();
+            return animation;
+        }
+
+        /// <summary>
+        /// Adds the given animation in place of any animation of its type.
+        /// </summary>
+        public void Add(aaAnimation animation)
+        {
+            Remove(animation.Type);
+            m_animations.Add(animation.Type, animation);
+            MarkModified();
+        }
+
+        public void Remove(aaAnimationType type)
+        {
+            aaAnimation animation;
+            if (m_animations.TryGetValue(type, out animation))
+            {
+                m_animations.Remove(type);
+                animation.Dispose();
+                MarkModified();
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (aaAnimation animation in m_animations.Values)
+                animation.Dispose();
+            m_animations.Clear();
+        }
+
+        private aaAnimation Create(aaAnimationType type)
+        {
+            switch (type)
+            {
+                case aaAnimationType.Visibility: return new aaVisibilityAnimation(m_owner);
+                case aaAnimationType.Disable: return new aaDisableAnimation(m_owner);
+                case aaAnimationType.Blink: return new aaBlinkAnimation(m_owner);
+                case aaAnimationType.FillChangeColor: return new aaColorChangeFillAnimation(m_owner);
+                case aaAnimationType.LineChangeColor: return new aaColorChangeLineAnimation(m_owner);
+                case aaAnimationType.TextChangeColor: return new aaColorChangeTextAnimation(m_owner);
+                case aaAnimationType.ValueDisplay: return new aaValueDisplayAnimation(m_owner);
+                case aaAnimationType.PushButton: return new aaPushButtonAnimation(m_owner);
+                case aaAnimationType.Tooltip: return new aaTooltipAnimation(m_owner);
+                default: throw new NotSupportedException(type.ToString());
+            }
+        }
+
+        private void MarkModified()
+        {
+            if (m_owner != null && m_owner.m_container != null)
+                m_owner.m_container.IsModified = true;
+        }
+    }
+}

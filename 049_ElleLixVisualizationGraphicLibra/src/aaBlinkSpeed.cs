@@ -1,0 +1,12 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// How fast a blinking element blinks.
+    /// </summary>
+    public enum aaBlinkSpeed
+    {
+        Slow,
+        Medium,
+        Fast
+    }
+}

@@ -1,0 +1,11 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// Whether a color change animation switches on a boolean or on breakpoints.
+    /// </summary>
+    public enum aaColorChangeType
+    {
+        Discrete,
+        Analog
+    }
+}

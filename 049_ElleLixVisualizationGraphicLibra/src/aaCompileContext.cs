@@ -1,0 +1,15 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// What an expression is compiled for.
+    /// </summary>
+    public enum aaCompileContext
+    {
+        Animation,
+        ActionScript,
+        CustomPropertyBase,
+        CustomPropertyOverride,
+        ElementSearch,
+        WidgetProperty
+    }
+}

@@ -1,0 +1,122 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Keeps the subscriptions of the expressions of a running graphic. Each distinct reference
+    /// gets one data source ID. A value written for an ID is kept and handed to every registered
+    /// (shown) expression that reads it; when that changes the expression's value, its owner
+    /// evaluates and applies the new state.
+    /// </summary>
+    public class aaDataSubscriptionManager
+    {
+        private class Subscription
+        {
+            internal aaExpression Expression;
+            internal IExpressionDataChange DataChange;
+            internal bool Registered;
+        }
+
+        private readonly Dictionary<string, int> m_idsByReference = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<int, aaData> m_values = new Dictionary<int, aaData>();
+        private readonly List<Subscription> m_subscriptions = new List<Subscription>();
+
+        public void SubscribeExpression(aaExpression expression, aaGraphicElement owningElement,
+                                        IExpressionDataChange dataChange, ISubscriberClient client, string owningObject)
+        {
+            if (expression == null || FindSubscription(expression) != null)
+                return;
+
+            if (expression.m_dataSourceList != null)
+            {
+                foreach (aaDataSource dataSource in expression.m_dataSourceList)
+                {
+                    int id;
+                    if (!m_idsByReference.TryGetValue(dataSource.DataSourceTag, out id))
+                    {
+                        id = m_idsByReference.Count + 1;
+                        m_idsByReference.Add(dataSource.DataSourceTag, id);
+                    }
+                    dataSource.m_dataSourceID = id;
+                }
+            }
+
+            m_subscriptions.Add(new Subscription { Expression = expression, DataChange = dataChange, Registered = true });
+            if (client != null)
+                client.Register(ref expression);
+        }
+
+        public void UnsubscribeExpression(aaExpression expression, aaGraphicElement owningElement, ISubscriberClient client)
+        {
+            Subscription subscription = FindSubscription(expression);
+            if (subscription == null)
+                return;
+            m_subscriptions.Remove(subscription);
+            if (client != null)
+                client.Unregister(ref expression);
+        }
+
+        public void RegisterExpression(aaExpression expression)
+        {
+            Subscription subscription = FindSubscription(expression);
+            if (subscription != null)
+                subscription.Registered = true;
+        }
+
+        public void UnregisterExpression(aaExpression expression)
+        {
+            Subscription subscription = FindSubscription(expression);
+            if (subscription != null)
+                subscription.Registered = false;
+        }
+
+        /// <summary>
+        /// Stores a value for a data source and passes it to the registered expressions reading it.
+        /// Returns false for an ID that was never handed out.
+        /// </summary>
+        internal bool WriteData(int dataSourceID, aaData value, aaQuality quality)
+        {
+            if (value == null || !m_idsByReference.ContainsValue(dataSourceID))
+                return false;
+
+            aaData stored = value.Clone();
+            stored.Quality = quality != null ? quality.OpcQuality : OpcQualityMask.StatusGood;
+            if (!stored.HasValidTimeStamp)
+                stored.TimeStamp = aaClock.Now;
+            m_values[dataSourceID] = stored;
+
+            foreach (Subscription subscription in m_subscriptions.ToArray())
+            {
+                if (!subscription.Registered)
+                    continue;
+                int id = dataSourceID;
+                aaData data = stored;
+                aaQuality dataQuality = new aaQuality(stored.Quality);
+                aaDataStatus status = new aaDataStatus();
+                string description = string.Empty;
+                if (subscription.Expression.UpdateValue(ref id, ref data, ref dataQuality, ref status, ref description) == aaDataValueUpdateStatus.Updated
+                    && subscription.DataChange != null
+                    && subscription.DataChange.Evaluate() != aaDataValueUpdateStatus.Error)
+                {
+                    subscription.DataChange.Apply();
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The last value written for a data source, or null.
+        /// </summary>
+        internal aaData ReadData(int dataSourceID)
+        {
+            aaData value;
+            return m_values.TryGetValue(dataSourceID, out value) ? value : null;
+        }
+
+        private Subscription FindSubscription(aaExpression expression)
+        {
+            return m_subscriptions.Find(s => ReferenceEquals(s.Expression, expression));
+        }
+    }
+}

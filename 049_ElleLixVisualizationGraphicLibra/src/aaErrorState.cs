@@ -1,0 +1,12 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The worst state found while collecting the status of an element.
+    /// </summary>
+    public enum aaErrorState
+    {
+        None,
+        Warning,
+        Error
+    }
+}

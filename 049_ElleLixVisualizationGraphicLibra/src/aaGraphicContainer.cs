@@ -1,0 +1,189 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// An element that holds other elements. A container at the top of the tree stands for a whole
+    /// graphic: it holds the shared settings, the locale manager, the subscription manager, the
+    /// design mode and the window the graphic is shown in.
+    /// </summary>
+    public class aaGraphicContainer : aaGraphicElement, IEnumerable<aaGraphicElement>
+    {
+        /// <summary>
+        /// The namespace prefix of the application's references, removed when references are
+        /// listed.
+        /// </summary>
+        public static string AppNamespaceString = string.Empty;
+
+        internal bool m_isLibraryVisualElement;
+        internal aaSharedAmbientData m_sharedAmbientData = new aaSharedAmbientData();
+        internal aaLocaleManager m_localeManager = new aaLocaleManager();
+        internal aaDataSubscriptionManager m_subscriptionManager;
+        internal IGraphicContainerHost m_graphicContainerHost;
+
+        private readonly List<aaGraphicElement> m_elements = new List<aaGraphicElement>();
+
+        public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
+
+        /// <summary>
+        /// Raised when a user input animation hands its input to the hosting program.
+        /// </summary>
+        public event Action<aaUserInputLink> ExecuteUserInputLink;
+
+        public override aaGraphicElementType Type
+        {
+            get { return aaGraphicElementType.Group; }
+        }
+
+        public int Count
+        {
+            get { return m_elements.Count; }
+        }
+
+        public aaGraphicElement this[int index]
+        {
+            get { return m_elements[index]; }
+        }
+
+        public void Add(aaGraphicElement element)
+        {
+            if (element.m_container != null)
+                element.m_container.Remove(element);
+            m_elements.Add(element);
+            element.m_container = this;
+            IsModified = true;
+        }
+
+        public void Remove(aaGraphicElement element)
+        {
+            if (m_elements.Remove(element))
+            {
+                element.m_container = null;
+                IsModified = true;
+            }
+        }
+
+        public IEnumerator<aaGraphicElement> GetEnumerator()
+        {
+            return m_elements.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        /// <summary>
+        /// True once the graphic was changed since it was loaded or saved.
+        /// </summary>
+        public bool IsModified { get; set; }
+
+        public aaDesignMode DesignMode { get; set; } = aaDesignMode.Edit;
+
+        /// <summary>
+        /// The object whose graphic this is.
+        /// </summary>
+        public string OwningObjectTagname { get; set; } = string.Empty;
+
+        public aaHostingAssembly HostingAssembly { get; set; }
+
+        /// <summary>
+        /// The handle of the window the graphic is shown in.
+        /// </summary>
+        public IntPtr HostHwnd { get; set; }
+
+        public bool LoadedFromGraphicPackage { get; set; }
+
+        /// <summary>
+        /// The graphics the embedded symbols of this graphic refer to.
+        /// </summary>
+        public aaVisualElementReference[] EmbeddedVisualElementsIdMap { get; set; } = new aaVisualElementReference[0];
+
+        public aaDataSubscriptionManager SubscriptionManager
+        {
+            get { return m_subscriptionManager; }
+            set { m_subscriptionManager = value; }
+        }
+
+        #region Dialog captions in the graphic's language
+
+        public string UserInputCurrentValueString { get; set; } = "Current Value";
+
+        public string UserInputNewValueString { get; set; } = "New Value";
+
+        public string UserInputMinValueString { get; set; } = "Minimum";
+
+        public string UserInputMaxValueString { get; set; } = "Maximum";
+
+        public string DialogOKButtonString { get; set; } = "OK";
+
+        public string DialogCancelButtonString { get; set; } = "Cancel";
+
+        public string LoginDialogUserNameString { get; set; } = "User Name";
+
+        public string LoginDialogPasswordString { get; set; } = "Password";
+
+        public string LoginDialogVerifiedUserNameString { get; set; } = "Verifier User Name";
+
+        public string LoginDialogVerifiedPasswordString { get; set; } = "Verifier Password";
+
+        #endregion
+
+        /// <summary>
+        /// Finds an element by its name relative to this container, e.g. "Group1.Rect1".
+        /// </summary>
+        public aaGraphicElement ResolveScopedElement(string name, aaCompileContext context, bool searchEmbeddedSymbols, bool searchUp)
+        {
+            if (string.IsNullOrEmpty(name))
+                return null;
+            aaGraphicContainer scope = this;
+            aaGraphicElement found = null;
+            foreach (string part in name.Split('.'))
+            {
+                found = null;
+                if (scope == null)
+                    return null;
+                foreach (aaGraphicElement element in scope.m_elements)
+                {
+                    if (string.Equals(element.Name, part, StringComparison.OrdinalIgnoreCase))
+                    {
+                        found = element;
+                        break;
+                    }
+                }
+                if (found == null)
+                    break;
+                scope = found as aaGraphicContainer;
+                if (scope is aaEmbeddedSymbol && !searchEmbeddedSymbols)
+                    scope = null;
+            }
+            if (found == null && searchUp && m_container != null)
+                return m_container.ResolveScopedElement(name, context, searchEmbeddedSymbols, true);
+            return found;
+        }
+
+        internal void OnExecuteUserInputLink(aaUserInputLink userInputLink)
+        {
+            Action<aaUserInputLink> handler = ExecuteUserInputLink;
+            if (handler != null)
+                handler(userInputLink);
+        }
+
+        public void OnGraphicElementAnimationStateChanged(aaGraphicElement element, aaAnimationsState newState)
+        {
+            aaGraphicElementAnimationStateChangedEventHandler handler = GraphicElementAnimationStateChanged;
+            if (handler != null)
+                handler(element, newState);
+        }
+
+        public override void Dispose()
+        {
+            foreach (aaGraphicElement element in m_elements.ToArray())
+                element.Dispose();
+            m_elements.Clear();
+            base.Dispose();
+        }
+    }
+}

@@ -1,0 +1,326 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using ElleLix.Visualization.GraphicLibraryPublic;
+
+    /// <summary>
+    /// The base of every element of a graphic: its name and ID, its place in the container tree,
+    /// its bounds, its fill, line and text styles, its animations and custom properties, and the
+    /// runtime state (enabled, visible, pressed) the animations drive.
+    /// </summary>
+    public abstract class aaGraphicElement : IDisposable
+    {
+        /// <summary>
+        /// The version the binary and XML forms are written with.
+        /// </summary>
+        public const uint CurrentGraphicVersion = 100;
+
+        internal aaGraphicContainer m_container;
+        internal aaRectangleStruct m_boundingRect;
+        internal aaRectangleStruct m_baseRect;
+        internal aaState m_state = aaState.Up;
+        internal aaFillStyleData m_fillStyleData;
+        internal aaLineStyleData m_lineStyleData;
+        internal aaTextStyleData m_textStyleData;
+        internal aaAnimations m_animations;
+        internal bool m_hasBlinkAnimation;
+        internal string m_writePendingValue;
+        internal bool m_useParentText;
+        internal string m_tooltipText = string.Empty;
+
+        private string m_name = string.Empty;
+        private bool m_enabled = true;
+        private bool m_visible = true;
+        private bool m_animationsEnabled = true;
+        private aaGraphicAttributeManager m_graphicAttributeMgr;
+        private readonly List<Keys> m_shortcuts = new List<Keys>();
+
+        protected aaGraphicElement()
+        {
+            m_animations = new aaAnimations(this);
+        }
+
+        public abstract aaGraphicElementType Type { get; }
+
+        #region Identity and tree
+
+        public string Name
+        {
+            get { return m_name; }
+            set { m_name = value ?? string.Empty; MarkModified(); }
+        }
+
+        /// <summary>
+        /// The number of the element within its graphic.
+        /// </summary>
+        public int ElementID { get; set; }
+
+        /// <summary>
+        /// The language the element shows its texts in.
+        /// </summary>
+        public int LocaleID { get; set; } = System.Globalization.CultureInfo.CurrentUICulture.LCID;
+
+        public aaGraphicContainer OwningContainer
+        {
+            get { return m_container; }
+        }
+
+        public aaGraphicContainer ParentContainer
+        {
+            get { return m_container; }
+        }
+
+        /// <summary>
+        /// The top of the container tree the element is in (the element itself for a root
+        /// container).
+        /// </summary>
+        public aaGraphicContainer RootContainer
+        {
+            get
+            {
+                aaGraphicContainer root = this as aaGraphicContainer;
+                for (aaGraphicContainer c = m_container; c != null; c = c.m_container)
+                    root = c;
+                return root;
+            }
+        }
+
+        /// <summary>
+        /// The nearest embedded symbol the element lies in, or null.
+        /// </summary>
+        public aaGraphicContainer ParentSymbolContainer
+        {
+            get
+            {
+                for (aaGraphicContainer c = m_container; c != null; c = c.m_container)
+                {
+                    if (c is aaEmbeddedSymbol)
+                        return c;
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The element's name preceded by the names of the containers it lies in (the root
+        /// container's name is left out), e.g. "Group1.Rect1".
+        /// </summary>
+        public string HierarchicalName
+        {
+            get
+            {
+                if (m_container == null)
+                    return string.Empty;
+                string parent = m_container.HierarchicalName;
+                return parent.Length > 0 ? parent + "." + m_name : m_name;
+            }
+        }
+
+        public aaLocaleManager LocaleManager
+        {
+            get { aaGraphicContainer root = RootContainer; return root != null ? root.m_localeManager : null; }
+        }
+
+        public aaSharedAmbientData SharedAmbientData
+        {
+            get { aaGraphicContainer root = RootContainer; return root != null ? root.m_sharedAmbientData : null; }
+        }
+
+        #endregion
+
+        #region Styles
+
+        public aaTextStyleData TextStyleData
+        {
+            get { return m_textStyleData; }
+        }
+
+        public aaFillStyleData FillStyleData
+        {
+            get { return m_fillStyleData; }
+        }
+
+        public aaLineStyleData LineStyleData
+        {
+            get { return m_lineStyleData; }
+        }
+
+        /// <summary>
+        /// The fill color of the element's named style; null while no named style applies.
+        /// </summary>
+        public virtual aaFillStyle MergedNamedStyleFillColor
+        {
+            get { return null; }
+        }
+
+        public virtual aaFillStyle MergedNamedStyleLineColor
+        {
+            get { return null; }
+        }
+
+        public virtual aaFillStyle MergedNamedStyleTextStyle
+        {
+            get { return null; }
+        }
+
+        #endregion
+
+        #region Runtime state
+
+        public bool Enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                if (m_enabled != value)
+                {
+                    m_enabled = value;
+                    Invalidate();
+                }
+            }
+        }
+
+        public bool Visible
+        {
+            get { return m_visible; }
+            set { m_visible = value; }
+        }
+
+        /// <summary>
+        /// Shows or hides the element and repaints it.
+        /// </summary>
+        public void SetVisibility(bool visible)
+        {
+            if (m_visible != visible)
+            {
+                m_visible = visible;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// False for an element the editor hides.
+        /// </summary>
+        public bool DesignTimeVisible { get; set; } = true;
+
+        public bool AnimationsEnabled
+        {
+            get { return m_animationsEnabled; }
+        }
+
+        public void EnableAnimations()
+        {
+            m_animationsEnabled = true;
+        }
+
+        public void DisableAnimations()
+        {
+            m_animationsEnabled = false;
+        }
+
+        /// <summary>
+        /// Asks the window that shows the graphic to paint the element again.
+        /// </summary>
+        public void Invalidate()
+        {
+            aaGraphicContainer root = RootContainer;
+            if (root == null || root.HostHwnd == IntPtr.Zero)
+                return;
+            Control host = Control.FromHandle(root.HostHwnd);
+            if (host != null)
+                host.Invalidate(System.Drawing.Rectangle.Round(m_boundingRect));
+        }
+
+        public IList<Keys> Shortcuts
+        {
+            get { return m_shortcuts; }
+        }
+
+        internal void AddShortcut(Keys key)
+        {
+            if (!m_shortcuts.Contains(key))
+                m_shortcuts.Add(key);
+        }
+
+        internal void RemoveShortcut(Keys key)
+        {
+            m_shortcuts.Remove(key);
+        }
+
+        /// <summary>
+        /// Writes a value to a data source through the subscription manager of the graphic.
+        /// </summary>
+        internal bool WriteData(int dataSourceID, aaData value, ref aaQuality quality, ref DateTime timeStamp,
+                                aaGraphicElement sourceElement, int flags, object context)
+        {
+            aaGraphicContainer root = RootContainer;
+            aaDataSubscriptionManager manager = (root != null && root.m_subscriptionManager != null)
+                ? root.m_subscriptionManager : aaGlobalGraphicData.m_subscriptionManager;
+            if (manager == null || value == null)
+                return false;
+            if (timeStamp != DateTime.MinValue)
+                value.TimeStamp = timeStamp;
+            return manager.WriteData(dataSourceID, value, quality);
+        }
+
+        #endregion
+
+        #region Animations and custom properties
+
+        public aaAnimations Animations
+        {
+            get { return m_animations; }
+        }
+
+        public bool HasGraphicAttributeMgr
+        {
+            get { return m_graphicAttributeMgr != null; }
+        }
+
+        /// <summary>
+        /// The custom properties of the element, created when first asked for.
+        /// </summary>
+        public aaGraphicAttributeManager GraphicAttributeMgr
+        {
+            get
+            {
+                if (m_graphicAttributeMgr == null)
+                    m_graphicAttributeMgr = new aaGraphicAttributeManager(this);
+                return m_graphicAttributeMgr;
+            }
+        }
+
+        /// <summary>
+        /// Finds the custom property of the given name on this element or the containers above it.
+        /// </summary>
+        public aaGraphicAttribute ResolveCustomProperty(string name)
+        {
+            return aaGraphicAttributeManager.ResolveScopedGraphicAttribute(this, name, false);
+        }
+
+        #endregion
+
+        protected void MarkModified()
+        {
+            if (m_container != null)
+                m_container.IsModified = true;
+        }
+
+        public virtual void Dispose()
+        {
+            if (m_animations != null)
+            {
+                m_animations.Dispose();
+                m_animations = null;
+            }
+            if (m_graphicAttributeMgr != null)
+            {
+                m_graphicAttributeMgr.Dispose();
+                m_graphicAttributeMgr = null;
+            }
+            m_container = null;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The kind of a graphic element.
+    /// </summary>
+    public enum aaGraphicElementType
+    {
+        Unknown,
+        Rectangle,
+        Line,
+        PolyLine,
+        Text,
+        TextBox,
+        Path,
+        Group,
+        Picture,
+        EmbeddedSymbol,
+        EmbeddedClientControl,
+        HtmlWidget,
+        Calendar,
+        CheckBox,
+        ComboBox,
+        DateTimePicker,
+        Editbox,
+        ListBox,
+        RadioButtonGroup
+    }
+}

@@ -1,0 +1,43 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The line of an element and, while a blink animation runs, the blink line color.
+    /// </summary>
+    public class aaLineStyleData
+    {
+        internal aaLineStyle m_lineStyle;
+
+        public aaLineStyleData(aaLineStyle lineStyle)
+        {
+            m_lineStyle = lineStyle;
+        }
+
+        public aaLineStyle LineStyle
+        {
+            get { return m_lineStyle; }
+            set { m_lineStyle = value; }
+        }
+
+        public bool BlinkLineEnable { get; set; }
+
+        public aaFillStyle LineBlinkColor { get; set; }
+
+        /// <summary>
+        /// True while the blink phase is shown.
+        /// </summary>
+        public bool BlinkLineStarted { get; set; }
+
+        /// <summary>
+        /// The line color that is painted now.
+        /// </summary>
+        public aaFillStyle CurrentLineColor
+        {
+            get
+            {
+                if (BlinkLineStarted && BlinkLineEnable && LineBlinkColor != null)
+                    return LineBlinkColor;
+                return m_lineStyle != null ? m_lineStyle.LineColor : null;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The translated text of a tooltip animation.
+    /// </summary>
+    public enum aaTooltipAnimationLocalizedTypes
+    {
+        TooltipString
+    }
+}

@@ -1,0 +1,14 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The translated texts of a user input animation.
+    /// </summary>
+    public enum aaUserInputAnimationLocalizedTypes
+    {
+        Message,
+        TrueMessage,
+        FalseMessage,
+        TruePrompt,
+        FalsePrompt
+    }
+}
