@@ -204,6 +204,27 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// A copy of the custom properties, each copied into the new manager.
+        /// </summary>
+        public aaGraphicAttributeManager Clone()
+        {
+            aaGraphicAttributeManager copy = new aaGraphicAttributeManager(m_parentElement)
+            {
+                Host = Host,
+                Mode = Mode,
+                Compiler = Compiler,
+                m_lastRegistrationID = m_lastRegistrationID
+            };
+            foreach (aaGraphicAttribute attribute in m_attributes)
+            {
+                aaGraphicAttribute attributeCopy = attribute.Clone(new aaGraphicAttribute(copy));
+                attributeCopy.Parent = copy;
+                copy.m_attributes.Add(attributeCopy);
+            }
+            return copy;
+        }
+
+        /// <summary>
         /// Compiles every custom property; returns false when one has errors.
         /// </summary>
         public bool Compile(ArrayList errorList)

@@ -24,6 +24,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal IGraphicContainerHost m_graphicContainerHost;
 
         private readonly List<aaGraphicElement> m_elements = new List<aaGraphicElement>();
+        private readonly Dictionary<string, string> m_overriddenWizardProperties = new Dictionary<string, string>();
 
         public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
 
@@ -100,6 +101,45 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// The graphics the embedded symbols of this graphic refer to.
         /// </summary>
         public aaVisualElementReference[] EmbeddedVisualElementsIdMap { get; set; } = new aaVisualElementReference[0];
+
+        /// <summary>
+        /// The wizard options a symbol sets other than its default, by option name.
+        /// </summary>
+        public Dictionary<string, string> OverriddenWizardProperties
+        {
+            get { return new Dictionary<string, string>(m_overriddenWizardProperties); }
+        }
+
+        /// <summary>
+        /// Sets wizard options of the symbol; with replace the options not given go back to their
+        /// defaults.
+        /// </summary>
+        public void OverrideSymbolWizardOptions(Dictionary<string, string> options, bool replace)
+        {
+            if (replace)
+                m_overriddenWizardProperties.Clear();
+            if (options != null)
+            {
+                foreach (KeyValuePair<string, string> option in options)
+                    m_overriddenWizardProperties[option.Key] = option.Value;
+            }
+            IsModified = true;
+        }
+
+        /// <summary>
+        /// Takes a replaced set of custom properties into use.
+        /// </summary>
+        public void UpdateGraphicAttributeProperties()
+        {
+            if (HasGraphicAttributeMgr)
+                GraphicAttributeMgr.m_parentElement = this;
+            IsModified = true;
+        }
+
+        /// <summary>
+        /// The undo and redo steps of the graphic.
+        /// </summary>
+        public aaUndoManager UndoManager { get; } = new aaUndoManager();
 
         public aaDataSubscriptionManager SubscriptionManager
         {

@@ -290,6 +290,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     m_graphicAttributeMgr = new aaGraphicAttributeManager(this);
                 return m_graphicAttributeMgr;
             }
+            set { m_graphicAttributeMgr = value; }
         }
 
         /// <summary>
