@@ -112,6 +112,13 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.ValueDisplay: return new aaValueDisplayAnimation(m_owner);
                 case aaAnimationType.PushButton: return new aaPushButtonAnimation(m_owner);
                 case aaAnimationType.Tooltip: return new aaTooltipAnimation(m_owner);
+                case aaAnimationType.CheckBox: return new aaCheckBoxAnimation(m_owner);
+                case aaAnimationType.EditBox: return new aaEditBoxAnimation(m_owner);
+                case aaAnimationType.Calendar: return new aaCalendarAnimation(m_owner);
+                case aaAnimationType.DateTimePicker: return new aaDateTimePickerAnimation(m_owner);
+                case aaAnimationType.ListBox: return new aaListBoxAnimation(m_owner);
+                case aaAnimationType.ComboBox: return new aaComboBoxAnimation(m_owner);
+                case aaAnimationType.RadioButtonGroup: return new aaRadioButtonGroupAnimation(m_owner);
                 default: throw new NotSupportedException(type.ToString());
             }
         }

@@ -54,6 +54,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             set { m_color = value; }
         }
 
+        /// <summary>
+        /// The first color of the fill.
+        /// </summary>
+        public Color Color1
+        {
+            get { return m_color; }
+        }
+
         public int Transparency
         {
             get { return m_transparency; }

@@ -29,6 +29,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
 
         /// <summary>
+        /// Raised when a property of an element changed in the editor, with the new and the old
+        /// value, so the editor can record the change for undo.
+        /// </summary>
+        public event Action<object, aaPropertyName, object, object> GraphicElementPropertyValueChanged;
+
+        /// <summary>
         /// Raised when a user input animation hands its input to the hosting program.
         /// </summary>
         public event Action<aaUserInputLink> ExecuteUserInputLink;
@@ -96,6 +102,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         public IntPtr HostHwnd { get; set; }
 
         public bool LoadedFromGraphicPackage { get; set; }
+
+        /// <summary>
+        /// True for a graphic opened only for viewing; its elements' properties cannot be edited.
+        /// </summary>
+        public bool ReadOnly { get; set; }
 
         /// <summary>
         /// The graphics the embedded symbols of this graphic refer to.
@@ -209,6 +220,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             Action<aaUserInputLink> handler = ExecuteUserInputLink;
             if (handler != null)
                 handler(userInputLink);
+        }
+
+        internal void OnGraphicElementPropertyValueChanged(object element, aaPropertyName property, object newValue, object oldValue)
+        {
+            IsModified = true;
+            Action<object, aaPropertyName, object, object> handler = GraphicElementPropertyValueChanged;
+            if (handler != null)
+                handler(element, property, newValue, oldValue);
         }
 
         public void OnGraphicElementAnimationStateChanged(aaGraphicElement element, aaAnimationsState newState)

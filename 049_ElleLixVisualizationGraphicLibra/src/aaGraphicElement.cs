@@ -34,6 +34,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private bool m_enabled = true;
         private bool m_visible = true;
         private bool m_animationsEnabled = true;
+        private int m_propertyChangeSuspendCount;
         private aaGraphicAttributeManager m_graphicAttributeMgr;
         private readonly List<Keys> m_shortcuts = new List<Keys>();
 
@@ -46,7 +47,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         #region Identity and tree
 
-        public string Name
+        public virtual string Name
         {
             get { return m_name; }
             set { m_name = value ?? string.Empty; MarkModified(); }
@@ -126,6 +127,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaSharedAmbientData SharedAmbientData
         {
             get { aaGraphicContainer root = RootContainer; return root != null ? root.m_sharedAmbientData : null; }
+        }
+
+        /// <summary>
+        /// The size of the element.
+        /// </summary>
+        public System.Drawing.SizeF Size
+        {
+            get { return m_boundingRect.Size; }
+            set { m_boundingRect.Size = value; MarkModified(); }
         }
 
         #endregion
@@ -302,6 +312,33 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         #endregion
+
+        /// <summary>
+        /// True while property change notifications are held back (several properties changing
+        /// as one step).
+        /// </summary>
+        protected bool PropertyChangeEventsSuspended
+        {
+            get { return m_propertyChangeSuspendCount > 0; }
+        }
+
+        public void SuspendPropertyChangeEvents()
+        {
+            m_propertyChangeSuspendCount++;
+        }
+
+        /// <summary>
+        /// Ends a SuspendPropertyChangeEvents; the last one marks the graphic modified and repaints
+        /// the element.
+        /// </summary>
+        public void ResumePropertyChangeEvents()
+        {
+            if (m_propertyChangeSuspendCount > 0 && --m_propertyChangeSuspendCount == 0)
+            {
+                MarkModified();
+                Invalidate();
+            }
+        }
 
         protected void MarkModified()
         {

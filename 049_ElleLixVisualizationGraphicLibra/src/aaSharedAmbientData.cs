@@ -64,6 +64,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             sadkPushButtonBooleanPagePreference
         }
 
+        private System.Drawing.Color m_windowBkColor = System.Drawing.SystemColors.Window;
         private readonly Dictionary<aaSharedDataKey, object> m_data = new Dictionary<aaSharedDataKey, object>();
 
         public string ValueDisplayTrueDefaultMsg { get; set; } = "True";
@@ -71,6 +72,26 @@ namespace ElleLix.Visualization.GraphicLibrary
         public string ValueDisplayFalseDefaultMsg { get; set; } = "False";
 
         public bool FollowRegionalSettings { get; set; }
+
+        /// <summary>
+        /// The background color of the window the graphic is shown in.
+        /// </summary>
+        public System.Drawing.Color WindowBkColor
+        {
+            get { return m_windowBkColor; }
+            set
+            {
+                if (m_windowBkColor != value)
+                {
+                    m_windowBkColor = value;
+                    System.EventHandler handler = WindowBkColorChanged;
+                    if (handler != null)
+                        handler(this, System.EventArgs.Empty);
+                }
+            }
+        }
+
+        public event System.EventHandler WindowBkColorChanged;
 
         public object GetData(aaSharedDataKey key)
         {

@@ -156,7 +156,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         /// <returns>true if control has been successfully initialized else false</returns>
         public override bool Initialize(aaGraphicContainer p_parentContainer,
                             aaGraphicContainer p_owningContainer,
-                            ElleLix.Visualization.GraphicLibraryInternal.aaSharedAmbientData p_sharedAmbientData,
+                            aaSharedAmbientData p_sharedAmbientData,
                             bool p_UILess)
         {
             if (base.Initialize(p_parentContainer, p_owningContainer, p_sharedAmbientData, p_UILess) == false)

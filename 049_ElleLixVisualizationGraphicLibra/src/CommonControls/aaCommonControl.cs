@@ -1,0 +1,18 @@
+namespace ElleLix.Visualization.GraphicLibrary.CommonControls
+{
+    /// <summary>
+    /// The base of the common controls a graphic can hold (check box, edit box, lists and the
+    /// date controls).
+    /// </summary>
+    public abstract class aaCommonControl : aaControlBase
+    {
+        /// <summary>
+        /// A new common control has its required animation from the start.
+        /// </summary>
+        protected aaCommonControl()
+        {
+            if (RequiredAnimation != aaAnimationType.None)
+                Animations.Add(RequiredAnimation);
+        }
+    }
+}
