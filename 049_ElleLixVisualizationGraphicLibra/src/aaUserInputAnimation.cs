@@ -9,8 +9,6 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using ElleLix.Visualization.GraphicLibraryInternal;
-using ElleLix.QuickScript.Compiler;
-using ElleLix.Visualization.GraphicElements;
 
 
 namespace ElleLix.Visualization.GraphicLibrary
