@@ -212,8 +212,8 @@ namespace ElleLix.Visualization.GraphicLibrary
             else if (value is int || value is short || value is long) Set(Convert.ToInt32(value, CultureInfo.InvariantCulture), aaDataType.Integer);
             else if (value is float) Set(value, aaDataType.Float);
             else if (value is double) Set(value, aaDataType.Double);
-            else if (value is DateTime) Set(value, aaDataType.Time);
-            else if (value is TimeSpan) Set(value, aaDataType.ElapsedTime);
+            else if (value is DateTime) Set(value, aaDataType.DateTime);
+            else if (value is TimeSpan) Set(value, aaDataType.TimeSpan);
             else if (value is Enum) Set(value, aaDataType.Enum);
             else if (value is string) Set(value, aaDataType.String);
             else Set(value, aaDataType.Unknown);

@@ -1,0 +1,12 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The namespaces HMI graphics of an application can be kept in.
+    /// </summary>
+    public enum DefaultNamespaces
+    {
+        None,
+        Edge,
+        PlantScada
+    }
+}
