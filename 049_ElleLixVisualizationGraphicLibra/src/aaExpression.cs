@@ -116,7 +116,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool IsReference
         {
-            get { return m_expressionType == aaExpressionType.Reference; }
+            get { return m_expressionType == aaExpressionType.Reference || m_expressionType == aaExpressionType.Tag; }
         }
 
         public bool IsExpression
@@ -234,7 +234,10 @@ namespace ElleLix.Visualization.GraphicLibrary
                 return true;
             }
 
-            m_expressionType = compiled.IsSingleReference ? aaExpressionType.Reference : aaExpressionType.Expression;
+            if (!compiled.IsSingleReference)
+                m_expressionType = aaExpressionType.Expression;
+            else
+                m_expressionType = m_expectedExpressionType == aaExpressionType.Tag ? aaExpressionType.Tag : aaExpressionType.Reference;
             m_dataSourceList = new ArrayList();
             foreach (string reference in compiled.References)
             {

@@ -124,7 +124,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         /// <summary>
         /// A custom property name has 1 to 32 characters: letters, digits, '_', '$' or '#', with
-        /// at least one letter.
+        /// at least one letter, and does not start with a digit (expressions read it as a name).
         /// </summary>
         public bool ValidateName(string name, out string error)
         {
@@ -133,6 +133,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                 error = aaGraphicLibraryResource.GetString("InvalidGraphicElementNameBlank");
             else if (name.Length > MaxNameLength)
                 error = string.Format(aaGraphicLibraryResource.GetString("INVALID_NAME_TOOLONG"), name);
+            else if (char.IsDigit(name[0]))
+                error = string.Format(aaGraphicLibraryResource.GetString("InvalidCustomPropertyName"), name);
             else
             {
                 bool hasLetter = false;

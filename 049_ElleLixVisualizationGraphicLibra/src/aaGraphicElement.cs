@@ -15,7 +15,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The version the binary and XML forms are written with.
         /// </summary>
-        public const uint CurrentGraphicVersion = 100;
+        public const uint CurrentGraphicVersion = 240;
 
         internal aaGraphicContainer m_container;
         internal aaRectangleStruct m_boundingRect;

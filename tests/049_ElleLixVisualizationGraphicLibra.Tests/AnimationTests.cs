@@ -1,0 +1,186 @@
+using System;
+using System.Collections;
+using System.Xml;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using ElleLix.Visualization.GraphicLibrary;
+using ElleLix.Visualization.GraphicLibraryPublic;
+
+namespace ElleLix.Visualization.GraphicLibrary.Tests
+{
+    /// <summary>
+    /// Each animation the way the editor handles it: added to an element, configured, compiled,
+    /// saved to its XML form and loaded into the same kind of animation on another element.
+    /// </summary>
+    [TestClass]
+    public class AnimationTests
+    {
+        private static aaRectangle NewElement(string name)
+        {
+            var graphic = new aaGraphicContainer();
+            var element = new aaRectangle(0, 0, 100, 40) { Name = name };
+            graphic.Add(element);
+            return element;
+        }
+
+        private static ArrayList Compile(aaAnimation animation)
+        {
+            var errors = new ArrayList();
+            animation.Compile(new aaExpressionClientScriptCompiler(), animation.GraphicElement, false, new aaCompiledData(false) { Errors = errors });
+            return errors;
+        }
+
+        /// <summary>
+        /// Saves the animation to XML, loads it into a new animation of its type and returns that.
+        /// The XML the copy saves must be the same.
+        /// </summary>
+        private static T RoundTrip<T>(T animation) where T : aaAnimation
+        {
+            var doc = new XmlDocument();
+            XmlNode node = doc.AppendChild(doc.CreateElement(animation.GetType().Name));
+            animation.Save(doc, node, aaXMLFormat.LocalizableProperties);
+
+            var copy = (T)NewElement("Copy").Animations.Add(animation.Type);
+            copy.Load(node, aaGraphicElement.CurrentGraphicVersion);
+
+            var doc2 = new XmlDocument();
+            XmlNode node2 = doc2.AppendChild(doc2.CreateElement(animation.GetType().Name));
+            copy.Save(doc2, node2, aaXMLFormat.LocalizableProperties);
+            Assert.AreEqual(node.OuterXml, node2.OuterXml);
+            return copy;
+        }
+
+        [TestMethod]
+        public void EachAnimationIsConfiguredValidatedSavedAndLoaded()
+        {
+            var disable = (aaDisableAnimation)NewElement("Valve1").Animations.Add(aaAnimationType.Disable);
+            disable.Expression.ExpressionString = "Tank1.Level > 50";
+            disable.DisabledState = false;
+            Assert.AreEqual(0, Compile(disable).Count);
+            Assert.AreEqual(aaExpressionType.Expression, disable.Expression.ExpressionType);
+            var disableCopy = RoundTrip(disable);
+            Assert.AreEqual("Tank1.Level > 50", disableCopy.Expression.ExpressionString);
+            Assert.IsFalse(disableCopy.DisabledState);
+
+            var visibility = (aaVisibilityAnimation)NewElement("Lamp").Animations.Add(aaAnimationType.Visibility);
+            visibility.Expression.ExpressionString = "Pump1.Running";
+            visibility.VisibleState = false;
+            Assert.AreEqual(0, Compile(visibility).Count);
+            var visibilityCopy = RoundTrip(visibility);
+            Assert.AreEqual("Pump1.Running", visibilityCopy.Expression.ExpressionString);
+            Assert.IsFalse(visibilityCopy.VisibleState);
+
+            var blink = (aaBlinkAnimation)NewElement("Alarm").Animations.Add(aaAnimationType.Blink);
+            blink.Expression.ExpressionString = "Tank1.HiAlarm";
+            blink.BlinkSpeed = aaBlinkSpeed.Fast;
+            blink.BlinkInvisible = true;
+            Assert.AreEqual(0, Compile(blink).Count);
+            var blinkCopy = RoundTrip(blink);
+            Assert.AreEqual(aaBlinkSpeed.Fast, blinkCopy.BlinkSpeed);
+            Assert.IsTrue(blinkCopy.BlinkInvisible);
+
+            foreach (aaAnimationType type in new[] { aaAnimationType.FillChangeColor, aaAnimationType.LineChangeColor, aaAnimationType.TextChangeColor })
+            {
+                var color = (aaColorChangeAnimation)NewElement("Shape").Animations.Add(type);
+                color.Expression.ExpressionString = "Pump1.Running";
+                color.TrueColor = new aaFillStyle(new aaColor(System.Drawing.Color.Lime));
+                Assert.AreEqual(0, Compile(color).Count, type.ToString());
+                var colorCopy = RoundTrip(color);
+                Assert.AreEqual(System.Drawing.Color.Lime.ToArgb(), colorCopy.TrueColor.Color.ToArgb(), type.ToString());
+            }
+
+            var valueDisplay = (aaValueDisplayAnimation)NewElement("Readout").Animations.Add(aaAnimationType.ValueDisplay);
+            valueDisplay.AnimationDataType = aaAnimationDataType.Analog;
+            valueDisplay.Expression.ExpressionString = "Tank1.Level";
+            Assert.AreEqual(0, Compile(valueDisplay).Count);
+            Assert.AreEqual(aaExpressionType.Reference, valueDisplay.Expression.ExpressionType);
+            Assert.AreEqual("Tank1.Level", RoundTrip(valueDisplay).Expression.ExpressionString);
+
+            var pushButton = (aaPushButtonAnimation)NewElement("Start").Animations.Add(aaAnimationType.PushButton);
+            pushButton.AnimationDataType = aaAnimationDataType.Discrete;
+            pushButton.PushButtonAction = aaPushButtonAction.Toggle;
+            pushButton.Attribute.ExpressionString = "Pump1.Command";
+            Assert.AreEqual(0, Compile(pushButton).Count);
+            var pushButtonCopy = RoundTrip(pushButton);
+            Assert.AreEqual(aaPushButtonAction.Toggle, pushButtonCopy.PushButtonAction);
+            Assert.AreEqual("Pump1.Command", pushButtonCopy.Attribute.ExpressionString);
+
+            var tooltip = (aaTooltipAnimation)NewElement("Tank").Animations.Add(aaAnimationType.Tooltip);
+            tooltip.Expression.ExpressionString = "Level of tank 1";
+            Assert.AreEqual(0, Compile(tooltip).Count);
+            Assert.IsTrue(tooltip.Expression.IsLocalizable);
+            Assert.AreEqual("Level of tank 1", RoundTrip(tooltip).Expression.ExpressionString);
+        }
+
+        [TestMethod]
+        public void ValidationReportsUnconfiguredAndBrokenAnimations()
+        {
+            var disable = (aaDisableAnimation)NewElement("Valve1").Animations.Add(aaAnimationType.Disable);
+            ArrayList errors = Compile(disable);
+            Assert.AreEqual(1, errors.Count);
+            StringAssert.StartsWith((string)errors[0], "Valve1 - Disable:");
+            Assert.AreEqual(aaAnimationsState.AnimationsWithErrors, disable.GraphicElement.Animations.State);
+
+            disable.Expression.ExpressionString = "Tank1.Level >";
+            Assert.AreEqual(1, Compile(disable).Count);
+            disable.Expression.ExpressionString = "(Tank1.Level > 5";
+            Assert.AreEqual(1, Compile(disable).Count);
+            disable.Expression.ExpressionString = "\"open";
+            Assert.AreEqual(1, Compile(disable).Count);
+
+            var pushButton = (aaPushButtonAnimation)NewElement("Start").Animations.Add(aaAnimationType.PushButton);
+            StringAssert.Contains((string)Compile(pushButton)[0], "not configured");
+        }
+
+        [TestMethod]
+        public void DisableAnimationFollowsItsReferenceAtRuntime()
+        {
+            aaRectangle element = NewElement("Valve1");
+            var disable = (aaDisableAnimation)element.Animations.Add(aaAnimationType.Disable);
+            disable.Expression.ExpressionString = "Tank1.Level > 50";
+            disable.DisabledState = true;
+            Compile(disable);
+
+            var manager = new aaDataSubscriptionManager();
+            element.RootContainer.SubscriptionManager = manager;
+            disable.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
+            manager.SubscribeExpression(disable.Expression, element, disable, disable, string.Empty);
+            int id = ((aaDataSource)disable.Expression.ReferenceDataList[0]).m_dataSourceID;
+
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+            Assert.IsTrue(element.WriteData(id, new aaData(70.0), ref good, ref now, element, 0, null));
+            Assert.IsFalse(element.Enabled);
+            Assert.IsTrue(element.WriteData(id, new aaData(20.0), ref good, ref now, element, 0, null));
+            Assert.IsTrue(element.Enabled);
+            Assert.IsFalse(element.WriteData(id + 1, new aaData(20.0), ref good, ref now, element, 0, null));
+        }
+
+        [TestMethod]
+        public void ColorChangeAppliesTheBreakpointColor()
+        {
+            aaRectangle element = NewElement("Tank");
+            var fill = (aaColorChangeAnimation)element.Animations.Add(aaAnimationType.FillChangeColor);
+            fill.ColorChangeType = aaColorChangeType.Analog;
+            fill.Expression.ExpressionString = "Tank1.Level";
+            var red = new aaFillStyle(new aaColor(System.Drawing.Color.Red));
+            var blue = new aaFillStyle(new aaColor(System.Drawing.Color.Blue));
+            var limits = new[] { new aaExpression(), new aaExpression() };
+            limits[0].ExpressionString = "10";
+            limits[1].ExpressionString = "90";
+            fill.SetBreakPointsAndColors(2, limits, new[] { blue, red }, new[] { aaBreakpointOperator.LessThan, aaBreakpointOperator.GreaterThanEqual });
+            Assert.AreEqual(0, Compile(fill).Count);
+
+            var manager = new aaDataSubscriptionManager();
+            element.RootContainer.SubscriptionManager = manager;
+            fill.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
+            manager.SubscribeExpression(fill.Expression, element, fill, fill, string.Empty);
+            int id = ((aaDataSource)fill.Expression.ReferenceDataList[0]).m_dataSourceID;
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+            element.WriteData(id, new aaData(95.0), ref good, ref now, element, 0, null);
+            Assert.AreEqual(System.Drawing.Color.Red.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
+            element.WriteData(id, new aaData(5.0), ref good, ref now, element, 0, null);
+            Assert.AreEqual(System.Drawing.Color.Blue.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
+        }
+    }
+}
