@@ -49,6 +49,20 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             return copy;
         }
 
+        /// <summary>
+        /// Starts the animation in a graphic with a subscription manager, as a running graphic
+        /// does, and returns the data source ID of its expression's first reference.
+        /// </summary>
+        private static int StartAndSubscribe(aaAnimation animation, aaExpression expression)
+        {
+            aaGraphicElement element = animation.GraphicElement;
+            var manager = new aaDataSubscriptionManager();
+            element.RootContainer.SubscriptionManager = manager;
+            animation.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
+            manager.SubscribeExpression(expression, element, animation, animation, string.Empty);
+            return ((aaDataSource)expression.ReferenceDataList[0]).m_dataSourceID;
+        }
+
         [TestMethod]
         public void EachAnimationIsConfiguredValidatedSavedAndLoaded()
         {
@@ -140,12 +154,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             disable.DisabledState = true;
             Compile(disable);
 
-            var manager = new aaDataSubscriptionManager();
-            element.RootContainer.SubscriptionManager = manager;
-            disable.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
-            manager.SubscribeExpression(disable.Expression, element, disable, disable, string.Empty);
-            int id = ((aaDataSource)disable.Expression.ReferenceDataList[0]).m_dataSourceID;
-
+            int id = StartAndSubscribe(disable, disable.Expression);
             aaQuality good = new aaQuality();
             DateTime now = DateTime.Now;
             Assert.IsTrue(element.WriteData(id, new aaData(70.0), ref good, ref now, element, 0, null));
@@ -170,11 +179,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             fill.SetBreakPointsAndColors(2, limits, new[] { blue, red }, new[] { aaBreakpointOperator.LessThan, aaBreakpointOperator.GreaterThanEqual });
             Assert.AreEqual(0, Compile(fill).Count);
 
-            var manager = new aaDataSubscriptionManager();
-            element.RootContainer.SubscriptionManager = manager;
-            fill.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
-            manager.SubscribeExpression(fill.Expression, element, fill, fill, string.Empty);
-            int id = ((aaDataSource)fill.Expression.ReferenceDataList[0]).m_dataSourceID;
+            int id = StartAndSubscribe(fill, fill.Expression);
             aaQuality good = new aaQuality();
             DateTime now = DateTime.Now;
             element.WriteData(id, new aaData(95.0), ref good, ref now, element, 0, null);
