@@ -9,8 +9,6 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using ElleLix.Visualization.GraphicLibraryInternal;
-using ElleLix.QuickScript.Compiler;
-using ElleLix.Visualization.GraphicElements;
 
 
 namespace ElleLix.Visualization.GraphicLibrary
@@ -574,7 +572,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                replacementText = stringType.Value;
                if (replacementText != null)
                {
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_message.ExpressionString = replacementText;
                   m_message.SetCompiledConstant(replacementText);
                }
@@ -593,7 +591,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                if (stringType != null)
                {
                   replacementText = stringType.Value;
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_truePrompt.ExpressionString = replacementText;
                   m_truePrompt.SetCompiledConstant(replacementText);
                }
@@ -606,7 +604,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                if (stringType != null)
                {
                   replacementText = stringType.Value;
-                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == false)
+                  if (m_graphicElement.m_container != null && m_graphicElement.m_container.DesignMode == aaDesignMode.Runtime)
                      m_falsePrompt.ExpressionString = replacementText;
                   m_falsePrompt.SetCompiledConstant(replacementText);
                }
