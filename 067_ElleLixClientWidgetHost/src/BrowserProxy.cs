@@ -94,8 +94,8 @@ namespace ElleLix.Client.WidgetHost
 
         public void RegisterLoadingStateChangeHandler(OnLoadingStateChangeHandler handler)
         {
-            // Always reports LoadSucceeded, with the address current when loading completes.
-            browserControl.LoadCompleted += (s, o) => handler(LoadingState.LoadSucceeded, browserControl.Address);
+            // Always reports Loaded, with the address current when loading completes.
+            browserControl.LoadCompleted += (s, o) => handler(LoadingState.Loaded, browserControl.Address);
         }
 
         public object Browser

@@ -18,6 +18,7 @@ namespace ElleLix.Client.WidgetHost
             if (Directory.Exists(widgetPath))
             {
                 widget = new Widget(new DirectoryInfo(widgetPath).Name);
+                widgetWrapper.SetWidgetSdkProxy(WidgetSdkImpl.Instance, null, WidgetSerialization.Instance);
                 widgetWrapper.LoadWidget(widgetPath);
 
                 widgetWrapper.GetWidgetInfo(widgetPath, out var widgetInfo, out var widgetEvents, out var types, out var widgetPropDescriptions, out var defaultWidgetSize);

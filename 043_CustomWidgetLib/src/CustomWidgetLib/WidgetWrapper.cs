@@ -331,7 +331,7 @@ namespace CustomWidgetLib
                 // Start server and navigate.
                 int randomPort = new Random((int)DateTime.Now.Ticks).Next(55700, 56000);
                 serverBaseUrl = !string.IsNullOrEmpty(serverBaseUrl) ? serverBaseUrl : string.Format(CultureInfo.CurrentCulture, "http://localhost:{0}/WidgetSupport", randomPort);
-                MobileAccessFolderInfo folderInfo = new MobileAccessFolderInfo(isRuntime: false);
+                MobileAccessFolderInfo folderInfo = new MobileAccessFolderInfo(isUsingOmiBlob: false);
                 folderInfo.SetStandardInTouchInfo(intouchAppPath);
                 launchedServerBaseUrl = this.serverStarter.StartServer(mobileAccessPath, serverBaseUrl, folderInfo);
                 // If StartServer returns null or empty, the requested URL is kept.

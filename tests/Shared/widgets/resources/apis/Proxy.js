@@ -1,0 +1,1 @@
+window.proxyLoaded = true;
