@@ -135,10 +135,10 @@ namespace OMRONTagProvider
 		{
 			try
 			{
-				AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Int);
-				AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Float);
+				AddPrimitiveType(Constants.PrimitiveTypes.Integer, TagType.Integer);
+				AddPrimitiveType(Constants.PrimitiveTypes.Real, TagType.Real);
 				AddPrimitiveType(Constants.PrimitiveTypes.String, TagType.String);
-				AddPrimitiveType(Constants.PrimitiveTypes.Boolean, TagType.Bool);
+				AddPrimitiveType(Constants.PrimitiveTypes.Boolean, TagType.Boolean);
 			}
 			catch(Exception ex)
 			{

@@ -192,7 +192,7 @@ namespace CSysTagProvider
                                         }
                                         catch (ArgumentException)
                                         {
-                                            Member member = new Member(studioStructureName, memberName, TagType.Unknown, memberName);
+                                            Member member = new Member(studioStructureName, memberName, TagType.Unsupported, memberName);
                                             structure.Add(studioStructureName, member);
                                         }
                                     }

@@ -379,21 +379,21 @@ namespace CSysTagProvider
             boolTypes.AddRange(_boolTypes);
             if (boolTypes.Contains(type))
             {
-                return TagType.Bool;
+                return TagType.Boolean;
             }
 
             List<string> intTypes = new List<string>();
             intTypes.AddRange(_intTypes);
             if (intTypes.Contains(type))
             {
-                return TagType.Int32;
+                return TagType.Integer;
             }
 
             List<string> realTypes = new List<string>();
             realTypes.AddRange(_realTypes);
             if (realTypes.Contains(type))
             {
-                return TagType.Double;
+                return TagType.Real;
             }
 
             List<string> stringTypes = new List<string>();
@@ -408,7 +408,7 @@ namespace CSysTagProvider
             pointerTypes.AddRange(_pointerTypes);
             if (pointerTypes.Contains(type))
             {
-                return TagType.Pointer;
+                return TagType.Unsupported;
             }
 
             return TagType.Structure;
@@ -764,11 +764,11 @@ namespace CSysTagProvider
         {
             switch (type)
             {
-                case TagType.Bool:
+                case TagType.Boolean:
                     return "!BOOL";
-                case TagType.Int32:
+                case TagType.Integer:
                     return "!I4";
-                case TagType.Double:
+                case TagType.Real:
                     return "!R8";
                 case TagType.String:
                     return "!BSTR";

@@ -12,7 +12,7 @@ namespace TagSourceLibrary.Config
         /// <summary>
         /// Specfies the communication method to use.
         /// </summary>
-        public enum CommunicationMethod { None, Driver, OPC, OPCUA, OPCXMLDA, TCPIP, Ethernet, DRIVER };
+        public enum CommunicationMethod { None, Driver, OPC, OPCUA, OPCXMLDA, TCPIP, Ethernet, DRIVER, UseDriver, File, Opc };
 
         private string _configFile;
         private string _configPath; // configFile minus the config name

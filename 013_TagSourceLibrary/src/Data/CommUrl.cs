@@ -6,7 +6,7 @@ namespace TagSourceLibrary.Data
     public class CommURL
     {
         public enum Action { Read, Write, ReadWrite, NoAction };
-        public enum Scan { Always, Screen, Auto, Normal };
+        public enum Scan { Always, Screen, Auto, Normal, Cyclic };
 
         /// <summary>
         /// Builds the commurl.
