@@ -25,6 +25,10 @@ namespace Studio.ADOServer
 		//--------------------------------------------------------------------
 		internal static int port = 0;
 		/// <summary>
+		/// The address the listener binds, all interfaces unless the start sets one.
+		/// </summary>
+		internal static IPAddress address = IPAddress.Any;
+		/// <summary>
 		/// Guarded by locking the list object itself.
 		/// </summary>
 		static ArrayList clientList = new ArrayList();
@@ -115,7 +119,7 @@ namespace Studio.ADOServer
 		{
 			try
 			{
-				TcpListener server = new TcpListener(IPAddress.Any, StTcpServer.port);
+				TcpListener server = new TcpListener(StTcpServer.address, StTcpServer.port);
 				server.Start();
 
 				// The outer loop resumes listening after a SocketException, until end is set.
