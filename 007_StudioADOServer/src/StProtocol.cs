@@ -141,6 +141,7 @@ namespace Studio.ADOServer
 			switch (command)
 			{
 				case CMD_VERSION:
+					// The client's version is read over; the reply tells it the server's.
 					data.GetValue();
 					StConnectionType type = (StConnectionType)(int)data.GetValue();
 					EndOfData(data);

@@ -5,9 +5,8 @@ using System.Data;
 namespace Studio.ADOServer.DB
 {
     /// <summary>
-    /// An opened query: its rows (at most maxRows, none for 0 or less meaning all) are read when it
-    /// opens, then handed out in pieces. LastActivity tells the idle collector when it was last
-    /// opened or read.
+    /// An opened query: its rows (at most maxRows; all for 0 or less) are read when it opens, then
+    /// handed out in pieces. LastActivity tells the idle collector when it was last opened or read.
     /// </summary>
     internal class StDBQuery
     {
