@@ -5,8 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using ElleLix.Client.CommonCore;
-using ElleLix.Client.Navigation;
-using ElleLix.Client.Navigation.Internal;
 using ElleLix.Client.ViewApp;
 using ElleLix.Diagnostics;
 using ElleLix.Services.BlinkTimer;
