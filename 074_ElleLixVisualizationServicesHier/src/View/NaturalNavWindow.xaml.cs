@@ -8,20 +8,11 @@ using System.Windows.Forms.Integration;
 using System.Windows.Media;
 using System.Windows.Threading;
 using ElleLix.Client.CommonUtil;
-using ElleLix.Client.ViewApp;
 using ElleLix.Diagnostics;
 using ElleLix.Visualization.Client.Application;
-using ElleLix.Visualization.Client.Application.PubSubProvider.Core.Interface;
 using ElleLix.Visualization.Client.Application.View;
 using ElleLix.Visualization.Client.Common;
-using ElleLix.Visualization.Client.Common.Constants;
 using ElleLix.Visualization.Client.Core.Utility;
-using ElleLix.Visualization.Client.Core.Utility.CorePubSubUtility;
-using ElleLix.Visualization.Configuration.Notification;
-using ElleLix.Visualization.Configuration.Notification.Constants;
-using ElleLix.Visualization.Configuration.Notification.Enums;
-using ElleLix.Visualization.Layout.Model;
-using ElleLix.Visualization.Services.HierarchyNavigation.Common;
 using ElleLix.Visualization.Services.HierarchyNavigation.ViewModel;
 
 namespace ElleLix.Visualization.Services.HierarchyNavigation.View

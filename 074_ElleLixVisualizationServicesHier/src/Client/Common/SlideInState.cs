@@ -1,0 +1,8 @@
+namespace ElleLix.Visualization.Client.Common
+{
+    public enum SlideInState
+    {
+        Hidden,
+        Visible
+    }
+}
