@@ -558,7 +558,7 @@ namespace ElleLix.Visualization.WizardOptions
 
         #endregion
 
-        public static string InvalidExpressionMessage { get; set; }
+        public static string InvalidExpressionMessage { get; set; } = string.Empty;
 
         [Browsable(false)]
         private string TempExpressionString { get; set; }
@@ -1412,7 +1412,7 @@ namespace ElleLix.Visualization.WizardOptions
                 parameters.GenerateInMemory = true;
                 parameters.GenerateExecutable = false;
                 parameters.ReferencedAssemblies.Add("System.dll");
-                parameters.ReferencedAssemblies.Add("System.core.dll");
+                parameters.ReferencedAssemblies.Add("System.Core.dll");
                 StringBuilder sources = new StringBuilder();
                 sources.Append(@"using System;
                             using System.Linq;

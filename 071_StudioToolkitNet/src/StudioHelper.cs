@@ -222,9 +222,7 @@ namespace StudioToolkitNet
                         // security system disabled or logoff fails
                         this.User = "";
                         this.Status = LogonHelperStatus.FAIL;
-                        // This return skips the signal at the end, so the Logoff call waiting on
-                        // the handle is never released in this case.
-                        return;
+                        break;
                     }
                     // Logoff ok
                     this.Status = LogonHelperStatus.OK;
@@ -313,9 +311,9 @@ namespace StudioToolkitNet
         /// </summary>
         public void Dispose()
         {
-            // Only the reference is cleared; this helper stays registered with the dispatcher.
             if (_dispatcher != null)
             {
+                _dispatcher.RemoveHelperWatcher(this);
                 _dispatcher = null;
             }
         }
