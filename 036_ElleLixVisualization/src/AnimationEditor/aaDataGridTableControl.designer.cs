@@ -13,7 +13,7 @@ namespace ElleLix.Visualization.AnimationEditor
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(aaDataGridTableControl));
-            this.m_datagridBaseControl = new AnimationEditor.aaDataGridBaseControl();
+            this.m_datagridBaseControl = new GraphicEditor.UIComponents.aaDataGridBaseControl();
             this.m_toolStrip = new System.Windows.Forms.ToolStrip();
             this.m_addButton = new System.Windows.Forms.ToolStripButton();
             this.m_deleteButton = new System.Windows.Forms.ToolStripButton();

@@ -5,7 +5,7 @@ namespace ElleLix.Visualization.AnimationEditor
     /// percentage range and the anchor. SaveData here never writes Direction, so a subclass must
     /// map the radio buttons to a direction.
     /// </summary>
-    public class aaSizeLinearControl : ElleLix.Visualization.GraphicEditor.aaLinearControl
+    public class aaSizeLinearControl : ElleLix.Visualization.AnimationEditor.aaLinearControl
     {
         private const int m_defaultPercentMin = 0;
         private const int m_defaultPercentMax = 100;

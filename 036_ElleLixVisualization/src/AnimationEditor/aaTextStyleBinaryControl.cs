@@ -890,13 +890,13 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_defaultColorButton = new ElleLix.Visualization.GraphicEditor.ColorPicker.aaColorButton();
             this.m_defaultColorLabel = new System.Windows.Forms.Label();
             this.panel4 = new System.Windows.Forms.Panel();
-            this.m_trueFontEdit = new ElleLix.Visualization.AnimationEditor.aaCustomFontEdit();
+            this.m_trueFontEdit = new ElleLix.Visualization.GraphicEditor.UIComponents.aaCustomFontEdit();
             this.m_trueFontDefaultCheckBox = new System.Windows.Forms.CheckBox();
             this.panel5 = new System.Windows.Forms.Panel();
-            this.m_falseFontEdit = new ElleLix.Visualization.AnimationEditor.aaCustomFontEdit();
+            this.m_falseFontEdit = new ElleLix.Visualization.GraphicEditor.UIComponents.aaCustomFontEdit();
             this.m_falseFontDefaultCheckBox = new System.Windows.Forms.CheckBox();
             this.panel6 = new System.Windows.Forms.Panel();
-            this.m_defaultFontEdit = new ElleLix.Visualization.AnimationEditor.aaCustomFontEdit();
+            this.m_defaultFontEdit = new ElleLix.Visualization.GraphicEditor.UIComponents.aaCustomFontEdit();
             this.m_defaultFontLabel = new System.Windows.Forms.Label();
             this.panel8 = new System.Windows.Forms.Panel();
             this.m_valuesLabel = new System.Windows.Forms.Label();

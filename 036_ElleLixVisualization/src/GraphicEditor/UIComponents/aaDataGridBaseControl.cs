@@ -528,7 +528,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(aaDataGridBaseControl));
-            this.m_datagrid = new ElleLix.Visualization.GraphicEditor.aaCustomDataGrid();
+            this.m_datagrid = new ElleLix.Visualization.AnimationEditor.aaCustomDataGrid();
             this.dataGridTableStyle10 = new System.Windows.Forms.DataGridTableStyle();
             this.dataGridTableStyle9 = new System.Windows.Forms.DataGridTableStyle();
             this.dataGridTableStyle8 = new System.Windows.Forms.DataGridTableStyle();

@@ -37,7 +37,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			this.m_type = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.m_errors = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.m_validationInfoPanel = new ElleLix.Visualization.GraphicEditor.ColorPicker.aaCustomBorderPanel();
-			this.m_validateButton = new ElleLix.Visualization.GraphicEditor.UIComponents.aaFlatButton();
+			this.m_validateButton = new ElleLix.Visualization.GraphicEditor.aaFlatButton();
 			this.m_pictureBox = new System.Windows.Forms.PictureBox();
 			this.m_validationLabel = new System.Windows.Forms.Label();
 			this.m_validationShadePanel = new ElleLix.Visualization.GraphicEditor.ColorPicker.aaCustomBorderPanel();
@@ -191,7 +191,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 		private System.Windows.Forms.Label m_validationLabel;
 		private System.Windows.Forms.DataGridView m_validationInfoGrid;
 		private System.Windows.Forms.PictureBox m_pictureBox;
-		private ElleLix.Visualization.GraphicEditor.UIComponents.aaFlatButton m_validateButton;
+		private ElleLix.Visualization.GraphicEditor.aaFlatButton m_validateButton;
 		private System.Windows.Forms.DataGridViewTextBoxColumn m_element;
 		private System.Windows.Forms.DataGridViewTextBoxColumn m_type;
 		private System.Windows.Forms.DataGridViewTextBoxColumn m_errors;

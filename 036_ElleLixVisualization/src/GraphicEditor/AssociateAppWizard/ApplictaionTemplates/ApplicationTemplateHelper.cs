@@ -1,8 +1,6 @@
 using ElleLix.UI.CommonControls;
-using ElleLix.UI.CommonControls.AppDataProtection;
 using ElleLix.UI.CommonControls.ApplicationTemplates.TemplateBrowser;
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.Visualization.TestCaseGenerator;
 using Microsoft.Win32;
 using System;
 using System.Drawing;

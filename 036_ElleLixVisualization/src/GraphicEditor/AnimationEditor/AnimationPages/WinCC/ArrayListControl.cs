@@ -30,7 +30,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         private ElleLix.Visualization.AnimationEditor.aaExpressionEdit m_editExprArray;
         private System.Windows.Forms.TextBox m_textFormat;
         private System.Windows.Forms.Label m_lblFormat;
-        private ElleLix.Visualization.AnimationEditor.aaDataGridBaseControl m_gridItems;
+        private ElleLix.Visualization.GraphicEditor.UIComponents.aaDataGridBaseControl m_gridItems;
         /// <summary>
         /// This is true while LoadData applies stored state, so the checkbox and expression
         /// handlers do not rebuild or reformat items at that time.
@@ -686,7 +686,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
             this.m_editExprArray = new ElleLix.Visualization.AnimationEditor.aaExpressionEdit();
             this.m_textFormat = new System.Windows.Forms.TextBox();
             this.m_lblFormat = new System.Windows.Forms.Label();
-            this.m_gridItems = new ElleLix.Visualization.AnimationEditor.aaDataGridBaseControl();
+            this.m_gridItems = new ElleLix.Visualization.GraphicEditor.UIComponents.aaDataGridBaseControl();
             this.SuspendLayout();
             // 
             // m_lblItems
