@@ -103,7 +103,7 @@ namespace ElleLix.Visualization.AnimationEditor
                 // m_GraphicElement and the preferences are only resolved here, and only when
                 // Initialize has already supplied a blink animation. If this step is skipped,
                 // SaveVariables returns without saving anything.
-                m_GraphicElement = m_blinkAnimation.GetGraphicElement();
+                m_GraphicElement = m_blinkAnimation.GraphicElement;
                 if ( m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null )
                 {
                     // "as" yields null if the key holds some other type. A fresh preferences

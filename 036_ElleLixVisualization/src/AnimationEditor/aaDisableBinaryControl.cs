@@ -60,7 +60,7 @@ namespace ElleLix.Visualization.AnimationEditor
             {
                 // Preferences live in the graphic element's shared ambient data, so the splitter
                 // layout carries over when the page reopens in the same session.
-                m_GraphicElement = (m_disableAnimation as aaAnimation).GetGraphicElement();
+                m_GraphicElement = (m_disableAnimation as aaAnimation).GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     m_DisablePagePreference = m_GraphicElement.SharedAmbientData.GetData(

@@ -38,7 +38,7 @@ namespace ElleLix.Visualization.AnimationEditor
             aaAnimationControlList animationControlList = new aaAnimationControlList();
 
             // Disable is edited only for binary data, keyed by that type.
-            animationControlList.Add(aaAnimationDataType.BinaryDataType, new aaDisableBinaryControl());
+            animationControlList.Add(aaAnimationDataType.Discrete, new aaDisableBinaryControl());
             return animationControlList;
         }
 

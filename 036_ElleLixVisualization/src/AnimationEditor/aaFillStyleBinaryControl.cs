@@ -78,7 +78,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // Otherwise no preference is read, and SaveVariables later finds no graphic element.
          if (null != m_fillAnimation)
          {
-            m_GraphicElement = m_fillAnimation.GetGraphicElement();
+            m_GraphicElement = m_fillAnimation.GraphicElement;
             if (null != m_GraphicElement && null != m_GraphicElement.SharedAmbientData)
             {
                // The preference lives in the element's shared ambient data under FillStylePage, so

@@ -33,7 +33,7 @@ namespace ElleLix.Visualization.AnimationEditor
       {
          if (m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement() as aaGraphicElement;
+            m_GraphicElement = m_animation.GraphicElement as aaGraphicElement;
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {
                m_FillHorizontalPagePreference = m_GraphicElement.SharedAmbientData.GetData(aaSharedAmbientData.aaSharedDataKey.FillHorizontalPagePreference) as aaFillHorizontalPagePreferences;

@@ -107,7 +107,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // null, no preferences are read and SaveVariables later does nothing.
          if (m_lineAnimation != null)
          {
-            m_GraphicElement = (m_lineAnimation as aaAnimation).GetGraphicElement();
+            m_GraphicElement = (m_lineAnimation as aaAnimation).GraphicElement;
 
             // Get session variables
             if (m_GraphicElement != null                                &&

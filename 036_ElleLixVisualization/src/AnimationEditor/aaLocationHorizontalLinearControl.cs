@@ -29,7 +29,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     // A missing or mistyped entry reads as null and is replaced below. The

@@ -46,7 +46,7 @@ namespace ElleLix.Visualization.AnimationEditor
 		{
 			if (m_namedAnimation != null)
 			{
-				m_GraphicElement = m_namedAnimation.GetGraphicElement();
+				m_GraphicElement = m_namedAnimation.GraphicElement;
 				if (m_GraphicElement != null && m_GraphicElement.m_container != null && m_GraphicElement.m_container.GraphicContainerHost4 != null)
 				{
 					namedStyleCollection = m_GraphicElement.m_container.GraphicContainerHost4.GetNamedStyleCollectionTable();

@@ -799,7 +799,7 @@ namespace ElleLix.Visualization.AnimationEditor
             // Called only from Initialize after the type check, so m_namedStyleAnimation is set.
             // If the element or its host chain is missing, namedStyleCollection keeps its earlier
             // value, which is null on first use.
-            m_GraphicElement = m_namedStyleAnimation.GetGraphicElement();
+            m_GraphicElement = m_namedStyleAnimation.GraphicElement;
 
             if (m_GraphicElement != null && m_GraphicElement.m_container != null && m_GraphicElement.m_container.GraphicContainerHost4 != null)
             {

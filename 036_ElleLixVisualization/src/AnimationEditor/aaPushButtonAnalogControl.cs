@@ -72,7 +72,7 @@ namespace ElleLix.Visualization.AnimationEditor
 			// Its better not to do initialy eleemnts, but use animations  ones as some times this method may be called no animations exists
 			if (m_animation != null)
 			{
-				m_GraphicElement = m_animation.GetGraphicElement();
+				m_GraphicElement = m_animation.GraphicElement;
 
 				if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
 				{

@@ -73,7 +73,7 @@ namespace ElleLix.Visualization.AnimationEditor
             if (this.m_animation != null)
             {
                 // find the graphic element and create the shared ambient data
-                this.m_GraphicElement = this.m_animation.GetGraphicElement();
+                this.m_GraphicElement = this.m_animation.GraphicElement;
 
                 if (this.m_GraphicElement != null && this.m_GraphicElement.SharedAmbientData != null)
                 {

@@ -144,7 +144,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_maxPercent.UpdateErrorStatus();
         }
 
-        private void m_maxValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_maxValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -152,7 +152,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_minValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_minValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -160,7 +160,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_minPercent_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_minPercent_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -168,7 +168,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_maxPercent_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_maxPercent_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {

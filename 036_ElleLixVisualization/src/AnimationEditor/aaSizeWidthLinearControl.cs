@@ -36,7 +36,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (this.m_animation != null)
             {
-                this.m_GraphicElement = this.m_animation.GetGraphicElement();
+                this.m_GraphicElement = this.m_animation.GraphicElement;
                 if (this.m_GraphicElement != null && this.m_GraphicElement.SharedAmbientData != null)
                 {
                     this.m_WidthPagePreference = this.m_GraphicElement.SharedAmbientData.GetData(GraphicLibrary.aaSharedAmbientData.aaSharedDataKey.StackLayoutPreferences) as aaWidthPagePreferences;

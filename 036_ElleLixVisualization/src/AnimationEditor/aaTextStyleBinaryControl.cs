@@ -60,7 +60,7 @@ namespace ElleLix.Visualization.AnimationEditor
             // animation, element or ambient data.
             if (m_textAnimation != null)
             {
-                m_GraphicElement = m_textAnimation.GetGraphicElement();
+                m_GraphicElement = m_textAnimation.GraphicElement;
 
                 if ((m_GraphicElement != null) &&
                     (m_GraphicElement.SharedAmbientData != null))

@@ -41,7 +41,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null)
                 {
                     if (m_GraphicElement.SharedAmbientData != null)

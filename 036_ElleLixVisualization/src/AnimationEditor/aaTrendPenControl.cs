@@ -78,7 +78,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (m_sTrendAnimation != null)
             {
-                m_GraphicElement = m_sTrendAnimation.GetGraphicElement();
+                m_GraphicElement = m_sTrendAnimation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     m_TrendPagePreference = m_GraphicElement.SharedAmbientData.GetData(aaSharedAmbientData.aaSharedDataKey.TrendPenPagePreference) as aaTrendPenPagePreferences;

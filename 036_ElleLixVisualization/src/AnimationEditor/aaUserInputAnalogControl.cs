@@ -39,7 +39,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     // The preferences live in the element's shared ambient data, so later

@@ -32,7 +32,7 @@ namespace ElleLix.Visualization.AnimationEditor
             // get the panel preferrence
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     m_UserInputElapsedTimePagePreference =

@@ -30,7 +30,7 @@ namespace ElleLix.Visualization.AnimationEditor
       {
          if (null != m_animation)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
             if (null != m_GraphicElement &&
                 null != m_GraphicElement.SharedAmbientData)
             {

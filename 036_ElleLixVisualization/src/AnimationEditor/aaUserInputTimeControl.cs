@@ -69,7 +69,7 @@ namespace ElleLix.Visualization.AnimationEditor
             // same split distance.
             if (null != m_animation)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (null != m_GraphicElement && null != m_GraphicElement.SharedAmbientData)
                 {
                     object graphicElementData = m_GraphicElement.SharedAmbientData.GetData(

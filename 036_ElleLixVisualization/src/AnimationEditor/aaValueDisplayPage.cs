@@ -26,15 +26,15 @@ namespace ElleLix.Visualization.AnimationEditor
       /// </summary>
       public override aaAnimationControlList GetSupportedTabs()
       {
-         // Each value data type gets its own control, and VDT_Time maps to the time page. Every
+         // Each value data type gets its own control, and Time maps to the time page. Every
          // call builds a new list with new control instances.
          aaAnimationControlList animationControls = new aaAnimationControlList();
-         animationControls.Add(aaAnimationDataType.VDT_Undefined, new aaValueDisplayUndefinedControl());
-         animationControls.Add(aaAnimationDataType.VDT_Discrete,  new aaValueDisplayDiscreteControl());  
-         animationControls.Add(aaAnimationDataType.VDT_Analog,    new aaValueDisplayAnalogControl());
-         animationControls.Add(aaAnimationDataType.VDT_String,    new aaValueDisplayStringControl());
-         animationControls.Add(aaAnimationDataType.VDT_Time,      new aaValueDisplayTimeControl());
-         animationControls.Add(aaAnimationDataType.VDT_Name,      new aaValueDisplayNameControl());
+         animationControls.Add(aaAnimationDataType.Undefined, new aaValueDisplayUndefinedControl());
+         animationControls.Add(aaAnimationDataType.Discrete,  new aaValueDisplayDiscreteControl());  
+         animationControls.Add(aaAnimationDataType.Analog,    new aaValueDisplayAnalogControl());
+         animationControls.Add(aaAnimationDataType.String,    new aaValueDisplayStringControl());
+         animationControls.Add(aaAnimationDataType.Time,      new aaValueDisplayTimeControl());
+         animationControls.Add(aaAnimationDataType.Name,      new aaValueDisplayNameControl());
          return animationControls;
       }
    }

@@ -30,7 +30,7 @@ namespace ElleLix.Visualization.AnimationEditor
       {
          if(m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
             if(m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {
                // The cast gives null both when no entry is stored and when the entry has another
@@ -174,9 +174,9 @@ namespace ElleLix.Visualization.AnimationEditor
 			aaValueDisplayAnimation vdAnimation = m_animation as aaValueDisplayAnimation;
 			m_expressionEdit.SaveData(vdAnimation.Expression);
 			
-			// Marks the animation as a time display, matching the VDT_Time tab that the value
+			// Marks the animation as a time display, matching the Time tab that the value
 			// display page maps to this control.
-			vdAnimation.AnimationDataType = aaAnimationDataType.VDT_Time;
+			vdAnimation.AnimationDataType = aaAnimationDataType.Time;
 		}
 		
 		/// <summary>

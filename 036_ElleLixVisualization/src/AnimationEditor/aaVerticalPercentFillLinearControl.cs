@@ -31,7 +31,7 @@ namespace ElleLix.Visualization.AnimationEditor
 		{
 			if (m_animation != null)
 			{
-				m_GraphicElement = m_animation.GetGraphicElement();
+				m_GraphicElement = m_animation.GraphicElement;
 				if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
 				{
 					// Reuse the preferences object already in the ambient data, or store a new one

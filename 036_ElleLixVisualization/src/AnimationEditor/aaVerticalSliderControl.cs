@@ -64,7 +64,7 @@ namespace ElleLix.Visualization.AnimationEditor
 		
 			if (this.m_animation != null)
 			{
-				this.m_GraphicElement = m_animation.GetGraphicElement();
+				this.m_GraphicElement = m_animation.GraphicElement;
 				if (this.m_GraphicElement != null)
 					if (m_GraphicElement.SharedAmbientData != null)
 					{

@@ -31,7 +31,7 @@ namespace ElleLix.Visualization.AnimationEditor
       {
          if (m_visibilityAnimation != null)
          {
-            m_GraphicElement = m_visibilityAnimation.GetGraphicElement();
+            m_GraphicElement = m_visibilityAnimation.GraphicElement;
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {
                m_VisibilityPagePreference = m_GraphicElement.SharedAmbientData.GetData(aaSharedAmbientData.aaSharedDataKey.VisibilityAnimation) as aaVisibilityPagePreferences;

@@ -26,10 +26,10 @@ namespace ElleLix.Visualization.AnimationEditor
 		/// </summary>
 		public override aaAnimationControlList GetSupportedTabs()
 		{
-			// Only VDT_Discrete gets a tab, so the visibility page always shows this single
+			// Only Discrete gets a tab, so the visibility page always shows this single
 			// control.
 			aaAnimationControlList animationControls = new aaAnimationControlList();
-			animationControls.Add(aaAnimationDataType.VDT_Discrete, new aaVisibilityControl());
+			animationControls.Add(aaAnimationDataType.Discrete, new aaVisibilityControl());
 			return animationControls;
 		}
 	}

@@ -56,7 +56,7 @@ namespace ElleLix.Visualization.GraphicEditor
          // would give you the graphic's ambient data.
          if (m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {
                // retrieving the data previously stored on the graphic in shared amient data

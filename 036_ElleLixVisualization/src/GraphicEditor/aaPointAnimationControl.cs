@@ -387,7 +387,7 @@ namespace ElleLix.Visualization.GraphicEditor
             // LoadData skip their work.
             if ((this.m_pointAnimation != null) && (this.m_pointAnimation.m_graphicElement != null) && (this.m_pointAnimation.m_graphicElement.ParentContainer != null))
             {
-                this.m_graphicElement = this.m_pointAnimation.GetGraphicElement() as aaGraphicElement;
+                this.m_graphicElement = this.m_pointAnimation.GraphicElement as aaGraphicElement;
             }
 
             this.CreateGridColumns();

@@ -5,11 +5,26 @@ using System.Windows.Forms;
 namespace ElleLix.Visualization.GraphicEditor.ColorPicker
 {
     /// <summary>
-    /// A panel whose background can fade from white at the top into its BackColor.
+    /// A panel whose background can fade from white at the top into its BackColor, and which can
+    /// draw a line through its middle as a separator (PanelBorderStyle, in BorderColor).
     /// </summary>
     public class aaCustomBorderPanel : Panel
     {
         private int m_gradientStopPosition;
+        private aaBorderStyle m_panelBorderStyle;
+        private Color m_borderColor = SystemColors.ControlDark;
+
+        public aaBorderStyle PanelBorderStyle
+        {
+            get { return m_panelBorderStyle; }
+            set { m_panelBorderStyle = value; Invalidate(); }
+        }
+
+        public Color BorderColor
+        {
+            get { return m_borderColor; }
+            set { m_borderColor = value; Invalidate(); }
+        }
 
         /// <summary>
         /// Height in pixels over which the background fades from white into BackColor; 0 paints
@@ -30,6 +45,16 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                 using (LinearGradientBrush brush = new LinearGradientBrush(fade, Color.White, BackColor, LinearGradientMode.Vertical))
                 {
                     e.Graphics.FillRectangle(brush, fade);
+                }
+            }
+            if (m_panelBorderStyle != aaBorderStyle.None)
+            {
+                using (Pen pen = new Pen(m_borderColor))
+                {
+                    if (m_panelBorderStyle == aaBorderStyle.HorizontalLine)
+                        e.Graphics.DrawLine(pen, 0, Height / 2, Width, Height / 2);
+                    else
+                        e.Graphics.DrawLine(pen, Width / 2, 0, Width / 2, Height);
                 }
             }
         }

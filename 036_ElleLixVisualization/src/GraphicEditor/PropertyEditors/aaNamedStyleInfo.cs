@@ -5,7 +5,7 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     public class aaNamedStyleInfo
     {
-        public int Id { get; set; }
+        public ushort Id { get; set; }
 
         public string Name { get; set; }
     }

@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using ElleLix.CommonUI;
 using ElleLix.Visualization.GraphicEditor;
-using ElleLix.Visualization.UIComponents;
 
 namespace ElleLix.Visualization.GraphicEditor.UIComponents
 {

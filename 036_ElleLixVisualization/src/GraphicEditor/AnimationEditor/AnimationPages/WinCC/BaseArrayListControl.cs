@@ -31,7 +31,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         {
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     m_ListBoxArrayControlPagePreference = m_GraphicElement.SharedAmbientData

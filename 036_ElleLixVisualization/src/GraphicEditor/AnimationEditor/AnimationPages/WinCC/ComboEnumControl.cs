@@ -40,7 +40,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         {
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
                 {
                     m_ComboBoxEnumControlPagePreference = m_GraphicElement.SharedAmbientData.GetData(aaSharedAmbientData.aaSharedDataKey.ComboBoxEnumControlPageData) as aaComboBoxEnumControlPagePreferences;
@@ -136,7 +136,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
                 {
                     // This occurs if the user maps class attributes and then doesn't navigate away from the animation edit page before clicking OK
                     //  or before using "Remove all animations..." wizard command.  
-                    //  m_GraphicElement is actually stale in that case but m_animation.GetGraphicElement() 
+                    //  m_GraphicElement is actually stale in that case but m_animation.GraphicElement 
                     //  provides them a valid reference to the graphic element they are using.
                     return;
                 }

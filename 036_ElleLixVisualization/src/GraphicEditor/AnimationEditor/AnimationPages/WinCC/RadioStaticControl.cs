@@ -36,7 +36,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         {
             if (null != m_animation)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
                 if (null != m_GraphicElement && null != m_GraphicElement.SharedAmbientData)
                 {
                     // The first page to load creates the preferences object and registers it under

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using ElleLix;
-using ElleLix.Configuration;
-using ElleLix.Configuration.GalaxyGraphics;
 using ElleLix.Visualization.AnimationEditor;
 using ElleLix.Visualization.GraphicLibrary;
 

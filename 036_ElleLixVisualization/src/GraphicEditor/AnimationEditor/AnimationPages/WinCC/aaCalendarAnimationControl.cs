@@ -75,7 +75,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
          // Attempt to create a preference object.
          if (m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
 
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null )
             {

@@ -31,7 +31,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
             // splitter is then neither restored nor saved.
             if (m_animation != null)
             {
-                m_GraphicElement = m_animation.GetGraphicElement();
+                m_GraphicElement = m_animation.GraphicElement;
 
                 if (m_GraphicElement != null &&
                     m_GraphicElement.SharedAmbientData != null)

@@ -2,12 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElleLix.Visualization.AnimationEditor;
-using ElleLix.Visualization.CommonControls.aaTypePresentation;
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.Visualization.GraphicLibrary.Scripting;
-using ElleLix.Visualization.GraphicLibrary.ErrorChecker;
 using ElleLix.Visualization.GraphicLibrary.CommonControls;
-using ElleLix.Visualization.GraphicLibrary.Extensibility;
 
 namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.WinCC
 {
@@ -65,7 +61,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
       {
          if (m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
 
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {

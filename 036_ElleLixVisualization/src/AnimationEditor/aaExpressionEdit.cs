@@ -1,0 +1,139 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using ElleLix.Visualization.GraphicLibrary;
+
+namespace ElleLix.Visualization.AnimationEditor
+{
+    /// <summary>
+    /// An expression field of an animation control: a text box that loads from and saves to an
+    /// aaExpression, reports each change of its text, and shows the expression's error (red text,
+    /// the error as tooltip).
+    /// </summary>
+    [ToolboxItem(false)]
+    public class aaExpressionEdit : UserControl
+    {
+        protected aaExpressionTextBox m_expressionTextBox;
+
+        /// <summary>
+        /// Opens the galaxy browser, which comes with the editor host; hidden until then.
+        /// </summary>
+        protected Button m_browserButton;
+
+        protected IAnimationEditor m_animationEditor;
+        private bool m_suppressChanges;
+
+        /// <summary>
+        /// The expression last loaded; its ErrorString is what UpdateErrorStatus shows.
+        /// </summary>
+        internal aaExpression m_expression;
+        internal bool m_hasError;
+
+        public event ExpressionChangedEventHandler ExpressionChanged;
+
+        /// <summary>
+        /// Raised when the field is left, for the control to check the text.
+        /// </summary>
+        public event EventHandler ExpressionValidate;
+
+        public aaExpressionEdit()
+        {
+            m_expressionTextBox = new aaExpressionTextBox();
+            m_expressionTextBox.Location = new Point(1, 1);
+            m_expressionTextBox.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
+            m_expressionTextBox.Name = "m_expressionTextBox";
+            m_expressionTextBox.TextChanged += new EventHandler(OnTextBoxTextChanged);
+            m_expressionTextBox.Leave += new EventHandler(OnTextBoxLeave);
+            m_browserButton = new Button();
+            m_browserButton.Name = "m_browserButton";
+            m_browserButton.Visible = false;
+            Controls.Add(m_browserButton);
+            Controls.Add(m_expressionTextBox);
+            Size = new Size(200, m_expressionTextBox.PreferredHeight + 2);
+            m_expressionTextBox.Width = Width - 2;
+        }
+
+        public string Expression
+        {
+            get { return m_expressionTextBox.Text; }
+            set { m_expressionTextBox.Text = value ?? string.Empty; }
+        }
+
+        public aaExpressionEditType ExpressionEditType { get; set; }
+
+        public aaAttributeFilterType AttributeFilterType { get; set; }
+
+        /// <summary>
+        /// True when the text is taken as it stands, without a static text button to say so.
+        /// </summary>
+        public bool IsStaticText { get; set; }
+
+        public aaExpressionTextBox InlineTextBox
+        {
+            get { return m_expressionTextBox; }
+        }
+
+        public virtual void Initialize(IAnimationEditor animationEditor, aaAnimation animation)
+        {
+            m_animationEditor = animationEditor;
+            if (m_animationEditor != null && m_animationEditor.IsReadOnly)
+                m_expressionTextBox.ReadOnly = true;
+        }
+
+        /// <summary>
+        /// Shows the expression's text. The change is not reported as an edit.
+        /// </summary>
+        public void LoadData(aaExpression expression)
+        {
+            m_expression = expression;
+            m_suppressChanges = true;
+            try
+            {
+                Expression = expression != null ? expression.ExpressionString : string.Empty;
+            }
+            finally
+            {
+                m_suppressChanges = false;
+            }
+            UpdateErrorStatus();
+        }
+
+        /// <summary>
+        /// Writes the text into the expression.
+        /// </summary>
+        public void SaveData(aaExpression expression)
+        {
+            if (expression == null)
+                return;
+            expression.ExpressionString = Expression;
+        }
+
+        /// <summary>
+        /// Shows the error of the expression last loaded, or none.
+        /// </summary>
+        public virtual void UpdateErrorStatus()
+        {
+            string error = m_expression != null ? m_expression.ErrorString : null;
+            m_hasError = !string.IsNullOrEmpty(error);
+            m_expressionTextBox.ForeColor = m_hasError ? Color.Red : SystemColors.WindowText;
+            if (m_animationEditor != null && m_animationEditor.ToolTip != null)
+                m_animationEditor.ToolTip.SetToolTip(m_expressionTextBox, m_hasError ? error : string.Empty);
+        }
+
+        private void OnTextBoxTextChanged(object sender, EventArgs e)
+        {
+            if (m_suppressChanges)
+                return;
+            if (ExpressionChanged != null)
+                ExpressionChanged(this, new ExpressionChangedEventArgs(Expression));
+        }
+
+        private void OnTextBoxLeave(object sender, EventArgs e)
+        {
+            if (ExpressionValidate != null)
+                ExpressionValidate(this, EventArgs.Empty);
+        }
+    }
+}
