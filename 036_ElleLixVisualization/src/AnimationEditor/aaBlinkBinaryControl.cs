@@ -47,9 +47,9 @@ namespace ElleLix.Visualization.AnimationEditor
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
-        private ColorPicker.aaColorButton m_colorButtonText;
-        private ColorPicker.aaColorButton m_colorButtonLine;
-        private ColorPicker.aaColorButton m_colorButtonFill;
+        private GraphicEditor.ColorPicker.aaColorButton m_colorButtonText;
+        private GraphicEditor.ColorPicker.aaColorButton m_colorButtonLine;
+        private GraphicEditor.ColorPicker.aaColorButton m_colorButtonFill;
 
 		#region Construction
 		/// <summary>

@@ -53,7 +53,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_radioButtonBottom.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
         }
 
-        public override void Initialize(ElleLix.Visualization.GraphicLibrary.IAnimationEditor animationEditor, ElleLix.Visualization.GraphicLibrary.aaAnimation animation)
+        public override void Initialize(ElleLix.Visualization.AnimationEditor.IAnimationEditor animationEditor, ElleLix.Visualization.GraphicLibrary.aaAnimation animation)
         {
             // The base class sets m_animationEditor and m_animation first, and the child edits
             // then share the same editor and animation.
