@@ -4,6 +4,7 @@ using ElleLix.Client.CommonUtil;
 using ElleLix.Client.Hierarchy;
 using ElleLix.Client.Navigation.Action;
 using ElleLix.Client.Navigation.Internal.Helper;
+using ElleLix.Client.RuntimeData.Contracts;
 using ElleLix.Diagnostics;
 using ElleLix.Visualization.Client.Application;
 using ElleLix.Visualization.Client.Application.View;

@@ -1,5 +1,6 @@
-// Stand-in for the view application runtime's security: the named credentials the application is configured with,
-// read from the file that MYVIEWAPP_CREDENTIALS names (one [credential name] section a credential, then key=value lines).
+// Stand-in for the view application runtime's security: the logged-in user's access level and roles, as the host sets
+// them, and the named credentials the application is configured with, read from the file that MYVIEWAPP_CREDENTIALS
+// names (one [credential name] section a credential, then key=value lines).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +9,16 @@ namespace ElleLix.Client.RuntimeData.Contracts
 {
     public class ViewAppSecurity
     {
+        /// <summary>
+        /// The access level of the user who is logged in; the host sets it when a user logs in.
+        /// </summary>
+        public int LoggedInAccessLevel { get; set; }
+
+        /// <summary>
+        /// The comma-separated roles of the user who is logged in; the host sets them when a user logs in.
+        /// </summary>
+        public string LoggedInUserRoles { get; set; } = string.Empty;
+
         /// <summary>
         /// The keys and values of the named credential; empty when it is not configured.
         /// </summary>

@@ -1,0 +1,10 @@
+namespace ElleLix.Visualization.Layout.ViewModel
+{
+    /// <summary>
+    /// Fills the panes of a shown layout.
+    /// </summary>
+    public interface IAutoFillContent
+    {
+        void AutoFillPanes(object layoutObject);
+    }
+}
