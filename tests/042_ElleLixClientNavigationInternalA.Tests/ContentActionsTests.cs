@@ -53,7 +53,7 @@ namespace ElleLix.Client.Navigation.Internal.Action.Tests
             CollectionAssert.AreEqual(new[] { "Symbol1", "Trend" }, host.Shown("Main").ToArray());
             Assert.AreSame(showSymbol, host.Panes["Main"][0].NavigationActionContext);
             Assert.AreSame(overview, showSymbol.ParentItem);
-            Assert.AreEqual("Symbol1", symbol.ContentControl);
+            Assert.AreSame(host.Panes["Main"][0].FrameworkElement, symbol.ContentControl);
             pump.ExecuteActions();
             CollectionAssert.AreEqual(new[] { "Faceplate" }, host.Shown("Side").ToArray());
 

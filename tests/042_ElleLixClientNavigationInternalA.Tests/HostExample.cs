@@ -49,7 +49,7 @@ namespace ElleLix.Client.Navigation.Internal.Action.Tests
         public HashSet<string> MultiContentPanes { get; } = new HashSet<string>();
 
         public IEnumerable<string> Shown(string pane) =>
-            this.Panes.TryGetValue(pane, out var displays) ? displays.Select(d => (string)d.FrameworkElement) : Enumerable.Empty<string>();
+            this.Panes.TryGetValue(pane, out var displays) ? displays.Select(d => d.DisplayName) : Enumerable.Empty<string>();
 
         public void ShowInPane(ShowInPaneParameters parameters, bool useOneDispatcherCall, Content content)
         {
@@ -63,20 +63,20 @@ namespace ElleLix.Client.Navigation.Internal.Action.Tests
                 throw new ShowContentException(ShowContentFailReason.ContentNotFound);
             }
 
-            var display = new Display { FrameworkElement = parameters.Content };
+            var display = new Display((string)parameters.Content, new System.Windows.FrameworkElement());
             parameters.OnInitializeDisplay?.Invoke(display);
             if (!this.Panes.ContainsKey(parameters.Pane) || !this.MultiContentPanes.Contains(parameters.Pane))
             {
                 this.Panes[parameters.Pane] = new List<Display>();
             }
 
-            this.Panes[parameters.Pane].RemoveAll(d => (string)d.FrameworkElement == parameters.Content);
+            this.Panes[parameters.Pane].RemoveAll(d => d.DisplayName == (string)parameters.Content);
             this.Panes[parameters.Pane].Add(display);
         }
 
         public void ClearPane(string layoutId, string paneName, IEnumerable<string> contentNames, string panePath, bool clearContent)
         {
-            this.Panes[paneName].RemoveAll(d => contentNames.Contains((string)d.FrameworkElement));
+            this.Panes[paneName].RemoveAll(d => contentNames.Contains(d.DisplayName));
         }
 
         public void ClearPane(string layoutId, string paneName, bool clearContent, string panePath)
