@@ -29,7 +29,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
 
     using Client.CommonCore;
     using Diagnostics;
-    using ViewApp.CommonTypes;
+    using Client.CommonTypes;
     using TimeProvider = TimeProvider.TimeProviderService;
     using UserToken = ElleLix.RuntimeData.RuntimeDataContracts.UserToken;
     using ItemStatus = Asb.Runtime.V3.ItemStatus;

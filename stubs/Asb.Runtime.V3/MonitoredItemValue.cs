@@ -1,0 +1,10 @@
+// Stand-in for the data bus SDK: a changed value that a publish returns.
+namespace Asb.Runtime.V3
+{
+    public class MonitoredItemValue
+    {
+        public ItemIdentity Item { get; set; }
+
+        public RuntimeValue Value { get; set; }
+    }
+}
