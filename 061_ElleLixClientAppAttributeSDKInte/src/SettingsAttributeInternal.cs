@@ -8,6 +8,7 @@ namespace ElleLix.Client.App.AttributeSDKInternal
     /// <summary>
     /// Class for implementing SettingsAttributeInternal extension
     /// </summary>
+    [System.ComponentModel.Composition.Export(typeof(IExtension))]
     public class SettingsAttributeInternal : SystemGroup, ISettingsAttributeInternal, IViewAppAttributeInternal, IExtension
     {
         #region Private Constants

@@ -9,6 +9,7 @@ namespace ElleLix.Client.App.AttributeSDKInternal
     /// Class for implementing SystemAttributeInternal extension
     /// </summary>
     [SuppressMessage("Microsoft.Naming", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix")]
+    [System.ComponentModel.Composition.Export(typeof(IExtension))]
     public class SystemAttributeInternal : SystemGroup, ISystemAttributeInternal, IViewAppAttributeInternal, IExtension
     {
         #region Private Constants

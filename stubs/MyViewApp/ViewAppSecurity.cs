@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace ElleLix.Client.RuntimeData.Contracts
 {
@@ -38,6 +39,25 @@ namespace ElleLix.Client.RuntimeData.Contracts
             }
 
             return credentials;
+        }
+
+        /// <summary>
+        /// The names of the configured credentials, as their [credential name] sections give them.
+        /// </summary>
+        public string[] GetCredentialNames()
+        {
+            string file = Environment.GetEnvironmentVariable("MYVIEWAPP_CREDENTIALS");
+            if (string.IsNullOrEmpty(file) || !File.Exists(file))
+            {
+                return new string[0];
+            }
+
+            return File.ReadAllLines(file)
+                .Select(line => line.Trim())
+                .Where(line => line.StartsWith("[", StringComparison.Ordinal) && line.EndsWith("]", StringComparison.Ordinal))
+                .Select(line => line.Substring(1, line.Length - 2).Trim())
+                .Distinct(StringComparer.OrdinalIgnoreCase)
+                .ToArray();
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace ElleLix.Client.HostContracts
+{
+    /// <summary>
+    /// An attribute extension of the view application.
+    /// </summary>
+    public interface IViewAppAttributeInternal
+    {
+    }
+}
