@@ -1,5 +1,7 @@
-// Stand-in for the view application host's application object: the running App, whose services are the ones the host hands in.
+// Stand-in for the view application (the host program) as its parts see it: the running application and the
+// services it hands out, by type (or by the full name of the type).
 using System;
+using System.Collections.Generic;
 using ElleLix.Visualization.Client.Application.View;
 
 namespace ElleLix.Client.ViewApp
@@ -7,21 +9,52 @@ namespace ElleLix.Client.ViewApp
     public class ViewApplication : App
     {
         private readonly IServiceProvider services;
+        private readonly Dictionary<Type, object> offered = new Dictionary<Type, object>();
 
-        /// <summary>
-        /// Creates the running application with the host's services.
-        /// </summary>
+        public ViewApplication() : this(null)
+        {
+        }
+
         public ViewApplication(IServiceProvider services)
         {
             this.services = services;
         }
 
         /// <summary>
-        /// The host's service of the type; null when the host has none.
+        /// The running view application.
+        /// </summary>
+        public static new ViewApplication Application => App.Application as ViewApplication;
+
+        /// <summary>
+        /// Offers a service under its type, replacing one offered before.
+        /// </summary>
+        public void AddService(Type serviceType, object service)
+        {
+            this.offered[serviceType] = service;
+        }
+
+        /// <summary>
+        /// The service offered under the type, else the host's; null when there is none.
         /// </summary>
         public object GetService(Type serviceType)
         {
-            return this.services?.GetService(serviceType);
+            return this.offered.TryGetValue(serviceType, out object service) ? service : this.services?.GetService(serviceType);
+        }
+
+        /// <summary>
+        /// The service offered under the type of that full name; null when there is none.
+        /// </summary>
+        public object GetService(string serviceName)
+        {
+            foreach (KeyValuePair<Type, object> service in this.offered)
+            {
+                if (service.Key.FullName == serviceName)
+                {
+                    return service.Value;
+                }
+            }
+
+            return null;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace AlarmAdorner.Tests
         {
             // What the view application's host does: the WPF application, and the alarm data provider as a service.
             new Application();
-            new ViewApplication().AddService(typeof(AlarmDataProviderInternal).FullName, new AlarmDataProviderInternal());
+            new ViewApplication().AddService(typeof(AlarmDataProviderInternal), new AlarmDataProviderInternal());
         }
 
         private static AlarmAdornerVM Adorn(string reference)
