@@ -32,6 +32,7 @@ namespace ElleLix.Diagnostics
 
         public static void LogError(string message) => Write("Error", null, message);
         public static void LogError(Func<string> message) => Write("Error", null, message());
+        public static void LogError(Func<string> message, Exception exception) => Write("Error", null, message() + " " + exception);
 
         public static void LogWarning(string message) => Write("Warning", null, message);
         public static void LogWarning(Func<string> message) => Write("Warning", null, message());

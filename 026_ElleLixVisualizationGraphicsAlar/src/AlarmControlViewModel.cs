@@ -10,7 +10,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
     using AlarmMgrDataProviderCOM;
     using ElleLix.Visualization.Graphics.MAContractsLib;
     using ElleLix.Visualization.Graphics.MAContractsLib.Contracts.ServicesContracts;
-    using ElleLix.Visualization.Graphics.MAContractsLib.Extensions;
+    using static ElleLix.Visualization.Graphics.MAContractsLib.Extensions;
     using Diagnostics;
     using DateTime = System.DateTime;
 
@@ -735,7 +735,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 new AlarmRecord[] { }, true).ContinueWith(
                     (c) =>
                     {
-                        var getAlarmSuccess = this.HandleContinue(c, "GetAllAlarmsAsync");
+                        var getAlarmSuccess = HandleContinue(c, "GetAllAlarmsAsync");
                         if (getAlarmSuccess)
                         {
                             // The client mode is sampled before the fetch. If it changed while the
@@ -1284,7 +1284,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 }).ContinueWith(
                     c =>
                     {
-                        return this.HandleContinue(c, "AckSelectedAlarmsAsync");
+                        return HandleContinue(c, "AckSelectedAlarmsAsync");
                     });
         }
 

@@ -616,7 +616,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                     }
                     catch (Exception e)
                     {
-                        e.LogToSmc(callFromReflection: true);
+                        e.LogToSmc();
                     }
                 }
 
@@ -736,7 +736,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
             }
             catch (Exception e)
             {
-                e.LogToSmc(callFromReflection: true);
+                e.LogToSmc();
                 Func<AlarmMgrDataProvider, AlarmRecord> func = null;
                 // Fallback when the reflective bulk read fails. It reads records one by one, by
                 // index, up to the snapshot's active-alarm count.

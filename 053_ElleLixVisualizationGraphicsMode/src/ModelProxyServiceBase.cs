@@ -549,7 +549,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 						}
 						catch (Exception ex)
 						{
-							ex.LogToSmc(logAsError: false);
+							ex.LogToSmc();
 						}
 
 						lock (callbackTimerLock)
@@ -649,7 +649,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 				}
 				catch (Exception ex)
 				{
-					ex.LogToSmc(methodName: callerName);
+					ex.LogToSmc(callerName);
 				}
 			}
 			catch (TimeoutException)

@@ -231,7 +231,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
         /// <returns>Type: System.Threading.Tasks.Task{ModelOperationResult}. A task instance to return ModelOperationResult.</returns>
         protected Task<TResult> ExecuteAsync<TResult>(
             Func<TResult> func,
-            TResult defaultResult,
+            TResult defaultResult = default(TResult),
             bool isExecuteOnUiContext = false,
             bool isLock = false,
             [CallerMemberName] string callerName = "")
