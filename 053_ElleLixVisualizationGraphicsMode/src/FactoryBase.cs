@@ -29,7 +29,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
             pathLock = new object();
 
             resolvePath = new List<string>();
-            AddResolvePath(Assembly.GetExecutingAssembly().Location);
+            AddResolvePath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
         }
 
         private readonly object listLock = new object();
