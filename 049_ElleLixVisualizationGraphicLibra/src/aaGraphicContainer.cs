@@ -3,6 +3,7 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using ElleLix.Visualization.GraphicLibrary.SymbolWizard;
 
     /// <summary>
     /// An element that holds other elements. A container at the top of the tree stands for a whole
@@ -25,6 +26,8 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         private readonly List<aaGraphicElement> m_elements = new List<aaGraphicElement>();
         private readonly Dictionary<string, string> m_overriddenWizardProperties = new Dictionary<string, string>();
+        private uint m_lastElementID;
+        private aaWizardManager m_wizardManager;
 
         public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
 
@@ -60,6 +63,11 @@ namespace ElleLix.Visualization.GraphicLibrary
                 element.m_container.Remove(element);
             m_elements.Add(element);
             element.m_container = this;
+            aaGraphicContainer root = RootContainer;
+            if (element.ElementID == 0)
+                element.ElementID = ++root.m_lastElementID;
+            else if (element.ElementID > root.m_lastElementID)
+                root.m_lastElementID = element.ElementID;
             IsModified = true;
         }
 
@@ -145,6 +153,20 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (HasGraphicAttributeMgr)
                 GraphicAttributeMgr.m_parentElement = this;
             IsModified = true;
+        }
+
+        /// <summary>
+        /// The wizard (options and layers) of the graphic, kept by its root container.
+        /// </summary>
+        public aaWizardManager GraphicWizardManager
+        {
+            get
+            {
+                aaGraphicContainer root = RootContainer;
+                if (root.m_wizardManager == null)
+                    root.m_wizardManager = new aaWizardManager(root);
+                return root.m_wizardManager;
+            }
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The number of the element within its graphic.
         /// </summary>
-        public int ElementID { get; set; }
+        public uint ElementID { get; set; }
 
         /// <summary>
         /// The language the element shows its texts in.
