@@ -112,6 +112,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.ValueDisplay: return new aaValueDisplayAnimation(m_owner);
                 case aaAnimationType.PushButton: return new aaPushButtonAnimation(m_owner);
                 case aaAnimationType.Tooltip: return new aaTooltipAnimation(m_owner);
+                case aaAnimationType.PointAnimation: return new aaPointAnimation(m_owner);
                 case aaAnimationType.CheckBox: return new aaCheckBoxAnimation(m_owner);
                 case aaAnimationType.EditBox: return new aaEditBoxAnimation(m_owner);
                 case aaAnimationType.Calendar: return new aaCalendarAnimation(m_owner);

@@ -80,6 +80,46 @@ namespace ElleLix.Visualization.GraphicLibrary
             }
         }
 
+        /// <summary>
+        /// Puts an element at the given place among the container's elements (the end for a
+        /// place beyond it); a connection point rejoins its element. markModified false adds it
+        /// without marking the graphic changed, as when a graphic is put together for showing.
+        /// </summary>
+        public void AddGraphicElement(aaGraphicElement element, int index, bool markModified)
+        {
+            bool wasModified = IsModified;
+            Add(element);
+            m_elements.Remove(element);
+            m_elements.Insert(Math.Max(0, Math.Min(index, m_elements.Count)), element);
+            aaConnectionPoint cp = element as aaConnectionPoint;
+            if (cp != null && cp.OwnerElement != null)
+            {
+                if (cp.OwnerElement.BaseConnectionPoints == null)
+                    cp.OwnerElement.BaseConnectionPoints = new List<aaConnectionPoint>();
+                if (!cp.OwnerElement.BaseConnectionPoints.Contains(cp))
+                    cp.OwnerElement.BaseConnectionPoints.Add(cp);
+            }
+            if (!markModified)
+                IsModified = wasModified;
+        }
+
+        /// <summary>
+        /// Takes an element out of the container; a connection point also leaves the list of
+        /// its element.
+        /// </summary>
+        public void RemoveGraphicElement(aaGraphicElement element)
+        {
+            Remove(element);
+            aaConnectionPoint cp = element as aaConnectionPoint;
+            if (cp != null && cp.OwnerElement != null && cp.OwnerElement.BaseConnectionPoints != null)
+                cp.OwnerElement.BaseConnectionPoints.Remove(cp);
+        }
+
+        public int IndexOf(aaGraphicElement element)
+        {
+            return m_elements.IndexOf(element);
+        }
+
         public IEnumerator<aaGraphicElement> GetEnumerator()
         {
             return m_elements.GetEnumerator();

@@ -243,6 +243,11 @@ namespace ElleLix.Visualization.GraphicLibrary
                 host.Invalidate(System.Drawing.Rectangle.Round(m_boundingRect));
         }
 
+        /// <summary>
+        /// The points on the element where connectors attach; null while it has none.
+        /// </summary>
+        public List<aaConnectionPoint> BaseConnectionPoints { get; internal set; }
+
         public IList<Keys> Shortcuts
         {
             get { return m_shortcuts; }

@@ -23,6 +23,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         DateTimePicker,
         Editbox,
         ListBox,
-        RadioButtonGroup
+        RadioButtonGroup,
+        Connector,
+        ConnectionPoint
     }
 }

@@ -15,6 +15,47 @@ namespace ElleLix.Visualization.GraphicLibrary
         public bool TreatAsIcon { get; set; }
 
         /// <summary>
+        /// True while the group gives its named style to the elements in it.
+        /// </summary>
+        public bool IsNamedStyleEnabled { get; set; }
+
+        /// <summary>
+        /// True when the group holds elements a named style can apply to (with a fill, line or
+        /// text style).
+        /// </summary>
+        public bool CanApplyNamedStyle
+        {
+            get
+            {
+                foreach (aaGraphicElement element in this)
+                {
+                    if (element.FillStyleData != null || element.LineStyleData != null || element.TextStyleData != null)
+                        return true;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Shows the group again with its named style after its elements changed.
+        /// </summary>
+        public void RefreshNamedStyle(bool recursive)
+        {
+            Invalidate();
+            if (recursive)
+            {
+                foreach (aaGraphicElement element in this)
+                {
+                    aaGroup group = element as aaGroup;
+                    if (group != null && group.CanApplyNamedStyle)
+                        group.RefreshNamedStyle(true);
+                    else
+                        element.Invalidate();
+                }
+            }
+        }
+
+        /// <summary>
         /// The format string the group's value display shows numbers with.
         /// </summary>
         public string TextFormat
