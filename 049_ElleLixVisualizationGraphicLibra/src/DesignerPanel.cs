@@ -27,6 +27,14 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public ZoomMode ZoomMode { get; set; }
 
+        /// <summary>
+        /// The form the panel is on.
+        /// </summary>
+        public Form ParentForm
+        {
+            get { return FindForm(); }
+        }
+
         public float ZoomScale
         {
             get { return m_zoomScale; }

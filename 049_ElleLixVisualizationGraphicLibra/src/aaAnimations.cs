@@ -113,6 +113,9 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.PushButton: return new aaPushButtonAnimation(m_owner);
                 case aaAnimationType.Tooltip: return new aaTooltipAnimation(m_owner);
                 case aaAnimationType.PointAnimation: return new aaPointAnimation(m_owner);
+                case aaAnimationType.UserInput: return new aaUserInputAnimation(m_owner);
+                case aaAnimationType.ActionScript: return new aaActionScript(m_owner);
+                case aaAnimationType.Events: return new aaEventAnimation(m_owner);
                 case aaAnimationType.CheckBox: return new aaCheckBoxAnimation(m_owner);
                 case aaAnimationType.EditBox: return new aaEditBoxAnimation(m_owner);
                 case aaAnimationType.Calendar: return new aaCalendarAnimation(m_owner);

@@ -99,7 +99,16 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public float Float
         {
-            get { return m_value is bool ? ((bool)m_value ? 1f : 0f) : Convert.ToSingle(m_value, CultureInfo.InvariantCulture); }
+            get
+            {
+                if (m_value is bool)
+                    return (bool)m_value ? 1f : 0f;
+                float value = Convert.ToSingle(m_value, CultureInfo.InvariantCulture);
+                // A number beyond the float range does not fit, as parsing it from text tells.
+                if (float.IsInfinity(value) && !double.IsInfinity(Convert.ToDouble(m_value, CultureInfo.InvariantCulture)))
+                    throw new OverflowException();
+                return value;
+            }
             set { Set(value, aaDataType.Float); }
         }
 

@@ -21,6 +21,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private readonly Dictionary<string, int> m_idsByReference = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<int, aaData> m_values = new Dictionary<int, aaData>();
         private readonly List<Subscription> m_subscriptions = new List<Subscription>();
+        private List<int> m_checkpointIDs;
 
         public void SubscribeExpression(aaExpression expression, aaGraphicElement owningElement,
                                         IExpressionDataChange dataChange, ISubscriberClient client, string owningObject)
@@ -39,6 +40,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                         m_idsByReference.Add(dataSource.DataSourceTag, id);
                     }
                     dataSource.m_dataSourceID = id;
+                    if (m_checkpointIDs != null && !m_checkpointIDs.Contains(id))
+                        m_checkpointIDs.Add(id);
                 }
             }
 
@@ -103,6 +106,39 @@ namespace ElleLix.Visualization.GraphicLibrary
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Starts noting the data sources subscribed from now on, e.g. while a popup's graphic
+        /// starts.
+        /// </summary>
+        public void StartSubscriptionCheckpoint()
+        {
+            m_checkpointIDs = new List<int>();
+        }
+
+        /// <summary>
+        /// Ends the noting and returns the data sources subscribed since the checkpoint started.
+        /// </summary>
+        public List<int> StopSubscriptionCheckPoint()
+        {
+            List<int> ids = m_checkpointIDs;
+            m_checkpointIDs = null;
+            return ids;
+        }
+
+        /// <summary>
+        /// Hands the values already known for the data sources to the expressions reading them,
+        /// so a graphic that just started shows them at once.
+        /// </summary>
+        public void ForceDataUpdate(List<int> dataSourceIDs)
+        {
+            foreach (int id in dataSourceIDs)
+            {
+                aaData value = ReadData(id);
+                if (value != null)
+                    WriteData(id, value, new aaQuality(value.Quality));
+            }
         }
 
         /// <summary>

@@ -73,6 +73,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         public bool ExpectedExpressionOrReference { get; set; }
 
         /// <summary>
+        /// True for an expression compiled by the rules of an animation's (a popup's symbol
+        /// name, which may be a graphic name rather than a reference).
+        /// </summary>
+        public bool UseAnimationCompile { get; set; }
+
+        /// <summary>
         /// True when an empty text is a valid configuration.
         /// </summary>
         public bool AllowEmpty { get; set; }
@@ -483,10 +489,16 @@ namespace ElleLix.Visualization.GraphicLibrary
             node.InnerText = m_expressionString;
         }
 
+        /// <summary>
+        /// Reads the node's own text; nodes within it hold other settings.
+        /// </summary>
         public void Load(XmlNode node, uint graphicVersion)
         {
             if (node != null)
-                ExpressionString = node.InnerText;
+            {
+                XmlNode text = node.SelectSingleNode("text()");
+                ExpressionString = text != null ? text.Value : string.Empty;
+            }
         }
 
         #endregion

@@ -15,5 +15,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         public static FormatStyleCollection FormatStyleCollection { get; set; } = new FormatStyleCollection();
 
         public static aaLocalizedTimeInputStrings TimeInputStrings { get; set; } = new aaLocalizedTimeInputStrings();
+
+        /// <summary>
+        /// The popup window manager, as test automation reaches it.
+        /// </summary>
+        public static aaGraphicWindowManager TestFrameworkGraphicWindowManager { get; private set; }
+
+        internal static void AddGRaphicWindowManagerToTestFramework(aaGraphicWindowManager graphicWindowManager)
+        {
+            TestFrameworkGraphicWindowManager = graphicWindowManager;
+        }
     }
 }

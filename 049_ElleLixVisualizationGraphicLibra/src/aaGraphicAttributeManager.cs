@@ -269,6 +269,19 @@ namespace ElleLix.Visualization.GraphicLibrary
             return owner.GraphicAttributeMgr.Get(name.Substring(dot + 1));
         }
 
+        /// <summary>
+        /// Shuts the custom properties down with the subscription manager they were started
+        /// with, before the graphic goes away.
+        /// </summary>
+        public void UnregisterGraphicAttributes()
+        {
+            foreach (aaGraphicAttribute attribute in m_attributes)
+            {
+                attribute.Shutdown();
+                attribute.IsRegistered = false;
+            }
+        }
+
         public IEnumerator<aaGraphicAttribute> GetEnumerator()
         {
             return m_attributes.GetEnumerator();

@@ -10,13 +10,18 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// graphic: it holds the shared settings, the locale manager, the subscription manager, the
     /// design mode and the window the graphic is shown in.
     /// </summary>
-    public class aaGraphicContainer : aaGraphicElement, IEnumerable<aaGraphicElement>
+    public partial class aaGraphicContainer : aaGraphicElement, IEnumerable<aaGraphicElement>
     {
         /// <summary>
         /// The namespace prefix of the application's references, removed when references are
         /// listed.
         /// </summary>
         public static string AppNamespaceString = string.Empty;
+
+        /// <summary>
+        /// The log flag under which the symbol overrides read from the configuration are traced.
+        /// </summary>
+        internal static readonly int LogObjectOverrides = ElleLix.Diagnostics.Logger.LogRegisterCustomFlag("ObjectOverrides");
 
         internal bool m_isLibraryVisualElement;
         internal aaSharedAmbientData m_sharedAmbientData = new aaSharedAmbientData();

@@ -130,6 +130,48 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The element's place and size in whole pixels.
+        /// </summary>
+        public int X
+        {
+            get { return (int)Math.Round(m_boundingRect.X); }
+        }
+
+        public int Y
+        {
+            get { return (int)Math.Round(m_boundingRect.Y); }
+        }
+
+        public int Width
+        {
+            get { return (int)Math.Round(m_boundingRect.Width); }
+        }
+
+        public int Height
+        {
+            get { return (int)Math.Round(m_boundingRect.Height); }
+        }
+
+        /// <summary>
+        /// Gives the element a new place and size; a container takes the elements in it along,
+        /// scaled to the new size.
+        /// </summary>
+        public virtual void SetDimension_Internal(float x, float y, float width, float height)
+        {
+            m_baseRect = new aaRectangleStruct(x, y, width, height);
+            m_boundingRect = m_baseRect;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Moves the element, keeping its size.
+        /// </summary>
+        public void SetLocation(float left, float top)
+        {
+            SetDimension_Internal(left, top, m_baseRect.Width, m_baseRect.Height);
+        }
+
+        /// <summary>
         /// The size of the element.
         /// </summary>
         public System.Drawing.SizeF Size
@@ -287,6 +329,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaAnimations Animations
         {
             get { return m_animations; }
+        }
+
+        public bool HasAnimations
+        {
+            get { return m_animations != null && m_animations.Count > 0; }
         }
 
         public bool HasGraphicAttributeMgr

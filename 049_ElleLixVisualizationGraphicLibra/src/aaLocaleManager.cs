@@ -24,6 +24,20 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The number of languages the graphic has texts in.
+        /// </summary>
+        public int AllLocalesDefaultFontsCount
+        {
+            get
+            {
+                HashSet<int> locales = new HashSet<int>();
+                foreach (aaLocalizedElement translations in m_translations.Values)
+                    locales.UnionWith(translations.Values.Keys);
+                return locales.Count;
+            }
+        }
+
+        /// <summary>
         /// Drops the translations the given animations of the element had.
         /// </summary>
         public void ClearTranslations(aaGraphicElement element, aaAnimationType animationTypes)

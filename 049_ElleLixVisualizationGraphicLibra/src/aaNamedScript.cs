@@ -11,5 +11,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         public string Name { get; set; }
+
+        public aaScript Script { get; set; }
     }
 }

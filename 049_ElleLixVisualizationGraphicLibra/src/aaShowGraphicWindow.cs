@@ -1252,7 +1252,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 m_displayContainer.HostHwnd = this.DisplayControl.Handle;
                 m_displayContainer.Host = this.DisplayControl;
                 m_displayContainer.HostingAssembly = m_owningContainer.HostingAssembly;
-                m_displayContainer.OwningObject = m_owningContainer.OwningObject;
+                m_displayContainer.OwningObjectTagname = m_owningContainer.OwningObjectTagname;
                 m_displayContainer.Background = m_backgroundFillStyle;
 
                 if (m_owningContainer is aaSymbolDisplayContainerBase)

@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using ElleLix.Visualization.GraphicLibraryInternal;
+using POINT = ElleLix.Visualization.GraphicLibrary.aaScriptShowGraphic.POINT;
 
 
 namespace ElleLix.Visualization.GraphicLibrary

@@ -6,6 +6,11 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     public class aaVisualElementReference
     {
+        public aaVisualElementReference(int visualElementId, string visualElementReference, string contextGObject)
+            : this(visualElementId, visualElementReference, contextGObject, string.Empty)
+        {
+        }
+
         public aaVisualElementReference(int visualElementId, string visualElementReference, string contextGObject, string graphicType)
         {
             VisualElementId = visualElementId;

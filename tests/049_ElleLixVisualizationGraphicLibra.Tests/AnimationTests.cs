@@ -118,6 +118,23 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.AreEqual(aaPushButtonAction.Toggle, pushButtonCopy.PushButtonAction);
             Assert.AreEqual("Pump1.Command", pushButtonCopy.Attribute.ExpressionString);
 
+            var userInput = (aaUserInputAnimation)NewElement("Setpoint").Animations.Add(aaAnimationType.UserInput);
+            userInput.AnimationDataType = aaAnimationDataType.Analog;
+            userInput.Attribute.ExpressionString = "Tank1.Setpoint";
+            userInput.Message.ExpressionString = "Enter the setpoint";
+            userInput.MinValue.ExpressionString = "0";
+            userInput.MaxValue.ExpressionString = "100";
+            userInput.UseKeypad = false;
+            userInput.ShortcutKey = System.Windows.Forms.Keys.F5;
+            Assert.AreEqual(0, Compile(userInput).Count);
+            Assert.AreEqual(aaExpressionType.Tag, userInput.Attribute.ExpressionType);
+            var userInputCopy = RoundTrip(userInput);
+            Assert.AreEqual("Tank1.Setpoint", userInputCopy.Attribute.ExpressionString);
+            Assert.AreEqual("Enter the setpoint", userInputCopy.Message.ExpressionString);
+            Assert.AreEqual("100", userInputCopy.MaxValue.ExpressionString);
+            Assert.IsFalse(userInputCopy.UseKeypad);
+            Assert.AreEqual(System.Windows.Forms.Keys.F5, userInputCopy.ShortcutKey);
+
             var tooltip = (aaTooltipAnimation)NewElement("Tank").Animations.Add(aaAnimationType.Tooltip);
             tooltip.Expression.ExpressionString = "Level of tank 1";
             Assert.AreEqual(0, Compile(tooltip).Count);
@@ -143,6 +160,20 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
 
             var pushButton = (aaPushButtonAnimation)NewElement("Start").Animations.Add(aaAnimationType.PushButton);
             StringAssert.Contains((string)Compile(pushButton)[0], "not configured");
+
+            // A user input's limits must be numbers with the minimum below the maximum, and a
+            // hidden string input needs a replacement character.
+            var userInput = (aaUserInputAnimation)NewElement("Setpoint").Animations.Add(aaAnimationType.UserInput);
+            userInput.AnimationDataType = aaAnimationDataType.Analog;
+            userInput.Attribute.ExpressionString = "Tank1.Setpoint";
+            userInput.MinValue.ExpressionString = "100";
+            userInput.MaxValue.ExpressionString = "100";
+            StringAssert.Contains((string)Compile(userInput)[0], "Setpoint - ");
+            Assert.IsTrue(userInput.HasErrors);
+            userInput.MaxValue.ExpressionString = "1e40";
+            Assert.AreEqual(1, Compile(userInput).Count);
+            userInput.MaxValue.ExpressionString = "200";
+            Assert.AreEqual(0, Compile(userInput).Count);
         }
 
         [TestMethod]

@@ -1,9 +1,15 @@
 namespace ElleLix.Visualization.GraphicLibraryInternal
 {
+    using ElleLix.Configuration;
+
     /// <summary>
-    /// The configuration service of the hosting program; graphics only ask whether it is there.
+    /// The configuration service of the hosting program: it tells of the objects of the
+    /// configuration, by ID or by name.
     /// </summary>
     public interface IaaGalaxyConfiguration
     {
+        IGObjectInfo GetGObjectInfoFromID(ref int objectId);
+
+        IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace);
     }
 }

@@ -5,7 +5,7 @@ namespace ElleLix.Visualization.GraphicLibraryInternal
     /// <summary>
     /// The services a hosting program offers the graphics, by service type.
     /// </summary>
-    public interface IaaServices
+    public interface IaaServices : IServiceProvider
     {
         object this[Type serviceType] { get; }
     }

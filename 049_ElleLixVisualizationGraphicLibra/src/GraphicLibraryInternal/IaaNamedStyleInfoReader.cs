@@ -1,0 +1,10 @@
+namespace ElleLix.Visualization.GraphicLibraryInternal
+{
+    /// <summary>
+    /// The service of the hosting program that reads the named styles of the configuration; the graphic
+    /// container host only hands it on.
+    /// </summary>
+    public interface IaaNamedStyleInfoReader
+    {
+    }
+}

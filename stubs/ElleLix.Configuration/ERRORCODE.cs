@@ -1,0 +1,13 @@
+// Stand-in for the configuration side (ElleLix.Core), which is not part of this repository: the result code of a repository call.
+namespace ElleLix.Core
+{
+    /// <summary>
+    /// The result of a call to the configuration repository.
+    /// </summary>
+    public enum ERRORCODE
+    {
+        Success,
+        NotFound,
+        Failed
+    }
+}

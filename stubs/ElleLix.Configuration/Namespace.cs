@@ -1,0 +1,11 @@
+// Stand-in for the configuration side (ElleLix.Configuration), which is not part of this repository: the namespaces object names are looked up in.
+namespace ElleLix.Configuration
+{
+    /// <summary>
+    /// Where an object name is looked up: among the configured objects.
+    /// </summary>
+    public enum Namespace
+    {
+        Config
+    }
+}
