@@ -263,7 +263,8 @@ namespace ElleLix.Visualization.GraphicLibrary
             aaGraphicAttribute attribute = attributes[name];
             if (attribute == null)
             {
-                attribute = new aaGraphicAttribute(attributes) { Name = name, IsOverride = true };
+                attribute = new aaGraphicAttribute(attributes) { IsOverride = true };
+                attribute.m_name = name;
                 attributes.Add(attribute);
             }
             attribute.Value = value ?? string.Empty;

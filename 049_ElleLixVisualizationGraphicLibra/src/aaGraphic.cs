@@ -230,11 +230,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public static bool ShowGraphic(aaGraphicElement element, GraphicInfo graphicInfo)
         {
-            if (element == null || graphicInfo == null || !aaShowGraphicWindow.IsValidGraphic(element, ref graphicInfo))
+            if (element == null || graphicInfo == null)
                 return false;
-            aaShowGraphicWindow.ValidateAndLogGraphicInfoParam(ref graphicInfo, element);
             if (ShowGraphicInTouchWindowHelper.ShowHideInTouchWindow(graphicInfo, element, ShowGraphicInTouchWindowHelper.EnumScriptInTouchWindowType.ShowWindow))
                 return true;
+            if (!aaShowGraphicWindow.IsValidGraphic(element, ref graphicInfo))
+                return false;
+            aaShowGraphicWindow.ValidateAndLogGraphicInfoParam(ref graphicInfo, element);
             aaScriptShowGraphic scriptShowGraphic = new aaScriptShowGraphic(element);
             if (scriptShowGraphic.ShowGraphic(graphicInfo))
                 return true;
@@ -249,10 +251,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         public static bool HideGraphic(aaGraphicElement element, string identity)
         {
             GraphicInfo graphicInfo = new GraphicInfo { Identity = identity };
-            if (element == null || !aaShowGraphicWindow.IsValidName(identity, aaShowGraphicWindow.IDENTITY, element, graphicInfo, false))
+            if (element == null)
                 return false;
             if (ShowGraphicInTouchWindowHelper.ShowHideInTouchWindow(graphicInfo, element, ShowGraphicInTouchWindowHelper.EnumScriptInTouchWindowType.HideWindow))
                 return true;
+            if (!aaShowGraphicWindow.IsValidName(identity, aaShowGraphicWindow.IDENTITY, element, graphicInfo, false))
+                return false;
             aaShowGraphicWindow window = aaGraphicWindowManager.GetInstance().GetGraphicWindow(identity);
             return window != null && window.CloseGraphicWindow(false);
         }

@@ -1,0 +1,18 @@
+// Stand-in for the galaxy proxy, which is not part of this repository: an object of the configuration.
+namespace GalaxyProxy
+{
+    using ElleLix.Configuration;
+
+    public class GalaxyObject : IGObjectInfo
+    {
+        public int Id { get; internal set; }
+
+        public string TagName { get; internal set; }
+
+        public string HierarchicalName { get; internal set; }
+
+        public string ContainedName { get; internal set; }
+
+        public int DerivedFromObjectID { get; internal set; }
+    }
+}
