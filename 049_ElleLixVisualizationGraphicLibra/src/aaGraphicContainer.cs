@@ -3,19 +3,25 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using ElleLix.Visualization.GraphicLibrary.SymbolWizard;
 
     /// <summary>
     /// An element that holds other elements. A container at the top of the tree stands for a whole
     /// graphic: it holds the shared settings, the locale manager, the subscription manager, the
     /// design mode and the window the graphic is shown in.
     /// </summary>
-    public class aaGraphicContainer : aaGraphicElement, IEnumerable<aaGraphicElement>
+    public partial class aaGraphicContainer : aaGraphicElement, IEnumerable<aaGraphicElement>
     {
         /// <summary>
         /// The namespace prefix of the application's references, removed when references are
         /// listed.
         /// </summary>
         public static string AppNamespaceString = string.Empty;
+
+        /// <summary>
+        /// The log flag under which the symbol overrides read from the configuration are traced.
+        /// </summary>
+        internal static readonly int LogObjectOverrides = ElleLix.Diagnostics.Logger.LogRegisterCustomFlag("ObjectOverrides");
 
         internal bool m_isLibraryVisualElement;
         internal aaSharedAmbientData m_sharedAmbientData = new aaSharedAmbientData();
@@ -25,6 +31,8 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         private readonly List<aaGraphicElement> m_elements = new List<aaGraphicElement>();
         private readonly Dictionary<string, string> m_overriddenWizardProperties = new Dictionary<string, string>();
+        private uint m_lastElementID;
+        private aaWizardManager m_wizardManager;
 
         public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
 
@@ -60,6 +68,11 @@ namespace ElleLix.Visualization.GraphicLibrary
                 element.m_container.Remove(element);
             m_elements.Add(element);
             element.m_container = this;
+            aaGraphicContainer root = RootContainer;
+            if (element.ElementID == 0)
+                element.ElementID = ++root.m_lastElementID;
+            else if (element.ElementID > root.m_lastElementID)
+                root.m_lastElementID = element.ElementID;
             IsModified = true;
         }
 
@@ -70,6 +83,46 @@ namespace ElleLix.Visualization.GraphicLibrary
                 element.m_container = null;
                 IsModified = true;
             }
+        }
+
+        /// <summary>
+        /// Puts an element at the given place among the container's elements (the end for a
+        /// place beyond it); a connection point rejoins its element. markModified false adds it
+        /// without marking the graphic changed, as when a graphic is put together for showing.
+        /// </summary>
+        public void AddGraphicElement(aaGraphicElement element, int index, bool markModified)
+        {
+            bool wasModified = IsModified;
+            Add(element);
+            m_elements.Remove(element);
+            m_elements.Insert(Math.Max(0, Math.Min(index, m_elements.Count)), element);
+            aaConnectionPoint cp = element as aaConnectionPoint;
+            if (cp != null && cp.OwnerElement != null)
+            {
+                if (cp.OwnerElement.BaseConnectionPoints == null)
+                    cp.OwnerElement.BaseConnectionPoints = new List<aaConnectionPoint>();
+                if (!cp.OwnerElement.BaseConnectionPoints.Contains(cp))
+                    cp.OwnerElement.BaseConnectionPoints.Add(cp);
+            }
+            if (!markModified)
+                IsModified = wasModified;
+        }
+
+        /// <summary>
+        /// Takes an element out of the container; a connection point also leaves the list of
+        /// its element.
+        /// </summary>
+        public void RemoveGraphicElement(aaGraphicElement element)
+        {
+            Remove(element);
+            aaConnectionPoint cp = element as aaConnectionPoint;
+            if (cp != null && cp.OwnerElement != null && cp.OwnerElement.BaseConnectionPoints != null)
+                cp.OwnerElement.BaseConnectionPoints.Remove(cp);
+        }
+
+        public int IndexOf(aaGraphicElement element)
+        {
+            return m_elements.IndexOf(element);
         }
 
         public IEnumerator<aaGraphicElement> GetEnumerator()
@@ -145,6 +198,20 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (HasGraphicAttributeMgr)
                 GraphicAttributeMgr.m_parentElement = this;
             IsModified = true;
+        }
+
+        /// <summary>
+        /// The wizard (options and layers) of the graphic, kept by its root container.
+        /// </summary>
+        public aaWizardManager GraphicWizardManager
+        {
+            get
+            {
+                aaGraphicContainer root = RootContainer;
+                if (root.m_wizardManager == null)
+                    root.m_wizardManager = new aaWizardManager(root);
+                return root.m_wizardManager;
+            }
         }
 
         /// <summary>

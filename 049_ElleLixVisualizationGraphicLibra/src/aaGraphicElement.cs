@@ -56,7 +56,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The number of the element within its graphic.
         /// </summary>
-        public int ElementID { get; set; }
+        public uint ElementID { get; set; }
 
         /// <summary>
         /// The language the element shows its texts in.
@@ -127,6 +127,48 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaSharedAmbientData SharedAmbientData
         {
             get { aaGraphicContainer root = RootContainer; return root != null ? root.m_sharedAmbientData : null; }
+        }
+
+        /// <summary>
+        /// The element's place and size in whole pixels.
+        /// </summary>
+        public int X
+        {
+            get { return (int)Math.Round(m_boundingRect.X); }
+        }
+
+        public int Y
+        {
+            get { return (int)Math.Round(m_boundingRect.Y); }
+        }
+
+        public int Width
+        {
+            get { return (int)Math.Round(m_boundingRect.Width); }
+        }
+
+        public int Height
+        {
+            get { return (int)Math.Round(m_boundingRect.Height); }
+        }
+
+        /// <summary>
+        /// Gives the element a new place and size; a container takes the elements in it along,
+        /// scaled to the new size.
+        /// </summary>
+        public virtual void SetDimension_Internal(float x, float y, float width, float height)
+        {
+            m_baseRect = new aaRectangleStruct(x, y, width, height);
+            m_boundingRect = m_baseRect;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Moves the element, keeping its size.
+        /// </summary>
+        public void SetLocation(float left, float top)
+        {
+            SetDimension_Internal(left, top, m_baseRect.Width, m_baseRect.Height);
         }
 
         /// <summary>
@@ -243,6 +285,11 @@ namespace ElleLix.Visualization.GraphicLibrary
                 host.Invalidate(System.Drawing.Rectangle.Round(m_boundingRect));
         }
 
+        /// <summary>
+        /// The points on the element where connectors attach; null while it has none.
+        /// </summary>
+        public List<aaConnectionPoint> BaseConnectionPoints { get; internal set; }
+
         public IList<Keys> Shortcuts
         {
             get { return m_shortcuts; }
@@ -282,6 +329,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaAnimations Animations
         {
             get { return m_animations; }
+        }
+
+        public bool HasAnimations
+        {
+            get { return m_animations != null && m_animations.Count > 0; }
         }
 
         public bool HasGraphicAttributeMgr
