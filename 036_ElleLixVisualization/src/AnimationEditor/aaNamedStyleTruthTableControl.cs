@@ -13,6 +13,7 @@ using ElleLix.Diagnostics;
 using ElleLix.Visualization.GraphicEditor;
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
+using ElleLix.Visualization.GraphicLibraryInternal;
 using ElleLix.Visualization.GraphicLibraryPublic;
 
 #endregion

@@ -6,6 +6,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
     using System.Windows.Forms;
 
     using ElleLix.Visualization.GraphicLibrary;
+    using ElleLix.Visualization.GraphicLibraryInternal;
 
     /// <summary>
     /// Represents a combo box for selecting named styles.
