@@ -479,7 +479,7 @@ namespace ElleLix.Configuration.Edge
                 }
 
                 // Enable running the SE without the container attached
-                aaGraphicContainer.AppNamespace = DefaultNamespaces.EDGE;
+                aaGraphicContainer.AppNamespace = DefaultNamespaces.Edge;
 
                 IGObjectInfo symbolToOpen = _configurationManager.GetGObjectInfoFromID(ref symbolID);
 
@@ -829,7 +829,7 @@ namespace ElleLix.Configuration.Edge
                     {
                         symName = symName.Substring(0, symName.Length - 4);
                     }
-                    int slashPos = symName.LastIndexOf('\\');
+                    int slashPos = symName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                     if (slashPos >= 0)
                     {
                         symName = symName.Substring(slashPos + 1);
@@ -970,7 +970,7 @@ namespace ElleLix.Configuration.Edge
                         if (symName.EndsWith(".sca"))
                         {
                             symName = symName.Substring(0, symName.Length - 4);
-                            int slashPos = symName.LastIndexOf('\\');
+                            int slashPos = symName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                             if (slashPos >= 0)
                             {
                                 symName = symName.Substring(slashPos + 1);

@@ -6,7 +6,7 @@ namespace ElleLix.Core
     /// </summary>
     public enum ERRORCODE
     {
-        Success,
+        ERRORCODE_SUCCESS,
         NotFound,
         Failed
     }

@@ -2,11 +2,14 @@
 namespace ElleLix.Configuration
 {
     /// <summary>
-    /// An object of the configuration: its tagname, its name in the object hierarchy and within
-    /// its container, and the template it derives from.
+    /// An object of the configuration: its ID and tagname, its name in the object hierarchy and
+    /// within its container, the template it derives from, its namespace and category, and
+    /// whether it is a template or checked out.
     /// </summary>
     public interface IGObjectInfo
     {
+        int Id { get; }
+
         string TagName { get; }
 
         string HierarchicalName { get; }
@@ -14,5 +17,13 @@ namespace ElleLix.Configuration
         string ContainedName { get; }
 
         int DerivedFromObjectID { get; }
+
+        Namespace Namespace { get; }
+
+        bool IsTemplate { get; }
+
+        int CategoryId { get; }
+
+        bool IsCheckedOut { get; }
     }
 }

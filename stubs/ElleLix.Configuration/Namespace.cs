@@ -2,10 +2,13 @@
 namespace ElleLix.Configuration
 {
     /// <summary>
-    /// Where an object name is looked up: among the configured objects.
+    /// Where an object name is looked up: among the configured objects, or the product's own
+    /// (core and system) objects.
     /// </summary>
     public enum Namespace
     {
-        Config
+        Config,
+        Core,
+        System
     }
 }

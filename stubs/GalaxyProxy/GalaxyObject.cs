@@ -14,5 +14,13 @@ namespace GalaxyProxy
         public string ContainedName { get; internal set; }
 
         public int DerivedFromObjectID { get; internal set; }
+
+        public Namespace Namespace { get; internal set; } = Namespace.Config;
+
+        public bool IsTemplate { get; internal set; }
+
+        public int CategoryId { get; internal set; }
+
+        public bool IsCheckedOut { get; internal set; }
     }
 }

@@ -100,7 +100,7 @@ namespace GalaxyProxy
                     }
                 }
             }
-            error = found.Count > 0 ? ERRORCODE.Success : ERRORCODE.NotFound;
+            error = found.Count > 0 ? ERRORCODE.ERRORCODE_SUCCESS : ERRORCODE.NotFound;
             errorMessage = found.Count > 0 ? string.Empty : "No visual element found.";
             return found.ToArray();
         }
@@ -110,8 +110,8 @@ namespace GalaxyProxy
         {
             VisualElement outer = Find(containing);
             VisualElement inner = Find(embedded);
-            error = outer != null && inner != null ? ERRORCODE.Success : ERRORCODE.NotFound;
-            errorMessage = error == ERRORCODE.Success ? string.Empty : "No visual element found.";
+            error = outer != null && inner != null ? ERRORCODE.ERRORCODE_SUCCESS : ERRORCODE.NotFound;
+            errorMessage = error == ERRORCODE.ERRORCODE_SUCCESS ? string.Empty : "No visual element found.";
             bool circular = outer != null && inner != null && Embeds(inner, outer, new List<VisualElement>());
             message = circular ? inner.FullName + " embeds " + outer.FullName + "." : string.Empty;
             return circular;

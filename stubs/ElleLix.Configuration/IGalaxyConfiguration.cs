@@ -1,0 +1,11 @@
+// Stand-in for the configuration side (ElleLix.Configuration), which is not part of this repository: a configuration repository as a service.
+namespace ElleLix.Configuration
+{
+    public interface IGalaxyConfiguration
+    {
+        /// <summary>
+        /// The repository's monitor of changed objects (an IProxyMonitor), or null where it has none.
+        /// </summary>
+        object GetProxyMonitor();
+    }
+}
