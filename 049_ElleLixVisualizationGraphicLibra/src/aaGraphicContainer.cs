@@ -18,6 +18,21 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public static string AppNamespaceString = string.Empty;
 
+        private static DefaultNamespaces appNamespace;
+
+        /// <summary>
+        /// The namespace the application's graphics are kept in; setting it sets <see cref="AppNamespaceString"/>.
+        /// </summary>
+        public static DefaultNamespaces AppNamespace
+        {
+            get { return appNamespace; }
+            set
+            {
+                appNamespace = value;
+                AppNamespaceString = value.ToNamespaceString();
+            }
+        }
+
         /// <summary>
         /// The log flag under which the symbol overrides read from the configuration are traced.
         /// </summary>
