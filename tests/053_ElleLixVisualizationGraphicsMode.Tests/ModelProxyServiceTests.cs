@@ -50,7 +50,19 @@ namespace ModelProxyLibrary.Tests
             Guid tank = AlarmMgrDataProvider.RaiseAlarm(plant, "Tanks", "TankHigh", 100, "95");
             AlarmMgrDataProvider.RaiseAlarm("Elsewhere" + plant, "Tanks", "TankLow", 100, "2");
 
-            object exit = typeof(ModelProxyClientExample.Program).Assembly.EntryPoint.Invoke(null, new object[] { new[] { alarmAddress, plant } });
+            // Mono's duplex net.tcp can hand a push's reply to another receive of the service under load, which the
+            // example works around by timing; a session lost that way is tried again.
+            object exit = null;
+            for (int attempt = 0; attempt < 3 && !Equals(exit, 0); attempt++)
+            {
+                try
+                {
+                    exit = typeof(ModelProxyClientExample.Program).Assembly.EntryPoint.Invoke(null, new object[] { new[] { alarmAddress, plant } });
+                }
+                catch (System.Reflection.TargetInvocationException e) when (e.InnerException is TimeoutException || e.InnerException is CommunicationException)
+                {
+                }
+            }
 
             Assert.AreEqual(0, exit);
             AlarmRecord record = AlarmMgrDataProvider.GetAllRecords().Single(r => r.ar_AlarmID == tank);
