@@ -18,5 +18,10 @@ namespace ElleLix.RuntimeData.ASBRuntimeDataContracts
         ISsoTokenInfo CurrentSsoToken { get; }
 
         IDictionary<string, string> GetNamedCredentials(string credentialName);
+
+        /// <summary>
+        /// Makes <paramref name="token"/> the logged-on user's token; <paramref name="reason"/> says why, for the log.
+        /// </summary>
+        void UpdateCurrentLoggedOnUserToken(string reason, UserToken token);
     }
 }

@@ -12,5 +12,21 @@ namespace ElleLix.Visualization.Services.RuntimeData.RuntimeDataSupport
         Double,
         DateTime,
         ElapsedTime,
+        Integer_Unsigned,
+        Long,
+        Long_Unsigned,
+
+        /// <summary>A reference to an object, an object's property or an expression, held as its text.</summary>
+        ReferenceClass,
+        ReferenceProperty,
+        ReferenceExpression,
+
+        // The names the graphics runtime uses for the same types.
+        String = Text,
+        Int = Integer,
+        Int64 = Long,
+        Real = Double,
+        Date = DateTime,
+        Time = ElapsedTime,
     }
 }

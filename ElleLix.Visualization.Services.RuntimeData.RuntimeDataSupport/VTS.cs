@@ -21,6 +21,13 @@ namespace ElleLix.Visualization.Services.RuntimeData.RuntimeDataSupport
         public DateTime TimestampInternal { get; set; }
 
         /// <summary>
+        /// Gets the value; null when none was set.
+        /// </summary>
+        public DataValue Value => this.ValueInternal;
+
+        public DateTime Timestamp => this.TimestampInternal;
+
+        /// <summary>
         /// Gets or sets the quality status of the value.
         /// </summary>
         public int Status { get; set; }

@@ -20,6 +20,16 @@ namespace ElleLix.Client.RuntimeData
         public object ValueAsObject { get; }
 
         /// <summary>
+        /// Gets the value as it is held; the same as <see cref="ValueAsObject"/>.
+        /// </summary>
+        public object RawValue => this.ValueAsObject;
+
+        /// <summary>
+        /// Gets a value indicating whether no value is held.
+        /// </summary>
+        public bool IsEmpty => this.ValueAsObject == null;
+
+        /// <summary>
         /// Gets the value as text; booleans read "true" and "false", and no value reads as an empty string.
         /// </summary>
         public string ValueAsString
@@ -38,6 +48,8 @@ namespace ElleLix.Client.RuntimeData
         public bool ValueAsBool => Convert.ToBoolean(this.ValueAsObject, CultureInfo.CurrentCulture);
 
         public int ValueAsInt32 => Convert.ToInt32(this.ValueAsObject, CultureInfo.CurrentCulture);
+
+        public float ValueAsFloat => Convert.ToSingle(this.ValueAsObject, CultureInfo.CurrentCulture);
 
         public double ValueAsDouble => Convert.ToDouble(this.ValueAsObject, CultureInfo.CurrentCulture);
 

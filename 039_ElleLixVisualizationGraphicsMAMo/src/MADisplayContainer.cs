@@ -468,6 +468,27 @@ namespace ElleLix.Visualization.Graphics.MAModel {
             }
         }
 
+        /// <summary>
+        /// Runs the animation's action for the event type, a TriggerType number ("10" is
+        /// OnLeftUp), then polls the animation's status until it is good. Runs on the sync timer
+        /// thread; a missing animation is ignored and a failing action is only logged.
+        /// </summary>
+        private void ExecuteAnimation(Animator.Animation animation, string eventType) {
+            if (animation == null)
+                return;
+
+            try {
+                Client.Scripting.TriggerType type = (Client.Scripting.TriggerType) int.Parse(
+                    eventType,
+                    CultureInfo.CurrentCulture
+                );
+                animation.Execute(type);
+                StartTransitoryTimer(this, animation, type);
+            } catch (Exception e) {
+                HandleException(e);
+            }
+        }
+
         #endregion
 
         #region Acknowlege alarm

@@ -18,7 +18,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
     using ElleLix.Visualization.Graphics.MAContractsLib.Contracts;
     using ElleLix.Visualization.Graphics.MAExporter;
     using ElleLix.Visualization.Graphics.ScriptLibrary;
-    using ElleLix.Visualization.GraphicScriptTypes;
     using ElleLix.Visualization.Services;
     using ElleLix.Visualization.Services.TimeProvider;
     using ElleLix.Visualization.Services.RuntimeData.ExpressionManager;
@@ -133,6 +132,22 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         #endregion
 
         #region Constructor
+
+        static MADisplayContainer() {
+            sdkProxyLock = new object();
+            securityProxyLock = new object();
+            scriptResolveLock = new object();
+            exprRegex = new Regex(
+                "s:\\[((\\d+,?)*)\\],i:\\[4,(\\d+)\\]",
+                RegexOptions.IgnoreCase
+            );
+            exprIndexRegex = new Regex(
+                "i:\\[4,\\d+\\]",
+                RegexOptions.IgnoreCase
+            );
+            SupportProperties = new[] {StartAnglePropName, SweepAnglePropName};
+            IgnoreAnimationTypes = new[] {Common.AnimationType.Path};
+        }
 
         public MADisplayContainer(IBoundsCalculator boundCalculator)
             : base(boundCalculator) {
@@ -1188,6 +1203,65 @@ namespace ElleLix.Visualization.Graphics.MAModel {
             }
 
             return vts;
+        }
+
+        /// <summary>
+        /// Writes the client's value to what the locator names: an expression of the graphic
+        /// ("s:[2,0],i:[4,15]") or a reference ("a:[Tank1],v:[me.Level]"). A user input
+        /// animation's expression takes only values TransformValue accepts, and shows the write as
+        /// pending until the new value comes. False when the locator names no reference or the value
+        /// is refused.
+        /// </summary>
+        private bool InternalWriteExpressionData(string locator, ExpressionData dataToWrite) {
+            RuntimeDataSupport.Expression expression = null;
+            MatchCollection matches = exprRegex.Matches(locator);
+
+            if (matches.Count > 0) {
+                Queue<string> indexes = new Queue<string>(
+                    matches[0].Groups[1].Value.Split(new[] {','})
+                );
+                expression = GetExpression(this, indexes, matches[0].Groups[3].Value);
+            } else {
+                matches = exprReferenceRegex.Matches(locator);
+                if (matches.Count > 0) {
+                    string me = matches[0].Groups[1].Value;
+                    string reference = matches[0].Groups[2].Value;
+                    Reference externalRef = GetExternalReference(
+                        string.IsNullOrEmpty(me) ? reference : exprMeRegex.Replace(reference, me),
+                        null
+                    );
+                    expression = new ReferenceExpression {
+                        Reference = externalRef,
+                        ExpressionVTS = externalRef.ReferenceVTS
+                    };
+                }
+            }
+
+            ReferenceExpression referenceExpression = expression as ReferenceExpression;
+            VTS vts = null;
+            if (referenceExpression != null &&
+                TransformValue(
+                    expression.GetNotifyableItem() as Animator.UserInputAnimation,
+                    dataToWrite,
+                    expression
+                )) {
+                vts = CreateVTS(dataToWrite, referenceExpression);
+            }
+
+            if (vts == null ||
+                referenceExpression.Reference.SetVTS(vts) !=
+                ElleLix.RuntimeData.RuntimeDataContracts.WriteOperationStatus.WriteNoStatus) {
+                MADiagnostics.LogTrace(
+                    string.Format(CultureInfo.CurrentCulture,
+                        DiagnosticsResources.Runtime_FailedWriteValueBack,
+                        locator
+                    )
+                );
+                return false;
+            }
+
+            UpdateAnimationByExpression(expression);
+            return true;
         }
         #endregion
 

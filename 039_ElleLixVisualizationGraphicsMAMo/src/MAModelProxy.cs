@@ -10,10 +10,8 @@ using ElleLix.Visualization.Graphics.Common;
 using ElleLix.Visualization.Graphics.Model;
 using ElleLix.Visualization.Graphics.MACommon;
 
-using ElleLix.RuntimeData.RuntimeDataSupport;
 using ElleLix.RuntimeData.ASBRuntimeDataContracts;
 using ElleLix.RuntimeData.RuntimeDataContracts;
-using ElleLix.RuntimeData.TableBase;
 using ElleLix.Client.HostConfig;
 using ElleLix.Client.CommonCore;
 using System.Runtime.CompilerServices;

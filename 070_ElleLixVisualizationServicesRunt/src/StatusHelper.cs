@@ -10,5 +10,13 @@ namespace ElleLix.Visualization.Services.RuntimeData.RuntimeDataSupport
         /// then not taken over.
         /// </summary>
         public static IQualityStatus QualityStatus { get; set; }
+
+        /// <summary>
+        /// Gets the status value of a good status: the host's, else that of StatusSettingType.Good.
+        /// </summary>
+        public static int StatusGood
+        {
+            get { return QualityStatus != null ? QualityStatus.GetStatusFromStatusType(StatusSettingType.Good) : (int)StatusSettingType.Good; }
+        }
     }
 }

@@ -11,5 +11,14 @@ namespace Asb.Base.V2
         ElleLixErrorNacAccessDeniedJwt,
         ElleLixSessionLicenseFailure,
         ElleLixErrorNotFound,
+        ElleLixErrorFailed,
+        ASB_E_ALREADY_SUBSCRIBED,
+        ASB_E_PARTIAL_SUCCESS,
+        HMI_UNSPECIFIED_ERROR,
+
+        // Other names of success, as data providers name it.
+        ASB_S_OK = ElleLixErrorNone,
+        Success = ElleLixErrorNone,
+        Good = ElleLixErrorNone,
     }
 }

@@ -8,13 +8,14 @@ namespace Asb.Base.V2
             this.ResultCodeAsError = error;
             this.SpecificErrorCode = specificErrorCode;
             this.ErrorMessages = errorMessage == null ? null : new[] { errorMessage };
+            this.Success = error == ElleLixError.ElleLixErrorNone;
         }
 
         public ElleLixError ResultCodeAsError { get; }
 
         public uint SpecificErrorCode { get; }
 
-        public bool Success => this.ResultCodeAsError == ElleLixError.ElleLixErrorNone;
+        public bool Success { get; set; }
 
         public string[] ErrorMessages { get; }
 
@@ -25,6 +26,16 @@ namespace Asb.Base.V2
         public static ElleLixResult MakeGoodResult()
         {
             return new ElleLixResult(ElleLixError.ElleLixErrorNone);
+        }
+
+        public static ElleLixResult MakeErrorResult(string errorMessage)
+        {
+            return new ElleLixResult(ElleLixError.ElleLixErrorFailed, 0, errorMessage);
+        }
+
+        public static ElleLixResult MakeResult(ElleLixError error, ushort specificErrorCode)
+        {
+            return new ElleLixResult(error, specificErrorCode);
         }
     }
 }

@@ -6,5 +6,8 @@ namespace Asb.Runtime.V3
         public ItemIdentity Item { get; set; }
 
         public RuntimeValue Value { get; set; }
+
+        /// <summary>What the subscriber attached to the item, handed back with each value.</summary>
+        public Variant UserData { get; set; }
     }
 }

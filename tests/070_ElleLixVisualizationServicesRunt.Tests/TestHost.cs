@@ -20,6 +20,8 @@ namespace RuntimeData.Tests
 
         public IDictionary<string, string> GetNamedCredentials(string credentialName) => new Dictionary<string, string>();
 
+        public void UpdateCurrentLoggedOnUserToken(string reason, UserToken token) => this.CurrentLoggedOnUserToken = token;
+
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
     }
 }

@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 namespace ElleLix.Client.HostConfig
 {
     /// <summary>
-    /// The configuration the host hands to the mobile-access exporter: the named paths of the
-    /// InTouchConfig text, e.g. <c>{ OutputPath: "C:\App\web", StylesPath: "C:\App\web" }</c>.
+    /// What the host program configures for the client libraries: the resolver of its services, and
+    /// the named paths of the InTouchConfig text, e.g. <c>{ OutputPath: "C:\App\web", StylesPath: "C:\App\web" }</c>.
     /// </summary>
     public sealed class HostConfiguration : IDisposable
     {
@@ -20,6 +20,11 @@ namespace ElleLix.Client.HostConfig
                 this.paths[entry.Groups[1].Value] = entry.Groups[2].Value;
             }
         }
+
+        /// <summary>
+        /// Gets or sets the host's service resolver; null when no host has set one.
+        /// </summary>
+        public static IServiceProvider DependencyResolver { get; set; }
 
         /// <summary>
         /// The configuration in use; null before Load and after Dispose.

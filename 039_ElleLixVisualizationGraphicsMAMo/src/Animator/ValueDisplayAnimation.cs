@@ -1,0 +1,50 @@
+namespace ElleLix.Visualization.Graphics.Animator
+{
+    using System;
+    using System.Xml.Linq;
+    using ElleLix.Visualization.Graphics.Common;
+    using ElleLix.Visualization.Graphics.Model;
+    using ElleLix.Visualization.Services.RuntimeData.RuntimeDataSupport;
+
+    /// <summary>
+    /// Shows the value of its expression as the element's text: numbers in the Format attribute's
+    /// .NET format ("0.00"), in the display's culture; empty while there is no value.
+    /// </summary>
+    public class ValueDisplayAnimation : Animation
+    {
+        public ValueDisplayAnimation(XElement node)
+            : this(AnimationType.ValueDisplay, node)
+        {
+        }
+
+        protected ValueDisplayAnimation(AnimationType type, XElement node)
+            : base(type, node)
+        {
+            this.Format = (string)node.Attribute("Format");
+        }
+
+        public string Format { get; }
+
+        public override void UpdateGraphicElement(object target)
+        {
+            var text = target as ISupportText;
+            if (text == null)
+            {
+                return;
+            }
+
+            Expression expression = this.GetExpression(0);
+            string value = string.Empty;
+            if (expression != null && expression.HasExpressionValue)
+            {
+                object raw = expression.ExpressionValue.RawValue;
+                value = this.Format != null && raw is IFormattable
+                    ? ((IFormattable)raw).ToString(this.Format, this.GraphicElement.OwningContainer.Culture)
+                    : Convert.ToString(raw, this.GraphicElement.OwningContainer.Culture);
+            }
+
+            text.Text = value;
+            text.FormattedText = value;
+        }
+    }
+}
