@@ -93,6 +93,7 @@ namespace ElleLix.Visualization.Graphics.Model
         /// </summary>
         public void Load(IGraphicCacheManager graphicCacheManager, string fileName, uint sessionIdentifier)
         {
+            this.ReleaseData();
             this.sessionId = sessionIdentifier;
             this.Build(graphicCacheManager, graphicCacheManager.GetGraphic(fileName));
             this.VisualElementReference = fileName;
@@ -225,27 +226,32 @@ namespace ElleLix.Visualization.Graphics.Model
         {
             if (disposing)
             {
-                Reference[] subscribed;
-                lock (this.references)
-                {
-                    subscribed = this.subscriptionGroups.ToArray();
-                    this.subscriptionGroups.Clear();
-                    this.references.Clear();
-                    this.dataStarted = false;
-                }
-
-                foreach (Reference reference in subscribed)
-                {
-                    reference.Unsubscribe();
-                }
-
-                foreach (Expression expression in this.AllExpressions())
-                {
-                    expression.Dispose();
-                }
+                this.ReleaseData();
             }
 
             base.Dispose(disposing);
+        }
+
+        private void ReleaseData()
+        {
+            Reference[] subscribed;
+            lock (this.references)
+            {
+                subscribed = this.subscriptionGroups.ToArray();
+                this.subscriptionGroups.Clear();
+                this.references.Clear();
+                this.dataStarted = false;
+            }
+
+            foreach (Reference reference in subscribed)
+            {
+                reference.Unsubscribe();
+            }
+
+            foreach (Expression expression in this.AllExpressions())
+            {
+                expression.Dispose();
+            }
         }
 
         private void Subscribe(Reference reference)

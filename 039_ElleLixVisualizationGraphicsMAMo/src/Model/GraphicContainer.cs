@@ -162,10 +162,17 @@ namespace ElleLix.Visualization.Graphics.Model
         }
 
         /// <summary>
-        /// Reads the graphic from its definition; embedded symbols are read through the cache.
+        /// Reads the graphic from its definition, in place of what it held; embedded symbols are
+        /// read through the cache.
         /// </summary>
         protected void Build(IGraphicCacheManager cache, XElement definition)
         {
+            this.elements.Clear();
+            this.animations.Clear();
+            this.expressions.Clear();
+            this.propertyReferences.Clear();
+            this.customProperties.Clear();
+            this.nextElementId = 0;
             var created = new List<Animation>();
             var propertyNodes = new List<XElement>();
             foreach (XElement node in definition.Elements())

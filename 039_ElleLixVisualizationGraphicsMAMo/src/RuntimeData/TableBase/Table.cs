@@ -31,6 +31,11 @@ namespace ElleLix.Visualization.Services.RuntimeData.TableBase
             return this.items.Count - 1;
         }
 
+        public void Clear()
+        {
+            this.items.Clear();
+        }
+
         public T GetItem(int index)
         {
             return this.items[index];
