@@ -58,6 +58,8 @@ namespace ElleLix.Visualization.GraphicLibrary
             System.Globalization.DateTimeFormatInfo format = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
             if (link.DateTimeDisplayType == eDateTimeDisplayType.DateOnly)
                 m_picker.CustomFormat = format.ShortDatePattern;
+            else if (link.DateTimeDisplayType == eDateTimeDisplayType.TimeOfDay)
+                m_picker.CustomFormat = link.ShowSeconds ? format.LongTimePattern : format.ShortTimePattern;
             else
                 m_picker.CustomFormat = format.ShortDatePattern + " " + (link.ShowSeconds ? format.LongTimePattern : format.ShortTimePattern);
             DateTime value = link.CurrentTimeAsDefault ? DateTime.Now : link.Value;

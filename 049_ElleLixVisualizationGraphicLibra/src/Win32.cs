@@ -7,8 +7,40 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// <summary>
     /// Window functions of the library.
     /// </summary>
-    internal static class Win32
+    public static class Win32
     {
+        /// <summary>
+        /// The window messages the editor's controls look at or send.
+        /// </summary>
+        public enum Msgs
+        {
+            WM_KEYDOWN = 0x0100,
+            WM_KEYUP = 0x0101
+        }
+
+        /// <summary>
+        /// The window data GetWindowLong and SetWindowLong read and write.
+        /// </summary>
+        public enum GetWindowLongIndex
+        {
+            GWL_EXSTYLE = -20,
+            GWL_STYLE = -16
+        }
+
+        /// <summary>
+        /// Window style bits.
+        /// </summary>
+        public enum WindowStyleConstants
+        {
+            ES_NUMBER = 0x2000
+        }
+
+        [DllImport("user32.dll")]
+        public static extern int GetWindowLong(int hWnd, int nIndex);
+
+        [DllImport("user32.dll")]
+        public static extern int SetWindowLong(int hWnd, int nIndex, int dwNewLong);
+
         /// <summary>
         /// The text of a control's window.
         /// </summary>

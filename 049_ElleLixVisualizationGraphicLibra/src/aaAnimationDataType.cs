@@ -15,6 +15,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         ElapsedTime,
         Name,
         Enum,
-        TruthTable
+        TruthTable,
+        StaticList,
+        Array
     }
 }

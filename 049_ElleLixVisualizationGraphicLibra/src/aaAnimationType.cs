@@ -27,12 +27,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         HorizontalSlider = 1L << 14,
         VerticalSlider = 1L << 15,
         PointAnimation = 1L << 16,
-        Position = 1L << 17,
-        Size = 1L << 18,
         Rotation = 1L << 19,
         Resizing = 1L << 20,
-        FillColor = 1L << 21,
-        TextColor = 1L << 22,
         TextContent = 1L << 23,
         BlinkFillColor = 1L << 24,
         BlinkTextColor = 1L << 25,
@@ -45,6 +41,23 @@ namespace ElleLix.Visualization.GraphicLibrary
         DateTimePicker = 1L << 32,
         EditBox = 1L << 33,
         ListBox = 1L << 34,
-        RadioButtonGroup = 1L << 35
+        RadioButtonGroup = 1L << 35,
+        X = 1L << 36,
+        Y = 1L << 37,
+        Width = 1L << 38,
+        Height = 1L << 39,
+        PercentFillHoriz = 1L << 40,
+        PercentFillVert = 1L << 41,
+        NamedStyle = 1L << 42,
+        AlarmBorder = 1L << 43,
+        DataStatus = 1L << 44,
+        TrendPen = 1L << 45,
+
+        // The names the controls' animation masks use: the colour animations, and the location
+        // and size animations together.
+        FillColor = FillChangeColor,
+        TextColor = TextChangeColor,
+        Position = X | Y,
+        Size = Width | Height
     }
 }

@@ -118,6 +118,32 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// Shows the graphic in another language: the locale manager's current language becomes
+        /// lcid and, with updateElements, every element (those in inner containers too) takes it
+        /// and is painted again.
+        /// </summary>
+        public void SetLocaleInternal(int lcid, bool updateElements)
+        {
+            m_localeManager.CurrentLCID = lcid;
+            if (updateElements)
+                SetElementsLocale(this, lcid);
+        }
+
+        private static void SetElementsLocale(aaGraphicContainer container, int lcid)
+        {
+            container.LocaleID = lcid;
+            foreach (aaGraphicElement element in container)
+            {
+                aaGraphicContainer inner = element as aaGraphicContainer;
+                if (inner != null)
+                    SetElementsLocale(inner, lcid);
+                else
+                    element.LocaleID = lcid;
+                element.Invalidate();
+            }
+        }
+
+        /// <summary>
         /// Starts the animations of all elements (those in inner containers too) with the
         /// subscription manager.
         /// </summary>

@@ -10,6 +10,16 @@ namespace ElleLix.Visualization.GraphicLibrary
         private readonly Dictionary<aaGraphicElement, aaLocalizedElement> m_translations = new Dictionary<aaGraphicElement, aaLocalizedElement>();
 
         /// <summary>
+        /// The language the graphic is made in.
+        /// </summary>
+        public int PrimaryLCID { get; set; } = System.Globalization.CultureInfo.CurrentUICulture.LCID;
+
+        /// <summary>
+        /// The language the graphic shows now; the container's SetLocaleInternal changes it.
+        /// </summary>
+        public int CurrentLCID { get; internal set; } = System.Globalization.CultureInfo.CurrentUICulture.LCID;
+
+        /// <summary>
         /// The translations of an element, created when first asked for.
         /// </summary>
         public aaLocalizedElement GetTranslations(aaGraphicElement element)

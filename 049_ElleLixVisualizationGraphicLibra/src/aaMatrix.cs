@@ -7,7 +7,7 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// A 2-D transform (scale, rotation and offset) of graphic coordinates; new ones are the
     /// identity.
     /// </summary>
-    public class aaMatrix
+    public class aaMatrix : System.IDisposable
     {
         private readonly Matrix m_matrix;
 
@@ -32,6 +32,19 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The transform that undoes this one.
         /// </summary>
+        /// <summary>
+        /// Scales the transformation, before or after what it already does.
+        /// </summary>
+        public void Scale(float scaleX, float scaleY, MatrixOrder order)
+        {
+            m_matrix.Scale(scaleX, scaleY, order);
+        }
+
+        public void Dispose()
+        {
+            m_matrix.Dispose();
+        }
+
         public aaMatrix Inverse()
         {
             float[] e = m_matrix.Elements;

@@ -6,6 +6,7 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum eDateTimeDisplayType
     {
         DateOnly,
-        DateAndTime
+        DateAndTime,
+        TimeOfDay
     }
 }

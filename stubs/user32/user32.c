@@ -3,7 +3,8 @@
  * has a Win32 rectangle: a message to an unknown window is dropped and 0 is returned, as for a message
  * a window does not handle, and the rectangle and point calls fail. A stand-in window of a host program
  * (a managed window procedure) can register its handle and class name with StandInRegisterWindow: it is
- * then found by FindWindow, and SendMessage and PostMessage hand it their messages (PostMessage at once). */
+ * then found by FindWindow, and SendMessage and PostMessage hand it their messages (PostMessage at once).
+ * Window styles (GetWindowLong/SetWindowLong) are kept per window. */
 #include <stdint.h>
 #include <string.h>
 
@@ -100,6 +101,50 @@ int MapWindowPoints(void *hWndFrom, void *hWndTo, int *points, unsigned int coun
 {
     (void)hWndFrom; (void)hWndTo; (void)points; (void)count;
     return 0;
+}
+
+/* The window data of GetWindowLong/SetWindowLong (styles), kept per window and index; a window
+ * starts with 0. */
+#define MAX_WINDOW_LONGS 256
+
+static struct
+{
+    int hWnd;
+    int index;
+    int value;
+} window_longs[MAX_WINDOW_LONGS];
+static int window_long_count;
+
+static int window_long_slot(int hWnd, int index)
+{
+    for (int i = 0; i < window_long_count; i++)
+        if (window_longs[i].hWnd == hWnd && window_longs[i].index == index)
+            return i;
+    return -1;
+}
+
+int GetWindowLong(int hWnd, int index)
+{
+    int i = window_long_slot(hWnd, index);
+    return i >= 0 ? window_longs[i].value : 0;
+}
+
+/* Returns the previous value; when the table is full the value is not kept and 0 is returned. */
+int SetWindowLong(int hWnd, int index, int value)
+{
+    int i = window_long_slot(hWnd, index);
+    if (i < 0)
+    {
+        if (window_long_count >= MAX_WINDOW_LONGS)
+            return 0;
+        i = window_long_count++;
+        window_longs[i].hWnd = hWnd;
+        window_longs[i].index = index;
+        window_longs[i].value = 0;
+    }
+    int previous = window_longs[i].value;
+    window_longs[i].value = value;
+    return previous;
 }
 
 short GetKeyState(int virtualKey)

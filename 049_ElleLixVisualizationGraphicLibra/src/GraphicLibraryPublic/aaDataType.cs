@@ -25,6 +25,7 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         ElapsedTime,
         TimeSpan,
         Enum,
-        QualityStatus
+        QualityStatus,
+        Variant
     }
 }

@@ -23,6 +23,7 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         DataSourceReference,
         ManufacturingViewType,
         Expression,
+        FloatCompare,
         DataSourceExpression,
         CompiledExpression,
         ScriptExpression,
