@@ -20,6 +20,14 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public Color Color { get; set; }
 
+        /// <summary>
+        /// The color with its alpha channel.
+        /// </summary>
+        public Color RGBAColor
+        {
+            get { return Color; }
+        }
+
         public void Dispose()
         {
         }

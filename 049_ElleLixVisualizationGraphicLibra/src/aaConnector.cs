@@ -27,6 +27,25 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return aaGraphicElementType.Connector; }
         }
 
+        /// <summary>
+        /// How much of its second color a gradient line reaches at its peak, from 0 to 1; 1 for
+        /// a line without a gradient.
+        /// </summary>
+        public float FallOffRate
+        {
+            get
+            {
+                aaGradientFill gradient = m_lineStyleData.LineColor != null ? m_lineStyleData.LineColor.GradientFill : null;
+                return gradient != null ? gradient.FallOffRate : 1f;
+            }
+            set
+            {
+                aaGradientFill gradient = m_lineStyleData.LineColor != null ? m_lineStyleData.LineColor.GradientFill : null;
+                if (gradient != null)
+                    gradient.FallOffRate = value;
+            }
+        }
+
         public PointF[] ControlPoints
         {
             get { return (PointF[])m_controlPoints.Clone(); }

@@ -1,7 +1,8 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
     /// <summary>
-    /// The kind of fill a fill style paints with.
+    /// The kind of fill a fill style paints with. The second names are the ones the editor's
+    /// fill-style dialog uses for the same fills.
     /// </summary>
     public enum aaFillType
     {
@@ -9,6 +10,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         Solid,
         Gradient,
         Pattern,
-        Texture
+        Texture,
+
+        None = NoFill,
+        SolidFill = Solid,
+        GradientFill = Gradient,
+        PatternFill = Pattern,
+        TextureFill = Texture,
+        Picture = Texture
     }
 }

@@ -37,6 +37,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         private int m_propertyChangeSuspendCount;
         private aaGraphicAttributeManager m_graphicAttributeMgr;
         private readonly List<Keys> m_shortcuts = new List<Keys>();
+        private aaStyleBrush m_fillBrush = new aaStyleBrush();
+        private aaStyleBrush m_unfillBrush = new aaStyleBrush();
+        private aaStyleBrush m_textBrush = new aaStyleBrush();
+        private aaStyleBrush m_lineBrush = new aaStyleBrush();
+        private System.Drawing.Pen m_linePen;
+        private System.Drawing.Brush m_linePenBrush;
 
         protected aaGraphicElement()
         {
@@ -71,6 +77,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaGraphicContainer ParentContainer
         {
             get { return m_container; }
+            set { m_container = value; }
         }
 
         /// <summary>
@@ -215,6 +222,73 @@ namespace ElleLix.Visualization.GraphicLibrary
         public virtual aaFillStyle MergedNamedStyleTextStyle
         {
             get { return null; }
+        }
+
+        /// <summary>
+        /// The brushes the element paints its fill, its unfilled part and its text with, made
+        /// from the current styles over the gradient area. A brush is kept until its style
+        /// changes, so that a change made to the brush itself (a gradient being previewed) shows.
+        /// </summary>
+        public System.Drawing.Brush FillBrush
+        {
+            get { return m_fillBrush.Get(m_fillStyleData != null ? m_fillStyleData.CurrentFillStyle : null, GetGradientRect(false)); }
+        }
+
+        public System.Drawing.Brush UnfillBrush
+        {
+            get { return m_unfillBrush.Get(m_fillStyleData != null ? m_fillStyleData.UnfilledStyle : null, GetGradientRect(false)); }
+        }
+
+        public System.Drawing.Brush TextBrush
+        {
+            get { return m_textBrush.Get(m_textStyleData != null ? m_textStyleData.CurrentTextStyle : null, GetGradientRect(false)); }
+        }
+
+        /// <summary>
+        /// The pen the element's line is drawn with: the current line color at the line weight.
+        /// </summary>
+        public System.Drawing.Pen LinePen
+        {
+            get
+            {
+                aaFillStyle lineColor = m_lineStyleData != null ? m_lineStyleData.CurrentLineColor : null;
+                System.Drawing.Brush brush = m_lineBrush.Get(lineColor, GetGradientRect(false));
+                if (brush == null)
+                    return null;
+                float weight = m_lineStyleData.LineStyle.Weight;
+                if (m_linePen == null || m_linePenBrush != brush || m_linePen.Width != weight)
+                {
+                    if (m_linePen != null)
+                        m_linePen.Dispose();
+                    m_linePen = new System.Drawing.Pen(brush, weight);
+                    m_linePenBrush = brush;
+                }
+                return m_linePen;
+            }
+        }
+
+        public System.Drawing.Brush LineBrush
+        {
+            get { System.Drawing.Pen pen = LinePen; return pen != null ? pen.Brush : null; }
+        }
+
+        /// <summary>
+        /// Draws the line with the given brush from now on (until the line color changes).
+        /// </summary>
+        public void UpdatePenBrush(System.Drawing.Brush brush)
+        {
+            System.Drawing.Pen pen = LinePen;
+            if (pen != null && brush != null)
+                pen.Brush = brush;
+        }
+
+        /// <summary>
+        /// The area a gradient of the element runs across: its bounds (for a point-based gradient
+        /// the bounds of its outline, which are the same).
+        /// </summary>
+        public aaRectangleStruct GetGradientRect(bool pointBased)
+        {
+            return m_boundingRect;
         }
 
         #endregion
@@ -400,6 +474,15 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public virtual void Dispose()
         {
+            m_fillBrush.Dispose();
+            m_unfillBrush.Dispose();
+            m_textBrush.Dispose();
+            m_lineBrush.Dispose();
+            if (m_linePen != null)
+            {
+                m_linePen.Dispose();
+                m_linePen = null;
+            }
             if (m_animations != null)
             {
                 m_animations.Dispose();

@@ -18,6 +18,15 @@ namespace ElleLix.Visualization.GraphicLibrary
             set { m_lineStyle = value; }
         }
 
+        /// <summary>
+        /// The color of the line.
+        /// </summary>
+        public aaFillStyle LineColor
+        {
+            get { return m_lineStyle != null ? m_lineStyle.LineColor : null; }
+            set { if (m_lineStyle != null) m_lineStyle.LineColor = value; }
+        }
+
         public bool BlinkLineEnable { get; set; }
 
         public aaFillStyle LineBlinkColor { get; set; }

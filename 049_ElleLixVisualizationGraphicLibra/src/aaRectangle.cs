@@ -1,5 +1,7 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
+    using System.Drawing;
+
     /// <summary>
     /// A rectangle element with a fill and a line.
     /// </summary>
@@ -16,6 +18,76 @@ namespace ElleLix.Visualization.GraphicLibrary
         public override aaGraphicElementType Type
         {
             get { return aaGraphicElementType.Rectangle; }
+        }
+
+        public aaFillStyle FillStyle
+        {
+            get { return m_fillStyleData.FillStyle; }
+            set { m_fillStyleData.FillStyle = value; Invalidate(); }
+        }
+
+        public aaFillStyle UnfilledStyle
+        {
+            get { return m_fillStyleData.UnfilledStyle; }
+            set { m_fillStyleData.UnfilledStyle = value; Invalidate(); }
+        }
+
+        public aaFillOrientation FillOrientation
+        {
+            get { return m_fillStyleData.FillOrientation; }
+            set { m_fillStyleData.FillOrientation = value; }
+        }
+
+        public aaFillBehavior FillBehavior
+        {
+            get { return m_fillStyleData.FillBehavior; }
+            set { m_fillStyleData.FillBehavior = value; Invalidate(); }
+        }
+
+        public aaHorizontalDirection HorizontalDirection
+        {
+            get { return m_fillStyleData.HorizontalDirection; }
+            set { m_fillStyleData.HorizontalDirection = value; Invalidate(); }
+        }
+
+        public aaVerticalDirection VerticalDirection
+        {
+            get { return m_fillStyleData.VerticalDirection; }
+            set { m_fillStyleData.VerticalDirection = value; Invalidate(); }
+        }
+
+        public int HorizontalPercentFill
+        {
+            get { return m_fillStyleData.HorizontalPercentFill; }
+            set { m_fillStyleData.HorizontalPercentFill = value; Invalidate(); }
+        }
+
+        public int VerticalPercentFill
+        {
+            get { return m_fillStyleData.VerticalPercentFill; }
+            set { m_fillStyleData.VerticalPercentFill = value; Invalidate(); }
+        }
+
+        /// <summary>
+        /// Paints the rectangle: the unfilled style where a percent fill leaves it unfilled, the
+        /// fill style over the filled part, and the line around it.
+        /// </summary>
+        public void Draw(Graphics g)
+        {
+            RectangleF rect = m_boundingRect;
+            RectangleF filled = m_fillStyleData.GetFilledRect(rect);
+            if (filled != rect)
+            {
+                Brush unfill = UnfillBrush;
+                if (unfill != null)
+                    g.FillRectangle(unfill, rect);
+            }
+            Brush fill = FillBrush;
+            if (fill != null && filled.Width > 0 && filled.Height > 0)
+                g.FillRectangle(fill, filled);
+            Pen pen = LinePen;
+            if (pen != null)
+                g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
         }
     }
 }

@@ -28,6 +28,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         public TextFormatInfo textFormatInfo { get; set; } = new TextFormatInfo();
 
         /// <summary>
+        /// The color of the text.
+        /// </summary>
+        public aaFillStyle TextStyle
+        {
+            get { return m_textStyle; }
+            set { m_textStyle = value; }
+        }
+
+        /// <summary>
         /// The format string numbers are written with, e.g. "#,##0.00".
         /// </summary>
         public string TextFormat

@@ -1,0 +1,13 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// Which style of an element a fill-style choice is for.
+    /// </summary>
+    public enum aaFillStyleChangeType
+    {
+        Fill,
+        Unfill,
+        Text,
+        Line
+    }
+}

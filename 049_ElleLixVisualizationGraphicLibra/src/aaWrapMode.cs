@@ -1,0 +1,11 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// How a texture fills an area: repeated, or stretched over it.
+    /// </summary>
+    public enum aaWrapMode
+    {
+        Tile,
+        Stretch
+    }
+}
