@@ -17,7 +17,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private const string m_xmlAttribute_State = "State";
         private const string m_xmlElement_Shortcut = "Shortcut";
 
-        protected aaGraphicElement m_graphicElement;
+        protected internal aaGraphicElement m_graphicElement;
         protected aaAnimationState m_animationState = aaAnimationState.Enabled;
         protected aaAnimationDataType m_animationDataType = aaAnimationDataType.None;
         protected bool m_hasErrors;
@@ -312,6 +312,41 @@ namespace ElleLix.Visualization.GraphicLibrary
             XmlNode shortcut = node.SelectSingleNode(m_xmlElement_Shortcut);
             if (shortcut != null && shortcut.InnerText.Length > 0)
                 m_shortcutKey = (Keys)Enum.Parse(typeof(Keys), shortcut.InnerText, true);
+        }
+
+        /// <summary>
+        /// Writes a value as the text of a child node of the given name.
+        /// </summary>
+        protected static void AppendValue(XmlDocument doc, XmlNode node, string name, string value)
+        {
+            node.AppendChild(doc.CreateElement(name)).InnerText = value;
+        }
+
+        /// <summary>
+        /// The text of the child node of the given name, or null.
+        /// </summary>
+        protected static string ReadValue(XmlNode node, string name)
+        {
+            XmlNode child = node.SelectSingleNode(name);
+            return child != null ? child.InnerText : null;
+        }
+
+        /// <summary>
+        /// Writes an expression into a child node of the given name.
+        /// </summary>
+        protected static void SaveExpression(XmlDocument doc, XmlNode node, string name, aaExpression expression, aaXMLFormat eFormat)
+        {
+            expression.Save(doc, node.AppendChild(doc.CreateElement(name)), eFormat);
+        }
+
+        /// <summary>
+        /// Loads an expression from the child node of the given name, when there is one.
+        /// </summary>
+        protected static void LoadExpression(XmlNode node, string name, aaExpression expression, uint graphicVersion)
+        {
+            XmlNode child = node.SelectSingleNode(name);
+            if (child != null)
+                expression.Load(child, graphicVersion);
         }
 
         #endregion

@@ -86,6 +86,30 @@ namespace ElleLix.Visualization.GraphicLibrary
         public string ErrorString { get; set; } = string.Empty;
 
         /// <summary>
+        /// True when the last compile failed.
+        /// </summary>
+        public bool HasError
+        {
+            get { return !string.IsNullOrEmpty(ErrorString); }
+        }
+
+        /// <summary>
+        /// The reference of the whole array the expression names: its text with the index of an
+        /// element left empty ("Tank1.Levels[2]" and "Tank1.Levels" give "Tank1.Levels[]").
+        /// </summary>
+        public string GetArrayReference()
+        {
+            string reference = m_expressionString.Trim();
+            if (reference.EndsWith("]", StringComparison.Ordinal))
+            {
+                int open = reference.LastIndexOf('[');
+                if (open >= 0)
+                    reference = reference.Substring(0, open);
+            }
+            return reference.Length > 0 ? reference + "[]" : reference;
+        }
+
+        /// <summary>
         /// The custom property this expression is the overriding value of, if any.
         /// </summary>
         public aaGraphicAttribute GraphicAttributeOverride { get; set; }

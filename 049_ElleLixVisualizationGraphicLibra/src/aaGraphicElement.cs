@@ -245,7 +245,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// The pen the element's line is drawn with: the current line color at the line weight.
+        /// The pen the element's line is drawn with: the current line color at the line weight,
+        /// dashed in the line pattern.
         /// </summary>
         public System.Drawing.Pen LinePen
         {
@@ -263,6 +264,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     m_linePen = new System.Drawing.Pen(brush, weight);
                     m_linePenBrush = brush;
                 }
+                m_linePen.DashStyle = (System.Drawing.Drawing2D.DashStyle)m_lineStyleData.LinePattern;
                 return m_linePen;
             }
         }

@@ -27,6 +27,26 @@ namespace ElleLix.Visualization.GraphicLibrary
             set { if (m_lineStyle != null) m_lineStyle.LineColor = value; }
         }
 
+        public aaLinePattern LinePattern
+        {
+            get { return m_lineStyle != null ? m_lineStyle.Pattern : aaLinePattern.Solid; }
+            set { if (m_lineStyle != null) m_lineStyle.Pattern = value; }
+        }
+
+        public float LineWeight
+        {
+            get { return m_lineStyle != null ? m_lineStyle.Weight : 0f; }
+            set { if (m_lineStyle != null) m_lineStyle.Weight = value; }
+        }
+
+        /// <summary>
+        /// The GDI+ line cap a line end is drawn with.
+        /// </summary>
+        public static System.Drawing.Drawing2D.LineCap LineCapTypeToLineCap(aaLineCapType capType)
+        {
+            return (System.Drawing.Drawing2D.LineCap)capType;
+        }
+
         public bool BlinkLineEnable { get; set; }
 
         public aaFillStyle LineBlinkColor { get; set; }

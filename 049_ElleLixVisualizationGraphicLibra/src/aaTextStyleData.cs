@@ -28,6 +28,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         public TextFormatInfo textFormatInfo { get; set; } = new TextFormatInfo();
 
         /// <summary>
+        /// The font of the text.
+        /// </summary>
+        public aaFont Font { get; set; } = new aaFont();
+
+        /// <summary>
         /// The color of the text.
         /// </summary>
         public aaFillStyle TextStyle

@@ -218,5 +218,50 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             element.WriteData(id, new aaData(5.0), ref good, ref now, element, 0, null);
             Assert.AreEqual(System.Drawing.Color.Blue.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
         }
+
+        [TestMethod]
+        public void LineAndTextColorChangeShowTheirPatternWeightAndFont()
+        {
+            aaRectangle element = NewElement("Pipe");
+            element.LineStyleData.LinePattern = aaLinePattern.DashDot;
+            var line = (aaColorChangeLineAnimation)element.Animations.Add(aaAnimationType.LineChangeColor);
+            line.Expression.ExpressionString = "Pump1.Running";
+            line.TrueLinePattern = aaLinePattern.Dash;
+            line.TrueLinePatternUseDefault = false;
+            line.TrueLineWeight = 3;
+            line.TrueLineWeightUseDefault = false;
+            Assert.AreEqual(0, Compile(line).Count);
+            var lineCopy = RoundTrip(line);
+            Assert.AreEqual(aaLinePattern.Dash, lineCopy.TrueLinePattern);
+            Assert.AreEqual(3, lineCopy.TrueLineWeight);
+            Assert.IsFalse(lineCopy.TrueLineWeightUseDefault);
+
+            // True shows the animation's pattern and weight; false (use default) the element's own.
+            int id = StartAndSubscribe(line, line.Expression);
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+            element.WriteData(id, new aaData(true), ref good, ref now, element, 0, null);
+            Assert.AreEqual(aaLinePattern.Dash, element.LineStyleData.LinePattern);
+            Assert.AreEqual(3f, element.LineStyleData.LineWeight);
+            element.WriteData(id, new aaData(false), ref good, ref now, element, 0, null);
+            Assert.AreEqual(aaLinePattern.DashDot, element.LineStyleData.LinePattern);
+            Assert.AreEqual(1f, element.LineStyleData.LineWeight);
+
+            var label = new aaTextBox(0, 0, 80, 20) { Name = "Label" };
+            new aaGraphicContainer().Add(label);
+            var text = (aaColorChangeTextAnimation)label.Animations.Add(aaAnimationType.TextChangeColor);
+            text.Expression.ExpressionString = "Pump1.Running";
+            text.FalseFont = new aaFont("Courier New", 14f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 1);
+            text.FalseFontUseDefault = false;
+            Assert.AreEqual(0, Compile(text).Count);
+            var doc = new XmlDocument();
+            XmlNode node = doc.AppendChild(doc.CreateElement("Text"));
+            text.Save(doc, node, aaXMLFormat.LocalizableProperties);
+            var textCopy = (aaColorChangeTextAnimation)NewElement("Copy").Animations.Add(aaAnimationType.TextChangeColor);
+            textCopy.Load(node, aaGraphicElement.CurrentGraphicVersion);
+            Assert.AreEqual("Courier New", textCopy.FalseFont.Name);
+            Assert.IsTrue(textCopy.FalseFont.Bold);
+            Assert.IsTrue(textCopy.TrueFontUseDefault);
+        }
     }
 }
