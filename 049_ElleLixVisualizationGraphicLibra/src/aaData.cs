@@ -60,6 +60,27 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return m_value is Array; }
         }
 
+        /// <summary>
+        /// The number format numbers are written with in expressions (the invariant one).
+        /// </summary>
+        public static readonly NumberFormatInfo NUMBER_INFO = NumberFormatInfo.InvariantInfo;
+
+        /// <summary>
+        /// The number of elements of an array value; 0 for a value that is not an array.
+        /// </summary>
+        public int ArraySize
+        {
+            get { Array array = m_value as Array; return array != null ? array.Length : 0; }
+        }
+
+        /// <summary>
+        /// The element of an array value at the given index.
+        /// </summary>
+        public object GetArrayElement(int index)
+        {
+            return ((Array)m_value).GetValue(index);
+        }
+
         public OpcQualityMask Quality { get; set; } = OpcQualityMask.StatusGood;
 
         public DateTime TimeStamp { get; set; }

@@ -88,5 +88,63 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             System.IO.File.Delete(file);
             CollectionAssert.AreEqual(new[] { "Motor", "Pump" }, Array.ConvertAll(items.SortedItems, x => x.Caption));
         }
+
+        private static int SourceID(aaExpression expression)
+        {
+            return ((aaDataSource)expression.ReferenceDataList[0]).m_dataSourceID;
+        }
+
+        [TestMethod]
+        public void ControlAnimationsFollowTheirSettingsAndSubmitOnTrigger()
+        {
+            var graphic = new aaGraphicContainer { DesignMode = aaDesignMode.Runtime };
+            var checkBox = new aaCheckBox { Name = "Start" };
+            graphic.Add(checkBox);
+            var configured = (aaCheckBoxAnimation)checkBox.Animations[aaAnimationType.CheckBox];
+            configured.ValueExpression.ExpressionString = "Pump1.Command";
+            configured.TriggerExpression.ExpressionString = "Pump1.Submit";
+            configured.SubmitOnTrigger = true;
+            configured.OverrideCaption = true;
+            configured.TitleExpression.ExpressionString = "Pump1.Label";
+
+            // The editor's configuration comes back from the animation's XML form.
+            var doc = new System.Xml.XmlDocument();
+            var node = doc.AppendChild(doc.CreateElement("CheckBox"));
+            configured.Save(doc, node, aaXMLFormat.LocalizableProperties);
+            var animation = new aaCheckBoxAnimation(checkBox);
+            animation.Load(node, aaGraphicElement.CurrentGraphicVersion);
+            Assert.IsTrue(animation.SubmitOnTrigger && animation.OverrideCaption);
+            Assert.AreEqual("Pump1.Submit", animation.TriggerExpression.ExpressionString);
+            checkBox.Animations.Add(animation);
+
+            var calendar = new aaCalendarControl { Name = "Day" };
+            graphic.Add(calendar);
+            var dates = (aaCalendarAnimation)calendar.Animations[aaAnimationType.Calendar];
+            dates.MinDateExpression.ExpressionString = "Plant.FirstDay";
+
+            var errors = new System.Collections.ArrayList();
+            foreach (aaAnimation a in new aaAnimation[] { animation, dates })
+                Assert.IsTrue(a.Compile(new aaExpressionClientScriptCompiler(), a.GraphicElement, false, new aaCompiledData(false) { Errors = errors }), string.Join("; ", errors.ToArray()));
+            Assert.IsTrue(checkBox.Initialize(graphic, graphic, graphic.SharedAmbientData, false));
+            Assert.IsTrue(calendar.Initialize(graphic, graphic, graphic.SharedAmbientData, false));
+            var manager = new aaDataSubscriptionManager();
+            graphic.SubscriptionManager = manager;
+            graphic.Startup(manager, null, graphic);
+
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+            checkBox.WriteData(SourceID(animation.TitleExpression), new aaData("Run pump"), ref good, ref now, checkBox, 0, null);
+            Assert.AreEqual("Run pump", checkBox.Caption);
+            var firstDay = new DateTime(2021, 3, 1);
+            calendar.WriteData(SourceID(dates.MinDateExpression), new aaData(firstDay), ref good, ref now, calendar, 0, null);
+            Assert.AreEqual(firstDay, calendar.MinDate);
+
+            // The user's choice waits for the trigger.
+            int command = SourceID(animation.ValueExpression);
+            ((CheckBox)checkBox.Control).Checked = true;
+            Assert.IsNull(manager.ReadData(command));
+            checkBox.WriteData(SourceID(animation.TriggerExpression), new aaData(true), ref good, ref now, checkBox, 0, null);
+            Assert.IsTrue(manager.ReadData(command).Boolean);
+        }
     }
 }

@@ -410,6 +410,19 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             }
         }
 
+        /// <summary>
+        /// The color the calendar's days are shown on: its fill color.
+        /// </summary>
+        public Color GetEffectiveBackColor()
+        {
+            return FillColor.Color;
+        }
+
+        public void SetEffectiveBackColor(Color color)
+        {
+            FillColor = new aaFillStyle(new aaColor(color));
+        }
+
         protected override Control CreateControl()
         {
             MonthCalendar mCal = new MonthCalendar();

@@ -14,5 +14,14 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             if (RequiredAnimation != aaAnimationType.None)
                 Animations.Add(RequiredAnimation);
         }
+
+        /// <summary>
+        /// A common control always makes its control.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public ControlState ControlState
+        {
+            get { return ControlState.OnLine; }
+        }
     }
 }
