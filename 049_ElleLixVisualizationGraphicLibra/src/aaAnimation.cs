@@ -315,6 +315,29 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// Starts the expressions and subscribes those that read data; their data changes go to
+        /// dataChange (none for expressions whose values are only read when needed).
+        /// </summary>
+        protected void StartupExpressions(aaExpression[] expressions, IExpressionDataChange dataChange, aaDataSubscriptionManager subscriptionManager,
+                                          aaGraphicContainer parentContainer, aaGraphicContainer owningContainer, aaGraphicElement owningElement, string owningObject)
+        {
+            foreach (aaExpression expression in expressions)
+            {
+                expression.Startup(subscriptionManager, parentContainer, owningContainer, owningElement, owningObject);
+                if (subscriptionManager != null && expression.HasExternalDataSources)
+                    subscriptionManager.SubscribeExpression(expression, owningElement, dataChange, this, owningObject);
+            }
+        }
+
+        protected void ShutdownExpressions(aaExpression[] expressions, aaDataSubscriptionManager subscriptionManager, aaGraphicElement owningElement)
+        {
+            if (subscriptionManager == null)
+                return;
+            foreach (aaExpression expression in expressions)
+                subscriptionManager.UnsubscribeExpression(expression, owningElement, this);
+        }
+
+        /// <summary>
         /// Writes a value as the text of a child node of the given name.
         /// </summary>
         protected static void AppendValue(XmlDocument doc, XmlNode node, string name, string value)
@@ -393,6 +416,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (end == start)
                 return scaledStart;
             return scaledStart + (value - start) * (scaledEnd - scaledStart) / (end - start);
+        }
+
+        public static float wwScaledValue(float value, float start, float end, float scaledStart, float scaledEnd)
+        {
+            return (float)wwScaledValue((double)value, start, end, scaledStart, scaledEnd);
         }
     }
 }

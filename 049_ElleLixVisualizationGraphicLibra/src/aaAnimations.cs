@@ -123,6 +123,20 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.ListBox: return new aaListBoxAnimation(m_owner);
                 case aaAnimationType.ComboBox: return new aaComboBoxAnimation(m_owner);
                 case aaAnimationType.RadioButtonGroup: return new aaRadioButtonGroupAnimation(m_owner);
+                case aaAnimationType.X: return new aaLocationHorizontalAnimation(m_owner);
+                case aaAnimationType.Y: return new aaLocationVerticalAnimation(m_owner);
+                case aaAnimationType.Width: return new aaSizeWidthAnimation(m_owner);
+                case aaAnimationType.Height: return new aaSizeHeightAnimation(m_owner);
+                case aaAnimationType.Rotation: return new aaOrientationAnimation(m_owner);
+                case aaAnimationType.PercentFillHoriz: return new aaPercentFillHorizontalAnimation(m_owner);
+                case aaAnimationType.PercentFillVert: return new aaPercentFillVerticalAnimation(m_owner);
+                case aaAnimationType.HorizontalSlider: return new aaSliderHorizontalAnimation(m_owner);
+                case aaAnimationType.VerticalSlider: return new aaSliderVerticalAnimation(m_owner);
+                case aaAnimationType.Hyperlink: return new aaHyperlinkAnimation(m_owner);
+                case aaAnimationType.ShowSymbol: return new aaShowSymbolAnimation(m_owner);
+                case aaAnimationType.HideSymbol: return new aaHideSymbolAnimation(m_owner);
+                case aaAnimationType.DataStatus: return new aaDataStatusAnimation(m_owner);
+                case aaAnimationType.TrendPen: return new aaTrendPenAnimation(m_owner);
                 default: throw new NotSupportedException(type.ToString());
             }
         }

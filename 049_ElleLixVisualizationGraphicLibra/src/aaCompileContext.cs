@@ -10,6 +10,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         CustomPropertyBase,
         CustomPropertyOverride,
         ElementSearch,
-        WidgetProperty
+        WidgetProperty,
+        ClientScript,
+        External
     }
 }

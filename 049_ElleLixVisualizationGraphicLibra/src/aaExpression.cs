@@ -210,6 +210,16 @@ namespace ElleLix.Visualization.GraphicLibrary
             ErrorString = string.Empty;
         }
 
+        /// <summary>
+        /// Compiles the expression for the given animation; the error, if any, is kept in
+        /// ErrorString.
+        /// </summary>
+        public bool Compile(aaExpressionClientScriptCompiler compiler, aaGraphicElement hostingElement, aaCompileContext context, aaAnimation animation)
+        {
+            string message;
+            return Compile(compiler, hostingElement, context, false, null, out message);
+        }
+
         internal bool Compile(aaExpressionClientScriptCompiler compiler, aaGraphicElement hostingElement, aaCompileContext context,
                               bool ignoreConstants, aaCompiledData compiledData, out string message)
         {

@@ -31,6 +31,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal string m_tooltipText = string.Empty;
 
         private string m_name = string.Empty;
+        private float m_configuredAngle;
+        private float m_angle;
         private bool m_enabled = true;
         private bool m_visible = true;
         private bool m_animationsEnabled = true;
@@ -176,6 +178,30 @@ namespace ElleLix.Visualization.GraphicLibrary
         public void SetLocation(float left, float top)
         {
             SetDimension_Internal(left, top, m_baseRect.Width, m_baseRect.Height);
+        }
+
+        /// <summary>
+        /// The point the element turns around, as an offset from its middle.
+        /// </summary>
+        public System.Drawing.PointF RelativeOrigin { get; set; }
+
+        /// <summary>
+        /// The angle in degrees (clockwise) the element is configured with; setting it shows the
+        /// element at that angle.
+        /// </summary>
+        public float Angle_Internal
+        {
+            get { return m_configuredAngle; }
+            set { m_configuredAngle = value; m_angle = value; MarkModified(); Invalidate(); }
+        }
+
+        /// <summary>
+        /// The angle the element is shown at now (an orientation animation changes it).
+        /// </summary>
+        public float Angle
+        {
+            get { return m_angle; }
+            set { m_angle = value; }
         }
 
         /// <summary>

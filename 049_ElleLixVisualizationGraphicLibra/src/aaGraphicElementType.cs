@@ -25,6 +25,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         ListBox,
         RadioButtonGroup,
         Connector,
-        ConnectionPoint
+        ConnectionPoint,
+        Status
     }
 }

@@ -47,7 +47,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool Modal { get; set; }
 
-        public aaSymbolWindowSize StartSize { get; set; }
+        public aaSymbolWindowSize StartSize { get; set; } = aaSymbolWindowSize.RelativeToSymbol;
 
         public int StartSizePercentage { get; set; } = 100;
 
@@ -61,9 +61,9 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool StretchHeight { get; set; }
 
-        public aaSymbolStartLocation StartLocation { get; set; }
+        public aaSymbolStartLocation StartLocation { get; set; } = aaSymbolStartLocation.Center;
 
-        public aaSymbolRelativeTo RelativeTo { get; set; }
+        public aaSymbolRelativeTo RelativeTo { get; set; } = aaSymbolRelativeTo.Screen;
 
         /// <summary>
         /// The offset of the window from what it is placed relative to, for the XY placements.

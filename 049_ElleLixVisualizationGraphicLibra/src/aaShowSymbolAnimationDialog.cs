@@ -69,6 +69,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return m_displayContainer; }
         }
 
+        /// <summary>
+        /// The element whose animation or script opened the popup.
+        /// </summary>
+        internal aaGraphicElement OwningElement
+        {
+            get { return m_owningElement; }
+        }
+
         public string RuntimeOwningObject
         {
             get { return m_RuntimeOwningObject; }

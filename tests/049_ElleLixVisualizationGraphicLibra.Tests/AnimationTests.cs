@@ -14,7 +14,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
     [TestClass]
     public class AnimationTests
     {
-        private static aaRectangle NewElement(string name)
+        internal static aaRectangle NewElement(string name)
         {
             var graphic = new aaGraphicContainer();
             var element = new aaRectangle(0, 0, 100, 40) { Name = name };
@@ -22,7 +22,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             return element;
         }
 
-        private static ArrayList Compile(aaAnimation animation)
+        internal static ArrayList Compile(aaAnimation animation)
         {
             var errors = new ArrayList();
             animation.Compile(new aaExpressionClientScriptCompiler(), animation.GraphicElement, false, new aaCompiledData(false) { Errors = errors });

@@ -1,0 +1,11 @@
+namespace ElleLix.Visualization.GraphicLibrary
+{
+    /// <summary>
+    /// The axis a slider moves along.
+    /// </summary>
+    public enum aaSliderType
+    {
+        Horizontal,
+        Vertical
+    }
+}
