@@ -1,9 +1,12 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
+    using ElleLix.Visualization.GraphicLibraryInternal;
+
     /// <summary>
-    /// Version 4 of the host API; the library calls no member of it.
+    /// Version 4 of the host API: the named styles of the configuration.
     /// </summary>
     public interface IGraphicContainerHost4 : IGraphicContainerHost3
     {
+        aaGlobalNamedStyleCollectionInfo GetNamedStyleCollectionTable();
     }
 }

@@ -137,6 +137,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.HideSymbol: return new aaHideSymbolAnimation(m_owner);
                 case aaAnimationType.DataStatus: return new aaDataStatusAnimation(m_owner);
                 case aaAnimationType.TrendPen: return new aaTrendPenAnimation(m_owner);
+                case aaAnimationType.NamedStyle: return new aaNamedStyleAnimation(m_owner);
                 default: throw new NotSupportedException(type.ToString());
             }
         }

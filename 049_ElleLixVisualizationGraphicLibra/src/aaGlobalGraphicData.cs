@@ -14,6 +14,11 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public static FormatStyleCollection FormatStyleCollection { get; set; } = new FormatStyleCollection();
 
+        /// <summary>
+        /// The named styles elements use when their graphic's host has none.
+        /// </summary>
+        public static GraphicLibraryInternal.aaGlobalNamedStyleCollectionInfo NamedStyleCollectionInfo { get; set; } = new GraphicLibraryInternal.aaGlobalNamedStyleCollectionInfo();
+
         public static aaLocalizedTimeInputStrings TimeInputStrings { get; set; } = new aaLocalizedTimeInputStrings();
 
         /// <summary>

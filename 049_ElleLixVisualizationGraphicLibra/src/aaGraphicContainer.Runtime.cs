@@ -29,6 +29,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public bool HostingPopupWindow { get; set; }
 
+        /// <summary>
+        /// The host of the graphic (that of the root container) when it offers version 4 of the
+        /// host API, else null.
+        /// </summary>
+        public IGraphicContainerHost4 GraphicContainerHost4
+        {
+            get { return RootContainer.m_graphicContainerHost as IGraphicContainerHost4; }
+        }
+
         public IGraphicContainerHost GraphicContainerHost
         {
             get { return m_graphicContainerHost; }

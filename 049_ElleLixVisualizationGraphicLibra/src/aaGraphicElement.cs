@@ -32,6 +32,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         private string m_name = string.Empty;
         private float m_configuredAngle;
+        private ushort m_namedStyleID;
         private float m_angle;
         private bool m_enabled = true;
         private bool m_visible = true;
@@ -233,21 +234,104 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The id of the element's named style (element style); 0 for none. Setting it gives the
+        /// element the settings the style has.
+        /// </summary>
+        public ushort NamedStyleID
+        {
+            get { return m_namedStyleID; }
+            set
+            {
+                m_namedStyleID = value;
+                aaNamedStyleInfo namedStyle = NamedStyle;
+                if (namedStyle != null)
+                {
+                    if (namedStyle.FillColor != null && m_fillStyleData != null)
+                        m_fillStyleData.FillStyle = namedStyle.FillColor.Clone();
+                    if (namedStyle.LineColor != null && m_lineStyleData != null)
+                        m_lineStyleData.LineColor = namedStyle.LineColor.Clone();
+                    if (namedStyle.LinePattern.HasValue && m_lineStyleData != null)
+                        m_lineStyleData.LinePattern = namedStyle.LinePattern.Value;
+                    if (namedStyle.LineWeight.HasValue && m_lineStyleData != null)
+                        m_lineStyleData.LineWeight = namedStyle.LineWeight.Value;
+                    if (namedStyle.TextStyle != null && m_textStyleData != null)
+                        m_textStyleData.TextStyle = namedStyle.TextStyle.Clone();
+                    if (namedStyle.Font != null && m_textStyleData != null)
+                        m_textStyleData.Font = namedStyle.Font.Clone();
+                }
+                MarkModified();
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The element's named style from the graphic's host (or the global named styles); null
+        /// for none.
+        /// </summary>
+        internal aaNamedStyleInfo NamedStyle
+        {
+            get
+            {
+                if (m_namedStyleID == 0)
+                    return null;
+                aaGraphicContainer root = RootContainer;
+                IGraphicContainerHost4 host = root != null ? root.GraphicContainerHost4 : null;
+                GraphicLibraryInternal.aaGlobalNamedStyleCollectionInfo namedStyles = (host != null ? host.GetNamedStyleCollectionTable() : null)
+                    ?? aaGlobalGraphicData.NamedStyleCollectionInfo;
+                return namedStyles.GetNamedStyleById(m_namedStyleID, false);
+            }
+        }
+
+        /// <summary>
         /// The fill color of the element's named style; null while no named style applies.
         /// </summary>
         public virtual aaFillStyle MergedNamedStyleFillColor
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.FillColor : null; }
         }
 
         public virtual aaFillStyle MergedNamedStyleLineColor
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.LineColor : null; }
         }
 
         public virtual aaFillStyle MergedNamedStyleTextStyle
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.TextStyle : null; }
+        }
+
+        /// <summary>
+        /// True when the element's named style sets the setting, so the element's own value does
+        /// not count.
+        /// </summary>
+        public bool IsElementStyleFillColorEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.FillColor != null; }
+        }
+
+        public bool IsElementStyleLineColorEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LineColor != null; }
+        }
+
+        public bool IsElementStyleLinePatternEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LinePattern.HasValue; }
+        }
+
+        public bool IsElementStyleLineWeightEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LineWeight.HasValue; }
+        }
+
+        public bool IsElementStyleTextStyleEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.TextStyle != null; }
+        }
+
+        public bool IsElementStyleFontEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.Font != null; }
         }
 
         /// <summary>

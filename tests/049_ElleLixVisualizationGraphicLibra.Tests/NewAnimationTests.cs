@@ -342,5 +342,57 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Write(status, dataStatus.Expressions[0], 42.0);
             Assert.IsTrue(status.DataStatus.Quality.IsBad);
         }
+
+        [TestMethod]
+        public void NamedStyleAnimationGivesTheElementTheStyleOfItsValue()
+        {
+            var styles = new aaGlobalNamedStyleCollectionInfo();
+            styles.Add(new aaNamedStyleInfo { Id = 2, Name = "Alarm", FillColor = new aaFillStyle(new aaColor(System.Drawing.Color.Red)) });
+            styles.Add(new aaNamedStyleInfo { Id = 3, Name = "Warning", FillColor = new aaFillStyle(new aaColor(System.Drawing.Color.Yellow)), LineWeight = 3 });
+            aaRectangle element = NewElement("Tank");
+            element.OwningContainer.GraphicContainerHost = new aaGraphicContainerHost(null, styles);
+
+            var named = (aaNamedStyleAnimation)element.Animations.Add(aaAnimationType.NamedStyle);
+            named.Expression.ExpressionString = "Tank1.HiAlarm";
+            named.TrueNamedStyle = styles.GetNamedStyleByName("alarm").Id;
+            named.TrueNamedUseDefault = false;
+            Assert.AreEqual(0, Compile(named).Count);
+            var namedCopy = RoundTrip(named);
+            Assert.AreEqual((ushort)2, namedCopy.TrueNamedStyle);
+            Assert.IsTrue(namedCopy.FalseNamedUseDefault);
+
+            Start(element);
+            Write(element, named.Expression, true);
+            Assert.AreEqual((ushort)2, element.NamedStyleID);
+            Assert.AreEqual(System.Drawing.Color.Red.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
+            Assert.IsTrue(element.IsElementStyleFillColorEnforced);
+            Assert.IsFalse(element.IsElementStyleLineWeightEnforced);
+            Write(element, named.Expression, false);
+            Assert.AreEqual((ushort)0, element.NamedStyleID);
+
+            // A truth table takes the first row that holds; with none, the element's own style.
+            var table = (aaNamedStyleAnimation)NewElement("Level").Animations.Add(aaAnimationType.NamedStyle);
+            table.NamedStyleChangeType = aaNamedStyleChangeType.TruthTable;
+            table.DataType = GraphicLibraryPublic.aaDataType.Double;
+            table.Expression.ExpressionString = "Tank1.Level";
+            table.SetBreakPoints(2,
+                new[] { new aaExpression { ExpressionString = "90" }, new aaExpression { ExpressionString = "50" } },
+                new[] { aaBreakpointOperator.GreaterThan, aaBreakpointOperator.GreaterThan },
+                new ushort[] { 2, 3 }, new[] { false, false });
+            Assert.AreEqual(0, Compile(table).Count);
+            var tableCopy = RoundTrip(table);
+            Assert.AreEqual(2, tableCopy.BreakpointCount);
+            Assert.AreEqual(aaAnimationDataType.TruthTable, tableCopy.AnimationDataType);
+            aaGraphicElement level = table.GraphicElement;
+            level.OwningContainer.GraphicContainerHost = element.OwningContainer.GraphicContainerHost;
+            Start(level);
+            Write(level, table.Expression, 75.0);
+            Assert.AreEqual((ushort)3, level.NamedStyleID);
+            Assert.AreEqual(3f, level.LineStyleData.LineWeight);
+            Write(level, table.Expression, 95.0);
+            Assert.AreEqual((ushort)2, level.NamedStyleID);
+            Write(level, table.Expression, 10.0);
+            Assert.AreEqual((ushort)0, level.NamedStyleID);
+        }
     }
 }
