@@ -138,7 +138,10 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.DataStatus: return new aaDataStatusAnimation(m_owner);
                 case aaAnimationType.TrendPen: return new aaTrendPenAnimation(m_owner);
                 case aaAnimationType.NamedStyle: return new aaNamedStyleAnimation(m_owner);
-                default: throw new NotSupportedException(type.ToString());
+                default:
+                    if (aaCustomAnimation.IsCustomType(type))
+                        return new aaCustomAnimation(m_owner, type);
+                    throw new NotSupportedException(type.ToString());
             }
         }
 

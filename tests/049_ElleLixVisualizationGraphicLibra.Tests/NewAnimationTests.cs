@@ -394,5 +394,33 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Write(level, table.Expression, 10.0);
             Assert.AreEqual((ushort)0, level.NamedStyleID);
         }
+
+        [TestMethod]
+        public void CustomAnimationTakesItsConfigurationControlsErrors()
+        {
+            aaRectangle element = NewElement("Gauge");
+            aaAnimationType type = aaCustomAnimation.AnimationTypeFromIndex(1);
+            var custom = (aaCustomAnimation)element.Animations.Add(type);
+            Assert.AreEqual(type, custom.Type);
+            Assert.AreNotEqual(aaCustomAnimation.AnimationTypeFromIndex(0), type);
+
+            // The editor's page answers for the control: it validates on Compiling, reports its
+            // errors on UpdateStatus and clears it on Clearing.
+            bool controlHasErrors = true, validated = false, cleared = false;
+            custom.Compiling += (sender, e) => validated = true;
+            custom.UpdateStatus += (sender, e) => e.HasErrors = controlHasErrors;
+            custom.Clearing += (sender, e) => cleared = true;
+
+            ArrayList errors = Compile(custom);
+            Assert.IsTrue(validated);
+            StringAssert.StartsWith((string)errors[0], "Gauge - ");
+            Assert.AreEqual(aaAnimationsState.AnimationsWithErrors, element.Animations.State);
+            controlHasErrors = false;
+            Assert.AreEqual(0, Compile(custom).Count);
+            custom.ClearConfigurationAndResetDefaultValues();
+            Assert.IsTrue(cleared);
+            custom.CustomName = "Needle";
+            Assert.AreEqual("Needle", RoundTrip(custom).CustomName);
+        }
     }
 }
