@@ -27,6 +27,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return aaGraphicElementType.Connector; }
         }
 
+        public override bool IsOpenShape
+        {
+            get { return true; }
+        }
+
         /// <summary>
         /// How much of its second color a gradient line reaches at its peak, from 0 to 1; 1 for
         /// a line without a gradient.

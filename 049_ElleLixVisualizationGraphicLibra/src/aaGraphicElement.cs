@@ -283,6 +283,22 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// True for a shape that encloses no area (a line), which has no fill.
+        /// </summary>
+        public virtual bool IsOpenShape
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// True when the element can be painted see-through (with no fill).
+        /// </summary>
+        public virtual bool SupportsTransparency
+        {
+            get { return true; }
+        }
+
+        /// <summary>
         /// The fill color of the element's named style; null while no named style applies.
         /// </summary>
         public virtual aaFillStyle MergedNamedStyleFillColor

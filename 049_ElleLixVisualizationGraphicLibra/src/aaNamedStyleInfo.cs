@@ -6,6 +6,11 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     public class aaNamedStyleInfo
     {
+        /// <summary>
+        /// The name of the default style (an element's own settings).
+        /// </summary>
+        public const string DEFAULT_NAMEDSTYLE_NAME = "Default";
+
         public ushort Id { get; set; }
 
         public string Name { get; set; }

@@ -135,11 +135,51 @@ namespace ElleLix.Visualization.GraphicLibrary
             }
         }
 
+        /// <summary>
+        /// Writes a number in the text format: with its format string, as a fixed or
+        /// exponential number of the given precision, or as the hexadecimal or binary digits of
+        /// its bits; with a fixed width the text is padded (or cut) to the text width.
+        /// </summary>
         private string FormatNumber(IFormattable value)
         {
-            if (!m_requiresFormatting || string.IsNullOrEmpty(TextFormat))
+            CultureInfo culture = FollowRegionSettings ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
+            ETextFormatType formatType = textFormatInfo != null ? textFormatInfo.FormatType : ETextFormatType.Undefined;
+            string text;
+            if (!m_requiresFormatting)
                 return value.ToString(null, CultureInfo.CurrentCulture);
-            return value.ToString(TextFormat, FollowRegionSettings ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture);
+            switch (formatType)
+            {
+                case ETextFormatType.eFixedDegree:
+                    text = value.ToString("F" + textFormatInfo.Precision, culture);
+                    break;
+                case ETextFormatType.eExponential:
+                    text = value.ToString("E" + textFormatInfo.Precision, culture);
+                    break;
+                case ETextFormatType.eHex:
+                case ETextFormatType.eBin:
+                    text = FormatBits(Convert.ToInt64(value, CultureInfo.InvariantCulture), formatType == ETextFormatType.eHex ? 16 : 2);
+                    break;
+                default:
+                    if (string.IsNullOrEmpty(TextFormat))
+                        return value.ToString(null, CultureInfo.CurrentCulture);
+                    text = value.ToString(TextFormat, culture);
+                    break;
+            }
+            if (textFormatInfo.FixedWidth && TextWidth > 0)
+                text = text.Length > TextWidth ? text.Substring(0, TextWidth) : text.PadLeft(TextWidth);
+            return text;
+        }
+
+        /// <summary>
+        /// The bits Start to End of the value as hexadecimal or binary digits.
+        /// </summary>
+        private string FormatBits(long value, int radix)
+        {
+            BitsRange range = textFormatInfo.BitsRange;
+            int start = Math.Max(0, Math.Min((int)range.Start, 63));
+            int end = Math.Max(start, Math.Min((int)range.End, 63));
+            long bits = (value >> start) & (end - start == 63 ? -1L : (1L << (end - start + 1)) - 1);
+            return Convert.ToString(bits, radix).ToUpperInvariant();
         }
     }
 }

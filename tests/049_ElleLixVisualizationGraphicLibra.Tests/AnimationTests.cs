@@ -263,5 +263,33 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.IsTrue(textCopy.FalseFont.Bold);
             Assert.IsTrue(textCopy.TrueFontUseDefault);
         }
+
+        [TestMethod]
+        public void ValueDisplayWritesNumbersInTheElementsTextFormat()
+        {
+            var readout = new aaTextBox(0, 0, 80, 20) { Name = "Readout" };
+            new aaGraphicContainer().Add(readout);
+            var valueDisplay = (aaValueDisplayAnimation)readout.Animations.Add(aaAnimationType.ValueDisplay);
+            valueDisplay.AnimationDataType = aaAnimationDataType.Analog;
+            valueDisplay.Expression.ExpressionString = "Drive1.Status";
+            Compile(valueDisplay);
+            int id = StartAndSubscribe(valueDisplay, valueDisplay.Expression);
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+
+            // Bits 4 to 7 of 0xAB in hexadecimal.
+            readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eHex;
+            readout.TextFormatInfo.BitsRange = new ElleLix.Visualization.TextFormatter.BitsRange { Start = 4, End = 7 };
+            readout.WriteData(id, new aaData(0xAB), ref good, ref now, readout, 0, null);
+            Assert.AreEqual("A", readout.TextStyleData.Text);
+
+            // Two decimals, right-aligned in six characters.
+            readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eFixedDegree;
+            readout.TextFormatInfo.Precision = 2;
+            readout.TextFormatInfo.FixedWidth = true;
+            readout.TextStyleData.TextWidth = 6;
+            readout.WriteData(id, new aaData(3.14159), ref good, ref now, readout, 0, null);
+            Assert.AreEqual("  3.14", readout.TextStyleData.Text);
+        }
     }
 }

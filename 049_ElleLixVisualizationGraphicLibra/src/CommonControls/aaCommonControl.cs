@@ -16,6 +16,14 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         }
 
         /// <summary>
+        /// A control paints its own background; it cannot be see-through.
+        /// </summary>
+        public override bool SupportsTransparency
+        {
+            get { return false; }
+        }
+
+        /// <summary>
         /// A common control always makes its control.
         /// </summary>
         [System.ComponentModel.Browsable(false)]

@@ -11,7 +11,7 @@ namespace ElleLix.Visualization.GraphicLibraryInternal
     /// </summary>
     public class aaGlobalNamedStyleCollectionInfo
     {
-        private readonly List<aaNamedStyleInfo> m_namedStyles = new List<aaNamedStyleInfo> { new aaNamedStyleInfo { Id = 0, Name = "Default" } };
+        private readonly List<aaNamedStyleInfo> m_namedStyles = new List<aaNamedStyleInfo> { new aaNamedStyleInfo { Id = 0, Name = aaNamedStyleInfo.DEFAULT_NAMEDSTYLE_NAME } };
 
         /// <summary>
         /// Adds a named style (or replaces the one of its id).
