@@ -1,7 +1,10 @@
 // Stand-in for the galaxy proxy, which is not part of this repository: an object of the configuration.
 namespace GalaxyProxy
 {
+    using System;
+    using System.Collections.Generic;
     using ElleLix.Configuration;
+    using ElleLix.Core;
 
     public class GalaxyObject : IGObjectInfo
     {
@@ -22,5 +25,16 @@ namespace GalaxyProxy
         public int CategoryId { get; internal set; }
 
         public bool IsCheckedOut { get; internal set; }
+
+        /// <summary>
+        /// The object's attributes by name: value, data type and category.
+        /// </summary>
+        internal readonly Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>> m_attributes =
+            new Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>>(StringComparer.OrdinalIgnoreCase);
+
+        public void AddAttribute(string name, object value, MxDataType dataType, MxAttributeCategory category)
+        {
+            m_attributes[name] = Tuple.Create(value, dataType, category);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the galaxy proxy, which is not part of this repository: the configuration repository's objects, graphics and symbol overrides, kept in memory.
+// Stand-in for the galaxy proxy, which is not part of this repository: the configuration repository's objects (with their attributes), graphics and symbol overrides, kept in memory.
 namespace GalaxyProxy
 {
     using System;
@@ -145,6 +145,23 @@ namespace GalaxyProxy
         {
             return m_objects.Find(o => string.Equals(o.TagName, tagName, StringComparison.OrdinalIgnoreCase)
                                      || string.Equals(o.HierarchicalName, tagName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public bool GetAttributeValue(string tagName, string attributeName, out object value, out MxDataType dataType, out MxAttributeCategory category)
+        {
+            GalaxyObject o = (GalaxyObject)GetGObjectInfoFromName(tagName, Namespace.Config);
+            Tuple<object, MxDataType, MxAttributeCategory> attribute;
+            if (o == null || !o.m_attributes.TryGetValue(attributeName, out attribute))
+            {
+                value = null;
+                dataType = MxDataType.MxUnknown;
+                category = MxAttributeCategory.MxCategoryUnknown;
+                return false;
+            }
+            value = attribute.Item1;
+            dataType = attribute.Item2;
+            category = attribute.Item3;
+            return true;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             var items = (aaListAnimation)list.Animations[aaAnimationType.ComboBox];
             items.AddItem("Pump");
             items.AddItem("Fan");
-            items.Sorted = true;
+            items.Sort = SortOrder.Ascending;
             Assert.AreEqual(1, items.InsertItem(0, "Motor"));
             Assert.AreEqual("Fan", items.GetItem(0));
             Assert.AreEqual(2, items.FindItem("pump", true));
@@ -145,6 +145,59 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.IsNull(manager.ReadData(command));
             checkBox.WriteData(SourceID(animation.TriggerExpression), new aaData(true), ref good, ref now, checkBox, 0, null);
             Assert.IsTrue(manager.ReadData(command).Boolean);
+        }
+
+        [TestMethod]
+        public void ArrayAndEnumListsTakeTheirItemsFromTheirAttributes()
+        {
+            var configuration = new GalaxyProxy.GalaxyRepository();
+            GalaxyProxy.GalaxyObject tank = configuration.AddObject("Tank1", "Area1.Tank1", null);
+            tank.AddAttribute("Levels", new[] { 10, 20 }, ElleLix.Core.MxDataType.MxInteger, ElleLix.Core.MxAttributeCategory.Cfg);
+            tank.AddAttribute("Mode", 1, ElleLix.Core.MxDataType.MxQualifiedEnum, ElleLix.Core.MxAttributeCategory.Cfg);
+            tank.AddAttribute("Mode.Enum", new[] { "Off", "Auto" }, ElleLix.Core.MxDataType.MxString, ElleLix.Core.MxAttributeCategory.Cfg);
+
+            // What the editor's array and enumeration pages look up for "Me." references.
+            string objectName, attributeName;
+            bool isTemplate;
+            Assert.IsTrue(aaListAnimation.ResolveReferenceString(configuration, "Me.Levels[]", "Tank1", out objectName, out attributeName, out isTemplate));
+            Assert.AreEqual("Tank1", objectName);
+            Assert.AreEqual("Levels", attributeName);
+            ElleLix.Core.MxDataType dataType;
+            ElleLix.Core.MxAttributeCategory category;
+            Assert.IsTrue(aaListAnimation.GetReferenceTypeAndCategory(configuration, objectName, "Mode", out dataType, out category));
+            string reason;
+            Assert.IsTrue(aaListAnimation.IsValidDataType(aaAnimationDataType.Enum, dataType, false, out reason));
+            Assert.IsFalse(aaListAnimation.IsValidDataType(aaAnimationDataType.Array, dataType, false, out reason));
+            short color, patternColor;
+            Assert.AreEqual(2, aaListAnimation.GetEnumStrings(configuration, objectName, "Mode", 0, out color, out patternColor).ArraySize);
+            Assert.IsFalse(aaListAnimation.ResolveReferenceString(configuration, "Pump9.Levels", "Tank1", out objectName, out attributeName, out isTemplate));
+
+            var graphic = new aaGraphicContainer { DesignMode = aaDesignMode.Runtime };
+            var combo = new aaComboBox { Name = "Levels" };
+            graphic.Add(combo);
+            var list = (aaComboBoxAnimation)combo.Animations[aaAnimationType.ComboBox];
+            list.AnimationDataType = aaAnimationDataType.Array;
+            list.ItemExpression.ExpressionString = "Tank1.Levels";
+            list.ItemDataType = ElleLix.Core.MxDataType.MxInteger;
+            list.ItemDataCategory = ElleLix.Core.MxAttributeCategory.Cfg;
+            Assert.IsFalse(list.IsValidItemList(out reason));
+            Assert.AreEqual(aaGraphicLibraryResource.GetString("ListAnimation.NotArray"), reason);
+            list.IsArray = true;
+            Assert.IsTrue(list.IsValidItemList());
+            list.UseValuesAsCaptions = true;
+            list.FormatString = "000";
+            list.Sort = SortOrder.Descending;
+
+            // At runtime the array's values become the items, written with the format.
+            list.Compile(new aaExpressionClientScriptCompiler(), combo, false, new aaCompiledData(false) { Errors = new System.Collections.ArrayList() });
+            var manager = new aaDataSubscriptionManager();
+            graphic.SubscriptionManager = manager;
+            graphic.Startup(manager, null, graphic);
+            aaQuality good = new aaQuality();
+            DateTime now = DateTime.Now;
+            combo.WriteData(SourceID(list.ItemExpression), new aaData(new[] { 10, 20 }), ref good, ref now, combo, 0, null);
+            CollectionAssert.AreEqual(new[] { "020", "010" }, Array.ConvertAll(list.SortedItems, x => x.Caption));
+            Assert.AreEqual(20, list.SortedItems[0].Value);
         }
     }
 }

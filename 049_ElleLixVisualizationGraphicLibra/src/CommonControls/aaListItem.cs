@@ -17,6 +17,11 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
 
         public object Value { get; set; }
 
+        /// <summary>
+        /// The caption the user gave the item, kept while the item shows its value as caption.
+        /// </summary>
+        public string CustomCaption { get; set; }
+
         public int Id { get; set; }
 
         public override string ToString()
