@@ -422,5 +422,29 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             custom.CustomName = "Needle";
             Assert.AreEqual("Needle", RoundTrip(custom).CustomName);
         }
+
+        [TestMethod]
+        public void ActionScriptKeepsItsScriptsAndReportsWhereTheirTextIsBroken()
+        {
+            var scripts = (aaActionScript)NewElement("Start").Animations.Add(aaAnimationType.ActionScript);
+            scripts.SetScriptText(aaScriptType.MouseUp, "Pump1.Command = 1;\nLogMessage(\"started\");", null);
+            scripts.SetScriptText(aaScriptType.Period, "Tank1.Count = Tank1.Count + 1;", 500, 0, null);
+            Assert.AreEqual(0, Compile(scripts).Count);
+            var copy = RoundTrip(scripts);
+            Assert.AreEqual("Tank1.Count = Tank1.Count + 1;", copy[aaScriptType.Period].ScriptText);
+            Assert.AreEqual(500, copy[aaScriptType.Period].TriggerPeriod);
+            Assert.IsTrue(copy[aaScriptType.Period].isFrequencyEnabled);
+            Assert.AreEqual(string.Empty, copy[aaScriptType.MouseDown].ScriptText);
+
+            scripts.SetScriptText(aaScriptType.MouseDown, "x = 1;\nLogMessage(\"a\";", null);
+            StringAssert.StartsWith((string)Compile(scripts)[0], "Start - Action Scripts: MouseDown: ");
+            aaScript broken = scripts[aaScriptType.MouseDown];
+            Assert.AreEqual(2, broken.ScriptErrorInfo.Line);
+            Assert.AreEqual(broken.ScriptSyntaxError, aaGraphicLibraryResource.GetString("Script.Unclosed").Replace("{0}", "("));
+            scripts.SetScriptText(aaScriptType.MouseDown, "LogMessage(\"a);", null);
+            string error;
+            Assert.IsFalse(scripts[aaScriptType.MouseDown].Compile(null, null, null, null, out error));
+            Assert.AreEqual(aaGraphicLibraryResource.GetString("Script.OpenString"), error);
+        }
     }
 }
