@@ -274,6 +274,16 @@ namespace ElleLix.Visualization.GraphicLibrary
         public SortOrder Sort { get; set; }
 
         /// <summary>
+        /// Whether the items are sorted, as the static list's check box has it: setting it sorts
+        /// them by caption up, or not at all.
+        /// </summary>
+        public bool Sorted
+        {
+            get { return Sort != SortOrder.None; }
+            set { Sort = value ? SortOrder.Ascending : SortOrder.None; }
+        }
+
+        /// <summary>
         /// The items in the order the control shows them.
         /// </summary>
         public aaListItem[] SortedItems
