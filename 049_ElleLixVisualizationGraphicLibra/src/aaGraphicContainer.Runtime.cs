@@ -29,6 +29,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public bool HostingPopupWindow { get; set; }
 
+        /// <summary>
+        /// The host of the graphic (that of the root container) when it offers version 4 of the
+        /// host API, else null.
+        /// </summary>
+        public IGraphicContainerHost4 GraphicContainerHost4
+        {
+            get { return RootContainer.m_graphicContainerHost as IGraphicContainerHost4; }
+        }
+
         public IGraphicContainerHost GraphicContainerHost
         {
             get { return m_graphicContainerHost; }
@@ -115,6 +124,32 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             if (localeManager != null)
                 m_localeManager = localeManager;
+        }
+
+        /// <summary>
+        /// Shows the graphic in another language: the locale manager's current language becomes
+        /// lcid and, with updateElements, every element (those in inner containers too) takes it
+        /// and is painted again.
+        /// </summary>
+        public void SetLocaleInternal(int lcid, bool updateElements)
+        {
+            m_localeManager.CurrentLCID = lcid;
+            if (updateElements)
+                SetElementsLocale(this, lcid);
+        }
+
+        private static void SetElementsLocale(aaGraphicContainer container, int lcid)
+        {
+            container.LocaleID = lcid;
+            foreach (aaGraphicElement element in container)
+            {
+                aaGraphicContainer inner = element as aaGraphicContainer;
+                if (inner != null)
+                    SetElementsLocale(inner, lcid);
+                else
+                    element.LocaleID = lcid;
+                element.Invalidate();
+            }
         }
 
         /// <summary>

@@ -31,12 +31,21 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal string m_tooltipText = string.Empty;
 
         private string m_name = string.Empty;
+        private float m_configuredAngle;
+        private ushort m_namedStyleID;
+        private float m_angle;
         private bool m_enabled = true;
         private bool m_visible = true;
         private bool m_animationsEnabled = true;
         private int m_propertyChangeSuspendCount;
         private aaGraphicAttributeManager m_graphicAttributeMgr;
         private readonly List<Keys> m_shortcuts = new List<Keys>();
+        private aaStyleBrush m_fillBrush = new aaStyleBrush();
+        private aaStyleBrush m_unfillBrush = new aaStyleBrush();
+        private aaStyleBrush m_textBrush = new aaStyleBrush();
+        private aaStyleBrush m_lineBrush = new aaStyleBrush();
+        private System.Drawing.Pen m_linePen;
+        private System.Drawing.Brush m_linePenBrush;
 
         protected aaGraphicElement()
         {
@@ -71,6 +80,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaGraphicContainer ParentContainer
         {
             get { return m_container; }
+            set { m_container = value; }
         }
 
         /// <summary>
@@ -172,6 +182,30 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The point the element turns around, as an offset from its middle.
+        /// </summary>
+        public System.Drawing.PointF RelativeOrigin { get; set; }
+
+        /// <summary>
+        /// The angle in degrees (clockwise) the element is configured with; setting it shows the
+        /// element at that angle.
+        /// </summary>
+        public float Angle_Internal
+        {
+            get { return m_configuredAngle; }
+            set { m_configuredAngle = value; m_angle = value; MarkModified(); Invalidate(); }
+        }
+
+        /// <summary>
+        /// The angle the element is shown at now (an orientation animation changes it).
+        /// </summary>
+        public float Angle
+        {
+            get { return m_angle; }
+            set { m_angle = value; }
+        }
+
+        /// <summary>
         /// The size of the element.
         /// </summary>
         public System.Drawing.SizeF Size
@@ -200,21 +234,189 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The id of the element's named style (element style); 0 for none. Setting it gives the
+        /// element the settings the style has.
+        /// </summary>
+        public ushort NamedStyleID
+        {
+            get { return m_namedStyleID; }
+            set
+            {
+                m_namedStyleID = value;
+                aaNamedStyleInfo namedStyle = NamedStyle;
+                if (namedStyle != null)
+                {
+                    if (namedStyle.FillColor != null && m_fillStyleData != null)
+                        m_fillStyleData.FillStyle = namedStyle.FillColor.Clone();
+                    if (namedStyle.LineColor != null && m_lineStyleData != null)
+                        m_lineStyleData.LineColor = namedStyle.LineColor.Clone();
+                    if (namedStyle.LinePattern.HasValue && m_lineStyleData != null)
+                        m_lineStyleData.LinePattern = namedStyle.LinePattern.Value;
+                    if (namedStyle.LineWeight.HasValue && m_lineStyleData != null)
+                        m_lineStyleData.LineWeight = namedStyle.LineWeight.Value;
+                    if (namedStyle.TextStyle != null && m_textStyleData != null)
+                        m_textStyleData.TextStyle = namedStyle.TextStyle.Clone();
+                    if (namedStyle.Font != null && m_textStyleData != null)
+                        m_textStyleData.Font = namedStyle.Font.Clone();
+                }
+                MarkModified();
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The element's named style from the graphic's host (or the global named styles); null
+        /// for none.
+        /// </summary>
+        internal aaNamedStyleInfo NamedStyle
+        {
+            get
+            {
+                if (m_namedStyleID == 0)
+                    return null;
+                aaGraphicContainer root = RootContainer;
+                IGraphicContainerHost4 host = root != null ? root.GraphicContainerHost4 : null;
+                GraphicLibraryInternal.aaGlobalNamedStyleCollectionInfo namedStyles = (host != null ? host.GetNamedStyleCollectionTable() : null)
+                    ?? aaGlobalGraphicData.NamedStyleCollectionInfo;
+                return namedStyles.GetNamedStyleById(m_namedStyleID, false);
+            }
+        }
+
+        /// <summary>
+        /// True for a shape that encloses no area (a line), which has no fill.
+        /// </summary>
+        public virtual bool IsOpenShape
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// True when the element can be painted see-through (with no fill).
+        /// </summary>
+        public virtual bool SupportsTransparency
+        {
+            get { return true; }
+        }
+
+        /// <summary>
         /// The fill color of the element's named style; null while no named style applies.
         /// </summary>
         public virtual aaFillStyle MergedNamedStyleFillColor
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.FillColor : null; }
         }
 
         public virtual aaFillStyle MergedNamedStyleLineColor
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.LineColor : null; }
         }
 
         public virtual aaFillStyle MergedNamedStyleTextStyle
         {
-            get { return null; }
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null ? namedStyle.TextStyle : null; }
+        }
+
+        /// <summary>
+        /// True when the element's named style sets the setting, so the element's own value does
+        /// not count.
+        /// </summary>
+        public bool IsElementStyleFillColorEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.FillColor != null; }
+        }
+
+        public bool IsElementStyleLineColorEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LineColor != null; }
+        }
+
+        public bool IsElementStyleLinePatternEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LinePattern.HasValue; }
+        }
+
+        public bool IsElementStyleLineWeightEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.LineWeight.HasValue; }
+        }
+
+        public bool IsElementStyleTextStyleEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.TextStyle != null; }
+        }
+
+        public bool IsElementStyleFontEnforced
+        {
+            get { aaNamedStyleInfo namedStyle = NamedStyle; return namedStyle != null && namedStyle.Font != null; }
+        }
+
+        /// <summary>
+        /// The brushes the element paints its fill, its unfilled part and its text with, made
+        /// from the current styles over the gradient area. A brush is kept until its style
+        /// changes, so that a change made to the brush itself (a gradient being previewed) shows.
+        /// </summary>
+        public System.Drawing.Brush FillBrush
+        {
+            get { return m_fillBrush.Get(m_fillStyleData != null ? m_fillStyleData.CurrentFillStyle : null, GetGradientRect(false)); }
+        }
+
+        public System.Drawing.Brush UnfillBrush
+        {
+            get { return m_unfillBrush.Get(m_fillStyleData != null ? m_fillStyleData.UnfilledStyle : null, GetGradientRect(false)); }
+        }
+
+        public System.Drawing.Brush TextBrush
+        {
+            get { return m_textBrush.Get(m_textStyleData != null ? m_textStyleData.CurrentTextStyle : null, GetGradientRect(false)); }
+        }
+
+        /// <summary>
+        /// The pen the element's line is drawn with: the current line color at the line weight,
+        /// dashed in the line pattern.
+        /// </summary>
+        public System.Drawing.Pen LinePen
+        {
+            get
+            {
+                aaFillStyle lineColor = m_lineStyleData != null ? m_lineStyleData.CurrentLineColor : null;
+                System.Drawing.Brush brush = m_lineBrush.Get(lineColor, GetGradientRect(false));
+                if (brush == null)
+                    return null;
+                float weight = m_lineStyleData.LineStyle.Weight;
+                if (m_linePen == null || m_linePenBrush != brush || m_linePen.Width != weight)
+                {
+                    if (m_linePen != null)
+                        m_linePen.Dispose();
+                    m_linePen = new System.Drawing.Pen(brush, weight);
+                    m_linePenBrush = brush;
+                }
+                m_linePen.DashStyle = (System.Drawing.Drawing2D.DashStyle)m_lineStyleData.LinePattern;
+                return m_linePen;
+            }
+        }
+
+        public System.Drawing.Brush LineBrush
+        {
+            get { System.Drawing.Pen pen = LinePen; return pen != null ? pen.Brush : null; }
+        }
+
+        /// <summary>
+        /// Draws the line with the given brush from now on (until the line color changes).
+        /// </summary>
+        public void UpdatePenBrush(System.Drawing.Brush brush)
+        {
+            System.Drawing.Pen pen = LinePen;
+            if (pen != null && brush != null)
+                pen.Brush = brush;
+        }
+
+        /// <summary>
+        /// The area a gradient of the element runs across: its bounds (for a point-based gradient
+        /// the bounds of its outline, which are the same).
+        /// </summary>
+        public aaRectangleStruct GetGradientRect(bool pointBased)
+        {
+            return m_boundingRect;
         }
 
         #endregion
@@ -400,6 +602,15 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public virtual void Dispose()
         {
+            m_fillBrush.Dispose();
+            m_unfillBrush.Dispose();
+            m_textBrush.Dispose();
+            m_lineBrush.Dispose();
+            if (m_linePen != null)
+            {
+                m_linePen.Dispose();
+                m_linePen = null;
+            }
             if (m_animations != null)
             {
                 m_animations.Dispose();

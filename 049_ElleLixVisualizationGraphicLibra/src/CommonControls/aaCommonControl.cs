@@ -14,5 +14,22 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             if (RequiredAnimation != aaAnimationType.None)
                 Animations.Add(RequiredAnimation);
         }
+
+        /// <summary>
+        /// A control paints its own background; it cannot be see-through.
+        /// </summary>
+        public override bool SupportsTransparency
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// A common control always makes its control.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public ControlState ControlState
+        {
+            get { return ControlState.OnLine; }
+        }
     }
 }
