@@ -7,6 +7,9 @@ namespace ElleLix.Visualization.GraphicLibrary
     {
         None,
         Edge,
-        PlantScada
+        PlantScada,
+
+        // The name the script editor uses.
+        Default = None
     }
 }

@@ -17,6 +17,29 @@ namespace ElleLix.Visualization.GraphicLibrary
         Enum,
         TruthTable,
         StaticList,
-        Array
+        Array,
+
+        // The names the editor pages give the data types they offer a tab for.
+        Binary = Discrete,
+        Bool = Discrete,
+        Boolean = Discrete,
+        BinaryDataType = Discrete,
+        Integer = TruthTable,
+        ToolTip = String,
+        StringDataType = String,
+        Text = String,
+        Float = Analog,
+        Orientation = Analog,
+        Fill_Vertical = Analog,
+        LocationVertical_1 = Analog,
+        aaLocationHorizontalLinear = Analog,
+        VerticalSlider = Analog,
+        UserInputTime = Time,
+        Calendar = Time,
+        DateTime = Time,
+        Static = StaticList,
+        ListStatic = StaticList,
+        ListArray = Array,
+        ListEnum = Enum
     }
 }

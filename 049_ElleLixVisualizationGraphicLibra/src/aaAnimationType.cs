@@ -58,6 +58,20 @@ namespace ElleLix.Visualization.GraphicLibrary
         FillColor = FillChangeColor,
         TextColor = TextChangeColor,
         Position = X | Y,
-        Size = Width | Height
+        Size = Width | Height,
+
+        // The names the editor's pages and add-animation menu give the animations.
+        Disabled = Disable,
+        Pushbutton = PushButton,
+        HyperLink = Hyperlink,
+        Script = ActionScript,
+        SymbolShow = ShowSymbol,
+        SymbolHide = HideSymbol,
+        SliderHoriz = HorizontalSlider,
+        SliderVert = VerticalSlider,
+        LineColor = LineChangeColor,
+        HorizontalPercentFill = PercentFillHoriz,
+        PercentFillHorzLinear = PercentFillHoriz,
+        Fill_Vertical = PercentFillVert
     }
 }

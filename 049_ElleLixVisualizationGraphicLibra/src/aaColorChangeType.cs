@@ -6,6 +6,11 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum aaColorChangeType
     {
         Discrete,
-        Analog
+        Analog,
+
+        // The names the colour change editors use.
+        Binary = Discrete,
+        BooleanTransition = Discrete,
+        aaColorChangeColor = Discrete
     }
 }

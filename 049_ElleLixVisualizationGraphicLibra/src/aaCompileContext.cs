@@ -12,6 +12,10 @@ namespace ElleLix.Visualization.GraphicLibrary
         ElementSearch,
         WidgetProperty,
         ClientScript,
-        External
+        External,
+
+        // The names the editor's pages use.
+        ScriptAction = ActionScript,
+        aaContext_Animation = Animation
     }
 }

@@ -7,6 +7,9 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum aaFillOrientation
     {
         FillGraphic,
-        FillObject
+        FillObject,
+
+        // The name the percent fill preview uses.
+        RelativeToScreen = FillGraphic
     }
 }

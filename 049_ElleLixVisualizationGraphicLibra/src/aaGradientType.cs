@@ -11,6 +11,9 @@ namespace ElleLix.Visualization.GraphicLibrary
         Vertical,
         Custom,
         RadialCenter,
-        PointBased
+        PointBased,
+
+        // The name the fill style dialog uses.
+        Radial = RadialCenter
     }
 }

@@ -6,6 +6,10 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum aaHorizontalDirection
     {
         LeftToRight,
-        RightToLeft
+        RightToLeft,
+
+        // The names the percent fill editor uses (the direction the fill grows to).
+        Right = LeftToRight,
+        Left = RightToLeft
     }
 }

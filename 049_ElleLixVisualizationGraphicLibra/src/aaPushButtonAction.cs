@@ -13,6 +13,9 @@ namespace ElleLix.Visualization.GraphicLibrary
         Decrement,
         Multiply,
         Divide,
-        Reverse
+        Reverse,
+
+        // The name the pushbutton editor uses.
+        SetValue = Set
     }
 }

@@ -6,6 +6,10 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum aaVerticalDirection
     {
         BottomToTop,
-        TopToBottom
+        TopToBottom,
+
+        // The names the percent fill editor uses (the direction the fill grows to).
+        Top = BottomToTop,
+        Bottom = TopToBottom
     }
 }

@@ -7,6 +7,10 @@ namespace ElleLix.Visualization.GraphicLibrary
     {
         DateOnly,
         DateAndTime,
-        TimeOfDay
+        TimeOfDay,
+
+        // The names the time user input editor uses.
+        CalendarDate = DateOnly,
+        Both = DateAndTime
     }
 }

@@ -49,6 +49,10 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
+        // A click as the user makes it (a check box has no PerformClick).
+        private static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { System.EventArgs.Empty });
+
         private static TextBox ExpressionBox(Control parent, string edit) => Find<aaExpressionEdit>(parent, edit).InlineTextBox;
 
         [TestMethod]
@@ -133,6 +137,214 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             {
                 Assert.IsInstanceOfType(freshPage.CurrentControl, typeof(aaValueDisplayUndefinedControl));
                 Assert.IsFalse(freshPage.Controls.Find("m_tabButtons", true).Single().Controls.Cast<RadioButton>().Any(b => b.Checked));
+            }
+        }
+
+        [TestMethod]
+        public void PushButtonPageShowsTheAnalogButtonAndWritesBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaPushButtonAnimation)host.GraphicElement.Animations.Add(aaAnimationType.PushButton);
+            animation.AnimationDataType = aaAnimationDataType.Analog;
+            animation.PushButtonAction = aaPushButtonAction.Set;
+            animation.Expressions[0].ExpressionString = "Tank.Setpoint";
+            animation.Expressions[1].ExpressionString = "50";
+            var page = new aaPushButtonPage();
+            using (Open(page, animation, host))
+            {
+                Assert.IsInstanceOfType(page.CurrentControl, typeof(aaPushButtonAnalogControl));
+                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(Find<RadioButton>(page, "m_radioSet").Checked);
+                Assert.AreEqual("50", ExpressionBox(page, "m_editValue1Expression").Text);
+
+                Find<RadioButton>(page, "m_radioIncrement").PerformClick();
+                ExpressionBox(page, "m_editValue1Expression").Text = "5";
+                page.SaveData();
+
+                Assert.AreEqual(aaPushButtonAction.Increment, animation.PushButtonAction);
+                CollectionAssert.AreEqual(new[] { "Tank.Setpoint", "5" }, animation.Expressions.Select(e => e.ExpressionString).ToArray());
+            }
+        }
+
+        [TestMethod]
+        public void UserInputPageShowsTheAnalogInputAndWritesBackItsLimits()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaUserInputAnimation)host.GraphicElement.Animations.Add(aaAnimationType.UserInput);
+            animation.AnimationDataType = aaAnimationDataType.Analog;
+            animation.Expressions[0].ExpressionString = "Tank.Setpoint";
+            animation.RestrictInputValues = false;
+            var page = new aaUserInputPage();
+            using (Open(page, animation, host))
+            {
+                Assert.IsInstanceOfType(page.CurrentControl, typeof(aaUserInputAnalogControl));
+                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsFalse(Find<CheckBox>(page, "m_restrictInputValuesCheckBox").Checked);
+
+                Click(Find<CheckBox>(page, "m_restrictInputValuesCheckBox"));
+                ExpressionBox(page, "m_minValueExpressionEdit").Text = "0";
+                ExpressionBox(page, "m_maxValueExpressionEdit").Text = "100";
+                page.SaveData();
+
+                Assert.IsTrue(animation.RestrictInputValues);
+                Assert.AreEqual("0", animation.MinValue.ExpressionString);
+                Assert.AreEqual("100", animation.MaxValue.ExpressionString);
+            }
+        }
+
+        [TestMethod]
+        public void TooltipAndHyperlinkPagesShowTheirTextAndWriteBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var tooltip = host.GraphicElement.Animations.Add(aaAnimationType.Tooltip);
+            tooltip.Expressions[0].ExpressionString = "Tank level";
+            var page = new aaTooltipPage();
+            using (Open(page, tooltip, host))
+            {
+                Assert.AreEqual("Tank level", ExpressionBox(page, "m_expressionEdit").Text);
+                ExpressionBox(page, "m_expressionEdit").Text = "Tank.Description";
+                Find<aaStaticTextButton>(page, "m_staticTextButton").PerformClick();
+                page.SaveData();
+
+                Assert.AreEqual("Tank.Description", tooltip.Expressions[0].ExpressionString);
+                Assert.IsTrue(tooltip.Expressions[0].ExpectedExpressionOrReference);
+            }
+
+            var link = (aaHyperlinkAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Hyperlink);
+            link.Expression.ExpressionString = "www.example.org";
+            var linkPage = new aaHyperlinkPage();
+            using (Open(linkPage, link, host))
+            {
+                Assert.AreEqual("www.example.org", ExpressionBox(linkPage, "m_expressionEdit").Text);
+                Find<RadioButton>(linkPage, "m_httpsProtocol").PerformClick();
+                ExpressionBox(linkPage, "m_expressionEdit").Text = "www.example.com";
+                linkPage.SaveData();
+
+                Assert.AreEqual("www.example.com", link.Expression.ExpressionString);
+                Assert.IsTrue(link.IshttpsProtocol);
+            }
+        }
+
+        [TestMethod]
+        public void ShowAndHideSymbolPagesShowThePopupAndWriteBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var show = (aaShowSymbolAnimation)host.GraphicElement.Animations.Add(aaAnimationType.ShowSymbol);
+            show.SymbolExpression.ExpressionString = "Pump_Faceplate";
+            show.StartLocation = aaSymbolStartLocation.Center;
+            var page = new aaShowSymbolPage();
+            using (Open(page, show, host))
+            {
+                Assert.AreEqual("Pump_Faceplate", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("Center", Find<ComboBox>(page, "m_comboWindowStart").Text);
+
+                Find<RadioButton>(page, "m_radioModal").PerformClick();
+                ExpressionBox(page, "m_expressionEdit").Text = "Valve_Faceplate";
+                page.SaveData();
+
+                Assert.IsTrue(show.Modal);
+                Assert.AreEqual("Valve_Faceplate", show.SymbolExpression.ExpressionString);
+            }
+
+            var hide = (aaHideSymbolAnimation)host.GraphicElement.Animations.Add(aaAnimationType.HideSymbol);
+            hide.CloseCurrent = true;
+            var hidePage = new aaHideSymbolPage();
+            using (Open(hidePage, hide, host))
+            {
+                Assert.IsTrue(Find<RadioButton>(hidePage, "m_radioCloseCurrentSymbol").Checked);
+                Find<RadioButton>(hidePage, "m_radioCloseElementPopup").PerformClick();
+                ExpressionBox(hidePage, "m_textElementName").Text = "Rect1";
+                hidePage.SaveData();
+
+                Assert.IsFalse(hide.CloseCurrent);
+                Assert.AreEqual("Rect1", hide.ElementNameExpression.ExpressionString);
+            }
+        }
+
+        [TestMethod]
+        public void LocationPageShowsTheMovementAndWritesBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaLocationAnimationBase)host.GraphicElement.Animations.Add(aaAnimationType.X);
+            animation.Expression.ExpressionString = "Conveyor.Position";
+            animation.ValueTop.ExpressionString = "0";
+            animation.ValueBottom.ExpressionString = "100";
+            var page = new aaLocationHorizontalPage();
+            using (Open(page, animation, host))
+            {
+                Assert.AreEqual("Conveyor.Position", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("100", ExpressionBox(page, "m_bottomValueExpressionEdit").Text);
+
+                ExpressionBox(page, "m_downMoveExpressionEdit").Text = "250";
+                page.SaveData();
+
+                Assert.AreEqual("250", animation.MoveDown.ExpressionString);
+                Assert.AreEqual(aaLocationType.aaLocationHorizontalLinear, animation.LocationType);
+            }
+        }
+
+        [TestMethod]
+        public void OrientationPageShowsTheAnglesAndWritesBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaOrientationAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Rotation);
+            animation.Expression.ExpressionString = "Valve.Opening";
+            animation.CWRotation.ExpressionString = "90";
+            var page = new aaOrientationPage();
+            using (Open(page, animation, host))
+            {
+                Assert.AreEqual("Valve.Opening", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("90", ExpressionBox(page, "m_cWExpressionEdit").Text);
+
+                ExpressionBox(page, "m_cWExpressionEdit").Text = "180";
+                Find<RadioButton>(page, "m_replaceCurrentRadioButton").PerformClick();
+                page.SaveData();
+
+                Assert.AreEqual("180", animation.CWRotation.ExpressionString);
+                Assert.IsTrue(animation.ReplaceCurrentAngle);
+            }
+        }
+
+        [TestMethod]
+        public void SliderPageShowsTheCursorAnchorAndWritesBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaSliderAnimationBase)host.GraphicElement.Animations.Add(aaAnimationType.VerticalSlider);
+            animation.Expression.ExpressionString = "Tank.Setpoint";
+            animation.CursorAnchor = aaSliderCursorAnchorType.Start;
+            var page = new aaSliderVerticalPage();
+            using (Open(page, animation, host))
+            {
+                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(Find<RadioButton>(page, "m_radioButtonTop").Checked);
+
+                Find<RadioButton>(page, "m_radioButtonBottom").PerformClick();
+                page.SaveData();
+
+                Assert.AreEqual(aaSliderCursorAnchorType.End, animation.CursorAnchor);
+                Assert.AreEqual(aaSliderType.Vertical, animation.SliderType);
+            }
+        }
+
+        [TestMethod]
+        public void TrendPenPageShowsThePenAndWritesBackAChange()
+        {
+            var host = new Host { GraphicElement = NewElement() };
+            var animation = (aaTrendPenAnimation)host.GraphicElement.Animations.Add(aaAnimationType.TrendPen);
+            animation.Expression.ExpressionString = "Tank.Level";
+            animation.PlotType = TrendPenPlotType.Line;
+            var page = new aaTrendPenPage();
+            using (Open(page, animation, host))
+            {
+                Assert.AreEqual("Tank.Level", ExpressionBox(page, "m_ReferenceExpressionEdit").Text);
+                Assert.IsTrue(Find<RadioButton>(page, "m_rbLine").Checked);
+
+                Find<RadioButton>(page, "m_rbStepLine").PerformClick();
+                ExpressionBox(page, "m_ReferenceExpressionEdit").Text = "Tank.Temperature";
+                page.SaveData();
+
+                Assert.AreEqual(TrendPenPlotType.StepLine, animation.PlotType);
+                Assert.AreEqual("Tank.Temperature", animation.Expression.ExpressionString);
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 
 using ElleLix.Visualization.GraphicEditor;
@@ -65,13 +66,27 @@ namespace ElleLix.Visualization.AnimationEditor
                 RadioButton button = new RadioButton();
                 button.Appearance = Appearance.Button;
                 button.AutoSize = true;
-                button.Name = type.ToString();
-                button.Text = aaGraphicEditorResource.GetString("AnimationPage.Tab." + type);
+                button.Name = TabName(type);
+                button.Text = aaGraphicEditorResource.GetString("AnimationPage.Tab." + button.Name);
                 button.Tag = type;
                 button.Click += new EventHandler(OnTabButtonClick);
                 m_tabButtons.Controls.Add(button);
             }
             Controls.Add(m_tabButtons);
+        }
+
+        /// <summary>
+        /// The first name the data type is declared under (the pages use other names for the
+        /// same values, and ToString may give any of them).
+        /// </summary>
+        private static string TabName(aaAnimationDataType type)
+        {
+            foreach (FieldInfo field in typeof(aaAnimationDataType).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (type.Equals(field.GetValue(null)))
+                    return field.Name;
+            }
+            return type.ToString();
         }
 
         private void OnTabButtonClick(object sender, EventArgs e)

@@ -26,6 +26,16 @@ namespace ElleLix.Visualization.AnimationEditor
         private bool m_suppressChanges;
 
         /// <summary>
+        /// The button that switches the field between static text and an expression, or null.
+        /// </summary>
+        private aaStaticTextButton m_staticTextButton;
+
+        /// <summary>
+        /// Called instead of the galaxy browser when the browse button is pressed, or null.
+        /// </summary>
+        public OnBrowseButtonPressedDelegate OnBrowseButtonPressed;
+
+        /// <summary>
         /// The expression last loaded; its ErrorString is what UpdateErrorStatus shows.
         /// </summary>
         internal aaExpression m_expression;
@@ -49,6 +59,7 @@ namespace ElleLix.Visualization.AnimationEditor
             m_browserButton = new Button();
             m_browserButton.Name = "m_browserButton";
             m_browserButton.Visible = false;
+            m_browserButton.Click += new EventHandler(OnBrowserButtonClick);
             Controls.Add(m_browserButton);
             Controls.Add(m_expressionTextBox);
             Size = new Size(200, m_expressionTextBox.PreferredHeight + 2);
@@ -75,11 +86,31 @@ namespace ElleLix.Visualization.AnimationEditor
             get { return m_expressionTextBox; }
         }
 
+        public Button BrowserButton
+        {
+            get { return m_browserButton; }
+        }
+
         public virtual void Initialize(IAnimationEditor animationEditor, aaAnimation animation)
         {
             m_animationEditor = animationEditor;
             if (m_animationEditor != null && m_animationEditor.IsReadOnly)
                 m_expressionTextBox.ReadOnly = true;
+        }
+
+        /// <summary>
+        /// Initializes the field together with its static text button: the button shows whether
+        /// the expression loaded is static text, and a click switches the field.
+        /// </summary>
+        public virtual void Initialize(IAnimationEditor animationEditor, aaAnimation animation, aaStaticTextButton staticTextButton)
+        {
+            Initialize(animationEditor, animation);
+            m_staticTextButton = staticTextButton;
+            if (m_staticTextButton != null)
+            {
+                m_staticTextButton.Initialize(animationEditor);
+                m_staticTextButton.Click += new EventHandler(OnStaticTextButtonClick);
+            }
         }
 
         /// <summary>
@@ -96,6 +127,11 @@ namespace ElleLix.Visualization.AnimationEditor
             finally
             {
                 m_suppressChanges = false;
+            }
+            if (m_staticTextButton != null && expression != null)
+            {
+                m_staticTextButton.IsStaticText = !expression.ExpectedExpressionOrReference;
+                IsStaticText = m_staticTextButton.IsStaticText;
             }
             UpdateErrorStatus();
         }
@@ -120,6 +156,27 @@ namespace ElleLix.Visualization.AnimationEditor
             m_expressionTextBox.ForeColor = m_hasError ? Color.Red : SystemColors.WindowText;
             if (m_animationEditor != null && m_animationEditor.ToolTip != null)
                 m_animationEditor.ToolTip.SetToolTip(m_expressionTextBox, m_hasError ? error : string.Empty);
+        }
+
+        /// <summary>
+        /// Asks the editor to check the animation again and shows the result.
+        /// </summary>
+        internal virtual void ValidateExpression()
+        {
+            if (m_animationEditor != null)
+                m_animationEditor.ValidateCurrentAnimation();
+            UpdateErrorStatus();
+        }
+
+        private void OnStaticTextButtonClick(object sender, EventArgs e)
+        {
+            IsStaticText = m_staticTextButton.IsStaticText;
+        }
+
+        private void OnBrowserButtonClick(object sender, EventArgs e)
+        {
+            if (OnBrowseButtonPressed != null)
+                OnBrowseButtonPressed(this);
         }
 
         private void OnTextBoxTextChanged(object sender, EventArgs e)

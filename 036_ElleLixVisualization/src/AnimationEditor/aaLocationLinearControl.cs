@@ -271,9 +271,9 @@ namespace ElleLix.Visualization.AnimationEditor
 			// m_topValueExpressionEdit
 			// 
 			resources.ApplyResources(this.m_topValueExpressionEdit, "m_topValueExpressionEdit");
-			this.m_topValueExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+			this.m_topValueExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
 			this.m_topValueExpressionEdit.Expression = "";
-			this.m_topValueExpressionEdit.ExpressionEditType = ElleLix.Visualization.GraphicLibrary.aaExpressionEditType.Expression;
+			this.m_topValueExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
 			this.m_topValueExpressionEdit.MinimumSize = new System.Drawing.Size(0, 22);
 			this.m_topValueExpressionEdit.Name = "m_topValueExpressionEdit";
 			// 
@@ -293,9 +293,9 @@ namespace ElleLix.Visualization.AnimationEditor
 			// m_bottomValueExpressionEdit
 			// 
 			resources.ApplyResources(this.m_bottomValueExpressionEdit, "m_bottomValueExpressionEdit");
-			this.m_bottomValueExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+			this.m_bottomValueExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
 			this.m_bottomValueExpressionEdit.Expression = "";
-			this.m_bottomValueExpressionEdit.ExpressionEditType = ElleLix.Visualization.GraphicLibrary.aaExpressionEditType.Expression;
+			this.m_bottomValueExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
 			this.m_bottomValueExpressionEdit.MinimumSize = new System.Drawing.Size(0, 22);
 			this.m_bottomValueExpressionEdit.Name = "m_bottomValueExpressionEdit";
 			// 
@@ -315,9 +315,9 @@ namespace ElleLix.Visualization.AnimationEditor
 			// m_upMoveExpressionEdit
 			// 
 			resources.ApplyResources(this.m_upMoveExpressionEdit, "m_upMoveExpressionEdit");
-			this.m_upMoveExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+			this.m_upMoveExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
 			this.m_upMoveExpressionEdit.Expression = "";
-			this.m_upMoveExpressionEdit.ExpressionEditType = ElleLix.Visualization.GraphicLibrary.aaExpressionEditType.Expression;
+			this.m_upMoveExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
 			this.m_upMoveExpressionEdit.MinimumSize = new System.Drawing.Size(0, 22);
 			this.m_upMoveExpressionEdit.Name = "m_upMoveExpressionEdit";
 			// 
@@ -337,9 +337,9 @@ namespace ElleLix.Visualization.AnimationEditor
 			// m_downMoveExpressionEdit
 			// 
 			resources.ApplyResources(this.m_downMoveExpressionEdit, "m_downMoveExpressionEdit");
-			this.m_downMoveExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+			this.m_downMoveExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
 			this.m_downMoveExpressionEdit.Expression = "";
-			this.m_downMoveExpressionEdit.ExpressionEditType = ElleLix.Visualization.GraphicLibrary.aaExpressionEditType.Expression;
+			this.m_downMoveExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
 			this.m_downMoveExpressionEdit.MinimumSize = new System.Drawing.Size(0, 22);
 			this.m_downMoveExpressionEdit.Name = "m_downMoveExpressionEdit";
 			// 

@@ -723,7 +723,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // 
          // m_expressionEdit
          // 
-         this.m_expressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.Writable;
+         this.m_expressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.Writable;
          this.m_expressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.AttributeReference;
          resources.ApplyResources(this.m_expressionEdit, "m_expressionEdit");
          // 
@@ -948,7 +948,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // 
          // m_editValue2Expression
          // 
-         this.m_editValue2Expression.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+         this.m_editValue2Expression.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
          resources.ApplyResources(this.m_editValue2Expression, "m_editValue2Expression");
          this.m_editValue2Expression.Expression = "";
          this.m_editValue2Expression.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
@@ -962,7 +962,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // 
          // m_editValue1Expression
          // 
-         this.m_editValue1Expression.AttributeFilterType = ElleLix.Visualization.GraphicLibrary.aaAttributeFilterType.All;
+         this.m_editValue1Expression.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
          resources.ApplyResources(this.m_editValue1Expression, "m_editValue1Expression");
          this.m_editValue1Expression.Expression = "";
          this.m_editValue1Expression.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;

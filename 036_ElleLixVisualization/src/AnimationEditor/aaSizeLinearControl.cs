@@ -44,10 +44,10 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_minValueExpressionEdit.Margin = new System.Windows.Forms.Padding(3, 3, 3, 3);
             this.m_maxValueExpressionEdit.Margin = new System.Windows.Forms.Padding(3, 3, 3, 3);
             // Every edit to a range field asks the editor to validate the whole animation again.
-            this.m_minValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_minValueExpressionEdit_ExpressionChanged);
-            this.m_maxValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_maxValueExpressionEdit_ExpressionChanged);
-            this.m_minPercent.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_minPercent_ExpressionChanged);
-            this.m_maxPercent.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_maxPercent_ExpressionChanged);
+            this.m_minValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_minValueExpressionEdit_ExpressionChanged);
+            this.m_maxValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_maxValueExpressionEdit_ExpressionChanged);
+            this.m_minPercent.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_minPercent_ExpressionChanged);
+            this.m_maxPercent.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_maxPercent_ExpressionChanged);
             this.m_radioButtonTop.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
             this.m_radioButtonMiddle.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
             this.m_radioButtonBottom.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);

@@ -829,7 +829,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_ReferenceExpressionEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_ReferenceExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibraryPublic.aaAttributeFilterType.All;
+            this.m_ReferenceExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
             this.m_ReferenceExpressionEdit.Expression = "";
             this.m_ReferenceExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
             this.m_ReferenceExpressionEdit.IsStaticText = true;
@@ -998,7 +998,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_ExpressionMin.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_ExpressionMin.AttributeFilterType = ElleLix.Visualization.GraphicLibraryPublic.aaAttributeFilterType.All;
+            this.m_ExpressionMin.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
             this.m_ExpressionMin.Expression = "2";
             this.m_ExpressionMin.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
             this.m_ExpressionMin.IsStaticText = true;
@@ -1037,7 +1037,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_ExpressionServer.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_ExpressionServer.AttributeFilterType = ElleLix.Visualization.GraphicLibraryPublic.aaAttributeFilterType.All;
+            this.m_ExpressionServer.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
             this.m_ExpressionServer.Expression = "";
             this.m_ExpressionServer.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
             this.m_ExpressionServer.IsStaticText = true;
@@ -1198,7 +1198,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_TimeExpressionEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_TimeExpressionEdit.AttributeFilterType = ElleLix.Visualization.GraphicLibraryPublic.aaAttributeFilterType.All;
+            this.m_TimeExpressionEdit.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
             this.m_TimeExpressionEdit.Expression = "5";
             this.m_TimeExpressionEdit.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
             this.m_TimeExpressionEdit.IsStaticText = true;
@@ -1228,7 +1228,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_ExpressionMax.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_ExpressionMax.AttributeFilterType = ElleLix.Visualization.GraphicLibraryPublic.aaAttributeFilterType.All;
+            this.m_ExpressionMax.AttributeFilterType = ElleLix.Visualization.AnimationEditor.aaAttributeFilterType.All;
             this.m_ExpressionMax.Expression = "100";
             this.m_ExpressionMax.ExpressionEditType = ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression;
             this.m_ExpressionMax.IsStaticText = true;

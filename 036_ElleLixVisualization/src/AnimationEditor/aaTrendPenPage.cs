@@ -1,4 +1,3 @@
-using ElleLix.Visualization.ContentTypeProvider;
 using ElleLix.Visualization.GraphicLibrary;
 using System.ComponentModel;
 

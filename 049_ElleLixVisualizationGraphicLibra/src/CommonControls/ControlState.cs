@@ -7,6 +7,11 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
     public enum ControlState
     {
         OnLine,
-        NotFound
+        NotFound,
+
+        // The names the common control pages use.
+        CAF = OnLine,
+        RunTime = OnLine,
+        Runtime = OnLine
     }
 }

@@ -26,6 +26,12 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         TimeSpan,
         Enum,
         QualityStatus,
-        Variant
+        Variant,
+
+        // The names the editor's controls use.
+        StringData = String,
+        AnsiString = String,
+        WString = WideString,
+        Undefined = Variant
     }
 }

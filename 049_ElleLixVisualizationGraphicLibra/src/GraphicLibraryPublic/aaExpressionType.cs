@@ -30,6 +30,14 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         Script,
         Function,
         Animator,
-        AnimatorTooltip
+        AnimatorTooltip,
+
+        // The names the editor's controls use.
+        Basic = Text,
+        StringTable = Text,
+        Value = Constant,
+        Const = Constant,
+        AttributeReference = Reference,
+        StringLiteral = ConstString
     }
 }

@@ -1,0 +1,8 @@
+namespace ElleLix.Visualization.GraphicEditor
+{
+    /// <summary>
+    /// Dialog Page Preference class for Edit box control dialog
+    /// </summary>
+    internal sealed class aaEditBoxControlPagePreferences : aaGenericPagePreferences
+    { };
+}
