@@ -13,6 +13,8 @@ namespace ElleLix.Visualization.GraphicEditor
         private bool m_drawBorderAllways;
         private bool m_hover;
         private bool m_selected;
+        private bool m_imageOnly;
+        private bool m_pressed;
 
         public aaFlatButton()
         {
@@ -38,6 +40,45 @@ namespace ElleLix.Visualization.GraphicEditor
             set { m_selected = value; Invalidate(); }
         }
 
+        /// <summary>
+        /// True when the button shows its image and no text.
+        /// </summary>
+        public bool ImageOnly
+        {
+            get { return m_imageOnly; }
+            set
+            {
+                m_imageOnly = value;
+                if (value)
+                    base.Text = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// True when the button looks pressed while the mouse button is down on it.
+        /// </summary>
+        public bool PushButton { get; set; }
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = m_imageOnly ? string.Empty : value; }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            m_pressed = true;
+            Invalidate();
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            m_pressed = false;
+            Invalidate();
+            base.OnMouseUp(e);
+        }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             Hover = true;
@@ -53,7 +94,11 @@ namespace ElleLix.Visualization.GraphicEditor
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (m_drawBorderAllways || m_hover || m_selected)
+            if (PushButton && m_pressed)
+            {
+                ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, Border3DStyle.SunkenOuter);
+            }
+            else if (m_drawBorderAllways || m_hover || m_selected)
             {
                 e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
             }

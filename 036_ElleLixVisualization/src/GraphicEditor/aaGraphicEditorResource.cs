@@ -45,6 +45,17 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Returns a new cursor read from the embedded file of that name; the caller owns it.
+        /// </summary>
+        public static System.Windows.Forms.Cursor GetLocaleIndependentCursor(string fileName)
+        {
+            using (Stream stream = OpenFile(fileName))
+            {
+                return new System.Windows.Forms.Cursor(stream);
+            }
+        }
+
         private static Stream OpenFile(string fileName)
         {
             Stream stream = typeof(aaGraphicEditorResource).Assembly.GetManifestResourceStream(fileName);

@@ -770,7 +770,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
          this.m_gradientColor3.DrawBorderAllways = true;
          this.m_gradientColor3.EnablePreview = true;
          this.m_gradientColor3.FillStyle = null;
-         this.m_gradientColor3.FillStyleChange = ElleLix.Visualization.GraphicEditor.ColorPicker.aaFillStyleChangeType.Fill;
+         this.m_gradientColor3.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
          this.m_gradientColor3.Hover = false;
          this.m_gradientColor3.Image = null;
          this.m_gradientColor3.Name = "m_gradientColor3";
@@ -819,7 +819,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
          this.m_gradientColor2.DrawBorderAllways = true;
          this.m_gradientColor2.EnablePreview = true;
          this.m_gradientColor2.FillStyle = null;
-         this.m_gradientColor2.FillStyleChange = ElleLix.Visualization.GraphicEditor.ColorPicker.aaFillStyleChangeType.Fill;
+         this.m_gradientColor2.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
          this.m_gradientColor2.Hover = false;
          this.m_gradientColor2.Image = null;
          this.m_gradientColor2.Name = "m_gradientColor2";
@@ -840,7 +840,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
          this.m_gradientColor1.DrawBorderAllways = true;
          this.m_gradientColor1.EnablePreview = true;
          this.m_gradientColor1.FillStyle = null;
-         this.m_gradientColor1.FillStyleChange = ElleLix.Visualization.GraphicEditor.ColorPicker.aaFillStyleChangeType.Fill;
+         this.m_gradientColor1.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
          this.m_gradientColor1.Hover = false;
          this.m_gradientColor1.Image = null;
          this.m_gradientColor1.Name = "m_gradientColor1";
@@ -896,7 +896,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
          this.m_patternForeColor.DrawBorderAllways = true;
          this.m_patternForeColor.EnablePreview = true;
          this.m_patternForeColor.FillStyle = null;
-         this.m_patternForeColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.ColorPicker.aaFillStyleChangeType.Fill;
+         this.m_patternForeColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
          this.m_patternForeColor.Hover = false;
          this.m_patternForeColor.Image = null;
          resources.ApplyResources(this.m_patternForeColor, "m_patternForeColor");
@@ -917,7 +917,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
          this.m_patternBackColor.DrawBorderAllways = true;
          this.m_patternBackColor.EnablePreview = true;
          this.m_patternBackColor.FillStyle = null;
-         this.m_patternBackColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.ColorPicker.aaFillStyleChangeType.Fill;
+         this.m_patternBackColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
          this.m_patternBackColor.Hover = false;
          this.m_patternBackColor.Image = null;
          resources.ApplyResources(this.m_patternBackColor, "m_patternBackColor");

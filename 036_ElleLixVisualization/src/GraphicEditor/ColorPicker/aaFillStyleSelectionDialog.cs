@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using ElleLix.Visualization.GraphicLibrary;
 using ElleLix.Visualization.GraphicEditor.CommonControls;
 using ElleLix.Visualization.TextFormatter;
-using ElleLix.Visualization.GraphicLibrary.AutoUpdate;
-using ElleLix.Visualization.GraphicEditor.GraphicElementPropertyUI;
 using ElleLix.Diagnostics;
 
 /// <summary>

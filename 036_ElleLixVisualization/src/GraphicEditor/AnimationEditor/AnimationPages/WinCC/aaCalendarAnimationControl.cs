@@ -463,7 +463,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
           this.m_btnBackColor.DrawBorderAllways = true;
           this.m_btnBackColor.EnablePreview = true;
           this.m_btnBackColor.FillStyle = null;
-          this.m_btnBackColor.FillStyleChange = ElleLix.Visualization.GraphicLibrary.aaFillStyleChangeType.Fill;
+          this.m_btnBackColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
           this.m_btnBackColor.Hover = false;
           this.m_btnBackColor.Image = null;
           resources.ApplyResources(this.m_btnBackColor, "m_btnBackColor");
@@ -488,7 +488,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
           this.m_btnTitleBackColor.DrawBorderAllways = true;
           this.m_btnTitleBackColor.EnablePreview = true;
           this.m_btnTitleBackColor.FillStyle = null;
-          this.m_btnTitleBackColor.FillStyleChange = ElleLix.Visualization.GraphicLibrary.aaFillStyleChangeType.Fill;
+          this.m_btnTitleBackColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
           this.m_btnTitleBackColor.Hover = false;
           this.m_btnTitleBackColor.Image = null;
           resources.ApplyResources(this.m_btnTitleBackColor, "m_btnTitleBackColor");
@@ -512,7 +512,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
           this.m_btnTitleForeColor.DrawBorderAllways = true;
           this.m_btnTitleForeColor.EnablePreview = true;
           this.m_btnTitleForeColor.FillStyle = null;
-          this.m_btnTitleForeColor.FillStyleChange = ElleLix.Visualization.GraphicLibrary.aaFillStyleChangeType.Fill;
+          this.m_btnTitleForeColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
           this.m_btnTitleForeColor.Hover = false;
           this.m_btnTitleForeColor.Image = null;
           resources.ApplyResources(this.m_btnTitleForeColor, "m_btnTitleForeColor");
@@ -536,7 +536,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
           this.m_btnTrailingColor.DrawBorderAllways = true;
           this.m_btnTrailingColor.EnablePreview = true;
           this.m_btnTrailingColor.FillStyle = null;
-          this.m_btnTrailingColor.FillStyleChange = ElleLix.Visualization.GraphicLibrary.aaFillStyleChangeType.Fill;
+          this.m_btnTrailingColor.FillStyleChange = ElleLix.Visualization.GraphicEditor.aaFillStyleChangeType.Fill;
           this.m_btnTrailingColor.Hover = false;
           this.m_btnTrailingColor.Image = null;
           resources.ApplyResources(this.m_btnTrailingColor, "m_btnTrailingColor");

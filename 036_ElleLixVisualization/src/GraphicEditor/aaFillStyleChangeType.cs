@@ -1,4 +1,4 @@
-namespace ElleLix.Visualization.GraphicLibrary
+namespace ElleLix.Visualization.GraphicEditor
 {
     /// <summary>
     /// Which style of an element a fill-style choice is for.

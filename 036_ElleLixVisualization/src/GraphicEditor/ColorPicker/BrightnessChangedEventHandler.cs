@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.ColorPicker
+{
+    public delegate void BrightnessChangedEventHandler(object sender, BrightnessChangedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.ColorPicker
+{
+    public delegate void ColorChangedEventHandler(object sender, ColorChangedEventArgs e);
+}

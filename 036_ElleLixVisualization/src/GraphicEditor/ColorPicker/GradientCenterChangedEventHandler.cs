@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.ColorPicker
+{
+    public delegate void GradientCenterChangedEventHandler(object sender, GradientCenterChangedEventArgs e);
+}

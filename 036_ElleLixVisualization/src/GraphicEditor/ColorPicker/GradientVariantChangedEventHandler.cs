@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.ColorPicker
+{
+    public delegate void GradientVariantChangedEventHandler(object sender, GradientVariantChangedEventArgs e);
+}

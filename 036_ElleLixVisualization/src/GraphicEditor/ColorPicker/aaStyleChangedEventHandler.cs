@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.ColorPicker
+{
+    public delegate void aaStyleChangedEventHandler(object sender, aaStyleChangedEventArgs e);
+}
