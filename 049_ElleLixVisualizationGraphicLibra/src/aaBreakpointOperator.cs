@@ -1,15 +1,16 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
     /// <summary>
-    /// How a truth-table row compares the expression with its breakpoint.
+    /// How a truth-table row compares the expression with its breakpoint. The editor's truth table
+    /// shows an operator by its value ("", "&lt;", "&lt;=", "=", "&gt;=", "&gt;"), so the order counts.
     /// </summary>
     public enum aaBreakpointOperator
     {
         None,
-        Equal,
         LessThan,
         LessThanEqual,
-        GreaterThan,
-        GreaterThanEqual
+        Equal,
+        GreaterThanEqual,
+        GreaterThan
     }
 }

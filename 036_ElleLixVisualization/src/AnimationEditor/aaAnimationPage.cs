@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
@@ -145,6 +146,15 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             if (m_currentControl != null)
                 m_currentControl.SaveData();
+            // A page with a tab per data type gives the animation the type of the tab shown.
+            if (m_tabButtons != null && m_animation != null)
+            {
+                foreach (KeyValuePair<aaAnimationDataType, IAnimationControl> tab in m_tabs)
+                {
+                    if (tab.Value == m_currentControl && tab.Key != aaAnimationDataType.Undefined)
+                        m_animation.AnimationDataType = tab.Key;
+                }
+            }
         }
 
         public virtual void SaveVariables()

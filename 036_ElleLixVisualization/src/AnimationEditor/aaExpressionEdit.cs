@@ -81,6 +81,20 @@ namespace ElleLix.Visualization.AnimationEditor
         /// </summary>
         public bool IsStaticText { get; set; }
 
+        /// <summary>
+        /// True for the editing box of a grid cell: the grid shows the expression's error itself.
+        /// </summary>
+        public bool IsContainedInDataGrid { get; set; }
+
+        /// <summary>
+        /// True when the text box swallows the Tab key-up (in a grid cell).
+        /// </summary>
+        public bool IgnoreKeyUp
+        {
+            get { return m_expressionTextBox.IgnoreKeyUp; }
+            set { m_expressionTextBox.IgnoreKeyUp = value; }
+        }
+
         public aaExpressionTextBox InlineTextBox
         {
             get { return m_expressionTextBox; }
@@ -93,6 +107,11 @@ namespace ElleLix.Visualization.AnimationEditor
 
         public virtual void Initialize(IAnimationEditor animationEditor, aaAnimation animation)
         {
+            InitializeEditor(animationEditor);
+        }
+
+        private void InitializeEditor(IAnimationEditor animationEditor)
+        {
             m_animationEditor = animationEditor;
             if (m_animationEditor != null && m_animationEditor.IsReadOnly)
                 m_expressionTextBox.ReadOnly = true;
@@ -104,7 +123,7 @@ namespace ElleLix.Visualization.AnimationEditor
         /// </summary>
         public virtual void Initialize(IAnimationEditor animationEditor, aaAnimation animation, aaStaticTextButton staticTextButton)
         {
-            Initialize(animationEditor, animation);
+            InitializeEditor(animationEditor);
             m_staticTextButton = staticTextButton;
             if (m_staticTextButton != null)
             {
@@ -154,7 +173,7 @@ namespace ElleLix.Visualization.AnimationEditor
             string error = m_expression != null ? m_expression.ErrorString : null;
             m_hasError = !string.IsNullOrEmpty(error);
             m_expressionTextBox.ForeColor = m_hasError ? Color.Red : SystemColors.WindowText;
-            if (m_animationEditor != null && m_animationEditor.ToolTip != null)
+            if (m_animationEditor != null && m_animationEditor.ToolTip != null && !IsContainedInDataGrid)
                 m_animationEditor.ToolTip.SetToolTip(m_expressionTextBox, m_hasError ? error : string.Empty);
         }
 

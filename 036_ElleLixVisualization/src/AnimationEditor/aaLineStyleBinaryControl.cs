@@ -9,7 +9,6 @@ using ElleLix.Visualization.GraphicEditor.ColorPicker;
 using System.Diagnostics.CodeAnalysis;
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Diagnostics;
-using ElleLix.Visualization.GraphicLibrary.SEUtils;
 
 namespace ElleLix.Visualization.AnimationEditor
 {

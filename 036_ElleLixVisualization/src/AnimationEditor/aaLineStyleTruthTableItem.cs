@@ -166,8 +166,8 @@ namespace ElleLix.Visualization.AnimationEditor
 
 
 				#region Class Data
-				protected aaLinePattern m_linePattern = null;
-				protected aaLinePattern m_customlinePattern = null;
+				protected aaLinePattern m_linePattern = aaLinePattern.Solid;
+				protected aaLinePattern m_customlinePattern = aaLinePattern.Solid;
 				protected bool m_customLineWeightChecked = true;
 				protected bool m_customLinePatternChecked = true;
 				/// <summary>

@@ -1,7 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms;
-
-using ElleLix.Visualization.GraphicEditor;
 
 namespace ElleLix.Visualization.AnimationEditor
 {
@@ -9,19 +6,12 @@ namespace ElleLix.Visualization.AnimationEditor
     /// Shown while a pushbutton animation has no data type yet: it asks for one.
     /// </summary>
     [ToolboxItem(false)]
-    public class aaPushButtonUndefinedControl : aaAnimationControl
+    public class aaPushButtonUndefinedControl : aaUndefinedControl
     {
         public aaPushButtonUndefinedControl()
+            : base("PushButtonAnimationEditor.ChooseDataType")
         {
-            Label label = new Label();
-            label.Dock = DockStyle.Top;
-            label.Name = "m_label";
-            label.Padding = new Padding(7);
-            label.Size = new System.Drawing.Size(600, 40);
-            label.Text = aaGraphicEditorResource.GetString("PushButtonAnimationEditor.ChooseDataType");
-            Controls.Add(label);
             Name = "aaPushButtonUndefinedControl";
-            Size = new System.Drawing.Size(600, 400);
         }
     }
 }

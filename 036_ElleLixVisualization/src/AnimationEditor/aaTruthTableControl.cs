@@ -211,7 +211,7 @@ namespace ElleLix.Visualization.AnimationEditor
         {
         }
 
-        public void TruthTableExpressionValueChanged(int rowChanging, object newValue)
+        public void TruthTableExpressionValueChanged(int rowChanging, string newValue, bool isStringExpression)
         {
         }
 

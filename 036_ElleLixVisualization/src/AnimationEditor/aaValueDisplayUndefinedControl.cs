@@ -1,7 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms;
-
-using ElleLix.Visualization.GraphicEditor;
 
 namespace ElleLix.Visualization.AnimationEditor
 {
@@ -9,34 +6,12 @@ namespace ElleLix.Visualization.AnimationEditor
     /// Shown while a value display animation has no data type yet: it asks for one.
     /// </summary>
     [ToolboxItem(false)]
-    public class aaValueDisplayUndefinedControl : aaAnimationControl
+    public class aaValueDisplayUndefinedControl : aaUndefinedControl
     {
-        private Label m_label;
-
         public aaValueDisplayUndefinedControl()
+            : base("ValueAnimationEditor.ChooseDataType")
         {
-            InitializeComponent();
-        }
-
-        private void InitializeComponent()
-        {
-            this.m_label = new System.Windows.Forms.Label();
-            this.SuspendLayout();
-            // 
-            // m_label
-            // 
-            this.m_label.Dock = System.Windows.Forms.DockStyle.Top;
-            this.m_label.Name = "m_label";
-            this.m_label.Padding = new System.Windows.Forms.Padding(7);
-            this.m_label.Size = new System.Drawing.Size(600, 40);
-            this.m_label.Text = aaGraphicEditorResource.GetString("ValueAnimationEditor.ChooseDataType");
-            // 
-            // aaValueDisplayUndefinedControl
-            // 
-            this.Controls.Add(this.m_label);
-            this.Name = "aaValueDisplayUndefinedControl";
-            this.Size = new System.Drawing.Size(600, 400);
-            this.ResumeLayout(false);
+            Name = "aaValueDisplayUndefinedControl";
         }
     }
 }

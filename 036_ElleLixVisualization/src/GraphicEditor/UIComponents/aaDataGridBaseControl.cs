@@ -554,6 +554,10 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             this.m_datagrid.Name = "m_datagrid";
             this.m_datagrid.PreferredRowHeight = 25;
             this.m_datagrid.RowHeadersVisible = false;
+            // Mono refuses two table styles under one mapping name, the empty one too: each starts
+            // under its own name until InitializeDataGrid names the first after its list.
+            foreach (System.Windows.Forms.DataGridTableStyle style in new System.Windows.Forms.DataGridTableStyle[] { this.dataGridTableStyle1, this.dataGridTableStyle2, this.dataGridTableStyle3, this.dataGridTableStyle4, this.dataGridTableStyle5, this.dataGridTableStyle6, this.dataGridTableStyle7, this.dataGridTableStyle8, this.dataGridTableStyle9, this.dataGridTableStyle10 })
+                style.MappingName = "unused" + style.GetHashCode();
             this.m_datagrid.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
             this.dataGridTableStyle10,
             this.dataGridTableStyle9,

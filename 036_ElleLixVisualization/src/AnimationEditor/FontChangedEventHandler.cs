@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.AnimationEditor
+{
+    public delegate void FontChangedEventHandler(object sender, FontChangedEventArgs e);
+}
