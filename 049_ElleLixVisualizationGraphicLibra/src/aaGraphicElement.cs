@@ -24,7 +24,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal aaFillStyleData m_fillStyleData;
         internal aaLineStyleData m_lineStyleData;
         internal aaTextStyleData m_textStyleData;
-        internal aaAnimations m_animations;
+        internal aaAnimationList m_animations;
         internal bool m_hasBlinkAnimation;
         internal string m_writePendingValue;
         internal bool m_useParentText;
@@ -49,7 +49,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         protected aaGraphicElement()
         {
-            m_animations = new aaAnimations(this);
+            m_animations = new aaAnimationList(this);
         }
 
         public abstract aaGraphicElementType Type { get; }
@@ -528,7 +528,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         #region Animations and custom properties
 
-        public aaAnimations Animations
+        public aaAnimationList Animations
         {
             get { return m_animations; }
         }

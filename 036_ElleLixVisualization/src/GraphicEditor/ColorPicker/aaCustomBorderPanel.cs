@@ -13,6 +13,9 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
         private int m_gradientStopPosition;
         private aaBorderStyle m_panelBorderStyle;
         private Color m_borderColor = SystemColors.ControlDark;
+        private aaBackgroundStyle m_backgroundStyle;
+        private Color m_backColor1 = SystemColors.Control;
+        private Color m_backColor2 = SystemColors.Control;
 
         public aaBorderStyle PanelBorderStyle
         {
@@ -30,6 +33,24 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
         /// Height in pixels over which the background fades from white into BackColor; 0 paints
         /// the plain BackColor.
         /// </summary>
+        public aaBackgroundStyle BackgroundStyle
+        {
+            get { return m_backgroundStyle; }
+            set { m_backgroundStyle = value; Invalidate(); }
+        }
+
+        public Color BackColor1
+        {
+            get { return m_backColor1; }
+            set { m_backColor1 = value; Invalidate(); }
+        }
+
+        public Color BackColor2
+        {
+            get { return m_backColor2; }
+            set { m_backColor2 = value; Invalidate(); }
+        }
+
         public int GradientStopPosition
         {
             get { return m_gradientStopPosition; }
@@ -39,7 +60,17 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             base.OnPaintBackground(e);
-            if (m_gradientStopPosition > 0 && Width > 0)
+            if (m_backgroundStyle == aaBackgroundStyle.SolidColor)
+            {
+                using (SolidBrush brush = new SolidBrush(m_backColor1))
+                    e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
+            else if (m_backgroundStyle == aaBackgroundStyle.VerticalGradient && Width > 0 && Height > 0)
+            {
+                using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, m_backColor1, m_backColor2, LinearGradientMode.Vertical))
+                    e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
+            else if (m_gradientStopPosition > 0 && Width > 0)
             {
                 Rectangle fade = new Rectangle(0, 0, Width, m_gradientStopPosition);
                 using (LinearGradientBrush brush = new LinearGradientBrush(fade, Color.White, BackColor, LinearGradientMode.Vertical))

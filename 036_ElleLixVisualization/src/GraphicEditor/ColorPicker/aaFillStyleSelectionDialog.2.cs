@@ -133,7 +133,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
 
                             if (m_gradientFill != null)
                             { 
-                                aaGradientStop[] gradientStops = m_gradientFill.GradientStops;
+                                GraphicLibrary.aaGradientStop[] gradientStops = m_gradientFill.GradientStops;
 
                                 switch (m_gradientFill.GradientType)
                                 {

@@ -516,18 +516,18 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
         /// </summary>
         private void BuildGradientFill()
         {
-            aaGradientStop[] stops;
+            GraphicLibrary.aaGradientStop[] stops;
             if (m_rbThreeColors.Checked)
             {
-                stops = new aaGradientStop[] { new aaGradientStop(new aaColor(m_color1), 0f), new aaGradientStop(new aaColor(m_color2), 0.5f), new aaGradientStop(new aaColor(m_color3), 1f) };
+                stops = new GraphicLibrary.aaGradientStop[] { new GraphicLibrary.aaGradientStop(new aaColor(m_color1), 0f), new GraphicLibrary.aaGradientStop(new aaColor(m_color2), 0.5f), new GraphicLibrary.aaGradientStop(new aaColor(m_color3), 1f) };
             }
             else if (m_rbOneColor.Checked)
             {
-                stops = new aaGradientStop[] { new aaGradientStop(new aaColor(m_color1), 0f), new aaGradientStop(new aaColor(m_brightnessGradientColor), 1f) };
+                stops = new GraphicLibrary.aaGradientStop[] { new GraphicLibrary.aaGradientStop(new aaColor(m_color1), 0f), new GraphicLibrary.aaGradientStop(new aaColor(m_brightnessGradientColor), 1f) };
             }
             else
             {
-                stops = new aaGradientStop[] { new aaGradientStop(new aaColor(m_color1), 0f), new aaGradientStop(new aaColor(m_color2), 1f) };
+                stops = new GraphicLibrary.aaGradientStop[] { new GraphicLibrary.aaGradientStop(new aaColor(m_color1), 0f), new GraphicLibrary.aaGradientStop(new aaColor(m_color2), 1f) };
             }
 
             if (m_gradientFill == null)

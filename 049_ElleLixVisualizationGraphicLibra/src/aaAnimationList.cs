@@ -7,12 +7,12 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// The animations of one element, at most one of each animation type. Add creates the
     /// animation class that belongs to a type.
     /// </summary>
-    public class aaAnimations : IDisposable
+    public class aaAnimationList : IDisposable
     {
         private readonly aaGraphicElement m_owner;
         private readonly Dictionary<aaAnimationType, aaAnimation> m_animations = new Dictionary<aaAnimationType, aaAnimation>();
 
-        internal aaAnimations(aaGraphicElement owner)
+        internal aaAnimationList(aaGraphicElement owner)
         {
             m_owner = owner;
         }
@@ -79,6 +79,47 @@ namespace ElleLix.Visualization.GraphicLibrary
             Remove(animation.Type);
             m_animations.Add(animation.Type, animation);
             MarkModified();
+        }
+
+        /// <summary>
+        /// The types of the animations the element has, as one flags value.
+        /// </summary>
+        public aaAnimationType GetConfiguredTypes()
+        {
+            aaAnimationType types = aaAnimationType.None;
+            foreach (aaAnimationType type in m_animations.Keys)
+                types |= type;
+            return types;
+        }
+
+        /// <summary>
+        /// Whether an animation of the type can be added to the element: the element has the style
+        /// it changes (fill, line, text) and, for a control, supports it; one the element has
+        /// already counts only when it is to be replaced. reason tells why not.
+        /// </summary>
+        public bool CanAdd(aaAnimationType type, out string reason, bool willReplace)
+        {
+            reason = string.Empty;
+            if (!willReplace && this[type] != null)
+            {
+                reason = aaGraphicLibraryResource.GetString("Animation.CannotAdd.Configured");
+                return false;
+            }
+            CommonControls.aaControlBase control = m_owner as CommonControls.aaControlBase;
+            if (control != null && (control.SupportedAnimations & type) != type)
+            {
+                reason = aaGraphicLibraryResource.GetString("Animation.CannotAdd.NotSupported");
+                return false;
+            }
+            bool fill = type == aaAnimationType.FillChangeColor || type == aaAnimationType.PercentFillHoriz || type == aaAnimationType.PercentFillVert;
+            if ((fill && m_owner.FillStyleData == null)
+                || (type == aaAnimationType.LineChangeColor && m_owner.LineStyleData == null)
+                || (type == aaAnimationType.TextChangeColor && m_owner.TextStyleData == null))
+            {
+                reason = aaGraphicLibraryResource.GetString("Animation.CannotAdd.NoStyle");
+                return false;
+            }
+            return true;
         }
 
         public void Remove(aaAnimationType type)
