@@ -26,6 +26,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         RadioButtonGroup,
         Connector,
         ConnectionPoint,
-        Status
+        Status,
+        SpecializedWinCC
     }
 }

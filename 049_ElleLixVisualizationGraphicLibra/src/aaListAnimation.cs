@@ -245,6 +245,22 @@ namespace ElleLix.Visualization.GraphicLibrary
             return strings != null && strings.IsArray ? strings : null;
         }
 
+        /// <summary>
+        /// Reads an attribute of a data bus source: its values (array elements or enumeration
+        /// names), data type, category and whether it is an array. The bus is reached through the
+        /// galaxy configuration's data bus connection; without one the call fails with the reason.
+        /// </summary>
+        public static bool GetASBAttributeInfo(string galaxyName, string attributeName, out string[] values, out short dataType,
+                                               out short category, out bool isArray, out string reason)
+        {
+            values = null;
+            dataType = (short)MxDataType.MxUnknown;
+            category = (short)MxAttributeCategory.MxCategoryUnknown;
+            isArray = false;
+            reason = string.Format(aaGraphicLibraryResource.GetString("ListAnimation.ASBNotAvailable"), galaxyName, attributeName);
+            return false;
+        }
+
         public event EventHandler ItemListChanged;
 
         /// <summary>

@@ -11,19 +11,6 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
     [TestClass]
     public class AnimationPageTests
     {
-        // The editor host's side: the element edited, its tooltip and compiler, and the calls back.
-        private class Host : IAnimationEditor
-        {
-            public aaGraphicElement GraphicElement { get; set; }
-            public bool IsReadOnly => false;
-            public ToolTip ToolTip { get; } = new ToolTip();
-            public aaExpressionClientScriptCompiler Compiler { get; } = new aaExpressionClientScriptCompiler();
-            public IaaServices Services => null;
-            public void ErrorStateChanged(bool recompile) { }
-            public void ValidateCurrentAnimation() { }
-            public void UpdateAnimationDescription() { }
-        }
-
         // An element on a graphic, as the editor edits it.
         private static aaGraphicElement NewElement()
         {
@@ -33,43 +20,21 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             return text;
         }
 
-        // What the host does to open a page on an animation: initialize, load, show.
-        private static Form Open(aaAnimationPage page, aaAnimation animation, Host host)
-        {
-            var form = new Form { Size = new Size(700, 500) };
-            page.Dock = DockStyle.Fill;
-            form.Controls.Add(page);
-            page.Initialize(host, animation);
-            page.LoadData();
-            page.LoadGraphicElementData(host.GraphicElement);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
-        // A click as the user makes it (a check box has no PerformClick).
-        private static void Click(Control control) =>
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { System.EventArgs.Empty });
-
-        private static TextBox ExpressionBox(Control parent, string edit) => Find<aaExpressionEdit>(parent, edit).InlineTextBox;
-
         [TestMethod]
         public void VisibilityPageShowsTheAnimationAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaVisibilityAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Visibility);
             animation.VisibleState = false;
             animation.Expression.ExpressionString = "Tank.Level > 50";
             var page = new aaVisibilityPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Tank.Level > 50", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "VisibleFalse_radioButton").Checked);
+                Assert.AreEqual("Tank.Level > 50", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "VisibleFalse_radioButton").Checked);
 
-                ExpressionBox(page, "m_expressionEdit").Text = "Tank.Level > 80";
-                Find<RadioButton>(page, "VisibleTrue_radioButton").PerformClick();
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Tank.Level > 80";
+                EditorHost.Find<RadioButton>(page, "VisibleTrue_radioButton").PerformClick();
                 page.SaveData();
 
                 Assert.AreEqual("Tank.Level > 80", animation.Expression.ExpressionString);
@@ -80,18 +45,18 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void DisablePageShowsTheAnimationAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaDisableAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Disable);
             animation.DisabledState = true;
             animation.Expressions[0].ExpressionString = "Pump.Running";
             var page = new aaDisablePage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Pump.Running", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "m_radioButtonTrue").Checked);
+                Assert.AreEqual("Pump.Running", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "m_radioButtonTrue").Checked);
 
-                ExpressionBox(page, "m_expressionEdit").Text = "Pump.Fault";
-                Find<RadioButton>(page, "m_radioButtonFalse").PerformClick();
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Pump.Fault";
+                EditorHost.Find<RadioButton>(page, "m_radioButtonFalse").PerformClick();
                 page.SaveData();
 
                 Assert.AreEqual("Pump.Fault", animation.Expressions[0].ExpressionString);
@@ -102,27 +67,27 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void ValueDisplayPageShowsTheDataTypesTabAndSavesTheOneChosen()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             ((aaText)host.GraphicElement).Text = "0.00";
             var animation = (aaValueDisplayAnimation)host.GraphicElement.Animations.Add(aaAnimationType.ValueDisplay);
             animation.AnimationDataType = aaAnimationDataType.Analog;
             animation.Expressions[0].ExpressionString = "Tank.Level";
             var page = new aaValueDisplayPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
                 // An analog display shows the expression and the element's text format.
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaValueDisplayAnalogControl));
-                Assert.IsTrue(Find<RadioButton>(page, "Analog").Checked);
-                Assert.AreEqual("Tank.Level", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.AreEqual("0.00", Find<TextBox>(page, "m_text").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "Analog").Checked);
+                Assert.AreEqual("Tank.Level", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("0.00", EditorHost.Find<TextBox>(page, "m_text").Text);
 
                 // The Boolean tab shows the discrete display, loaded from the same animation.
-                Find<RadioButton>(page, "Discrete").PerformClick();
+                EditorHost.Find<RadioButton>(page, "Discrete").PerformClick();
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaValueDisplayDiscreteControl));
-                Assert.AreEqual("Tank.Level", ExpressionBox(page, "m_expressionEdit").Text);
-                ExpressionBox(page, "m_expressionEdit").Text = "Tank.High";
-                ExpressionBox(page, "m_trueMessageExpressionEdit").Text = "\"Full\"";
-                ExpressionBox(page, "m_falseMessageExpressionEdit").Text = "\"Filling\"";
+                Assert.AreEqual("Tank.Level", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Tank.High";
+                EditorHost.ExpressionBox(page, "m_trueMessageExpressionEdit").Text = "\"Full\"";
+                EditorHost.ExpressionBox(page, "m_falseMessageExpressionEdit").Text = "\"Filling\"";
                 page.SaveData();
 
                 Assert.AreEqual(aaAnimationDataType.Discrete, animation.AnimationDataType);
@@ -133,7 +98,7 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             // A display with no data type yet asks for one.
             var fresh = (aaValueDisplayAnimation)NewElement().Animations.Add(aaAnimationType.ValueDisplay);
             var freshPage = new aaValueDisplayPage();
-            using (Open(freshPage, fresh, new Host { GraphicElement = fresh.GraphicElement }))
+            using (EditorHost.Open(freshPage, fresh, new EditorHost.Host { GraphicElement = fresh.GraphicElement }))
             {
                 Assert.IsInstanceOfType(freshPage.CurrentControl, typeof(aaValueDisplayUndefinedControl));
                 Assert.IsFalse(freshPage.Controls.Find("m_tabButtons", true).Single().Controls.Cast<RadioButton>().Any(b => b.Checked));
@@ -143,22 +108,22 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void PushButtonPageShowsTheAnalogButtonAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaPushButtonAnimation)host.GraphicElement.Animations.Add(aaAnimationType.PushButton);
             animation.AnimationDataType = aaAnimationDataType.Analog;
             animation.PushButtonAction = aaPushButtonAction.Set;
             animation.Expressions[0].ExpressionString = "Tank.Setpoint";
             animation.Expressions[1].ExpressionString = "50";
             var page = new aaPushButtonPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaPushButtonAnalogControl));
-                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "m_radioSet").Checked);
-                Assert.AreEqual("50", ExpressionBox(page, "m_editValue1Expression").Text);
+                Assert.AreEqual("Tank.Setpoint", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "m_radioSet").Checked);
+                Assert.AreEqual("50", EditorHost.ExpressionBox(page, "m_editValue1Expression").Text);
 
-                Find<RadioButton>(page, "m_radioIncrement").PerformClick();
-                ExpressionBox(page, "m_editValue1Expression").Text = "5";
+                EditorHost.Find<RadioButton>(page, "m_radioIncrement").PerformClick();
+                EditorHost.ExpressionBox(page, "m_editValue1Expression").Text = "5";
                 page.SaveData();
 
                 Assert.AreEqual(aaPushButtonAction.Increment, animation.PushButtonAction);
@@ -169,21 +134,21 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void UserInputPageShowsTheAnalogInputAndWritesBackItsLimits()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaUserInputAnimation)host.GraphicElement.Animations.Add(aaAnimationType.UserInput);
             animation.AnimationDataType = aaAnimationDataType.Analog;
             animation.Expressions[0].ExpressionString = "Tank.Setpoint";
             animation.RestrictInputValues = false;
             var page = new aaUserInputPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaUserInputAnalogControl));
-                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsFalse(Find<CheckBox>(page, "m_restrictInputValuesCheckBox").Checked);
+                Assert.AreEqual("Tank.Setpoint", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsFalse(EditorHost.Find<CheckBox>(page, "m_restrictInputValuesCheckBox").Checked);
 
-                Click(Find<CheckBox>(page, "m_restrictInputValuesCheckBox"));
-                ExpressionBox(page, "m_minValueExpressionEdit").Text = "0";
-                ExpressionBox(page, "m_maxValueExpressionEdit").Text = "100";
+                EditorHost.Click(EditorHost.Find<CheckBox>(page, "m_restrictInputValuesCheckBox"));
+                EditorHost.ExpressionBox(page, "m_minValueExpressionEdit").Text = "0";
+                EditorHost.ExpressionBox(page, "m_maxValueExpressionEdit").Text = "100";
                 page.SaveData();
 
                 Assert.IsTrue(animation.RestrictInputValues);
@@ -195,15 +160,15 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void TooltipAndHyperlinkPagesShowTheirTextAndWriteBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var tooltip = host.GraphicElement.Animations.Add(aaAnimationType.Tooltip);
             tooltip.Expressions[0].ExpressionString = "Tank level";
             var page = new aaTooltipPage();
-            using (Open(page, tooltip, host))
+            using (EditorHost.Open(page, tooltip, host))
             {
-                Assert.AreEqual("Tank level", ExpressionBox(page, "m_expressionEdit").Text);
-                ExpressionBox(page, "m_expressionEdit").Text = "Tank.Description";
-                Find<aaStaticTextButton>(page, "m_staticTextButton").PerformClick();
+                Assert.AreEqual("Tank level", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Tank.Description";
+                EditorHost.Find<aaStaticTextButton>(page, "m_staticTextButton").PerformClick();
                 page.SaveData();
 
                 Assert.AreEqual("Tank.Description", tooltip.Expressions[0].ExpressionString);
@@ -213,11 +178,11 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             var link = (aaHyperlinkAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Hyperlink);
             link.Expression.ExpressionString = "www.example.org";
             var linkPage = new aaHyperlinkPage();
-            using (Open(linkPage, link, host))
+            using (EditorHost.Open(linkPage, link, host))
             {
-                Assert.AreEqual("www.example.org", ExpressionBox(linkPage, "m_expressionEdit").Text);
-                Find<RadioButton>(linkPage, "m_httpsProtocol").PerformClick();
-                ExpressionBox(linkPage, "m_expressionEdit").Text = "www.example.com";
+                Assert.AreEqual("www.example.org", EditorHost.ExpressionBox(linkPage, "m_expressionEdit").Text);
+                EditorHost.Find<RadioButton>(linkPage, "m_httpsProtocol").PerformClick();
+                EditorHost.ExpressionBox(linkPage, "m_expressionEdit").Text = "www.example.com";
                 linkPage.SaveData();
 
                 Assert.AreEqual("www.example.com", link.Expression.ExpressionString);
@@ -228,18 +193,18 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void ShowAndHideSymbolPagesShowThePopupAndWriteBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var show = (aaShowSymbolAnimation)host.GraphicElement.Animations.Add(aaAnimationType.ShowSymbol);
             show.SymbolExpression.ExpressionString = "Pump_Faceplate";
             show.StartLocation = aaSymbolStartLocation.Center;
             var page = new aaShowSymbolPage();
-            using (Open(page, show, host))
+            using (EditorHost.Open(page, show, host))
             {
-                Assert.AreEqual("Pump_Faceplate", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.AreEqual("Center", Find<ComboBox>(page, "m_comboWindowStart").Text);
+                Assert.AreEqual("Pump_Faceplate", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("Center", EditorHost.Find<ComboBox>(page, "m_comboWindowStart").Text);
 
-                Find<RadioButton>(page, "m_radioModal").PerformClick();
-                ExpressionBox(page, "m_expressionEdit").Text = "Valve_Faceplate";
+                EditorHost.Find<RadioButton>(page, "m_radioModal").PerformClick();
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Valve_Faceplate";
                 page.SaveData();
 
                 Assert.IsTrue(show.Modal);
@@ -249,11 +214,11 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             var hide = (aaHideSymbolAnimation)host.GraphicElement.Animations.Add(aaAnimationType.HideSymbol);
             hide.CloseCurrent = true;
             var hidePage = new aaHideSymbolPage();
-            using (Open(hidePage, hide, host))
+            using (EditorHost.Open(hidePage, hide, host))
             {
-                Assert.IsTrue(Find<RadioButton>(hidePage, "m_radioCloseCurrentSymbol").Checked);
-                Find<RadioButton>(hidePage, "m_radioCloseElementPopup").PerformClick();
-                ExpressionBox(hidePage, "m_textElementName").Text = "Rect1";
+                Assert.IsTrue(EditorHost.Find<RadioButton>(hidePage, "m_radioCloseCurrentSymbol").Checked);
+                EditorHost.Find<RadioButton>(hidePage, "m_radioCloseElementPopup").PerformClick();
+                EditorHost.ExpressionBox(hidePage, "m_textElementName").Text = "Rect1";
                 hidePage.SaveData();
 
                 Assert.IsFalse(hide.CloseCurrent);
@@ -264,18 +229,18 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void LocationPageShowsTheMovementAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaLocationAnimationBase)host.GraphicElement.Animations.Add(aaAnimationType.X);
             animation.Expression.ExpressionString = "Conveyor.Position";
             animation.ValueTop.ExpressionString = "0";
             animation.ValueBottom.ExpressionString = "100";
             var page = new aaLocationHorizontalPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Conveyor.Position", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.AreEqual("100", ExpressionBox(page, "m_bottomValueExpressionEdit").Text);
+                Assert.AreEqual("Conveyor.Position", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("100", EditorHost.ExpressionBox(page, "m_bottomValueExpressionEdit").Text);
 
-                ExpressionBox(page, "m_downMoveExpressionEdit").Text = "250";
+                EditorHost.ExpressionBox(page, "m_downMoveExpressionEdit").Text = "250";
                 page.SaveData();
 
                 Assert.AreEqual("250", animation.MoveDown.ExpressionString);
@@ -286,18 +251,18 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void OrientationPageShowsTheAnglesAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaOrientationAnimation)host.GraphicElement.Animations.Add(aaAnimationType.Rotation);
             animation.Expression.ExpressionString = "Valve.Opening";
             animation.CWRotation.ExpressionString = "90";
             var page = new aaOrientationPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Valve.Opening", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.AreEqual("90", ExpressionBox(page, "m_cWExpressionEdit").Text);
+                Assert.AreEqual("Valve.Opening", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.AreEqual("90", EditorHost.ExpressionBox(page, "m_cWExpressionEdit").Text);
 
-                ExpressionBox(page, "m_cWExpressionEdit").Text = "180";
-                Find<RadioButton>(page, "m_replaceCurrentRadioButton").PerformClick();
+                EditorHost.ExpressionBox(page, "m_cWExpressionEdit").Text = "180";
+                EditorHost.Find<RadioButton>(page, "m_replaceCurrentRadioButton").PerformClick();
                 page.SaveData();
 
                 Assert.AreEqual("180", animation.CWRotation.ExpressionString);
@@ -308,17 +273,17 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void SliderPageShowsTheCursorAnchorAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaSliderAnimationBase)host.GraphicElement.Animations.Add(aaAnimationType.VerticalSlider);
             animation.Expression.ExpressionString = "Tank.Setpoint";
             animation.CursorAnchor = aaSliderCursorAnchorType.Start;
             var page = new aaSliderVerticalPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Tank.Setpoint", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "m_radioButtonTop").Checked);
+                Assert.AreEqual("Tank.Setpoint", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "m_radioButtonTop").Checked);
 
-                Find<RadioButton>(page, "m_radioButtonBottom").PerformClick();
+                EditorHost.Find<RadioButton>(page, "m_radioButtonBottom").PerformClick();
                 page.SaveData();
 
                 Assert.AreEqual(aaSliderCursorAnchorType.End, animation.CursorAnchor);
@@ -329,18 +294,18 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
         [TestMethod]
         public void TrendPenPageShowsThePenAndWritesBackAChange()
         {
-            var host = new Host { GraphicElement = NewElement() };
+            var host = new EditorHost.Host { GraphicElement = NewElement() };
             var animation = (aaTrendPenAnimation)host.GraphicElement.Animations.Add(aaAnimationType.TrendPen);
             animation.Expression.ExpressionString = "Tank.Level";
             animation.PlotType = TrendPenPlotType.Line;
             var page = new aaTrendPenPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Tank.Level", ExpressionBox(page, "m_ReferenceExpressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "m_rbLine").Checked);
+                Assert.AreEqual("Tank.Level", EditorHost.ExpressionBox(page, "m_ReferenceExpressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "m_rbLine").Checked);
 
-                Find<RadioButton>(page, "m_rbStepLine").PerformClick();
-                ExpressionBox(page, "m_ReferenceExpressionEdit").Text = "Tank.Temperature";
+                EditorHost.Find<RadioButton>(page, "m_rbStepLine").PerformClick();
+                EditorHost.ExpressionBox(page, "m_ReferenceExpressionEdit").Text = "Tank.Temperature";
                 page.SaveData();
 
                 Assert.AreEqual(TrendPenPlotType.StepLine, animation.PlotType);

@@ -11,47 +11,14 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
     [TestClass]
     public class StylePageTests
     {
-        // The editor host's side, for an element on a graphic open in the editor window.
-        private class Host : IAnimationEditor
-        {
-            public aaGraphicElement GraphicElement { get; set; }
-            public bool IsReadOnly => false;
-            public ToolTip ToolTip { get; } = new ToolTip();
-            public aaExpressionClientScriptCompiler Compiler { get; } = new aaExpressionClientScriptCompiler();
-            public IaaServices Services => null;
-            public void ErrorStateChanged(bool recompile) { }
-            public void ValidateCurrentAnimation() { }
-            public void UpdateAnimationDescription() { }
-        }
-
-        private static Host RectangleInEditor()
+        private static EditorHost.Host RectangleInEditor()
         {
             var graphic = new aaGraphicContainer();
             var rect = new aaRectangle(10, 10, 100, 50);
             graphic.Add(rect);
             new aaGraphicEditorForm(graphic);
-            return new Host { GraphicElement = rect };
+            return new EditorHost.Host { GraphicElement = rect };
         }
-
-        private static Form Open(aaAnimationPage page, aaAnimation animation, Host host)
-        {
-            var form = new Form { Size = new Size(700, 560) };
-            page.Dock = DockStyle.Fill;
-            form.Controls.Add(page);
-            page.Initialize(host, animation);
-            page.LoadData();
-            page.LoadGraphicElementData(host.GraphicElement);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
-        private static TextBox ExpressionBox(Control parent, string edit) => Find<aaExpressionEdit>(parent, edit).InlineTextBox;
 
         [TestMethod]
         public void StylePagesShowTheColorChangeAndWriteBackBooleanAndTruthTableChanges()
@@ -61,20 +28,20 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             fill.AnimationDataType = aaAnimationDataType.Discrete;
             fill.TrueColorUseDefault = true;
             var page = new aaFillStylePage();
-            using (Open(page, fill, host))
+            using (EditorHost.Open(page, fill, host))
             {
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaFillStyleBinaryControl));
-                Assert.IsFalse(Find<CheckBox>(page, "m_trueColorDefaultCheckBox").Checked);
-                ExpressionBox(page, "m_expressionEdit").Text = "Tank.High";
-                Find<CheckBox>(page, "m_trueColorDefaultCheckBox").Checked = true;
+                Assert.IsFalse(EditorHost.Find<CheckBox>(page, "m_trueColorDefaultCheckBox").Checked);
+                EditorHost.ExpressionBox(page, "m_expressionEdit").Text = "Tank.High";
+                EditorHost.Find<CheckBox>(page, "m_trueColorDefaultCheckBox").Checked = true;
                 page.SaveData();
                 Assert.IsFalse(fill.TrueColorUseDefault);
 
                 // The truth table shows the animation's breakpoint; a row added is a breakpoint more.
-                Find<RadioButton>(page, "TruthTable").PerformClick();
+                EditorHost.Find<RadioButton>(page, "TruthTable").PerformClick();
                 Assert.IsInstanceOfType(page.CurrentControl, typeof(aaFillStyleTruthTableControl));
-                var table = Find<aaDataGridTableControl>(page, "m_datagridTableControl");
-                var rows = (System.Collections.IList)Descendants(table).OfType<DataGrid>().Single().DataSource;
+                var table = EditorHost.Find<aaDataGridTableControl>(page, "m_datagridTableControl");
+                var rows = (System.Collections.IList)EditorHost.Descendants(table).OfType<DataGrid>().Single().DataSource;
                 Assert.AreEqual(1, rows.Count);
                 ((ToolStrip)table.Controls.Find("m_toolStrip", true).Single()).Items["m_addButton"].PerformClick();
                 Assert.AreEqual(2, rows.Count);
@@ -91,9 +58,9 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 var animation = (aaColorChangeAnimation)host.GraphicElement.Animations.Add(kind);
                 animation.AnimationDataType = aaAnimationDataType.Discrete;
                 aaAnimationPage stylePage = kind == aaAnimationType.LineChangeColor ? (aaAnimationPage)new aaLineStylePage() : new aaTextStylePage();
-                using (Open(stylePage, animation, host))
+                using (EditorHost.Open(stylePage, animation, host))
                 {
-                    ExpressionBox(stylePage, "m_expressionEdit").Text = "Pump.Running";
+                    EditorHost.ExpressionBox(stylePage, "m_expressionEdit").Text = "Pump.Running";
                     stylePage.SaveData();
                     Assert.AreEqual("Pump.Running", animation.Expressions[0].ExpressionString, kind.ToString());
                 }
@@ -108,13 +75,13 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             animation.Expression.ExpressionString = "Tank.Level";
             host.GraphicElement.FillStyleData.HorizontalDirection = aaHorizontalDirection.LeftToRight;
             var page = new aaHorizontalPercentFillPage();
-            using (Open(page, animation, host))
+            using (EditorHost.Open(page, animation, host))
             {
-                Assert.AreEqual("Tank.Level", ExpressionBox(page, "m_expressionEdit").Text);
-                Assert.IsTrue(Find<RadioButton>(page, "m_rightRadioButton").Checked);
+                Assert.AreEqual("Tank.Level", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                Assert.IsTrue(EditorHost.Find<RadioButton>(page, "m_rightRadioButton").Checked);
 
-                Find<RadioButton>(page, "m_leftRadioButton").PerformClick();
-                ExpressionBox(page, "m_maxValExpressionEdit").Text = "200";
+                EditorHost.Find<RadioButton>(page, "m_leftRadioButton").PerformClick();
+                EditorHost.ExpressionBox(page, "m_maxValExpressionEdit").Text = "200";
                 page.SaveData();
                 page.SaveGraphicElementData(host.GraphicElement);
 

@@ -37,6 +37,11 @@ namespace ElleLix.Visualization.AnimationEditor
         IaaServices Services { get; }
 
         /// <summary>
+        /// What the galaxy browser is started with (the object the graphic belongs to).
+        /// </summary>
+        GraphicEditor.aaGalaxyBrowserInitialization GalaxyBrowserInit { get; }
+
+        /// <summary>
         /// Called when a control's error state changed; recompile asks for the animation to be
         /// compiled again.
         /// </summary>

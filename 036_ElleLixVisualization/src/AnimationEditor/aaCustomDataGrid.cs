@@ -181,6 +181,19 @@ namespace ElleLix.Visualization.AnimationEditor
 			Application.Idle -= new EventHandler( this.Application_Idle );
 		}
 
+		/// <summary>
+		/// Mono's grid takes no current cell without a window: once the window is gone for good the
+		/// grid lets go of its list, so the list may still change (its owner clears it on disposal).
+		/// </summary>
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			if (!RecreatingHandle)
+			{
+				DataSource = null;
+			}
+			base.OnHandleDestroyed(e);
+		}
+
 		internal void  UnSelectRow()
 		{
 			int row = GetSelectedRow();

@@ -15,7 +15,7 @@ namespace ElleLix.Visualization.AnimationEditor
     [ToolboxItem(false)]
     public class aaExpressionEdit : UserControl
     {
-        protected aaExpressionTextBox m_expressionTextBox;
+        protected aaExpressionText m_expressionTextBox;
 
         /// <summary>
         /// Opens the galaxy browser, which comes with the editor host; hidden until then.
@@ -50,7 +50,7 @@ namespace ElleLix.Visualization.AnimationEditor
 
         public aaExpressionEdit()
         {
-            m_expressionTextBox = new aaExpressionTextBox();
+            m_expressionTextBox = new aaExpressionText();
             m_expressionTextBox.Location = new Point(1, 1);
             m_expressionTextBox.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
             m_expressionTextBox.Name = "m_expressionTextBox";
@@ -95,7 +95,7 @@ namespace ElleLix.Visualization.AnimationEditor
             set { m_expressionTextBox.IgnoreKeyUp = value; }
         }
 
-        public aaExpressionTextBox InlineTextBox
+        public aaExpressionText InlineTextBox
         {
             get { return m_expressionTextBox; }
         }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ElleLix.Visualization.AnimationEditor;
 
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.Visualization.GraphicLibrary.Scripting;
 
 namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.WinCC
 {

@@ -1,11 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElleLix.Visualization.AnimationEditor;
-using ElleLix.Visualization.CommonControls.aaTypePresentation;
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.Visualization.GraphicLibrary.Scripting;
-using ElleLix.Visualization.GraphicLibrary.ErrorChecker;
-using ElleLix.Visualization.GraphicLibrary.Extensibility;
 using ElleLix.Visualization.GraphicLibrary.CommonControls;
 
 namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.WinCC

@@ -347,12 +347,12 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
          // 
          resources.ApplyResources(this.m_textControl, "m_textControl");
          this.m_textControl.Name = "m_textControl";
-         this.HeaderCaption = global::ElleLix.Visualization.GraphicEditor.AnimationEditor.aaGraphicEditorResource.GetString("EditBox.TextValue");
+         this.HeaderCaption = global::ElleLix.Visualization.GraphicEditor.aaGraphicEditorResource.GetString("EditBox.TextValue");
          // 
          // aaEditboxControl
          // 
          this.Name = "aaEditboxControl";
-         this.ValueCaption = global::ElleLix.Visualization.GraphicEditor.AnimationEditor.aaGraphicEditorResource.GetString("EditBox.StringExpression");
+         this.ValueCaption = global::ElleLix.Visualization.GraphicEditor.aaGraphicEditorResource.GetString("EditBox.StringExpression");
 
          this.m_panelHost.ResumeLayout(false);
          this.m_panelHost.PerformLayout();

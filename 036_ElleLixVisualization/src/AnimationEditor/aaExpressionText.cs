@@ -10,7 +10,7 @@ namespace ElleLix.Visualization.AnimationEditor
     /// committed), and so does Escape while ProcessEscKey is set (cancelled); while IgnoreKeyUp
     /// is set the Tab key-up is swallowed, as it belongs to the cell the focus left.
     /// </summary>
-    public class aaExpressionTextBox : TextBox
+    public class aaExpressionText : TextBox
     {
         private const int WM_KEYUP = 0x0101;
 

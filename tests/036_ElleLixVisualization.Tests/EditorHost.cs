@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ElleLix.Visualization.AnimationEditor;
+using ElleLix.Visualization.GraphicLibrary;
+using ElleLix.Visualization.GraphicLibraryInternal;
+
+namespace ElleLix.Visualization.GraphicEditor.Tests
+{
+    // The editor host's side of the animation pages: the element edited, its tooltip, compiler and
+    // galaxy browser settings, the calls back, and what the host does to open a page.
+    internal static class EditorHost
+    {
+        internal class Host : IAnimationEditor
+        {
+            public aaGraphicElement GraphicElement { get; set; }
+            public bool IsReadOnly => false;
+            public ToolTip ToolTip { get; } = new ToolTip();
+            public aaExpressionClientScriptCompiler Compiler { get; } = new aaExpressionClientScriptCompiler();
+            public IaaServices Services => null;
+            public aaGalaxyBrowserInitialization GalaxyBrowserInit { get; } = new aaGalaxyBrowserInitialization();
+            public void ErrorStateChanged(bool recompile) { }
+            public void ValidateCurrentAnimation() { }
+            public void UpdateAnimationDescription() { }
+        }
+
+        // Initialize, load and show the page on the animation.
+        internal static Form Open(aaAnimationPage page, aaAnimation animation, Host host)
+        {
+            var form = new Form { Size = new Size(700, 560) };
+            page.Dock = DockStyle.Fill;
+            form.Controls.Add(page);
+            page.Initialize(host, animation);
+            page.LoadData();
+            page.LoadGraphicElementData(host.GraphicElement);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        internal static IEnumerable<Control> Descendants(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        internal static TextBox ExpressionBox(Control parent, string edit) => Find<aaExpressionEdit>(parent, edit).InlineTextBox;
+
+        // A click as the user makes it (a check box has no PerformClick).
+        internal static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+}
