@@ -13,13 +13,12 @@ namespace ElleLix.Visualization.AnimationEditor
     /// (check box) and the style it shows. Editing a cell puts a ColorButtonCheckBox on it; its
     /// button opens the fill style dialog, and the style chosen becomes the row's own style.
     /// </summary>
-    public class aaDataGridColorButtonCheckBoxColumn : aaDataGridTextBoxColumn
+    public class aaDataGridColorButtonCheckBoxColumn : aaDataGridCellControlColumn
     {
         private const int CheckBoxWidth = 20;
 
         private ITruthTableItemFromIndex m_truthTableItemFromIndex;
         private ColorButtonCheckBox m_cell;
-        private int m_rowNum = -1;
         private bool m_loading;
 
         /// <summary>
@@ -28,17 +27,21 @@ namespace ElleLix.Visualization.AnimationEditor
         internal aaFillStyle DefaultFillStyle { get; set; }
 
         public aaDataGridColorButtonCheckBoxColumn(ITruthTableItemFromIndex truthTableItemFromIndex, aaFillStyleChangeType fillStyleChange, aaGraphicEditorForm editorForm)
+            : this(truthTableItemFromIndex, fillStyleChange, editorForm, new ColorButtonCheckBox())
+        {
+        }
+
+        private aaDataGridColorButtonCheckBoxColumn(ITruthTableItemFromIndex truthTableItemFromIndex, aaFillStyleChangeType fillStyleChange, aaGraphicEditorForm editorForm, ColorButtonCheckBox cell)
+            : base(cell)
         {
             m_truthTableItemFromIndex = truthTableItemFromIndex;
-            m_cell = new ColorButtonCheckBox();
-            m_cell.Visible = false;
+            m_cell = cell;
             m_cell.ColorButton.ColorOnly = false;
             m_cell.ColorButton.FillStyleChange = fillStyleChange;
             m_cell.ColorButton.EditorForm = editorForm;
             m_cell.ColorButton.EnablePreview = false;
             m_cell.ColorButton.FillStyleChanged += new GraphicEditor.ColorPicker.aaStyleChangedEventHandler(OnFillStyleChanged);
             m_cell.CheckBox.CheckedChanged += new EventHandler(OnCheckedChanged);
-            m_cell.Leave += new EventHandler(OnCellLeave);
         }
 
         internal ColorButtonCheckBox Cell
@@ -77,35 +80,11 @@ namespace ElleLix.Visualization.AnimationEditor
             if (item == null)
                 return;
 
-            m_isEditing = true;
-            m_rowNum = rowNum;
             m_loading = true;
             m_cell.CheckBox.Checked = item.CustomFillStyleChecked;
             m_cell.ColorButton.FillStyle = item.CustomFillStyleChecked ? item.FillStyle : DefaultFillStyle;
             m_loading = false;
-            m_cell.Parent = TextBox.Parent;
-            m_cell.Bounds = new Rectangle(bounds.X, bounds.Y + Math.Max(0, (bounds.Height - m_cell.Height) / 2), Math.Min(bounds.Width, m_cell.Width), m_cell.Height);
-            m_cell.Visible = true;
-            m_cell.BringToFront();
-        }
-
-        protected override bool Commit(CurrencyManager dataSource, int rowNum)
-        {
-            m_isEditing = false;
-            return true;
-        }
-
-        protected override void Abort(int rowNum)
-        {
-            m_isEditing = false;
-            m_cell.Visible = false;
-        }
-
-        private void OnCellLeave(object sender, EventArgs e)
-        {
-            m_cell.Visible = false;
-            m_isEditing = false;
-            Invalidate();
+            ShowCellControl(rowNum, bounds, Math.Min(bounds.Width, m_cell.Width));
         }
 
         private void OnFillStyleChanged(object sender, GraphicEditor.ColorPicker.aaStyleChangedEventArgs e)
@@ -150,16 +129,6 @@ namespace ElleLix.Visualization.AnimationEditor
                 }
                 g.DrawRectangle(SystemPens.ControlDark, swatch);
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && m_cell != null)
-            {
-                m_cell.Dispose();
-                m_cell = null;
-            }
-            base.Dispose(disposing);
         }
     }
 }
