@@ -2,14 +2,16 @@ namespace ElleLix.Visualization.GraphicLibrary
 {
     using System;
     using System.Drawing;
+    using System.Drawing.Drawing2D;
     using System.Windows.Forms;
 
     /// <summary>
     /// The panel a graphic is shown in, zoomed by a scale between ZoomMin and ZoomMax. In the
     /// zoom-in and zoom-out modes a click zooms by one step around the clicked point; dragging in
-    /// the pan mode moves the view and in the area mode zooms to the dragged rectangle.
+    /// the pan mode moves the view and in the area mode zooms to the dragged rectangle. With pan and
+    /// zoom on, touch zooms and pans the graphic through the panel's zoom transform.
     /// </summary>
-    public class DesignerPanel : Panel
+    public class DesignerPanel : Panel, ISupportTouch
     {
         private const float ZoomStep = 1.25f;
 
@@ -17,6 +19,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private Size m_baseSize;
         private Point m_dragStart;
         private bool m_dragging;
+        private Matrix m_zoomMatrix = new Matrix();
 
         public DesignerPanel()
         {
@@ -55,6 +58,48 @@ namespace ElleLix.Visualization.GraphicLibrary
         public bool HasControl
         {
             get { return Controls.Count > 0; }
+        }
+
+        /// <summary>
+        /// True when touch on empty canvas pans and zooms the graphic.
+        /// </summary>
+        public bool IsPanZoomEnabled { get; set; }
+
+        /// <summary>
+        /// The graphic the panel shows.
+        /// </summary>
+        public aaGraphicContainer DisplayContainer { get; set; }
+
+        /// <summary>
+        /// The transform touch zooming and panning gave the graphic.
+        /// </summary>
+        public Matrix ZoomMatrix
+        {
+            get { return m_zoomMatrix; }
+        }
+
+        public Matrix GetZoomTransform()
+        {
+            return m_zoomMatrix.Clone();
+        }
+
+        /// <summary>
+        /// Takes a copy of the transform as the zoom transform, repaints and tells the listeners
+        /// its scale.
+        /// </summary>
+        public void SetZoomTransform(Matrix transform)
+        {
+            m_zoomMatrix.Dispose();
+            m_zoomMatrix = transform.Clone();
+            Invalidate();
+            ZoomChangedEvent handler = OnZoomChanged;
+            if (handler != null)
+                handler(this, new ZoomEventArgs(m_zoomMatrix.Elements[0]));
+        }
+
+        public Point ScreenPointToClient(Point screenPoint)
+        {
+            return PointToClient(screenPoint);
         }
 
         /// <summary>

@@ -9,6 +9,9 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     internal static class Win32
     {
+        internal const int GWL_EXSTYLE = -20;
+        internal const int WS_EX_TRANSPARENT = 0x20;
+
         /// <summary>
         /// The text of a control's window.
         /// </summary>
@@ -26,5 +29,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         [DllImport("user32.dll")]
         [return: MarshalAs(UnmanagedType.Bool)]
         internal static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint uFlags);
+
+        [DllImport("user32.dll")]
+        internal static extern int GetWindowLong(int hWnd, int nIndex);
     }
 }

@@ -92,6 +92,15 @@ namespace ElleLix.Visualization.GraphicLibrary
             }
         }
 
+        /// <summary>
+        /// Gives each animation its translated texts from the translation item.
+        /// </summary>
+        internal void SetLocalizedText(aaLocalizedElementLocale localizedLocale)
+        {
+            foreach (aaAnimation animation in m_animations.Values)
+                animation.SetLocalizedText(localizedLocale);
+        }
+
         public void Dispose()
         {
             foreach (aaAnimation animation in m_animations.Values)
@@ -116,6 +125,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.UserInput: return new aaUserInputAnimation(m_owner);
                 case aaAnimationType.ActionScript: return new aaActionScript(m_owner);
                 case aaAnimationType.Events: return new aaEventAnimation(m_owner);
+                case aaAnimationType.DataBinding: return new aaDataBindingAnimation(m_owner);
                 case aaAnimationType.CheckBox: return new aaCheckBoxAnimation(m_owner);
                 case aaAnimationType.EditBox: return new aaEditBoxAnimation(m_owner);
                 case aaAnimationType.Calendar: return new aaCalendarAnimation(m_owner);

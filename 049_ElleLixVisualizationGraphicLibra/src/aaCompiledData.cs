@@ -1,13 +1,20 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
     using System.Collections;
+    using System.Collections.Generic;
 
     /// <summary>
     /// Collects the error texts of a compile. With no error list the errors go to the compiled
-    /// objects themselves.
+    /// objects themselves. The errors of a part that does not name itself (a client control) get a
+    /// prefix naming it, or, when each element's errors are shown on their own, are taken per
+    /// element into the individual infos.
     /// </summary>
     public class aaCompiledData
     {
+        private string m_prefix;
+        private int m_prefixStart;
+        private int m_retrievedCount;
+
         public aaCompiledData(bool collectErrors)
         {
             if (collectErrors)
@@ -15,5 +22,48 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         public ArrayList Errors { get; set; }
+
+        /// <summary>
+        /// True when the errors of each element are shown on their own, labelled by the element.
+        /// </summary>
+        public bool ShowIndividualCompiledInfo { get; set; }
+
+        /// <summary>
+        /// The errors taken per element, each labelled with the element, the animation and the
+        /// script.
+        /// </summary>
+        public List<string> IndividualInfos { get; } = new List<string>();
+
+        /// <summary>
+        /// The errors added from now on get the prefix; null ends the prefix.
+        /// </summary>
+        public void SetPrefix(string prefix)
+        {
+            if (m_prefix != null && Errors != null)
+            {
+                for (int i = m_prefixStart; i < Errors.Count; i++)
+                    Errors[i] = m_prefix + Errors[i];
+            }
+            m_prefix = prefix;
+            m_prefixStart = Errors != null ? Errors.Count : 0;
+        }
+
+        /// <summary>
+        /// Takes the errors added since the last call as the element's own, when each element's
+        /// errors are shown on their own.
+        /// </summary>
+        public void RetriveIndividualInfos(aaGraphicElement element, string hierarchicalName, aaAnimationType animationType,
+                                           aaScriptType scriptType, string scriptName, bool isScript, bool isWarning)
+        {
+            if (Errors == null)
+                return;
+            if (ShowIndividualCompiledInfo)
+            {
+                string label = "[" + hierarchicalName + ", " + animationType + (string.IsNullOrEmpty(scriptName) ? string.Empty : ", " + scriptName) + "] ";
+                for (int i = m_retrievedCount; i < Errors.Count; i++)
+                    IndividualInfos.Add(label + Errors[i]);
+            }
+            m_retrievedCount = Errors.Count;
+        }
     }
 }

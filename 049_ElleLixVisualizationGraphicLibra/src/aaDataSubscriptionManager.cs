@@ -2,12 +2,15 @@ namespace ElleLix.Visualization.GraphicLibrary
 {
     using System;
     using System.Collections.Generic;
+    using ElleLix.Visualization.GraphicLibraryInternal;
+    using ElleLix.Visualization.GraphicLibraryPublic;
 
     /// <summary>
     /// Keeps the subscriptions of the expressions of a running graphic. Each distinct reference
     /// gets one data source ID. A value written for an ID is kept and handed to every registered
     /// (shown) expression that reads it; when that changes the expression's value, its owner
-    /// evaluates and applies the new state.
+    /// evaluates and applies the new state. Elements whose hosted control's properties are read as
+    /// data register as property sources and look for changed values on each scan.
     /// </summary>
     public class aaDataSubscriptionManager
     {
@@ -22,6 +25,34 @@ namespace ElleLix.Visualization.GraphicLibrary
         private readonly Dictionary<int, aaData> m_values = new Dictionary<int, aaData>();
         private readonly List<Subscription> m_subscriptions = new List<Subscription>();
         private List<int> m_checkpointIDs;
+        private readonly List<IaaRuntimePropertyProvider> m_propertySources = new List<IaaRuntimePropertyProvider>();
+
+        /// <summary>
+        /// The data provider of the running program, handed in by the program that runs the
+        /// graphics; client controls reach it as IDataProviderService.
+        /// </summary>
+        public IDataProviderService m_dataProviderManager;
+
+        public void RegisterPropertySource(IaaRuntimePropertyProvider propertySource)
+        {
+            if (propertySource != null && !m_propertySources.Contains(propertySource))
+                m_propertySources.Add(propertySource);
+        }
+
+        public void UnregisterPropertySource(IaaRuntimePropertyProvider propertySource)
+        {
+            m_propertySources.Remove(propertySource);
+        }
+
+        /// <summary>
+        /// Has each registered property source look for changed property values (and report
+        /// them); run on each scan of the running graphic.
+        /// </summary>
+        public void CheckPropertySources()
+        {
+            foreach (IaaRuntimePropertyProvider propertySource in m_propertySources.ToArray())
+                propertySource.CheckForPropertyChanges();
+        }
 
         public void SubscribeExpression(aaExpression expression, aaGraphicElement owningElement,
                                         IExpressionDataChange dataChange, ISubscriberClient client, string owningObject)

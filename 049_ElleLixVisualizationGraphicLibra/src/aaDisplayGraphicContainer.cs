@@ -42,15 +42,23 @@ namespace ElleLix.Visualization.GraphicLibrary
         public bool DisablePopupInteraction { get; set; }
 
         /// <summary>
-        /// Starts repainting the graphic every scan period; a partly set up container (a popup's)
-        /// is repainted by the window it is shown in.
+        /// Starts repainting the graphic every scan period, after the property sources looked for
+        /// changed values; a partly set up container (a popup's) is repainted by the window it is
+        /// shown in.
         /// </summary>
         public void InitializeRuntimeRefreshTimer()
         {
             if (m_initializationMode != aaInitializationMode.Full || m_refreshTimer != null)
                 return;
             m_refreshTimer = new Timer { Interval = Math.Max(1, ScanPeriod) };
-            m_refreshTimer.Tick += (sender, e) => { if (Host != null) Host.Invalidate(); };
+            m_refreshTimer.Tick += (sender, e) =>
+            {
+                aaDataSubscriptionManager subscriptionManager = RuntimeSubscriptionManager;
+                if (subscriptionManager != null)
+                    subscriptionManager.CheckPropertySources();
+                if (Host != null)
+                    Host.Invalidate();
+            };
             m_refreshTimer.Start();
         }
 

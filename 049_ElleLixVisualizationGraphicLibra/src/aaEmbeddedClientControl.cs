@@ -398,7 +398,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
                         this.NotifyDimensionChangeToOwningContainer();
 
-                        UpdateProperties();
+                        ClearPropertyDescriptorsCache();
                         base.Invalidate();
                     }
                     catch (Exception ex)
@@ -1749,7 +1749,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             {
                 return LoadSimplePropertyData(propData, typeItem);
             }
-            else if (typeItem.GetConstructor(Type.EmptyTypes) == null && typeItem.BaseType != typeof(System.ValueType))
+            else if (typeItem.GetConstructor(System.Type.EmptyTypes) == null && typeItem.BaseType != typeof(System.ValueType))
             {
                 // Objects are created with Activator.CreateInstance, so a type needs a public
                 // parameterless constructor unless it is a value type.
@@ -2242,6 +2242,14 @@ namespace ElleLix.Visualization.GraphicLibrary
                     this.RecalculateBounds(false, false);
                 }
             }
+        }
+
+        /// <summary>
+        /// The control docked itself: the element takes the control's dock style.
+        /// </summary>
+        private void m_control_DockChanged(object sender, EventArgs e)
+        {
+            this.Dock = this.m_control.Dock;
         }
 
         protected void UpdateAnchoring()
@@ -2750,7 +2758,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 if (m_container.DesignMode == aaDesignMode.DesignTime && null != this.RootContainer && null != m_animations)
                     this.RootContainer.OnGraphicElementAnimationStateChanged(this, m_animations.State);
 
-                this.UpdateProperties();
+                this.ClearPropertyDescriptorsCache();
             }
         }
 
@@ -2780,7 +2788,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 if (m_container.DesignMode == aaDesignMode.DesignTime && null != this.RootContainer && null != m_animations)
                     this.RootContainer.OnGraphicElementAnimationStateChanged(this, m_animations.State);
 
-                this.UpdateProperties();
+                this.ClearPropertyDescriptorsCache();
                 this.OnPropsChanged();
             }
         }
@@ -2811,7 +2819,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     }
                     m_autoSizeMode = value;
                 }
-                this.UpdateProperties();
+                this.ClearPropertyDescriptorsCache();
                 this.OnPropsChanged();
             }
         }
@@ -2876,7 +2884,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 if (m_container.DesignMode == aaDesignMode.DesignTime && null != this.RootContainer && null != m_animations)
                     this.RootContainer.OnGraphicElementAnimationStateChanged(this, m_animations.State);
 
-                this.UpdateProperties();
+                this.ClearPropertyDescriptorsCache();
             }
         }
 
@@ -3705,12 +3713,10 @@ namespace ElleLix.Visualization.GraphicLibrary
                         this.m_supressAnchorDistanceUpdate = false;
                     }
 
-                    // Bounds and brushes are rebuilt only when the base rectangle actually moved
-                    // or resized.
+                    // Bounds are rebuilt only when the base rectangle actually moved or resized.
                     if ((Rectangle)oldsize != (Rectangle)this.m_baseRect)
                     {
                         this.RecalculateBounds(false, true);
-                        this.ResetBrushes();
                     }
                     this.m_layoutRelatedSizeChange = false;
                 }

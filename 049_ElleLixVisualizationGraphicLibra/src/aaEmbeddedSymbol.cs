@@ -14,7 +14,8 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// node with the symbol's Width and Height, holding one node per element, named after the
     /// element type (Rectangle, TextBox, Text, Group) with Name, X, Y, Width and Height
     /// attributes (relative to the symbol's corner), a group holding its elements, and an
-    /// element's animations in an Animations node, each named after its animation type.
+    /// element's animations in an Animations node, each named after its animation type. A hosted
+    /// client control is an EmbeddedClientControl node in the form the element saves itself in.
     /// </summary>
     public class aaEmbeddedSymbol : aaGraphicContainer
     {
@@ -62,6 +63,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// The reference of the graphic the symbol shows.
         /// </summary>
         public string SymbolReference { get; set; } = string.Empty;
+
+        public override string VisualElementReference
+        {
+            get { return SymbolReference; }
+        }
 
         /// <summary>
         /// The ID of the graphic in the configuration; 0 while it is known by reference only.
@@ -123,11 +129,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             XmlElement root = doc.DocumentElement;
             m_baseRect = new aaRectangleStruct(m_baseRect.X, m_baseRect.Y, ReadFloat(root, "Width"), ReadFloat(root, "Height"));
             m_boundingRect = m_baseRect;
-            LoadElements(this, root, m_baseRect.X, m_baseRect.Y);
+            LoadElements(this, root, m_baseRect.X, m_baseRect.Y, host);
             EmbeddedSymbolLoadState = Count > 0 ? aaEmbeddedSymbolLoadState.SymbolLoaded : aaEmbeddedSymbolLoadState.SymbolLoadedEmpty;
         }
 
-        private static void LoadElements(aaGraphicContainer container, XmlNode node, float originX, float originY)
+        private static void LoadElements(aaGraphicContainer container, XmlNode node, float originX, float originY, IGraphicContainerHost host)
         {
             foreach (XmlNode child in node.ChildNodes)
             {
@@ -145,6 +151,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     case "TextBox": element = new aaTextBox(x, y, width, height); break;
                     case "Text": element = new aaText(x, y, width, height); break;
                     case "Group": element = new aaGroup(); break;
+                    case "EmbeddedClientControl": element = new aaEmbeddedClientControl(host); break;
                     default:
                         ElleLix.Diagnostics.Logger.LogWarning("Element type '" + elementNode.Name + "' is not known; it is left out of the symbol.");
                         continue;
@@ -155,7 +162,14 @@ namespace ElleLix.Visualization.GraphicLibrary
                 {
                     element.m_baseRect = new aaRectangleStruct(x, y, width, height);
                     element.m_boundingRect = element.m_baseRect;
-                    LoadElements((aaGroup)element, elementNode, originX, originY);
+                    LoadElements((aaGroup)element, elementNode, originX, originY, host);
+                }
+                aaEmbeddedClientControl clientControl = element as aaEmbeddedClientControl;
+                if (clientControl != null)
+                {
+                    clientControl.Load(elementNode, CurrentGraphicVersion);
+                    aaRectangleStruct bounds = clientControl.Bounds;
+                    clientControl.SetBounds(new aaRectangleStruct(originX + bounds.X, originY + bounds.Y, bounds.Width, bounds.Height), System.Windows.Forms.BoundsSpecified.Location);
                 }
                 XmlNode animations = elementNode.SelectSingleNode(XmlAnimations);
                 if (animations != null)

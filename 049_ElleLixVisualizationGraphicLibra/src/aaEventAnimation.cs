@@ -31,5 +31,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             get { return m_eventInfo; }
         }
+
+        /// <summary>
+        /// Lets go of the control whose events the scripts ran on, before the element's control is
+        /// created again. The scripts themselves stay configured; this library attaches no
+        /// handlers to the control, so none are left to remove.
+        /// </summary>
+        public void DisposeControlEvents()
+        {
+        }
     }
 }

@@ -27,6 +27,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal aaDataType m_expectedDataType = aaDataType.Unknown;
         internal bool m_expressionValueChanged;
 
+        /// <summary>
+        /// The place of the expression among those a well-known client control hands out; its
+        /// references note it, so a substitution can be handed back to the right expression. -1
+        /// for any other expression.
+        /// </summary>
+        internal int ReferenceRetrievingOrder { get; set; } = -1;
+
         public aaExpression()
         {
         }
@@ -456,7 +463,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (m_compiled == null)
                 return;
             foreach (string reference in m_compiled.References)
+            {
                 referenceList.Add(reference, owningElement, requiredType);
+                if (ReferenceRetrievingOrder >= 0)
+                    referenceList.AddWKCIndex(reference, owningElement, ReferenceRetrievingOrder);
+            }
         }
 
         #endregion

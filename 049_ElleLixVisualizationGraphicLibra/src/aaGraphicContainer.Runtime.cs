@@ -74,7 +74,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             RectangleF old = m_baseRect;
             float scaleX = old.Width != 0 ? width / old.Width : 1;
             float scaleY = old.Height != 0 ? height / old.Height : 1;
-            foreach (aaGraphicElement element in m_elements)
+            foreach (aaGraphicElement element in m_graphicElementList)
             {
                 RectangleF r = element.m_baseRect;
                 element.SetDimension_Internal(x + (r.X - old.X) * scaleX, y + (r.Y - old.Y) * scaleY, r.Width * scaleX, r.Height * scaleY);
@@ -92,7 +92,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             UpdateLoginCredentials(userID, userName, scanPeriod);
             if (initializeElements)
             {
-                foreach (aaGraphicElement element in m_elements)
+                foreach (aaGraphicElement element in m_graphicElementList)
                 {
                     aaGraphicContainer container = element as aaGraphicContainer;
                     if (container != null)
@@ -118,13 +118,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Starts the animations of all elements (those in inner containers too) with the
-        /// subscription manager.
+        /// Starts all elements (those in inner containers too) with the subscription manager.
         /// </summary>
-        public void Startup(aaDataSubscriptionManager subscriptionManager, aaGraphicContainer parentContainer, aaGraphicContainer owningContainer)
+        public new void Startup(aaDataSubscriptionManager subscriptionManager, aaGraphicContainer parentContainer, aaGraphicContainer owningContainer)
         {
-            ForEachAnimation(this, (container, element, animation) => animation.Startup(subscriptionManager,
-                container == this ? parentContainer : container, container == this ? owningContainer : container, element, OwningObjectTagname));
+            ForEachElement(this, (container, element) => element.Startup(subscriptionManager,
+                container == this ? parentContainer : container, container == this ? owningContainer : container));
             m_containerState = aaContainerState.Starting;
         }
 
@@ -136,9 +135,9 @@ namespace ElleLix.Visualization.GraphicLibrary
             m_containerState = aaContainerState.Ready;
         }
 
-        public void Shutdown(aaDataSubscriptionManager subscriptionManager)
+        public new void Shutdown(aaDataSubscriptionManager subscriptionManager)
         {
-            ForEachAnimation(this, (container, element, animation) => animation.Shutdown(subscriptionManager, element));
+            ForEachElement(this, (container, element) => element.Shutdown(subscriptionManager));
         }
 
         /// <summary>
@@ -156,32 +155,31 @@ namespace ElleLix.Visualization.GraphicLibrary
         public void ContainerOnShow(bool runScripts)
         {
             aaDataSubscriptionManager subscriptionManager = RuntimeSubscriptionManager;
-            ForEachAnimation(this, (container, element, animation) => animation.OnShow(subscriptionManager));
+            ForEachElement(this, (container, element) => element.OnShow(subscriptionManager, runScripts));
         }
 
         public void ContainerOnHide(bool runScripts)
         {
             aaDataSubscriptionManager subscriptionManager = RuntimeSubscriptionManager;
-            ForEachAnimation(this, (container, element, animation) => animation.OnHide(subscriptionManager));
+            ForEachElement(this, (container, element) => element.OnHide(subscriptionManager, runScripts));
         }
 
         /// <summary>
-        /// Runs the action on each animation of each element, with the container the element is
-        /// in, going into inner containers.
+        /// Runs the action on each element, with the container the element is in, going into
+        /// inner containers.
         /// </summary>
-        private static void ForEachAnimation(aaGraphicContainer container, Action<aaGraphicContainer, aaGraphicElement, aaAnimation> action)
+        private static void ForEachElement(aaGraphicContainer container, Action<aaGraphicContainer, aaGraphicElement> action)
         {
-            foreach (aaGraphicElement element in container.m_elements)
+            foreach (aaGraphicElement element in container.m_graphicElementList)
             {
-                foreach (aaAnimation animation in element.Animations.Values)
-                    action(container, element, animation);
+                action(container, element);
                 aaGraphicContainer inner = element as aaGraphicContainer;
                 if (inner != null)
-                    ForEachAnimation(inner, action);
+                    ForEachElement(inner, action);
             }
         }
 
-        private aaDataSubscriptionManager RuntimeSubscriptionManager
+        internal aaDataSubscriptionManager RuntimeSubscriptionManager
         {
             get
             {

@@ -3,7 +3,9 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Windows.Forms;
     using ElleLix.Visualization.GraphicLibrary.SymbolWizard;
+    using ElleLix.Visualization.GraphicLibraryPublic;
 
     /// <summary>
     /// An element that holds other elements. A container at the top of the tree stands for a whole
@@ -29,9 +31,10 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal aaDataSubscriptionManager m_subscriptionManager;
         internal IGraphicContainerHost m_graphicContainerHost;
 
-        private readonly List<aaGraphicElement> m_elements = new List<aaGraphicElement>();
+        internal readonly List<aaGraphicElement> m_graphicElementList = new List<aaGraphicElement>();
         private readonly Dictionary<string, string> m_overriddenWizardProperties = new Dictionary<string, string>();
         private uint m_lastElementID;
+        private int m_layoutSuspendCount;
         private aaWizardManager m_wizardManager;
 
         public event aaGraphicElementAnimationStateChangedEventHandler GraphicElementAnimationStateChanged;
@@ -41,6 +44,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// value, so the editor can record the change for undo.
         /// </summary>
         public event Action<object, aaPropertyName, object, object> GraphicElementPropertyValueChanged;
+
+        /// <summary>
+        /// Raised when a property of an element's hosted control changed in the editor, with the
+        /// property's name, the new and the old value.
+        /// </summary>
+        public event Action<object, aaPropertyName, string, object, object> GraphicElementNamedPropertyValueChanged;
 
         /// <summary>
         /// Raised when a user input animation hands its input to the hosting program.
@@ -54,19 +63,19 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public int Count
         {
-            get { return m_elements.Count; }
+            get { return m_graphicElementList.Count; }
         }
 
         public aaGraphicElement this[int index]
         {
-            get { return m_elements[index]; }
+            get { return m_graphicElementList[index]; }
         }
 
         public void Add(aaGraphicElement element)
         {
             if (element.m_container != null)
                 element.m_container.Remove(element);
-            m_elements.Add(element);
+            m_graphicElementList.Add(element);
             element.m_container = this;
             aaGraphicContainer root = RootContainer;
             if (element.ElementID == 0)
@@ -78,7 +87,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public void Remove(aaGraphicElement element)
         {
-            if (m_elements.Remove(element))
+            if (m_graphicElementList.Remove(element))
             {
                 element.m_container = null;
                 IsModified = true;
@@ -94,8 +103,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             bool wasModified = IsModified;
             Add(element);
-            m_elements.Remove(element);
-            m_elements.Insert(Math.Max(0, Math.Min(index, m_elements.Count)), element);
+            m_graphicElementList.Remove(element);
+            m_graphicElementList.Insert(Math.Max(0, Math.Min(index, m_graphicElementList.Count)), element);
             aaConnectionPoint cp = element as aaConnectionPoint;
             if (cp != null && cp.OwnerElement != null)
             {
@@ -122,12 +131,12 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public int IndexOf(aaGraphicElement element)
         {
-            return m_elements.IndexOf(element);
+            return m_graphicElementList.IndexOf(element);
         }
 
         public IEnumerator<aaGraphicElement> GetEnumerator()
         {
-            return m_elements.GetEnumerator();
+            return m_graphicElementList.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -263,7 +272,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 found = null;
                 if (scope == null)
                     return null;
-                foreach (aaGraphicElement element in scope.m_elements)
+                foreach (aaGraphicElement element in scope.m_graphicElementList)
                 {
                     if (string.Equals(element.Name, part, StringComparison.OrdinalIgnoreCase))
                     {
@@ -282,6 +291,201 @@ namespace ElleLix.Visualization.GraphicLibrary
             return found;
         }
 
+        #region Layout
+
+        /// <summary>
+        /// The area the container lays its docked and anchored elements out in.
+        /// </summary>
+        public aaRectangleStruct DisplayRectangle
+        {
+            get { return m_baseRect; }
+        }
+
+        /// <summary>
+        /// Holds layout back until the matching ResumeLayout.
+        /// </summary>
+        public void SuspendLayout()
+        {
+            m_layoutSuspendCount++;
+        }
+
+        /// <summary>
+        /// Ends a SuspendLayout; the last one lays the elements out when performLayout is set.
+        /// </summary>
+        public void ResumeLayout(bool performLayout)
+        {
+            if (m_layoutSuspendCount > 0)
+                m_layoutSuspendCount--;
+            if (m_layoutSuspendCount == 0 && performLayout)
+                PerformLayout();
+        }
+
+        /// <summary>
+        /// Docks the elements that take part in layout, in their order, each to the part of the
+        /// display rectangle the ones before left free; an undocked anchored element keeps its
+        /// distances to the edges it is anchored to (both edges of a side stretch it).
+        /// </summary>
+        public void PerformLayout()
+        {
+            aaRectangleStruct display = DisplayRectangle;
+            aaRectangleStruct free = display;
+            foreach (aaGraphicElement element in m_graphicElementList.ToArray())
+            {
+                IArrangedElement arranged = element as IArrangedElement;
+                if (arranged == null || !arranged.ParticipatesInLayout)
+                    continue;
+                aaRectangleStruct bounds = arranged.Bounds;
+                switch (element.Dock)
+                {
+                    case DockStyle.Top:
+                        bounds = new aaRectangleStruct(free.X, free.Y, free.Width, bounds.Height);
+                        free.Y += bounds.Height;
+                        free.Height -= bounds.Height;
+                        break;
+                    case DockStyle.Bottom:
+                        bounds = new aaRectangleStruct(free.X, free.Bottom - bounds.Height, free.Width, bounds.Height);
+                        free.Height -= bounds.Height;
+                        break;
+                    case DockStyle.Left:
+                        bounds = new aaRectangleStruct(free.X, free.Y, bounds.Width, free.Height);
+                        free.X += bounds.Width;
+                        free.Width -= bounds.Width;
+                        break;
+                    case DockStyle.Right:
+                        bounds = new aaRectangleStruct(free.Right - bounds.Width, free.Y, bounds.Width, free.Height);
+                        free.Width -= bounds.Width;
+                        break;
+                    case DockStyle.Fill:
+                        bounds = free;
+                        break;
+                    default:
+                        bounds = AnchoredBounds(bounds, element.Anchor, arranged.AnchoredPixelsDistances, display);
+                        break;
+                }
+                arranged.SetBounds(bounds, BoundsSpecified.All);
+            }
+        }
+
+        private static aaRectangleStruct AnchoredBounds(aaRectangleStruct bounds, AnchorStyles anchor, float[] distances, aaRectangleStruct display)
+        {
+            float top = distances[0], bottom = distances[1], right = distances[2], left = distances[3];
+            if ((anchor & AnchorStyles.Left) != 0 && (anchor & AnchorStyles.Right) != 0)
+            {
+                bounds.X = display.X + left;
+                bounds.Width = display.Right - right - bounds.X;
+            }
+            else if ((anchor & AnchorStyles.Right) != 0)
+                bounds.X = display.Right - right - bounds.Width;
+            else if ((anchor & AnchorStyles.Left) != 0)
+                bounds.X = display.X + left;
+            if ((anchor & AnchorStyles.Top) != 0 && (anchor & AnchorStyles.Bottom) != 0)
+            {
+                bounds.Y = display.Y + top;
+                bounds.Height = display.Bottom - bottom - bounds.Y;
+            }
+            else if ((anchor & AnchorStyles.Bottom) != 0)
+                bounds.Y = display.Bottom - bottom - bounds.Height;
+            else if ((anchor & AnchorStyles.Top) != 0)
+                bounds.Y = display.Y + top;
+            return bounds;
+        }
+
+        /// <summary>
+        /// An element of the container changed its place or size: a group takes the bounds of
+        /// its elements, and the container is painted again.
+        /// </summary>
+        public void OnChildElementDimensionChanged()
+        {
+            if (this is aaGroup && m_graphicElementList.Count > 0)
+            {
+                aaRectangleStruct bounds = m_graphicElementList[0].m_baseRect;
+                foreach (aaGraphicElement element in m_graphicElementList)
+                    bounds.Union(element.m_baseRect);
+                m_baseRect = bounds;
+                m_boundingRect = bounds;
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// The element at the given point, the one on top where elements overlap; null on empty
+        /// canvas. Hidden elements are found only with hitHidden.
+        /// </summary>
+        public aaGraphicElement ContainerHitTest(int x, int y, bool hitHidden)
+        {
+            for (int i = m_graphicElementList.Count - 1; i >= 0; i--)
+            {
+                aaGraphicElement element = m_graphicElementList[i];
+                if ((hitHidden || element.Visible) && element.m_boundingRect.Contains(x, y))
+                    return element;
+            }
+            return null;
+        }
+
+        #endregion
+
+        #region Hosted client controls
+
+        /// <summary>
+        /// True for a graphic shown without its client and common controls.
+        /// </summary>
+        public bool SkipLoadingClientCommonControls { get; set; }
+
+        /// <summary>
+        /// The graphic's name as the window that hosts it at runtime knows it.
+        /// </summary>
+        public string WindowHostFullyQualifiedName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The reference ("Type:Name") of the graphic the container shows; empty for a container
+        /// that shows no graphic of the configuration.
+        /// </summary>
+        public virtual string VisualElementReference
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// The name of the symbol instance the container is or lies in; its own name when it lies
+        /// in none.
+        /// </summary>
+        public string SymbolInstanceName
+        {
+            get
+            {
+                aaGraphicContainer symbol = this is aaEmbeddedSymbol ? this : ParentSymbolContainer;
+                return symbol != null ? symbol.Name : Name;
+            }
+        }
+
+        /// <summary>
+        /// How deep the container lies in its graphic (0 for the graphic itself).
+        /// </summary>
+        public int HierarchicalLevel
+        {
+            get
+            {
+                int level = 0;
+                for (aaGraphicContainer c = m_container; c != null; c = c.m_container)
+                    level++;
+                return level;
+            }
+        }
+
+        /// <summary>
+        /// A well-known client control is about to change one of its settings in the editor: the
+        /// change becomes an undo step, unless it is the control undoing or redoing one.
+        /// </summary>
+        internal void OnWKCCPropertyChanging(aaGraphicElement element, object property, object value, string description,
+                                             IUndoRedo undoRedoCallback, bool processingUndo)
+        {
+            if (!processingUndo)
+                UndoManager.Add(new aaWKCCPropertyUndoUnit((aaEmbeddedClientControl)element, property, value, description, undoRedoCallback));
+            IsModified = true;
+        }
+
+        #endregion
+
         internal void OnExecuteUserInputLink(aaUserInputLink userInputLink)
         {
             Action<aaUserInputLink> handler = ExecuteUserInputLink;
@@ -297,6 +501,14 @@ namespace ElleLix.Visualization.GraphicLibrary
                 handler(element, property, newValue, oldValue);
         }
 
+        internal void OnGraphicElementPropertyValueChanged(object element, aaPropertyName property, string propertyName, object newValue, object oldValue)
+        {
+            IsModified = true;
+            Action<object, aaPropertyName, string, object, object> handler = GraphicElementNamedPropertyValueChanged;
+            if (handler != null)
+                handler(element, property, propertyName, newValue, oldValue);
+        }
+
         public void OnGraphicElementAnimationStateChanged(aaGraphicElement element, aaAnimationsState newState)
         {
             aaGraphicElementAnimationStateChangedEventHandler handler = GraphicElementAnimationStateChanged;
@@ -306,9 +518,9 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public override void Dispose()
         {
-            foreach (aaGraphicElement element in m_elements.ToArray())
+            foreach (aaGraphicElement element in m_graphicElementList.ToArray())
                 element.Dispose();
-            m_elements.Clear();
+            m_graphicElementList.Clear();
             base.Dispose();
         }
     }

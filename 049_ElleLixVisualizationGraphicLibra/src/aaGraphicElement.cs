@@ -2,7 +2,9 @@ namespace ElleLix.Visualization.GraphicLibrary
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Windows.Forms;
+    using ElleLix.Visualization.GraphicLibraryInternal;
     using ElleLix.Visualization.GraphicLibraryPublic;
 
     /// <summary>
@@ -29,8 +31,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal string m_writePendingValue;
         internal bool m_useParentText;
         internal string m_tooltipText = string.Empty;
+        protected internal string m_name = string.Empty;
+        protected internal uint m_elementId;
+        protected internal DockStyle m_dock = DockStyle.None;
+        protected internal AnchorStyles m_anchor = AnchorStyles.None;
 
-        private string m_name = string.Empty;
         private bool m_enabled = true;
         private bool m_visible = true;
         private bool m_animationsEnabled = true;
@@ -56,7 +61,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The number of the element within its graphic.
         /// </summary>
-        public uint ElementID { get; set; }
+        public uint ElementID
+        {
+            get { return m_elementId; }
+            set { m_elementId = value; }
+        }
 
         /// <summary>
         /// The language the element shows its texts in.
@@ -178,6 +187,26 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             get { return m_boundingRect.Size; }
             set { m_boundingRect.Size = value; MarkModified(); }
+        }
+
+        /// <summary>
+        /// Which edges of its container the element is docked to; its container lays it out
+        /// when it takes part in layout.
+        /// </summary>
+        public virtual DockStyle Dock
+        {
+            get { return m_dock; }
+            set { m_dock = value; }
+        }
+
+        /// <summary>
+        /// Which edges of its container the element keeps its distance to when the container is
+        /// laid out.
+        /// </summary>
+        public virtual AnchorStyles Anchor
+        {
+            get { return m_anchor; }
+            set { m_anchor = value; }
         }
 
         #endregion
@@ -320,6 +349,151 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (timeStamp != DateTime.MinValue)
                 value.TimeStamp = timeStamp;
             return manager.WriteData(dataSourceID, value, quality);
+        }
+
+        /// <summary>
+        /// Starts the element's animations with the subscription manager of the running graphic.
+        /// </summary>
+        internal virtual void Startup(aaDataSubscriptionManager p_aaSubscriptionManager, aaGraphicContainer l_aaParentContainer, aaGraphicContainer l_aaOwningContainer)
+        {
+            aaGraphicContainer root = RootContainer;
+            string owningObject = root != null ? root.OwningObjectTagname : string.Empty;
+            foreach (aaAnimation animation in Animations.Values)
+                animation.Startup(p_aaSubscriptionManager, l_aaParentContainer, l_aaOwningContainer, this, owningObject);
+        }
+
+        internal virtual void Shutdown(aaDataSubscriptionManager p_aaSubscriptionManager)
+        {
+            foreach (aaAnimation animation in Animations.Values)
+                animation.Shutdown(p_aaSubscriptionManager, this);
+        }
+
+        /// <summary>
+        /// The graphic is shown: the element's animations register for data. The scripts to run
+        /// on show belong to the container; runOnShowScript tells whether they run.
+        /// </summary>
+        internal virtual void OnShow(aaDataSubscriptionManager p_aaSubscriptionManager, bool runOnShowScript)
+        {
+            foreach (aaAnimation animation in Animations.Values)
+                animation.OnShow(p_aaSubscriptionManager);
+        }
+
+        internal virtual void OnHide(aaDataSubscriptionManager p_aaSubscriptionManager, bool runOnHideScript)
+        {
+            foreach (aaAnimation animation in Animations.Values)
+                animation.OnHide(p_aaSubscriptionManager);
+        }
+
+        /// <summary>
+        /// Compiles the element's animations; their errors go to the compiled data.
+        /// </summary>
+        public virtual void Compile(aaExpressionClientScriptCompiler compiler, aaCompiledData compiledData)
+        {
+            foreach (aaAnimation animation in Animations.Values)
+                animation.Compile(compiler, this, false, compiledData);
+        }
+
+        /// <summary>
+        /// Raises the error state and passes on the quality of the expressions of the element's
+        /// animations; true when one of them is in error or its data is not good.
+        /// </summary>
+        internal virtual bool GetStatusSimple(ref aaErrorState p_aaErrorState, ref aaQuality p_quality)
+        {
+            bool hasStatus = false;
+            foreach (aaAnimation animation in Animations.Values)
+            {
+                foreach (aaExpression expression in animation.Expressions)
+                {
+                    if (expression != null && expression.GetStatusSimple(ref p_aaErrorState, ref p_quality))
+                        hasStatus = true;
+                }
+            }
+            return hasStatus;
+        }
+
+        #endregion
+
+        #region Graphics the element refers to
+
+        /// <summary>
+        /// True for an element that takes over the changes of the graphic it refers to (an
+        /// embedded symbol or client control).
+        /// </summary>
+        public virtual bool SupportChangePropagation
+        {
+            get { return false; }
+        }
+
+        internal virtual bool IsGraphicReferenced(string absoluteGraphicReference)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Adds the graphics the element refers to, by reference, to the list.
+        /// </summary>
+        internal virtual void GetAllEmbeddedGraphicReferences(Dictionary<string, IaaVisualElementReference> embeddedGraphicList, IaaGalaxyGraphics galaxyGraphics)
+        {
+        }
+
+        internal virtual void GetAllEmbeddedGraphicAbsoluteReferences(Dictionary<string, IaaVisualElementReference> embeddedGraphicList, IaaGalaxyGraphics galaxyGraphics)
+        {
+        }
+
+        /// <summary>
+        /// True when a graphic the element refers to changed and the element must load it again.
+        /// </summary>
+        public virtual bool HasPendingGraphics()
+        {
+            return false;
+        }
+
+        public virtual void ReloadPendingGraphics()
+        {
+        }
+
+        /// <summary>
+        /// Notes which of the changed graphics the element refers to; true when it refers to one.
+        /// </summary>
+        public virtual bool MarkAsPendingOnGraphicMasterChanged(aaGraphicChangeItem[] changedMasterGraphics)
+        {
+            return false;
+        }
+
+        public virtual bool RenameEmbeddedGraphicReference(string oldAbsoluteGraphicReference, string newAbsoluteGraphicReferenceWithoutTypePrefix)
+        {
+            return false;
+        }
+
+        #endregion
+
+        #region Persistence and localization
+
+        /// <summary>
+        /// Writes the element's ID, which LoadElementId reads back.
+        /// </summary>
+        public virtual void SaveElementID(BinaryWriter w)
+        {
+            w.Write(m_elementId);
+        }
+
+        protected void LoadElementId(BinaryReader r, uint graphicVersion)
+        {
+            m_elementId = r.ReadUInt32();
+        }
+
+        /// <summary>
+        /// Puts the translatable texts of the element's animations into the translation item.
+        /// </summary>
+        internal virtual void GetLocalizedContent(aaLocalizedElementLocale translationItem)
+        {
+            foreach (aaAnimation animation in Animations.Values)
+                animation.GetLocalizedText(translationItem);
+        }
+
+        internal virtual void SetLocalizedContent(aaLocalizedElementLocale translationItem)
+        {
+            m_animations.SetLocalizedText(translationItem);
         }
 
         #endregion

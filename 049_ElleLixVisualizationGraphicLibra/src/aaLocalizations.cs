@@ -15,6 +15,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return m_values.Values; }
         }
 
+        public Dictionary<TKey, object>.KeyCollection Keys
+        {
+            get { return m_values.Keys; }
+        }
+
         public bool Contains(TKey key)
         {
             return m_values.ContainsKey(key);

@@ -43,6 +43,17 @@ namespace ElleLix.Visualization.GraphicLibrary
             m_items.Remove(type);
         }
 
+        /// <summary>
+        /// Removes the texts of a part, disposing them when asked.
+        /// </summary>
+        public void Remove(aaLocalizedElementTypes type, bool dispose)
+        {
+            object item;
+            if (dispose && m_items.TryGetValue(type, out item) && item is System.IDisposable)
+                ((System.IDisposable)item).Dispose();
+            Remove(type);
+        }
+
         private static object Create(aaLocalizedElementTypes type)
         {
             switch (type)
@@ -51,6 +62,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaLocalizedElementTypes.ValueDisplayAnimation: return new aaValueDisplayAnimationLocalizations();
                 case aaLocalizedElementTypes.UserInputAnimation: return new aaUserInputAnimationLocalizations();
                 case aaLocalizedElementTypes.PushButtonAnimation: return new aaPushButtonAnimationLocalizations();
+                case aaLocalizedElementTypes.WellKnownClientControl: return new aaWellKnownClientControlLocalizations();
                 default: return null;
             }
         }

@@ -28,6 +28,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         Layout,
         MaxLength,
         Multiline,
-        ReadOnly
+        ReadOnly,
+        ClientControl,
+        Dock,
+        Anchor,
+        AutoSize,
+        AutoSizeMode
     }
 }

@@ -285,6 +285,29 @@ namespace ElleLix.Visualization.GraphicLibrary
             return false;
         }
 
+        /// <summary>
+        /// Notes on a listed reference that the given element's well-known client control holds
+        /// it in the expression at the given place.
+        /// </summary>
+        internal void AddWKCIndex(string ReferenceName, aaGraphicElement element, int index)
+        {
+            String key = ReferenceName.ToUpper();
+            if (m_ReferenceList == null || !m_ReferenceList.Contains(key))
+                return;
+            aaReferenceStruct substituteStruct = (aaReferenceStruct)m_ReferenceList[key];
+            if (substituteStruct.WKCList == null)
+                substituteStruct.WKCList = new System.Collections.Generic.Dictionary<aaGraphicElement, System.Collections.Generic.List<int>>();
+            System.Collections.Generic.List<int> indexes;
+            if (!substituteStruct.WKCList.TryGetValue(element, out indexes))
+            {
+                indexes = new System.Collections.Generic.List<int>();
+                substituteStruct.WKCList.Add(element, indexes);
+            }
+            if (!indexes.Contains(index))
+                indexes.Add(index);
+            m_ReferenceList[key] = substituteStruct;
+        }
+
         internal void Clear()
         {
             m_ReferenceList.Clear();

@@ -13,6 +13,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public bool MultiplePopupsAllowed { get; set; }
 
+        /// <summary>
+        /// Why the graphic is being loaded; a duplicated or pasted graphic looks its embedded
+        /// graphics up again by reference.
+        /// </summary>
+        public aaGraphicLoadMode GraphicLoadMode { get; set; }
+
         public IEnumerable<aaGraphicAttribute> CustomProperties
         {
             get { return GraphicAttributeMgr; }

@@ -26,5 +26,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         public string ContextGObject { get; set; }
 
         public string GraphicType { get; set; }
+
+        /// <summary>
+        /// The reference with "Me" replaced by the object it is seen from.
+        /// </summary>
+        public string AbsoluteVisualElementReference
+        {
+            get { return aaPackageSupport.GetAbsoluteVisualElementReference(VisualElementReference, ContextGObject); }
+        }
     }
 }

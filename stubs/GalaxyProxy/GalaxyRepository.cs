@@ -141,6 +141,14 @@ namespace GalaxyProxy
             return m_objects.Find(o => o.Id == id);
         }
 
+        /// <summary>
+        /// The repository is the configuration object the hosted client controls get.
+        /// </summary>
+        public object GalaxyConfiguration
+        {
+            get { return this; }
+        }
+
         public IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace)
         {
             return m_objects.Find(o => string.Equals(o.TagName, tagName, StringComparison.OrdinalIgnoreCase)

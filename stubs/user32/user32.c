@@ -1,7 +1,7 @@
 /* Stand-in for user32.dll: the window functions 046 and 049 import. Under Mono there is no Win32
  * window manager behind a control's handle, so no window procedure receives a message and no window
  * has a Win32 rectangle: a message to an unknown window is dropped and 0 is returned, as for a message
- * a window does not handle, and the rectangle and point calls fail. A stand-in window of a host program
+ * a window does not handle, the rectangle and point calls fail, and GetWindowLong fails (0, no styles). A stand-in window of a host program
  * (a managed window procedure) can register its handle and class name with StandInRegisterWindow: it is
  * then found by FindWindow, and SendMessage and PostMessage hand it their messages (PostMessage at once). */
 #include <stdint.h>
@@ -105,5 +105,11 @@ int MapWindowPoints(void *hWndFrom, void *hWndTo, int *points, unsigned int coun
 short GetKeyState(int virtualKey)
 {
     (void)virtualKey;
+    return 0;
+}
+
+int GetWindowLong(void *hWnd, int index)
+{
+    (void)hWnd; (void)index;
     return 0;
 }

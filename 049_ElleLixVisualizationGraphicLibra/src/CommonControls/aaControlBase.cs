@@ -1,9 +1,11 @@
 namespace ElleLix.Visualization.GraphicLibrary.CommonControls
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
+    using System.Reflection;
     using System.Windows.Forms;
     using System.Xml;
 
@@ -18,11 +20,37 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         private const string m_xmlAttribute_Bounds = "Bounds";
 
         protected Control m_control;
+        /// <summary>
+        /// The control placed in the graphic: the control itself, as this library wraps none.
+        /// </summary>
+        protected Control m_controlOuter;
         protected bool m_bLoaded;
+        /// <summary>
+        /// True while the element is being loaded; bounds set meanwhile are not pushed to the
+        /// control.
+        /// </summary>
+        protected bool m_bLoading;
         protected aaGraphicElementType m_type = aaGraphicElementType.Unknown;
+        protected ControlState m_stateControl = ControlState.OnLine;
+        protected bool m_autoSize;
+        protected AutoSizeMode m_autoSizeMode = AutoSizeMode.GrowOnly;
+        /// <summary>
+        /// The bounds the element had before layout changed them (docking, anchoring), and the
+        /// bounds it had when it was docked.
+        /// </summary>
+        protected aaRectangleStruct m_originalBaseRect;
+        protected aaRectangleStruct m_preDockingBaseRect;
+        /// <summary>
+        /// While true, a size the control takes on its own becomes the element's size.
+        /// </summary>
+        protected bool m_bSyncToInnerSize = true;
+        protected bool m_supressAnchorDistanceUpdate;
+        protected bool m_bGeneratingSnapShot;
 
         private aaFillStyle m_textColor = new aaFillStyle(aaColor.Black);
         private aaRuntimePropertyManager m_runtimePropertyMgr;
+        private int m_sizeTrackingSuspendCount;
+        private Bitmap m_snapShot;
 
         protected aaControlBase()
         {
@@ -160,7 +188,10 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         protected void SyncSize()
         {
             if (m_control != null)
+            {
                 m_boundingRect.Size = m_control.Size;
+                m_baseRect.Size = m_control.Size;
+            }
         }
 
         /// <summary>
@@ -229,6 +260,11 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             {
                 m_control.Dispose();
                 m_control = null;
+            }
+            if (m_snapShot != null)
+            {
+                m_snapShot.Dispose();
+                m_snapShot = null;
             }
         }
 
@@ -315,10 +351,24 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             SaveControlProperties(w);
         }
 
+        /// <summary>
+        /// Reads what Save wrote, at the version this library writes.
+        /// </summary>
+        public void Load(BinaryReader r)
+        {
+            Load(r, CurrentGraphicVersion);
+        }
+
         internal virtual void Load(BinaryReader r, uint graphicVersion)
+        {
+            LoadControl(r, graphicVersion);
+        }
+
+        protected virtual void LoadControl(BinaryReader r, uint graphicVersion)
         {
             Name = r.ReadString();
             m_boundingRect = new aaRectangleStruct(new RectangleF(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle()));
+            m_baseRect = m_boundingRect;
             m_textColor.Load(r, graphicVersion);
             m_fillStyleData.m_fillStyle.Load(r, graphicVersion);
             m_bLoaded = true;
@@ -343,6 +393,11 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
 
         public virtual void Load(XmlNode node, uint graphicVersion)
         {
+            LoadControl(node, graphicVersion);
+        }
+
+        protected virtual void LoadControl(XmlNode node, uint graphicVersion)
+        {
             XmlNode attr = node.Attributes.GetNamedItem("Name");
             if (attr != null)
                 Name = attr.Value;
@@ -355,6 +410,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(parts[3], System.Globalization.CultureInfo.InvariantCulture)));
+                m_baseRect = m_boundingRect;
                 ApplyBounds();
             }
             m_bLoaded = true;
@@ -384,6 +440,323 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
 
         protected virtual void LoadControlProperties(XmlNode node, uint graphicVersion)
         {
+        }
+
+        #endregion
+
+        #region Hosted control
+
+        protected aaGraphicContainer m_owningContainer
+        {
+            get { return OwningContainer; }
+        }
+
+        /// <summary>
+        /// True when the element belongs to a graphic loaded from a graphic package, whose saved
+        /// settings are kept as they are.
+        /// </summary>
+        protected bool IsLoadedInPackage
+        {
+            get { aaGraphicContainer root = RootContainer; return root != null && root.LoadedFromGraphicPackage; }
+        }
+
+        /// <summary>
+        /// True when the control draws with a transparent background.
+        /// </summary>
+        public virtual bool SupportsTransparencyEx
+        {
+            get { return false; }
+        }
+
+        public virtual object InnerControl
+        {
+            get { return m_control; }
+        }
+
+        public virtual Type InnerControlType
+        {
+            get { return m_control != null ? m_control.GetType() : null; }
+        }
+
+        /// <summary>
+        /// True for an element whose configuration is checked when the graphic is validated.
+        /// </summary>
+        protected virtual bool SupportsValidation
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Creates the control, places it at the element's bounds when p_useBounds is set (its own
+        /// size is taken otherwise), and from then on takes a size the control gives itself as
+        /// the element's size. False when no control could be created.
+        /// </summary>
+        protected bool InitializeControl(bool p_useBounds)
+        {
+            if (m_control == null)
+            {
+                m_control = CreateControl();
+                if (m_control == null)
+                    return false;
+            }
+            m_controlOuter = m_control;
+            if (p_useBounds && !m_baseRect.HasZeroSize)
+                m_control.Bounds = (Rectangle)m_baseRect;
+            else
+                m_baseRect.Size = m_control.Size;
+            m_boundingRect = m_baseRect;
+            ISite site = this as ISite;
+            if (site != null)
+                m_control.Site = site;
+            m_control.SizeChanged += OnControlSizeChanged;
+            OnAfterInitialize();
+            return true;
+        }
+
+        /// <summary>
+        /// Lets go of the control, so a new one can be created.
+        /// </summary>
+        protected void DisposeControl()
+        {
+            if (m_control != null)
+                m_control.SizeChanged -= OnControlSizeChanged;
+            Uninitialize();
+            m_controlOuter = null;
+        }
+
+        protected void CreateControlHandle()
+        {
+            if (m_control != null && !m_control.IsHandleCreated)
+                m_control.CreateControl();
+        }
+
+        /// <summary>
+        /// Ends loading or creating the element.
+        /// </summary>
+        protected void OnEndInit()
+        {
+            m_bLoaded = true;
+        }
+
+        protected void SetControlVisible(bool visible)
+        {
+            if (m_controlOuter != null)
+                m_controlOuter.Visible = visible;
+        }
+
+        /// <summary>
+        /// The picture of the control the editor shows the element with.
+        /// </summary>
+        [Browsable(false)]
+        public Image SnapShot
+        {
+            get { return m_snapShot; }
+        }
+
+        /// <summary>
+        /// Takes a new picture of the control; the control's repaints meanwhile are not changes.
+        /// </summary>
+        protected void ReGenerateSnapshot()
+        {
+            if (m_controlOuter == null || m_controlOuter.Width <= 0 || m_controlOuter.Height <= 0)
+                return;
+            m_bGeneratingSnapShot = true;
+            try
+            {
+                Bitmap snapShot = new Bitmap(m_controlOuter.Width, m_controlOuter.Height);
+                m_controlOuter.DrawToBitmap(snapShot, new Rectangle(Point.Empty, m_controlOuter.Size));
+                if (m_snapShot != null)
+                    m_snapShot.Dispose();
+                m_snapShot = snapShot;
+            }
+            finally
+            {
+                m_bGeneratingSnapShot = false;
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Hands the control's scaling to the container control it is shown in; a plain control
+        /// has none.
+        /// </summary>
+        protected virtual void ApplyAutoScaleMode(ContainerControl containerControl)
+        {
+        }
+
+        /// <summary>
+        /// The properties the element offers (to the property grid and to scripts).
+        /// </summary>
+        public virtual PropertyDescriptorCollection GetSupportedProperties()
+        {
+            return TypeDescriptor.GetProperties(this, new Attribute[] { BrowsableAttribute.Yes }, true);
+        }
+
+        /// <summary>
+        /// The object a property of the element is read from and written to.
+        /// </summary>
+        public virtual object GetPropertyOwner(PropertyDescriptor pd)
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// The methods scripts may call on the element at runtime.
+        /// </summary>
+        public virtual MethodInfo[] GetRuntimeMethods()
+        {
+            List<MethodInfo> methods = new List<MethodInfo>();
+            foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+            {
+                aaRuntimeMethodAttribute attribute = (aaRuntimeMethodAttribute)Attribute.GetCustomAttribute(method, typeof(aaRuntimeMethodAttribute));
+                if (attribute != null && attribute.IsRuntimeMethod)
+                    methods.Add(method);
+            }
+            return methods.ToArray();
+        }
+
+        #endregion
+
+        #region Layout
+
+        public virtual bool CanChangeWidth
+        {
+            get { return CanChangeSize; }
+        }
+
+        public virtual bool AutoSize
+        {
+            get { return m_autoSize; }
+            set
+            {
+                m_autoSize = value;
+                if (m_control != null)
+                    m_control.AutoSize = value;
+            }
+        }
+
+        public virtual AutoSizeMode AutoSizeMode
+        {
+            get { return m_autoSizeMode; }
+            set { m_autoSizeMode = value; }
+        }
+
+        public aaRectangleStruct Bounds
+        {
+            get { return m_baseRect; }
+        }
+
+        /// <summary>
+        /// True for an element its container docks and anchors.
+        /// </summary>
+        public virtual bool ParticipatesInLayout
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The distances to the container's top, bottom, right and left edge the element keeps.
+        /// </summary>
+        public virtual float[] AnchoredPixelsDistances
+        {
+            get { return new float[4]; }
+        }
+
+        /// <summary>
+        /// Takes the distances to the anchored edges from the element's place; a plain element
+        /// keeps none.
+        /// </summary>
+        public virtual void UpdateAnchorDistances(AnchorStyles anchor)
+        {
+        }
+
+        public virtual void SetBounds(aaRectangleStruct bounds, BoundsSpecified specified)
+        {
+            m_baseRect = bounds;
+            RecalculateBounds(false, true);
+            SetControlSize(false);
+            ApplyBounds();
+        }
+
+        public void SetSize(SizeF size)
+        {
+            SetBounds(new aaRectangleStruct(m_baseRect.X, m_baseRect.Y, size.Width, size.Height), BoundsSpecified.Size);
+        }
+
+        /// <summary>
+        /// The bounds the element would get for the asked ones; a plain element takes any.
+        /// </summary>
+        public virtual Rectangle TrySetBounds(Rectangle p_newRect)
+        {
+            return p_newRect;
+        }
+
+        public virtual Size GetPreferredSize(Size proposedSize)
+        {
+            return m_control != null ? m_control.GetPreferredSize(proposedSize) : m_baseRect.Size_Rounded;
+        }
+
+        /// <summary>
+        /// Gives the control the element's size; true when that changed the control's size.
+        /// </summary>
+        protected virtual bool SetControlSize(bool p_recalculateBounds)
+        {
+            if (m_controlOuter == null)
+                return false;
+            Size size = m_baseRect.Size_Rounded;
+            if (m_controlOuter.Size == size)
+                return false;
+            m_controlOuter.Size = size;
+            if (p_recalculateBounds)
+                RecalculateBounds(false, true);
+            return true;
+        }
+
+        /// <summary>
+        /// Makes the element's bounds follow its base rectangle.
+        /// </summary>
+        protected void RecalculateBaseRect_Local()
+        {
+            m_boundingRect = m_baseRect;
+        }
+
+        /// <summary>
+        /// Makes the element's bounds follow its base rectangle, tells the owning container when
+        /// asked and paints the element again when asked.
+        /// </summary>
+        protected void RecalculateBounds(bool p_notifyOwningContainer, bool p_invalidate)
+        {
+            RecalculateBaseRect_Local();
+            if (p_notifyOwningContainer)
+                NotifyDimensionChangeToOwningContainer();
+            if (p_invalidate)
+                Invalidate();
+        }
+
+        protected void NotifyDimensionChangeToOwningContainer()
+        {
+            if (m_owningContainer != null)
+                m_owningContainer.OnChildElementDimensionChanged();
+        }
+
+        protected void SuppressSizeTracking()
+        {
+            m_sizeTrackingSuspendCount++;
+        }
+
+        protected void ResumeSizeTracking()
+        {
+            if (m_sizeTrackingSuspendCount > 0)
+                m_sizeTrackingSuspendCount--;
+        }
+
+        private void OnControlSizeChanged(object sender, EventArgs e)
+        {
+            if (m_sizeTrackingSuspendCount > 0 || !m_bSyncToInnerSize || m_controlOuter == null)
+                return;
+            m_baseRect.Width = m_controlOuter.Width;
+            m_baseRect.Height = m_controlOuter.Height;
+            RecalculateBaseRect_Local();
         }
 
         #endregion

@@ -11,5 +11,10 @@ namespace ElleLix.Visualization.GraphicLibraryInternal
         IGObjectInfo GetGObjectInfoFromID(ref int objectId);
 
         IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace);
+
+        /// <summary>
+        /// The configuration object of the hosting program, which hosted client controls may use.
+        /// </summary>
+        object GalaxyConfiguration { get; }
     }
 }
