@@ -17,7 +17,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private const string m_xmlAttribute_State = "State";
         private const string m_xmlElement_Shortcut = "Shortcut";
 
-        protected aaGraphicElement m_graphicElement;
+        protected internal aaGraphicElement m_graphicElement;
         protected aaAnimationState m_animationState = aaAnimationState.Enabled;
         protected aaAnimationDataType m_animationDataType = aaAnimationDataType.None;
         protected bool m_hasErrors;
@@ -314,6 +314,64 @@ namespace ElleLix.Visualization.GraphicLibrary
                 m_shortcutKey = (Keys)Enum.Parse(typeof(Keys), shortcut.InnerText, true);
         }
 
+        /// <summary>
+        /// Starts the expressions and subscribes those that read data; their data changes go to
+        /// dataChange (none for expressions whose values are only read when needed).
+        /// </summary>
+        protected void StartupExpressions(aaExpression[] expressions, IExpressionDataChange dataChange, aaDataSubscriptionManager subscriptionManager,
+                                          aaGraphicContainer parentContainer, aaGraphicContainer owningContainer, aaGraphicElement owningElement, string owningObject)
+        {
+            foreach (aaExpression expression in expressions)
+            {
+                expression.Startup(subscriptionManager, parentContainer, owningContainer, owningElement, owningObject);
+                if (subscriptionManager != null && expression.HasExternalDataSources)
+                    subscriptionManager.SubscribeExpression(expression, owningElement, dataChange, this, owningObject);
+            }
+        }
+
+        protected void ShutdownExpressions(aaExpression[] expressions, aaDataSubscriptionManager subscriptionManager, aaGraphicElement owningElement)
+        {
+            if (subscriptionManager == null)
+                return;
+            foreach (aaExpression expression in expressions)
+                subscriptionManager.UnsubscribeExpression(expression, owningElement, this);
+        }
+
+        /// <summary>
+        /// Writes a value as the text of a child node of the given name.
+        /// </summary>
+        protected static void AppendValue(XmlDocument doc, XmlNode node, string name, string value)
+        {
+            node.AppendChild(doc.CreateElement(name)).InnerText = value;
+        }
+
+        /// <summary>
+        /// The text of the child node of the given name, or null.
+        /// </summary>
+        protected static string ReadValue(XmlNode node, string name)
+        {
+            XmlNode child = node.SelectSingleNode(name);
+            return child != null ? child.InnerText : null;
+        }
+
+        /// <summary>
+        /// Writes an expression into a child node of the given name.
+        /// </summary>
+        protected static void SaveExpression(XmlDocument doc, XmlNode node, string name, aaExpression expression, aaXMLFormat eFormat)
+        {
+            expression.Save(doc, node.AppendChild(doc.CreateElement(name)), eFormat);
+        }
+
+        /// <summary>
+        /// Loads an expression from the child node of the given name, when there is one.
+        /// </summary>
+        protected static void LoadExpression(XmlNode node, string name, aaExpression expression, uint graphicVersion)
+        {
+            XmlNode child = node.SelectSingleNode(name);
+            if (child != null)
+                expression.Load(child, graphicVersion);
+        }
+
         #endregion
 
         /// <summary>
@@ -358,6 +416,11 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (end == start)
                 return scaledStart;
             return scaledStart + (value - start) * (scaledEnd - scaledStart) / (end - start);
+        }
+
+        public static float wwScaledValue(float value, float start, float end, float scaledStart, float scaledEnd)
+        {
+            return (float)wwScaledValue((double)value, start, end, scaledStart, scaledEnd);
         }
     }
 }

@@ -10,6 +10,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         CustomPropertyBase,
         CustomPropertyOverride,
         ElementSearch,
-        WidgetProperty
+        WidgetProperty,
+        ClientScript,
+        External,
+
+        // The names the editor's pages use.
+        ScriptAction = ActionScript,
+        aaContext_Animation = Animation
     }
 }

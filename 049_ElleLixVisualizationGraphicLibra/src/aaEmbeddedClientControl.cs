@@ -144,7 +144,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     // Reading Handle creates the window handle if the control has none yet. The
                     // control counts as transparent only when WS_EX_TRANSPARENT is set on its
                     // window.
-                    int windowLong = Win32.GetWindowLong(m_control.Handle.ToInt32(), (int)Win32.GWL_EXSTYLE);
+                    int windowLong = Win32.GetWindowLong(m_control.Handle.ToInt32(), (int)Win32.GetWindowLongIndex.GWL_EXSTYLE);
                     if ((windowLong & Win32.WS_EX_TRANSPARENT) == Win32.WS_EX_TRANSPARENT)
                         return true;
                 }

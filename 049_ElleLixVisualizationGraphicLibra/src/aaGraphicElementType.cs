@@ -25,6 +25,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         ListBox,
         RadioButtonGroup,
         Connector,
-        ConnectionPoint
+        ConnectionPoint,
+        Status,
+        SpecializedWinCC
     }
 }

@@ -6,6 +6,11 @@ namespace ElleLix.Visualization.GraphicLibrary
     public enum eDateTimeDisplayType
     {
         DateOnly,
-        DateAndTime
+        DateAndTime,
+        TimeOfDay,
+
+        // The names the time user input editor uses.
+        CalendarDate = DateOnly,
+        Both = DateAndTime
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the galaxy proxy, which is not part of this repository: an object of the configuration.
 namespace GalaxyProxy
 {
+    using System;
+    using System.Collections.Generic;
     using ElleLix.Configuration;
+    using ElleLix.Core;
 
     public class GalaxyObject : IGObjectInfo
     {
@@ -14,5 +17,24 @@ namespace GalaxyProxy
         public string ContainedName { get; internal set; }
 
         public int DerivedFromObjectID { get; internal set; }
+
+        public Namespace Namespace { get; internal set; } = Namespace.Config;
+
+        public bool IsTemplate { get; internal set; }
+
+        public int CategoryId { get; internal set; }
+
+        public bool IsCheckedOut { get; internal set; }
+
+        /// <summary>
+        /// The object's attributes by name: value, data type and category.
+        /// </summary>
+        internal readonly Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>> m_attributes =
+            new Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>>(StringComparer.OrdinalIgnoreCase);
+
+        public void AddAttribute(string name, object value, MxDataType dataType, MxAttributeCategory category)
+        {
+            m_attributes[name] = Tuple.Create(value, dataType, category);
+        }
     }
 }

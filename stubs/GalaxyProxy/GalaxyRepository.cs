@@ -1,4 +1,4 @@
-// Stand-in for the galaxy proxy, which is not part of this repository: the configuration repository's objects, graphics and symbol overrides, kept in memory.
+// Stand-in for the galaxy proxy, which is not part of this repository: the configuration repository's objects (with their attributes), graphics and symbol overrides, kept in memory.
 namespace GalaxyProxy
 {
     using System;
@@ -100,7 +100,7 @@ namespace GalaxyProxy
                     }
                 }
             }
-            error = found.Count > 0 ? ERRORCODE.Success : ERRORCODE.NotFound;
+            error = found.Count > 0 ? ERRORCODE.ERRORCODE_SUCCESS : ERRORCODE.NotFound;
             errorMessage = found.Count > 0 ? string.Empty : "No visual element found.";
             return found.ToArray();
         }
@@ -110,8 +110,8 @@ namespace GalaxyProxy
         {
             VisualElement outer = Find(containing);
             VisualElement inner = Find(embedded);
-            error = outer != null && inner != null ? ERRORCODE.Success : ERRORCODE.NotFound;
-            errorMessage = error == ERRORCODE.Success ? string.Empty : "No visual element found.";
+            error = outer != null && inner != null ? ERRORCODE.ERRORCODE_SUCCESS : ERRORCODE.NotFound;
+            errorMessage = error == ERRORCODE.ERRORCODE_SUCCESS ? string.Empty : "No visual element found.";
             bool circular = outer != null && inner != null && Embeds(inner, outer, new List<VisualElement>());
             message = circular ? inner.FullName + " embeds " + outer.FullName + "." : string.Empty;
             return circular;
@@ -153,6 +153,23 @@ namespace GalaxyProxy
         {
             return m_objects.Find(o => string.Equals(o.TagName, tagName, StringComparison.OrdinalIgnoreCase)
                                      || string.Equals(o.HierarchicalName, tagName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public bool GetAttributeValue(string tagName, string attributeName, out object value, out MxDataType dataType, out MxAttributeCategory category)
+        {
+            GalaxyObject o = (GalaxyObject)GetGObjectInfoFromName(tagName, Namespace.Config);
+            Tuple<object, MxDataType, MxAttributeCategory> attribute;
+            if (o == null || !o.m_attributes.TryGetValue(attributeName, out attribute))
+            {
+                value = null;
+                dataType = MxDataType.MxUnknown;
+                category = MxAttributeCategory.MxCategoryUnknown;
+                return false;
+            }
+            value = attribute.Item1;
+            dataType = attribute.Item2;
+            category = attribute.Item3;
+            return true;
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using ElleLix.Visualization.GraphicEditor.ColorPicker;
 using System.Diagnostics.CodeAnalysis;
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Diagnostics;
-using ElleLix.Visualization.GraphicLibrary.SEUtils;
 
 namespace ElleLix.Visualization.AnimationEditor
 {
@@ -107,7 +106,7 @@ namespace ElleLix.Visualization.AnimationEditor
          // null, no preferences are read and SaveVariables later does nothing.
          if (m_lineAnimation != null)
          {
-            m_GraphicElement = (m_lineAnimation as aaAnimation).GetGraphicElement();
+            m_GraphicElement = (m_lineAnimation as aaAnimation).GraphicElement;
 
             // Get session variables
             if (m_GraphicElement != null                                &&

@@ -44,16 +44,16 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_minValueExpressionEdit.Margin = new System.Windows.Forms.Padding(3, 3, 3, 3);
             this.m_maxValueExpressionEdit.Margin = new System.Windows.Forms.Padding(3, 3, 3, 3);
             // Every edit to a range field asks the editor to validate the whole animation again.
-            this.m_minValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_minValueExpressionEdit_ExpressionChanged);
-            this.m_maxValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_maxValueExpressionEdit_ExpressionChanged);
-            this.m_minPercent.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_minPercent_ExpressionChanged);
-            this.m_maxPercent.ExpressionChanged += new ElleLix.Visualization.GraphicEditor.ExpressionChangedEventHandler(this.m_maxPercent_ExpressionChanged);
+            this.m_minValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_minValueExpressionEdit_ExpressionChanged);
+            this.m_maxValueExpressionEdit.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_maxValueExpressionEdit_ExpressionChanged);
+            this.m_minPercent.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_minPercent_ExpressionChanged);
+            this.m_maxPercent.ExpressionChanged += new ElleLix.Visualization.AnimationEditor.ExpressionChangedEventHandler(this.m_maxPercent_ExpressionChanged);
             this.m_radioButtonTop.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
             this.m_radioButtonMiddle.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
             this.m_radioButtonBottom.CheckedChanged += new System.EventHandler(this.AnchorRadioButton_CheckedChanged);
         }
 
-        public override void Initialize(ElleLix.Visualization.GraphicLibrary.IAnimationEditor animationEditor, ElleLix.Visualization.GraphicLibrary.aaAnimation animation)
+        public override void Initialize(ElleLix.Visualization.AnimationEditor.IAnimationEditor animationEditor, ElleLix.Visualization.GraphicLibrary.aaAnimation animation)
         {
             // The base class sets m_animationEditor and m_animation first, and the child edits
             // then share the same editor and animation.
@@ -144,7 +144,7 @@ namespace ElleLix.Visualization.AnimationEditor
             this.m_maxPercent.UpdateErrorStatus();
         }
 
-        private void m_maxValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_maxValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -152,7 +152,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_minValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_minValueExpressionEdit_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -160,7 +160,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_minPercent_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_minPercent_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {
@@ -168,7 +168,7 @@ namespace ElleLix.Visualization.AnimationEditor
             }
         }
 
-        private void m_maxPercent_ExpressionChanged(object sender, ElleLix.Visualization.GraphicEditor.ExpressionChangedEventArgs e)
+        private void m_maxPercent_ExpressionChanged(object sender, ElleLix.Visualization.AnimationEditor.ExpressionChangedEventArgs e)
         {
             if (this.m_animationEditor != null)
             {

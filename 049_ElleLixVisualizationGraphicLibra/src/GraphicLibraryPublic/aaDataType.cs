@@ -25,6 +25,13 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         ElapsedTime,
         TimeSpan,
         Enum,
-        QualityStatus
+        QualityStatus,
+        Variant,
+
+        // The names the editor's controls use.
+        StringData = String,
+        AnsiString = String,
+        WString = WideString,
+        Undefined = Variant
     }
 }

@@ -23,12 +23,21 @@ namespace ElleLix.Visualization.GraphicLibraryPublic
         DataSourceReference,
         ManufacturingViewType,
         Expression,
+        FloatCompare,
         DataSourceExpression,
         CompiledExpression,
         ScriptExpression,
         Script,
         Function,
         Animator,
-        AnimatorTooltip
+        AnimatorTooltip,
+
+        // The names the editor's controls use.
+        Basic = Text,
+        StringTable = Text,
+        Value = Constant,
+        Const = Constant,
+        AttributeReference = Reference,
+        StringLiteral = ConstString
     }
 }

@@ -2,12 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElleLix.Visualization.AnimationEditor;
-using ElleLix.Visualization.CommonControls.aaTypePresentation;
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.Visualization.GraphicLibrary.Scripting;
-using ElleLix.Visualization.GraphicLibrary.ErrorChecker;
 using ElleLix.Visualization.GraphicLibrary.CommonControls;
-using ElleLix.Visualization.GraphicLibrary.Extensibility;
 
 namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.WinCC
 {
@@ -65,7 +61,7 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
       {
          if (m_animation != null)
          {
-            m_GraphicElement = m_animation.GetGraphicElement();
+            m_GraphicElement = m_animation.GraphicElement;
 
             if (m_GraphicElement != null && m_GraphicElement.SharedAmbientData != null)
             {
@@ -351,12 +347,12 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
          // 
          resources.ApplyResources(this.m_textControl, "m_textControl");
          this.m_textControl.Name = "m_textControl";
-         this.HeaderCaption = global::ElleLix.Visualization.GraphicEditor.AnimationEditor.aaGraphicEditorResource.GetString("EditBox.TextValue");
+         this.HeaderCaption = global::ElleLix.Visualization.GraphicEditor.aaGraphicEditorResource.GetString("EditBox.TextValue");
          // 
          // aaEditboxControl
          // 
          this.Name = "aaEditboxControl";
-         this.ValueCaption = global::ElleLix.Visualization.GraphicEditor.AnimationEditor.aaGraphicEditorResource.GetString("EditBox.StringExpression");
+         this.ValueCaption = global::ElleLix.Visualization.GraphicEditor.aaGraphicEditorResource.GetString("EditBox.StringExpression");
 
          this.m_panelHost.ResumeLayout(false);
          this.m_panelHost.PerformLayout();
