@@ -9,6 +9,8 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     public static class Win32
     {
+        internal const int WS_EX_TRANSPARENT = 0x20;
+
         /// <summary>
         /// The window messages the editor's controls look at or send.
         /// </summary>

@@ -18,5 +18,10 @@ namespace ElleLix.Visualization.GraphicLibraryInternal
         /// its data type and category; false when the object or the attribute is not known.
         /// </summary>
         bool GetAttributeValue(string tagName, string attributeName, out object value, out MxDataType dataType, out MxAttributeCategory category);
+
+        /// <summary>
+        /// The configuration object of the hosting program, which hosted client controls may use.
+        /// </summary>
+        object GalaxyConfiguration { get; }
     }
 }
