@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Xml.Linq;
 using ElleLix.Visualization.Graphics.MAExporter;
 using ElleLix.Visualization.Graphics.Model;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -107,16 +109,33 @@ namespace ElleLix.Visualization.Graphics.MAExporter.Tests
         [TestMethod]
         public void ElementsNeedConvertingWhenDynamicOrOfAnAlwaysConvertedType()
         {
-            var plain = new GraphicElement { GraphicType = ElementType.Rectangle };
-            Assert.IsFalse(plain.RequireConvertCheckType());
-            Assert.IsTrue(new GraphicElement { GraphicType = ElementType.Rectangle, ElementStyleID = 3 }.RequireConvertCheckType());
-            var bound = new GraphicElement { GraphicType = ElementType.Ellipse };
-            bound.SubscribedProperties.Add("InTouch:Level");
-            Assert.IsTrue(bound.RequireConvertCheckType());
-            Assert.IsTrue(new GraphicElement { GraphicType = ElementType.Button }.RequireConvertCheckType());
-            Assert.IsTrue(new GraphicElement { GraphicType = ElementType.Group }.IsContainerElement());
-            Assert.IsFalse(plain.IsContainerElement());
+            var display = new DisplayContainer(null);
+            display.Load(new DisplayFile(), "display.xml");
+            Func<string, GraphicElement> element = name => display.ElementsManager.Items.Single(e => e.Name == name);
+
+            Assert.IsFalse(element("Body").RequireConvertCheckType());
+            Assert.IsTrue(element("Frame").RequireConvertCheckType(), "an element style");
+            CollectionAssert.AreEqual(new[] { "Lamp.Width" }, element("Lamp").GetAllSubscribedProperties());
+            Assert.IsTrue(element("Lamp").RequireConvertCheckType(), "a property another element's animation reads");
+            Assert.IsTrue(element("Gauge").HasAnimations);
+            Assert.IsTrue(element("Gauge").RequireConvertCheckType(), "an animation");
+            Assert.IsTrue(element("Start").RequireConvertCheckType(), "a button is always converted");
+            Assert.IsTrue(element("Day").IsCommonControl);
+            Assert.IsTrue(element("Day").RequireConvertCheckType(), "a common control is always converted");
+            Assert.IsTrue(element("Panel").IsContainerElement());
+            Assert.IsFalse(element("Body").IsContainerElement());
             Assert.AreEqual(Utility.Converters.Count, Utility.Compatibilities.Count);
+        }
+
+        /// <summary>
+        /// Gives the model the test's display files.
+        /// </summary>
+        private class DisplayFile : ElleLix.Visualization.Graphics.Common.IGraphicCacheManager
+        {
+            public XElement GetGraphic(string fileName)
+            {
+                return XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName));
+            }
         }
 
         [TestMethod]

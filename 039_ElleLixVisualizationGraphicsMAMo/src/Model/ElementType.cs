@@ -1,7 +1,8 @@
 namespace ElleLix.Visualization.Graphics.Model
 {
     /// <summary>
-    /// The kinds of graphic element; a display file names each by its tag without "Element".
+    /// The kinds of graphic element; a display file names each by its tag without "Element". The
+    /// exporter (006) names the same kinds without "Element" and has kinds of its own.
     /// </summary>
     public enum ElementType
     {
@@ -18,5 +19,36 @@ namespace ElleLix.Visualization.Graphics.Model
         TrendPenElement,
         CalendarElement,
         DateTimePickerElement,
+        RoundRect,
+        Polyline,
+        Polygon,
+        Path,
+        OpenCurve,
+        ClosedCurve,
+        Chord,
+        Pie,
+        TextSimple,
+        Image,
+        CheckBox,
+        ComboBox,
+        ListBox,
+        RadioButton,
+        EditBox,
+        Status,
+        Html5Widget,
+        SqlDataGrid,
+        Rectangle = RectangleElement,
+        Ellipse = EllipseElement,
+        Line = LineElement,
+        Arc = ArcElement,
+        Button = ButtonElement,
+        Text = TextElement,
+        Group = GroupElement,
+        EmbeddedSymbol = SymbolElement,
+        AlarmClient = AlarmClientElement,
+        TrendClient = TrendClientElement,
+        TrendPen = TrendPenElement,
+        Calendar = CalendarElement,
+        DateTimePicker = DateTimePickerElement,
     }
 }

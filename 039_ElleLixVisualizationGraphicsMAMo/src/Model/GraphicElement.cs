@@ -5,8 +5,10 @@ namespace ElleLix.Visualization.Graphics.Model
     using System.Globalization;
     using System.Linq;
     using System.Xml.Linq;
+    using ElleLix.Visualization.Graphics.Animator;
     using ElleLix.Visualization.Graphics.Common;
     using ElleLix.Visualization.Graphics.CoreTypes;
+    using ElleLix.Visualization.Services.RuntimeData.TableBase;
 
     /// <summary>
     /// An element of a graphic, read from its node in the display file: Name, X, Y, Width, Height,
@@ -75,6 +77,41 @@ namespace ElleLix.Visualization.Graphics.Model
         public int ElementStyleID { get; }
 
         /// <summary>
+        /// Gets a value indicating whether the element is a Windows common control.
+        /// </summary>
+        public bool IsCommonControl
+        {
+            get
+            {
+                switch (this.GraphicType)
+                {
+                    case ElementType.CheckBox:
+                    case ElementType.ComboBox:
+                    case ElementType.ListBox:
+                    case ElementType.RadioButton:
+                    case ElementType.EditBox:
+                    case ElementType.CalendarElement:
+                    case ElementType.DateTimePickerElement:
+                        return true;
+                    default:
+                        return false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the element's container holds animations of it.
+        /// </summary>
+        public bool HasAnimations
+        {
+            get
+            {
+                return this.OwningContainer != null
+                    && ((AnimationTable)this.OwningContainer.GetTable(TableType.AnimationsTable)).Items.Any(animation => animation.GraphicElement == this);
+            }
+        }
+
+        /// <summary>
         /// Gets the quality status the element shows; Int32.MaxValue for none.
         /// </summary>
         public int ElementStatus { get; private set; }
@@ -131,6 +168,22 @@ namespace ElleLix.Visualization.Graphics.Model
         public string GetHierarchyNameForScript()
         {
             return this.GetHierarchicalName();
+        }
+
+        /// <summary>
+        /// The references the expressions of the element's container make to its properties: "Body.Width".
+        /// </summary>
+        public string[] GetAllSubscribedProperties()
+        {
+            if (this.OwningContainer == null)
+            {
+                return new string[0];
+            }
+
+            return ((ElementPropertyReferenceTable)this.OwningContainer.GetTable(TableType.Model_ReferencesTable)).Items
+                .Where(reference => reference.GetGraphicElement() == this)
+                .Select(reference => reference.ReferenceString)
+                .ToArray();
         }
 
         public void AddElementRender(IElementRender elementRender)
