@@ -311,8 +311,8 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         private void ApplicationName_Enter(object sender, System.EventArgs e)
         {
-            // Selects the whole text so that typing replaces it.
-            m_tbxAppName.Select();
+            // Selects the whole text so that typing replaces it. (The box is being entered, so it
+            // is not focused again: under Mono that raises Enter once more, without end.)
             m_tbxAppName.Select(0, m_tbxAppName.Text.Length);
         }
 
@@ -321,7 +321,6 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         private void Description_Enter(object sender, System.EventArgs e)
         {
-            m_tbxDescription.Select();
             m_tbxDescription.Select(0, m_tbxDescription.Text.Length);
         }
         #endregion
