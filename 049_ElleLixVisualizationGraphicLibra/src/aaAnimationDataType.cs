@@ -18,6 +18,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         TruthTable,
         StaticList,
         Array,
+        AlarmMessage,
+        AnimationPointType,
 
         // The names the editor pages give the data types they offer a tab for.
         Binary = Discrete,

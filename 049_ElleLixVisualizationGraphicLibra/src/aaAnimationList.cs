@@ -189,6 +189,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 case aaAnimationType.DataStatus: return new aaDataStatusAnimation(m_owner);
                 case aaAnimationType.TrendPen: return new aaTrendPenAnimation(m_owner);
                 case aaAnimationType.NamedStyle: return new aaNamedStyleAnimation(m_owner);
+                case aaAnimationType.AlarmBorder: return new aaAlarmAnimation(m_owner);
                 default:
                     if (aaCustomAnimation.IsCustomType(type))
                         return new aaCustomAnimation(m_owner, type);

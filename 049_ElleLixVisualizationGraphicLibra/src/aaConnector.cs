@@ -7,29 +7,17 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// AutoUpdatePath is set the path is laid out again from its end points when the connection
     /// type changes.
     /// </summary>
-    public class aaConnector : aaGraphicElement, IControlPointShape
+    public class aaConnector : aaPolyShape
     {
-        private PointF[] m_controlPoints;
         private aaConnectionType m_connectionType = aaConnectionType.Angled;
         private bool m_autoUpdatePath = true;
         private aaConnectionPoint m_startPoint;
         private aaConnectionPoint m_endPoint;
 
         public aaConnector(PointF start, PointF end)
+            : base(aaGraphicElementType.Connector, new[] { start, end })
         {
-            m_lineStyleData = new aaLineStyleData(new aaLineStyle(new aaFillStyle(aaColor.Black), 1));
-            m_controlPoints = new[] { start, end };
             LayOutPath();
-        }
-
-        public override aaGraphicElementType Type
-        {
-            get { return aaGraphicElementType.Connector; }
-        }
-
-        public override bool IsOpenShape
-        {
-            get { return true; }
         }
 
         /// <summary>
@@ -48,20 +36,6 @@ namespace ElleLix.Visualization.GraphicLibrary
                 aaGradientFill gradient = m_lineStyleData.LineColor != null ? m_lineStyleData.LineColor.GradientFill : null;
                 if (gradient != null)
                     gradient.FallOffRate = value;
-            }
-        }
-
-        public PointF[] ControlPoints
-        {
-            get { return (PointF[])m_controlPoints.Clone(); }
-            set
-            {
-                if (value == null || value.Length < 2)
-                    return;
-                m_controlPoints = (PointF[])value.Clone();
-                UpdateBounds();
-                MarkModified();
-                Invalidate();
             }
         }
 
@@ -144,20 +118,6 @@ namespace ElleLix.Visualization.GraphicLibrary
             else
                 m_controlPoints = new[] { start, new PointF(end.X, start.Y), end };
             UpdateBounds();
-        }
-
-        private void UpdateBounds()
-        {
-            float left = float.MaxValue, top = float.MaxValue, right = float.MinValue, bottom = float.MinValue;
-            foreach (PointF p in m_controlPoints)
-            {
-                left = System.Math.Min(left, p.X);
-                top = System.Math.Min(top, p.Y);
-                right = System.Math.Max(right, p.X);
-                bottom = System.Math.Max(bottom, p.Y);
-            }
-            m_baseRect = new aaRectangleStruct(RectangleF.FromLTRB(left, top, right, bottom));
-            m_boundingRect = m_baseRect;
         }
     }
 }

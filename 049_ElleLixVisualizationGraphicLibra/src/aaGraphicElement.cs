@@ -33,6 +33,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         internal string m_tooltipText = string.Empty;
         protected internal string m_name = string.Empty;
         protected internal uint m_elementId;
+        /// <summary>
+        /// The font a status element in the element's parent draws its text with; null for the
+        /// default font.
+        /// </summary>
+        internal System.Drawing.Font m_parentStatusTextFont;
         protected internal DockStyle m_dock = DockStyle.None;
         protected internal AnchorStyles m_anchor = AnchorStyles.None;
 
@@ -43,8 +48,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         private bool m_visible = true;
         private bool m_animationsEnabled = true;
         private int m_propertyChangeSuspendCount;
-        private aaGraphicAttributeManager m_graphicAttributeMgr;
-        private readonly List<Keys> m_shortcuts = new List<Keys>();
+        internal aaGraphicAttributeManager m_graphicAttributeManager;
+        private List<Keys> m_shortcuts = new List<Keys>();
         private aaStyleBrush m_fillBrush = new aaStyleBrush();
         private aaStyleBrush m_unfillBrush = new aaStyleBrush();
         private aaStyleBrush m_textBrush = new aaStyleBrush();
@@ -244,6 +249,140 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         #endregion
+
+        /// <summary>
+        /// A locked element keeps its place and size while it is edited.
+        /// </summary>
+        public bool Locked { get; set; }
+
+        /// <summary>
+        /// The corners of the element's bounds (top left, top right, bottom right, bottom left),
+        /// turned by its angle around its middle.
+        /// </summary>
+        public aaPointF[] BoundingPoints
+        {
+            get
+            {
+                System.Drawing.PointF[] corners =
+                {
+                    new System.Drawing.PointF(m_boundingRect.X, m_boundingRect.Y),
+                    new System.Drawing.PointF(m_boundingRect.X + m_boundingRect.Width, m_boundingRect.Y),
+                    new System.Drawing.PointF(m_boundingRect.X + m_boundingRect.Width, m_boundingRect.Y + m_boundingRect.Height),
+                    new System.Drawing.PointF(m_boundingRect.X, m_boundingRect.Y + m_boundingRect.Height)
+                };
+                if (m_angle != 0)
+                {
+                    using (System.Drawing.Drawing2D.Matrix rotation = new System.Drawing.Drawing2D.Matrix())
+                    {
+                        rotation.RotateAt(m_angle, new System.Drawing.PointF(m_boundingRect.X + m_boundingRect.Width / 2 + RelativeOrigin.X,
+                                                                             m_boundingRect.Y + m_boundingRect.Height / 2 + RelativeOrigin.Y));
+                        rotation.TransformPoints(corners);
+                    }
+                }
+                aaPointF[] points = new aaPointF[corners.Length];
+                for (int i = 0; i < corners.Length; i++)
+                    points[i] = new aaPointF(corners[i].X, corners[i].Y);
+                return points;
+            }
+        }
+
+        /// <summary>
+        /// Gives the element a new place and size as the user drags the given grab handle.
+        /// </summary>
+        public void SetBaseDimension(float x, float y, float width, float height, aaGrabHandle grabHandle)
+        {
+            SetDimension_Internal(x, y, width, height);
+        }
+
+        /// <summary>
+        /// Gives the element a new place and size; its base rectangle becomes the new one.
+        /// </summary>
+        public void SetDimension(float x, float y, float width, float height)
+        {
+            SetDimension_Internal(x, y, width, height);
+        }
+
+        public virtual void SetBounds(aaRectangleStruct bounds, System.Windows.Forms.BoundsSpecified specified)
+        {
+            SetDimension_Internal(bounds.X, bounds.Y, bounds.Width, bounds.Height);
+        }
+
+        /// <summary>
+        /// Makes the element's bounds follow its base rectangle, tells the owning container when
+        /// asked and paints the element again when asked.
+        /// </summary>
+        public virtual void RecalculateBounds(bool p_notifyOwningContainer, bool p_invalidate)
+        {
+            m_boundingRect = m_baseRect;
+            if (p_notifyOwningContainer && m_container != null)
+                m_container.OnChildElementDimensionChanged();
+            if (p_invalidate)
+                Invalidate();
+        }
+
+        /// <summary>
+        /// Draws the element's shape (here its bounds) with the given pen and fill brush; either
+        /// may be null. Without UseDrawingOffsets the shape is drawn from the element's top left
+        /// corner instead of its place on the graphic.
+        /// </summary>
+        public virtual void DrawPrimitive(System.Drawing.Graphics g, System.Drawing.Pen pen, System.Drawing.Brush fillBrush,
+                                          System.Drawing.Brush textBrush, System.Drawing.Font font, aaDrawOptions options)
+        {
+            aaPointF[] bounds = BoundingPoints;
+            System.Drawing.PointF[] points = new System.Drawing.PointF[bounds.Length];
+            for (int i = 0; i < bounds.Length; i++)
+                points[i] = (System.Drawing.PointF)bounds[i];
+            DrawPolygon(g, points, pen, fillBrush, options);
+        }
+
+        /// <summary>
+        /// Fills and outlines a closed shape of the element, shifted as DrawPrimitive's options say.
+        /// </summary>
+        protected void DrawPolygon(System.Drawing.Graphics g, System.Drawing.PointF[] points, System.Drawing.Pen pen,
+                                   System.Drawing.Brush fillBrush, aaDrawOptions options)
+        {
+            System.Drawing.Drawing2D.GraphicsState state = BeginDrawing(g, options);
+            if (fillBrush != null)
+                g.FillPolygon(fillBrush, points);
+            if (pen != null)
+                g.DrawPolygon(pen, points);
+            g.Restore(state);
+        }
+
+        protected System.Drawing.Drawing2D.GraphicsState BeginDrawing(System.Drawing.Graphics g, aaDrawOptions options)
+        {
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            if ((options & aaDrawOptions.UseDrawingOffsets) == 0)
+                g.TranslateTransform(-m_boundingRect.X, -m_boundingRect.Y);
+            return state;
+        }
+
+        /// <summary>
+        /// A copy of the element, on no container, with its own styles and brushes and without
+        /// animations or custom properties.
+        /// </summary>
+        public virtual object Clone()
+        {
+            aaGraphicElement copy = (aaGraphicElement)MemberwiseClone();
+            copy.m_container = null;
+            copy.m_animations = new aaAnimationList(copy);
+            copy.m_graphicAttributeManager = null;
+            copy.m_shortcuts = new List<Keys>(m_shortcuts);
+            copy.m_fillBrush = new aaStyleBrush();
+            copy.m_unfillBrush = new aaStyleBrush();
+            copy.m_textBrush = new aaStyleBrush();
+            copy.m_lineBrush = new aaStyleBrush();
+            copy.m_linePen = null;
+            copy.m_linePenBrush = null;
+            copy.m_propertyChangeSuspendCount = 0;
+            if (m_fillStyleData != null)
+                copy.m_fillStyleData = new aaFillStyleData(m_fillStyleData.FillStyle);
+            if (m_lineStyleData != null)
+                copy.m_lineStyleData = new aaLineStyleData(m_lineStyleData.LineStyle);
+            if (m_textStyleData != null)
+                copy.m_textStyleData = new aaTextStyleData(copy, m_textStyleData.TextStyle);
+            return copy;
+        }
 
         #region Styles
 
@@ -714,7 +853,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool HasGraphicAttributeMgr
         {
-            get { return m_graphicAttributeMgr != null; }
+            get { return m_graphicAttributeManager != null; }
         }
 
         /// <summary>
@@ -724,11 +863,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             get
             {
-                if (m_graphicAttributeMgr == null)
-                    m_graphicAttributeMgr = new aaGraphicAttributeManager(this);
-                return m_graphicAttributeMgr;
+                if (m_graphicAttributeManager == null)
+                    m_graphicAttributeManager = new aaGraphicAttributeManager(this);
+                return m_graphicAttributeManager;
             }
-            set { m_graphicAttributeMgr = value; }
+            set { m_graphicAttributeManager = value; }
         }
 
         /// <summary>
@@ -790,10 +929,10 @@ namespace ElleLix.Visualization.GraphicLibrary
                 m_animations.Dispose();
                 m_animations = null;
             }
-            if (m_graphicAttributeMgr != null)
+            if (m_graphicAttributeManager != null)
             {
-                m_graphicAttributeMgr.Dispose();
-                m_graphicAttributeMgr = null;
+                m_graphicAttributeManager.Dispose();
+                m_graphicAttributeManager = null;
             }
             m_container = null;
         }

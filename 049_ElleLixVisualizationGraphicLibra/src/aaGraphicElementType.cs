@@ -27,6 +27,9 @@ namespace ElleLix.Visualization.GraphicLibrary
         Connector,
         ConnectionPoint,
         Status,
-        SpecializedWinCC
+        SpecializedWinCC,
+        FreehandLine,
+        Freepolygon,
+        PolySpline
     }
 }

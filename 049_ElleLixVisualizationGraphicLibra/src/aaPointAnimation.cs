@@ -10,9 +10,17 @@ namespace ElleLix.Visualization.GraphicLibrary
     {
         private readonly List<aaExpression> m_pointExpressions = new List<aaExpression>();
 
+        /// <summary>
+        /// Starts with an empty X and Y expression for each control point of the element (one
+        /// point, its place, for an element without control points).
+        /// </summary>
         internal aaPointAnimation(aaGraphicElement graphicElement)
             : base(graphicElement)
         {
+            IControlPointShape shape = graphicElement as IControlPointShape;
+            int points = shape != null ? shape.ControlPoints.Length : 1;
+            for (int i = 0; i < 2 * points; i++)
+                m_pointExpressions.Add(new aaExpression { ExpectedExpressionOrReference = true });
         }
 
         protected override aaAnimation CreateAnimation()
@@ -33,6 +41,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         public override aaExpression[] Expressions
         {
             get { return m_pointExpressions.ToArray(); }
+        }
+
+        /// <summary>
+        /// The point expressions: X then Y of each point.
+        /// </summary>
+        public IList<aaExpression> PointExpressions
+        {
+            get { return m_pointExpressions; }
         }
 
         /// <summary>

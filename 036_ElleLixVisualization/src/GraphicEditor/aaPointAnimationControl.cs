@@ -263,6 +263,9 @@ namespace ElleLix.Visualization.GraphicEditor
             // Does nothing until Initialize has set m_graphicElement.
             if (this.m_graphicElement != null)
             {
+                // The rows are loaded with the grid unbound and bound again after: Mono's grid fails
+                // to move its current row while it is not laid out.
+                this.m_GridControl.DataGridControl.DataGrid.DataSource = null;
                 this.ClearPointsData();
                 this.LoadPointsData();
                 this.DrawImagePreview();
@@ -335,6 +338,8 @@ namespace ElleLix.Visualization.GraphicEditor
                     viewItem.Expression.AllowEmpty = true; // blank is valid for triangles, lines, polygons, polylines
                     this.m_pointsData.Add(viewItem);
                 }
+
+                this.m_GridControl.DataGridControl.DataGrid.DataSource = this.m_pointsData;
 
                 if ((this.m_pointsData != null) && (this.m_GridControl.DataGridControl != null))
                 {

@@ -670,7 +670,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         {
         }
 
-        public virtual void SetBounds(aaRectangleStruct bounds, BoundsSpecified specified)
+        public override void SetBounds(aaRectangleStruct bounds, BoundsSpecified specified)
         {
             m_baseRect = bounds;
             RecalculateBounds(false, true);
@@ -724,7 +724,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         /// Makes the element's bounds follow its base rectangle, tells the owning container when
         /// asked and paints the element again when asked.
         /// </summary>
-        protected void RecalculateBounds(bool p_notifyOwningContainer, bool p_invalidate)
+        public override void RecalculateBounds(bool p_notifyOwningContainer, bool p_invalidate)
         {
             RecalculateBaseRect_Local();
             if (p_notifyOwningContainer)
