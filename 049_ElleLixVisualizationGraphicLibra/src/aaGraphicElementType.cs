@@ -30,6 +30,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         SpecializedWinCC,
         FreehandLine,
         Freepolygon,
-        PolySpline
+        PolySpline,
+        Button,
+        Polygon,
+        ClosedCurve,
+        Pie,
+        Chord
     }
 }

@@ -3,8 +3,9 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System.Drawing;
 
     /// <summary>
-    /// A shape drawn through a list of points: a line, a polyline, a freehand line, a freehand
-    /// polygon or a spline. Giving it a new place and size scales its points into it.
+    /// A shape drawn through a list of points: a line, a polyline, a freehand line or a spline, or
+    /// a closed one: a polygon, a freehand polygon or a closed curve. Giving it a new place and size
+    /// scales its points into it.
     /// </summary>
     public class aaPolyShape : aaGraphicElement, IControlPointShape
     {
@@ -28,7 +29,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public override bool IsOpenShape
         {
-            get { return m_type != aaGraphicElementType.Freepolygon; }
+            get { return m_type != aaGraphicElementType.Freepolygon && m_type != aaGraphicElementType.Polygon && m_type != aaGraphicElementType.ClosedCurve; }
         }
 
         public PointF[] ControlPoints
@@ -62,18 +63,23 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public override void DrawPrimitive(Graphics g, Pen pen, Brush fillBrush, Brush textBrush, Font font, aaDrawOptions options)
         {
-            if (m_type == aaGraphicElementType.Freepolygon)
+            if (m_type == aaGraphicElementType.Freepolygon || m_type == aaGraphicElementType.Polygon)
             {
                 DrawPolygon(g, m_controlPoints, pen, fillBrush, options);
                 return;
             }
-            if (pen == null)
-                return;
             System.Drawing.Drawing2D.GraphicsState state = BeginDrawing(g, options);
-            if (m_type == aaGraphicElementType.PolySpline)
-                g.DrawCurve(pen, m_controlPoints);
-            else
-                g.DrawLines(pen, m_controlPoints);
+            if (m_type == aaGraphicElementType.ClosedCurve && fillBrush != null)
+                g.FillClosedCurve(fillBrush, m_controlPoints);
+            if (pen != null)
+            {
+                if (m_type == aaGraphicElementType.ClosedCurve)
+                    g.DrawClosedCurve(pen, m_controlPoints);
+                else if (m_type == aaGraphicElementType.PolySpline)
+                    g.DrawCurve(pen, m_controlPoints);
+                else
+                    g.DrawLines(pen, m_controlPoints);
+            }
             g.Restore(state);
         }
 

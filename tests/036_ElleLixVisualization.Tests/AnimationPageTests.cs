@@ -312,5 +312,35 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Assert.AreEqual("Tank.Temperature", animation.Expression.ExpressionString);
             }
         }
+
+        [TestMethod]
+        public void BlinkPageOffersTheColorsTheElementHasAndSavesTheChoice()
+        {
+            var graphic = new aaGraphicContainer();
+            var button = new aaButton(10, 10, 100, 30);
+            graphic.Add(button);
+            var host = new EditorHost.Host { GraphicElement = button };
+            var animation = (aaBlinkAnimation)button.Animations.Add(aaAnimationType.Blink);
+            animation.Expressions[0].ExpressionString = "Pump.Fault";
+            var page = new aaBlinkPage();
+            using (EditorHost.Open(page, animation, host))
+            {
+                Assert.AreEqual("Pump.Fault", EditorHost.ExpressionBox(page, "m_expressionEdit").Text);
+                // A button has a text and a fill but no line.
+                Assert.IsTrue(EditorHost.Find<CheckBox>(page, "m_checkTextColor").Enabled);
+                Assert.IsTrue(EditorHost.Find<CheckBox>(page, "m_checkFillColor").Enabled);
+                Assert.IsFalse(EditorHost.Find<CheckBox>(page, "m_checkLineColor").Enabled);
+
+                Assert.IsTrue(EditorHost.Find<CheckBox>(page, "m_checkFillColor").Checked);
+
+                EditorHost.Find<RadioButton>(page, "m_radioBlinkFast").PerformClick();
+                EditorHost.Click(EditorHost.Find<CheckBox>(page, "m_checkFillColor"));
+                page.SaveData();
+
+                Assert.AreEqual(aaBlinkSpeed.Fast, animation.BlinkSpeed);
+                Assert.IsFalse(animation.BlinkColor);
+                Assert.IsFalse(animation.BlinkLine);
+            }
+        }
     }
 }
