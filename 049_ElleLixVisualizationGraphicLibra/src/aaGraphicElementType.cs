@@ -27,6 +27,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         Connector,
         ConnectionPoint,
         Status,
-        SpecializedWinCC
+        SpecializedWinCC,
+        FreehandLine,
+        Freepolygon,
+        PolySpline,
+        Button,
+        Polygon,
+        ClosedCurve,
+        Pie,
+        Chord
     }
 }
