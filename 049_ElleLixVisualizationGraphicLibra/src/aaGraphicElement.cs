@@ -846,6 +846,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return m_animations; }
         }
 
+        /// <summary>
+        /// True when the editor lets the user add, remove and enable the element's animations.
+        /// </summary>
+        public virtual bool SupportsAnimationManagement
+        {
+            get { return true; }
+        }
+
         public bool HasAnimations
         {
             get { return m_animations != null && m_animations.Count > 0; }

@@ -1,15 +1,19 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
+using ElleLix.Visualization.GraphicLibraryInternal;
 using ElleLix.Visualization.TextFormatter;
 
 namespace ElleLix.Visualization.GraphicEditor
 {
     /// <summary>
-    /// The graphic editor window: it shows the graphic being edited on its designer panel and holds
-    /// what the editor's dialogs and pages share (session settings, format styles, read-only state).
+    /// The graphic editor window: it shows the graphic being edited on its designer panel, the
+    /// animations of the element selected in its side bar, and holds what the editor's dialogs and
+    /// pages share (session settings, format styles, read-only state, the expression compiler).
     /// </summary>
     public class aaGraphicEditorForm : Form
     {
@@ -29,16 +33,31 @@ namespace ElleLix.Visualization.GraphicEditor
         private EditorServiceProvider m_serviceProvider = new EditorServiceProvider();
         private SelectionService m_selectionService = new SelectionService();
         private ComponentChangeService m_changeService = new ComponentChangeService();
+        private aaExpressionClientScriptCompiler m_compiler = new aaExpressionClientScriptCompiler();
+        private aaGalaxyBrowserInitialization m_galaxyBrowserInitialization = new aaGalaxyBrowserInitialization();
+        private aaToolboxControl m_toolboxControl;
+        private aaAnimationSideBarPanel m_animationSideBarPanel;
+        private aaAnimationList m_currentlyConfiguringAnimationList;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
         {
             m_serviceProvider.AddService(typeof(ISelectionService), m_selectionService);
             m_serviceProvider.AddService(typeof(IComponentChangeService), m_changeService);
             m_rootContainer = rootContainer;
+            m_isReadOnly = rootContainer.ReadOnly;
+            m_galaxyBrowserInitialization.TagName = rootContainer.OwningObjectTagname;
             m_designerPanel = new aaDesignerPanel(this);
             m_designerPanel.Dock = DockStyle.Fill;
+            m_toolboxControl = new aaToolboxControl();
+            m_toolboxControl.Dock = DockStyle.Left;
+            m_animationSideBarPanel = new aaAnimationSideBarPanel(this);
+            m_animationSideBarPanel.Name = "m_animationSideBarPanel";
+            m_animationSideBarPanel.Dock = DockStyle.Right;
             Controls.Add(m_designerPanel);
+            Controls.Add(m_toolboxControl);
+            Controls.Add(m_animationSideBarPanel);
             m_rootContainer.Host = m_designerPanel;
+            m_selectionService.SelectionChanged += OnSelectionChanged;
         }
 
         /// <summary>
@@ -93,6 +112,130 @@ namespace ElleLix.Visualization.GraphicEditor
         internal bool LaunchStyleDialogSilentMode { get; set; }
 
         internal aaAccessibleStyleProperties AccessibleStyleProperties { get; set; }
+
+        /// <summary>
+        /// True when the animation lists show their animations under visualization and
+        /// interaction, false for alphabetical order.
+        /// </summary>
+        internal bool PAnimationcategory { get; set; } = true;
+
+        /// <summary>
+        /// The compiler the animations of the graphic are checked with.
+        /// </summary>
+        internal aaExpressionClientScriptCompiler ExpressionClientScriptCompiler
+        {
+            get { return m_compiler; }
+        }
+
+        /// <summary>
+        /// The IDE's services the animation pages use, or null where no IDE hosts the editor.
+        /// </summary>
+        public IaaServices Services { get; set; }
+
+        /// <summary>
+        /// What the galaxy browser starts with: the object the graphic belongs to.
+        /// </summary>
+        internal aaGalaxyBrowserInitialization GalaxyBrowserInitialization
+        {
+            get { return m_galaxyBrowserInitialization; }
+        }
+
+        internal aaToolboxControl ToolboxControl
+        {
+            get { return m_toolboxControl; }
+        }
+
+        /// <summary>
+        /// The animations being configured in the animation editor while it is open, else null.
+        /// </summary>
+        internal aaAnimationList CurrentlyConfiguringAnimationList
+        {
+            get { return m_currentlyConfiguringAnimationList; }
+        }
+
+        /// <summary>
+        /// True when the animation editor was last closed without taking its changes.
+        /// </summary>
+        internal bool AnimationEditorDialogCancelled { get; private set; }
+
+        /// <summary>
+        /// Opens the animation editor on the selected element with the animation of the given type
+        /// shown (added when the element has none). OK gives the element the animations as
+        /// configured there, as one step to undo.
+        /// </summary>
+        internal void ShowAnimationManager(aaAnimationType type)
+        {
+            aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
+            if (element == null)
+            {
+                return;
+            }
+            using (aaAnimationEditorDialog dialog = new aaAnimationEditorDialog(this, element, type))
+            {
+                m_currentlyConfiguringAnimationList = dialog.Animations;
+                AnimationEditorDialogCancelled = dialog.ShowDialog(this) != DialogResult.OK;
+                m_currentlyConfiguringAnimationList = null;
+                if (!AnimationEditorDialogCancelled)
+                {
+                    ApplyAnimations(element, dialog.Animations);
+                }
+            }
+            m_rootContainer.OnGraphicElementAnimationStateChanged(element, element.Animations.State);
+        }
+
+        /// <summary>
+        /// Gives the element copies of the animations configured. Undoing puts back the animations
+        /// taken off and takes off the ones added.
+        /// </summary>
+        private void ApplyAnimations(aaGraphicElement element, aaAnimationList animations)
+        {
+            aaAnimationType before = element.Animations.GetConfiguredTypes();
+            aaAnimationType after = animations.GetConfiguredTypes();
+            aaParentUndoUnit undoUnit = new aaParentUndoUnit(string.Format(aaGraphicEditorResource.GetString("Undo.EditAnimations"), element.Name));
+            m_rootContainer.UndoManager.Open(undoUnit);
+            if ((before & ~after) != aaAnimationType.None)
+            {
+                AddUndo(new aaRemoveAnimationsCommand(element, m_selectionService, before & ~after, string.Empty));
+            }
+            List<aaAnimationType> removed = new List<aaAnimationType>();
+            foreach (aaAnimation animation in element.Animations.Values)
+            {
+                if ((after & animation.Type) == 0)
+                {
+                    removed.Add(animation.Type);
+                }
+            }
+            foreach (aaAnimationType type in removed)
+            {
+                element.Animations.Remove(type);
+            }
+            foreach (aaAnimation animation in animations.Values)
+            {
+                element.Animations.Add(animation.Clone());
+            }
+            if ((after & ~before) != aaAnimationType.None)
+            {
+                AddUndo(new aaAddAnimationsCommand(element, m_selectionService, after & ~before, string.Empty));
+            }
+            m_rootContainer.UndoManager.Close(undoUnit, true);
+        }
+
+        private void AddUndo(aaBaseUndoUnit command)
+        {
+            if (!m_rootContainer.UndoManager.Add(command))
+            {
+                command.Dispose();
+            }
+        }
+
+        private void OnSelectionChanged(object sender, EventArgs e)
+        {
+            aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
+            if (element != null)
+            {
+                m_animationSideBarPanel.SelectedObject = element;
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {
