@@ -47,18 +47,6 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
-        // The user's part: each step runs once the window it needs is up.
-        private static void Run(Queue<Func<bool>> steps)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                if (steps.Count == 0) { timer.Stop(); return; }
-                if (steps.Peek()()) steps.Dequeue();
-            };
-            timer.Start();
-        }
-
         [TestMethod]
         public void WizardCreatesTheApplicationFromTheTemplateAtTheChosenResolution()
         {
@@ -72,7 +60,7 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
                 Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
                 var next = Find<Button>(dialog, "m_btnNext");
-                Run(new Queue<Func<bool>>(new Func<bool>[]
+                EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
                 {
                     () => { if (!dialog.Visible) return false; Find<CheckBox>(page(), "m_chkUseTemplate").Checked = true;
                             nextWithoutTemplate = next.Enabled;

@@ -48,6 +48,19 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
         internal static TextBox ExpressionBox(Control parent, string edit) => Find<aaExpressionEdit>(parent, edit).InlineTextBox;
 
+        // The user's part: each step runs once the window it needs is up (a step returns false to be
+        // tried again); a step that opens a modal window does so through BeginInvoke.
+        internal static void Run(Queue<Func<bool>> steps)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (steps.Count == 0) { timer.Stop(); return; }
+                if (steps.Peek()()) steps.Dequeue();
+            };
+            timer.Start();
+        }
+
         // A click as the user makes it (a check box has no PerformClick).
         internal static void Click(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });

@@ -12,19 +12,6 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
     [TestClass]
     public class GraphicEditorFormTests
     {
-        // The user's part: each step runs once the window it needs is up; a step that opens a
-        // modal window runs after the timer's tick.
-        private static void Run(Control owner, Queue<Func<bool>> steps)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                if (steps.Count == 0) { timer.Stop(); return; }
-                if (steps.Peek()()) steps.Dequeue();
-            };
-            timer.Start();
-        }
-
         [TestMethod]
         public void AnimationAddedThroughTheSideBarIsConfiguredAndKeptByTheElement()
         {
@@ -58,7 +45,7 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                             return true; },
                     () => done = true,
                 });
-                Run(editor, steps);
+                EditorHost.Run(steps);
                 while (!done)
                     Application.DoEvents();
 
