@@ -559,6 +559,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                     m_linePenBrush = brush;
                 }
                 m_linePen.DashStyle = (System.Drawing.Drawing2D.DashStyle)m_lineStyleData.LinePattern;
+                m_linePen.StartCap = aaLineStyleData.LineCapTypeToLineCap(m_lineStyleData.StartCap);
+                m_linePen.EndCap = aaLineStyleData.LineCapTypeToLineCap(m_lineStyleData.EndCap);
                 return m_linePen;
             }
         }

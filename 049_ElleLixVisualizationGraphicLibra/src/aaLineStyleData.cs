@@ -47,6 +47,13 @@ namespace ElleLix.Visualization.GraphicLibrary
             return (System.Drawing.Drawing2D.LineCap)capType;
         }
 
+        /// <summary>
+        /// The caps the line starts and ends with.
+        /// </summary>
+        public aaLineCapType StartCap { get; set; }
+
+        public aaLineCapType EndCap { get; set; }
+
         public bool BlinkLineEnable { get; set; }
 
         public aaFillStyle LineBlinkColor { get; set; }

@@ -41,6 +41,15 @@ namespace ElleLix.Visualization.GraphicEditor
                 ComponentChanged(this, new ComponentChangedEventArgs(component, member, oldValue, newValue));
         }
 
+        /// <summary>
+        /// Ends a change made to several components at once, outside their property descriptors:
+        /// the views are told once that components changed.
+        /// </summary>
+        public void CloseUndoTransaction()
+        {
+            OnComponentChanged(null, null, null, null);
+        }
+
         public void OnComponentChanging(object component, MemberDescriptor member)
         {
             if (m_suspendCount == 0 && ComponentChanging != null)

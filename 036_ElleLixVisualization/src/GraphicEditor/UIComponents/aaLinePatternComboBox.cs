@@ -44,17 +44,23 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         {
             e.DrawBackground();
             if (e.Index >= 0)
-            {
-                bool selected = (e.State & DrawItemState.Selected) != 0;
-                using (Pen pen = new Pen(selected ? SystemColors.HighlightText : SystemColors.WindowText, 2))
-                {
-                    pen.DashStyle = (DashStyle)(aaLinePattern)Items[e.Index];
-                    int y = e.Bounds.Top + e.Bounds.Height / 2;
-                    e.Graphics.DrawLine(pen, e.Bounds.Left + 4, y, e.Bounds.Right - 4, y);
-                }
-            }
+                DrawPattern(e, (aaLinePattern)Items[e.Index]);
             e.DrawFocusRectangle();
             base.OnDrawItem(e);
+        }
+
+        /// <summary>
+        /// Draws a list item's pattern as a sample line across it.
+        /// </summary>
+        internal static void DrawPattern(DrawItemEventArgs e, aaLinePattern pattern)
+        {
+            bool selected = (e.State & DrawItemState.Selected) != 0;
+            using (Pen pen = new Pen(selected ? SystemColors.HighlightText : SystemColors.WindowText, 2))
+            {
+                pen.DashStyle = (DashStyle)pattern;
+                int y = e.Bounds.Top + e.Bounds.Height / 2;
+                e.Graphics.DrawLine(pen, e.Bounds.Left + 4, y, e.Bounds.Right - 4, y);
+            }
         }
     }
 }
