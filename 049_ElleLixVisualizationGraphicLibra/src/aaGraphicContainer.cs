@@ -531,11 +531,29 @@ namespace ElleLix.Visualization.GraphicLibrary
                 handler(element, newState);
         }
 
+        private readonly aaImageData m_imageData = new aaImageData();
+
+        /// <summary>
+        /// The picture of the graphic (the one shown for it where it is listed).
+        /// </summary>
+        public System.Drawing.Image Image
+        {
+            get { return m_imageData.Image; }
+            set { m_imageData.Image = value; IsModified = true; }
+        }
+
+        public void SetImageData(string name, System.Drawing.Image image, System.IO.MemoryStream stream)
+        {
+            m_imageData.Set(name, image, stream);
+            IsModified = true;
+        }
+
         public override void Dispose()
         {
             foreach (aaGraphicElement element in m_graphicElementList.ToArray())
                 element.Dispose();
             m_graphicElementList.Clear();
+            m_imageData.Dispose();
             base.Dispose();
         }
     }

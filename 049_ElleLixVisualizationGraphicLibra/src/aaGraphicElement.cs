@@ -287,6 +287,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The area the element paints in, in whole pixels.
+        /// </summary>
+        public System.Drawing.Rectangle VisualBounds
+        {
+            get { return System.Drawing.Rectangle.Ceiling(m_boundingRect); }
+        }
+
+        /// <summary>
         /// Gives the element a new place and size as the user drags the given grab handle.
         /// </summary>
         public void SetBaseDimension(float x, float y, float width, float height, aaGrabHandle grabHandle)

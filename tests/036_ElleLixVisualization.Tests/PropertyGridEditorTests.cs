@@ -10,7 +10,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace ElleLix.Visualization.GraphicEditor.Tests
 {
     [TestClass]
-    public class LinePropertyEditorTests
+    public class PropertyGridEditorTests
     {
         // The property grid's part: the row being edited, and the drop-down it shows below it, where
         // the user clicks the item at the given index.
@@ -20,7 +20,7 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             public Grid(object instance, int click) { Instance = instance; m_click = click; }
             public IContainer Container => null;
             public object Instance { get; }
-            public PropertyDescriptor PropertyDescriptor => null;
+            public PropertyDescriptor PropertyDescriptor { get; set; }
             public object GetService(Type serviceType) => serviceType == typeof(IWindowsFormsEditorService) ? this : null;
             public void OnComponentChanged() { }
             public bool OnComponentChanging() => true;
@@ -63,6 +63,41 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 new aaLinePatternEditor().EditValue(both, new Grid(null, (int)aaLinePattern.Dot), null);
                 Assert.AreEqual(aaLinePattern.Dot, line2.LineStyleData.LinePattern);
                 Assert.AreEqual(System.Drawing.Drawing2D.LineCap.Round, line1.LinePen.StartCap);
+            }
+        }
+
+        [TestMethod]
+        public void ImageEditorLoadsThePictureIntoTheElements()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pump" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(4, 3))
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            try
+            {
+                var graphic = new aaGraphicContainer();
+                var image = new aaImage(0, 0, 40, 30);
+                var button = new aaButton(50, 0, 40, 30);
+                graphic.Add(image);
+                graphic.Add(button);
+                // The test harness answers the open-file dialog.
+                aaAccessibilityTestData.Instance.TestsRunning = true;
+                aaAccessibilityTestData.Instance.TestData = file;
+                var grid = new Grid(image, 0);
+                var picture = (Image)new aaImageEditor().EditValue(grid, grid, null);
+                Assert.AreEqual(new Size(4, 3), picture.Size);
+                Assert.AreEqual(System.IO.Path.GetFileName(file), image.ImageData.Name);
+                Assert.IsNull(aaAccessibilityTestData.Instance.TestData);
+
+                aaAccessibilityTestData.Instance.TestData = file;
+                var both = new Grid(new object[] { image, button }, 0) { PropertyDescriptor = TypeDescriptor.GetProperties(typeof(aaButton))["DownImage"] };
+                Assert.IsNull(new aaImageEditor().EditValue(both, both, null));
+                Assert.AreEqual(new Size(4, 3), button.DownImage.Size);
+                Assert.IsNull(button.UpImage);
+            }
+            finally
+            {
+                aaAccessibilityTestData.Instance.TestsRunning = false;
+                System.IO.File.Delete(file);
             }
         }
     }
