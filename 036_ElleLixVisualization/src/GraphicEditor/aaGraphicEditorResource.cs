@@ -56,6 +56,20 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Returns a new image list of the images of the given size the embedded strip of that
+        /// name holds, from left to right; the caller owns it.
+        /// </summary>
+        public static System.Windows.Forms.ImageList GetLocaleIndependentImageList(int width, int height, string fileName)
+        {
+            System.Windows.Forms.ImageList imageList = new System.Windows.Forms.ImageList();
+            imageList.ImageSize = new Size(width, height);
+            imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            // The list cuts the strip when it first needs the images (under Mono), so it keeps it.
+            imageList.Images.AddStrip(GetLocaleIndependentImage(fileName));
+            return imageList;
+        }
+
         private static Stream OpenFile(string fileName)
         {
             Stream stream = typeof(aaGraphicEditorResource).Assembly.GetManifestResourceStream(fileName);
