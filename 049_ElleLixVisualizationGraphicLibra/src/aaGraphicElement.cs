@@ -287,6 +287,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The area the element paints in, in whole pixels.
+        /// </summary>
+        public System.Drawing.Rectangle VisualBounds
+        {
+            get { return System.Drawing.Rectangle.Ceiling(m_boundingRect); }
+        }
+
+        /// <summary>
         /// Gives the element a new place and size as the user drags the given grab handle.
         /// </summary>
         public void SetBaseDimension(float x, float y, float width, float height, aaGrabHandle grabHandle)
@@ -559,6 +567,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                     m_linePenBrush = brush;
                 }
                 m_linePen.DashStyle = (System.Drawing.Drawing2D.DashStyle)m_lineStyleData.LinePattern;
+                m_linePen.StartCap = aaLineStyleData.LineCapTypeToLineCap(m_lineStyleData.StartCap);
+                m_linePen.EndCap = aaLineStyleData.LineCapTypeToLineCap(m_lineStyleData.EndCap);
                 return m_linePen;
             }
         }
@@ -844,6 +854,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         public aaAnimationList Animations
         {
             get { return m_animations; }
+        }
+
+        /// <summary>
+        /// True when the editor lets the user add, remove and enable the element's animations.
+        /// </summary>
+        public virtual bool SupportsAnimationManagement
+        {
+            get { return true; }
         }
 
         public bool HasAnimations
