@@ -93,5 +93,41 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             StringAssert.Contains(ini, "AppDesc=Line one");
             StringAssert.Contains(ini, "InTouchView=0");
         }
+
+        [TestMethod]
+        public void WizardImportsTheApplicationUnderItsNewName()
+        {
+            // An application whose name is split over two keys, with the editor's lock file.
+            string old = Path.Combine(m_folder, "Old");
+            Directory.CreateDirectory(Path.Combine(old, "Windows"));
+            File.WriteAllText(Path.Combine(old, "InTouch.ini"), "[InTouch]\r\nAppName=Line\r\nAppName2=Two\r\nAppDesc=Old line\r\nInTouchView=1\r\n");
+            File.WriteAllText(Path.Combine(old, "Windows", "Main.win"), "window");
+            File.WriteAllText(Path.Combine(old, "appedit.lok"), "lock");
+            var app = new ViewAppObject { ObjectTagname = "Line2_App", ApplicationFolder = Path.Combine(m_folder, "Line2_App") };
+            string namePage = null;
+            using (var dialog = new AssociateItAppDialog())
+            {
+                ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
+                dialog.AdjustButtonsProperties();
+                Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
+                var next = Find<Button>(dialog, "m_btnNext");
+                EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
+                {
+                    () => { if (!dialog.Visible) return false; Find<RadioButton>(page(), "m_rdbImport").Checked = true; next.PerformClick(); return true; },
+                    () => { Find<TextBox>(page(), "m_tbxAppPath").Text = old; next.PerformClick(); return true; },
+                    () => { namePage = Find<TextBox>(page(), "m_tbxAppName").Text; Find<TextBox>(page(), "m_tbxAppName").Text = "Line 2"; next.PerformClick(); return true; },
+                    () => { var done = Find<Button>(dialog, "m_btnCancel"); if (done.Text != "Done") return false; done.PerformClick(); return true; },
+                }));
+                Assert.AreEqual(DialogResult.Yes, dialog.ShowDialog());
+                Assert.AreEqual(Options.ImportExistingApp, dialog.SelectedOption);
+            }
+            Assert.AreEqual("Line Two", namePage);
+            Assert.IsTrue(File.Exists(Path.Combine(app.ApplicationFolder, "Windows", "Main.win")));
+            Assert.IsFalse(File.Exists(Path.Combine(app.ApplicationFolder, "appedit.lok")));
+            string ini = File.ReadAllText(Path.Combine(app.ApplicationFolder, "InTouch.ini"));
+            StringAssert.Contains(ini, "AppName=Line 2");
+            Assert.IsFalse(ini.Contains("AppName2"));
+            StringAssert.Contains(ini, "InTouchView=1");
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ElleLix.Diagnostics;
 
@@ -60,6 +61,7 @@ namespace ElleLix.Visualization.GraphicEditor
                 }
 
                 string ini = Path.Combine(folder, "InTouch.ini");
+                RemoveNameAndDescriptionParts(ini);
                 WritePrivateProfileString("InTouch", "AppName", Container.ApplicationName, ini);
                 WritePrivateProfileString("InTouch", "AppDesc", Container.ApplicationDescription, ini);
                 WritePrivateProfileString("InTouch", "InTouchView", Container.IsInTouchViewApplication ? "1" : "0", ini);
@@ -74,6 +76,27 @@ namespace ElleLix.Visualization.GraphicEditor
                 Container.OperationStatus = Operations.Failed;
             }
             Container.CancelButtonEnabled = true;
+        }
+
+        /// <summary>
+        /// A name or description split over several keys (AppName, AppName2, ...) is read back
+        /// joined, so the parts an imported application brings go before the page's text is written.
+        /// </summary>
+        private static void RemoveNameAndDescriptionParts(string ini)
+        {
+            const int bufferSize = 32767;
+            IntPtr buffer = Marshal.AllocCoTaskMem(bufferSize);
+            uint length = GetPrivateProfileSection("InTouch", buffer, bufferSize, ini);
+            string[] entries = Marshal.PtrToStringAnsi(buffer, (int)length).Split('\0');
+            Marshal.FreeCoTaskMem(buffer);
+            foreach (string entry in entries)
+            {
+                int equal = entry.IndexOf('=');
+                if (equal > 0 && (entry.StartsWith("AppName") || entry.StartsWith("AppDesc")))
+                {
+                    WritePrivateProfileString("InTouch", entry.Substring(0, equal), null, ini);
+                }
+            }
         }
 
         private void OnFileCopied(string fileName, long totalBytesCopied, ref bool cancel)
