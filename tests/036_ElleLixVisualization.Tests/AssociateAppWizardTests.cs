@@ -45,6 +45,15 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             Directory.Delete(m_folder, true);
         }
 
+        // The IDE's part: the wizard for its view application object, its buttons set for the start page.
+        private static AssociateItAppDialog NewDialog(ViewAppObject app)
+        {
+            var dialog = new AssociateItAppDialog();
+            ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
+            dialog.AdjustButtonsProperties();
+            return dialog;
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
         [TestMethod]
@@ -53,11 +62,8 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             var app = new ViewAppObject { ObjectTagname = "Line1_App", ApplicationFolder = Path.Combine(m_folder, "Line1_App") };
             string templatePage2 = null;
             bool nextWithoutTemplate = true;
-            using (var dialog = new AssociateItAppDialog())
+            using (var dialog = NewDialog(app))
             {
-                ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
-                dialog.AdjustButtonsProperties();
-
                 Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
                 var next = Find<Button>(dialog, "m_btnNext");
                 EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
@@ -105,11 +111,8 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             File.WriteAllText(Path.Combine(old, "appedit.lok"), "lock");
             var app = new ViewAppObject { ObjectTagname = "Line2_App", ApplicationFolder = Path.Combine(m_folder, "Line2_App") };
             string namePage = null;
-            using (var dialog = new AssociateItAppDialog())
-            {
-                ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
-                dialog.AdjustButtonsProperties();
-                Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
+            using (var dialog = NewDialog(app))
+            {                Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
                 var next = Find<Button>(dialog, "m_btnNext");
                 EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
                 {
