@@ -45,6 +45,15 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             Directory.Delete(m_folder, true);
         }
 
+        // The IDE's part: the wizard for its view application object, its buttons set for the start page.
+        private static AssociateItAppDialog NewDialog(ViewAppObject app)
+        {
+            var dialog = new AssociateItAppDialog();
+            ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
+            dialog.AdjustButtonsProperties();
+            return dialog;
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
         [TestMethod]
@@ -53,11 +62,8 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             var app = new ViewAppObject { ObjectTagname = "Line1_App", ApplicationFolder = Path.Combine(m_folder, "Line1_App") };
             string templatePage2 = null;
             bool nextWithoutTemplate = true;
-            using (var dialog = new AssociateItAppDialog())
+            using (var dialog = NewDialog(app))
             {
-                ((IAssociateItAppContainer)dialog).ITViewAppObjectInfo = app;
-                dialog.AdjustButtonsProperties();
-
                 Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
                 var next = Find<Button>(dialog, "m_btnNext");
                 EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
@@ -92,6 +98,39 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             StringAssert.Contains(ini, "AppName=Line1_App");
             StringAssert.Contains(ini, "AppDesc=Line one");
             StringAssert.Contains(ini, "InTouchView=0");
+        }
+
+        [TestMethod]
+        public void WizardImportsTheApplicationUnderItsNewName()
+        {
+            // An application whose name is split over two keys, with the editor's lock file.
+            string old = Path.Combine(m_folder, "Old");
+            Directory.CreateDirectory(Path.Combine(old, "Windows"));
+            File.WriteAllText(Path.Combine(old, "InTouch.ini"), "[InTouch]\r\nAppName=Line\r\nAppName2=Two\r\nAppDesc=Old line\r\nInTouchView=1\r\n");
+            File.WriteAllText(Path.Combine(old, "Windows", "Main.win"), "window");
+            File.WriteAllText(Path.Combine(old, "appedit.lok"), "lock");
+            var app = new ViewAppObject { ObjectTagname = "Line2_App", ApplicationFolder = Path.Combine(m_folder, "Line2_App") };
+            string namePage = null;
+            using (var dialog = NewDialog(app))
+            {                Func<Control> page = () => Find<Panel>(dialog, "m_mainPanel").Controls[0];
+                var next = Find<Button>(dialog, "m_btnNext");
+                EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
+                {
+                    () => { if (!dialog.Visible) return false; Find<RadioButton>(page(), "m_rdbImport").Checked = true; next.PerformClick(); return true; },
+                    () => { Find<TextBox>(page(), "m_tbxAppPath").Text = old; next.PerformClick(); return true; },
+                    () => { namePage = Find<TextBox>(page(), "m_tbxAppName").Text; Find<TextBox>(page(), "m_tbxAppName").Text = "Line 2"; next.PerformClick(); return true; },
+                    () => { var done = Find<Button>(dialog, "m_btnCancel"); if (done.Text != "Done") return false; done.PerformClick(); return true; },
+                }));
+                Assert.AreEqual(DialogResult.Yes, dialog.ShowDialog());
+                Assert.AreEqual(Options.ImportExistingApp, dialog.SelectedOption);
+            }
+            Assert.AreEqual("Line Two", namePage);
+            Assert.IsTrue(File.Exists(Path.Combine(app.ApplicationFolder, "Windows", "Main.win")));
+            Assert.IsFalse(File.Exists(Path.Combine(app.ApplicationFolder, "appedit.lok")));
+            string ini = File.ReadAllText(Path.Combine(app.ApplicationFolder, "InTouch.ini"));
+            StringAssert.Contains(ini, "AppName=Line 2");
+            Assert.IsFalse(ini.Contains("AppName2"));
+            StringAssert.Contains(ini, "InTouchView=1");
         }
     }
 }
