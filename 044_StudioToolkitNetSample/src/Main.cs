@@ -276,7 +276,7 @@ namespace StudioToolkitNetSample
                 id = _expressionWatcher.Subscribe(Expression.Text, type, true);
                 // Dictionary.Add throws on a duplicate key; that exception lands in the catch
                 // below and is shown as a subscription error.
-                _expressionIDList.Add(id.ToString(), id);
+                _expressionIDList.Add(Expression.Text, id);
             }
             catch (Exception ex)
             {

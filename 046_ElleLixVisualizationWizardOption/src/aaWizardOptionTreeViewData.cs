@@ -637,6 +637,12 @@ namespace ElleLix.Visualization.WizardOptionsEditor
                     PrepareWizardOptionPropertyData(wizardOptionData, newWizardOption, wizardOptionData.WizardOptionNodeIndex);
                     this.AddNode(nodeType, newWizardOption, wizardOptionData.WizardOptionNodeIndex);
                     this.wizardOptionList.Add(newWizardOption);
+                    // The node went back to its index (undo of a delete): the option takes the same place in the list.
+                    if (wizardOptionData.WizardOptionNodeIndex >= 0)
+                    {
+                        this.wizardOptionList.RemoveAt(this.wizardOptionList.Count - 1);
+                        this.wizardOptionList.Insert(wizardOptionData.WizardOptionNodeIndex, newWizardOption);
+                    }
                 }
 
                 if (newWizardOption != null)

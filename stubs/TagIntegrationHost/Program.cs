@@ -68,7 +68,9 @@ namespace TagIntegrationHost
                         Tag tag = node.Type == NodeType.Tag ? manager.GetTagDetails(source, node.Tag.SourceName) : null;
                         Console.WriteLine("{0} {1}{2}", node.Type, node.BrowseName, tag == null ? "" : string.Format(" = {0} {1}[{2}] {3}", tag.SourceName, tag.Type, tag.Size, tag.CommUrl));
                         if (tag != null && tag.Type == TagType.Structure)
-                            foreach (Member member in manager.GetMembers(source, tag.StructureName))
+                            // A structure whose members the source no longer gives (its file went missing
+                            // after a read) is listed with no members, as the configuration tool shows it.
+                            foreach (Member member in manager.GetMembers(source, tag.StructureName) ?? new Member[0])
                                 Console.WriteLine("    .{0} {1} {2}", member.TargetName, member.Type, member.CommUrl);
                     }
                 }

@@ -100,6 +100,18 @@ namespace Logix5000TagProvider.Tests
         }
 
         [TestMethod]
+        public void AFileGoneAfterAReadLeavesTheCachedTagsWithStructuresWithoutMembers()
+        {
+            Host("browse");
+            File.Delete(Path.Combine(project, "plant.L5K"));
+
+            string[] output = Host("browse");
+            CollectionAssert.Contains(output, "Tag Pump = Pump Structure[0] SOURCE://L5K/Pump.%%mcurl%%/1/0/NoAction/Normal/Pump.%%m%%");
+            Assert.IsFalse(output.Any(line => line.StartsWith("    .")));
+            Assert.AreEqual("Tag Main/Step = Main.Step Integer[0] SOURCE://L5K/PROGRAM:Main.Step,DINT/1/0/NoAction/Normal/Step", output.Last());
+        }
+
+        [TestMethod]
         public void FormConfigShowsAndSavesTheSettings()
         {
             File.AppendAllText(ini, "CommMethod=OPC\r\nOPCServer=RSLinx.Opc\r\nOPCServerIP=10.1.1.9\r\nOPCServerUpdateRate=500\r\nDriverStation=10.1.1.5:2\r\n");

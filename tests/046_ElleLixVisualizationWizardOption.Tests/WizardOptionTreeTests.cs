@@ -121,6 +121,24 @@ namespace ElleLix.Visualization.WizardOptionsEditor.Tests
         }
 
         [TestMethod]
+        public void AnOptionDeletedBeforeTheLastComesBackAtItsPlace()
+        {
+            Open("<WizardOptions><Option Name='Manual'/><Option Name='Remote'/><Option Name='Local'/></WizardOptions>");
+            aaWizardOptionTreeViewData data = tree.TreeViewData;
+            Browser.CurrentlySelectedNode = Browser.Nodes[0];
+
+            data.DeleteNode(Browser.Nodes[0]);
+            Assert.AreEqual("Remote Local", Shown());
+            tree.WizardOptionUndoManager.Undo();
+            Assert.AreEqual("Manual Remote Local", Shown());
+
+            Assert.IsTrue(data.MoveDownTreeNode("Manual", false));
+            Assert.AreEqual("Remote Manual Local", Shown());
+            Assert.IsTrue(tree.WizardOptionUndoManager.Undo());
+            Assert.AreEqual("Manual Remote Local", Shown());
+        }
+
+        [TestMethod]
         public void AChoiceDraggedToAnotherGroupMovesThereAndUndoMovesItBack()
         {
             Open("<WizardOptions><ChoiceGroup Name='Pump'><Choice Name='On'/><Choice Name='Off'/></ChoiceGroup><ChoiceGroup Name='Valve'><Choice Name='Open'/></ChoiceGroup><Option Name='Manual'/></WizardOptions>");
