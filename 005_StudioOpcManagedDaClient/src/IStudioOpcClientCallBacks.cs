@@ -6,7 +6,7 @@ namespace StudioOpcManaged
     /// </summary>
     public interface IStudioOpcClientCallBacks
     {
-        /// <summary>A new value of item nItem of group nGroup; isDataChange is false for a value that a read returned.</summary>
+        /// <summary>A new value of item nItem of group nGroup, from a data change or a read; isDataChange is false for the bad-quality value of a row that was not added.</summary>
         void OnDataChange(int nGroup, int nItem, OpcValue value, bool isDataChange, string itemPath);
 
         void OnCompleteAddItems(int nGroup, int itemsAdded);

@@ -1221,7 +1221,7 @@ namespace StudioOpcManaged.DaClient
             {
                 //Number of Writes to be performed
                 int iNumWrites = WriteRequestPending.MaxItemsPerWrite > 0 ? WriteRequestPending.values.Length / WriteRequestPending.MaxItemsPerWrite : 1;
-                if ((_opcXMLItems.Length % WriteRequestPending.MaxItemsPerWrite) != 0)
+                if ((WriteRequestPending.values.Length % WriteRequestPending.MaxItemsPerWrite) != 0)
                     iNumWrites++;
 
                 // A single-item request is always sent as one write, whatever the batch arithmetic
