@@ -146,7 +146,7 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.IsTrue(host.WaitFor(v => v.Item1 == 1 && Equals(v.Item2.Value, 4.0)));
 
             Assert.IsTrue(client.SetActive(0, new[] { 0 }, new[] { false }));
-            Thread.Sleep(100);
+            Thread.Sleep(200);   // the next pools commit the activation
             Write("Tank.Level", 9.0);
             Write("Tank.Flow", 5.0);
 
