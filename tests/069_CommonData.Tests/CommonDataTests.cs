@@ -13,7 +13,7 @@ using Microsoft.Win32;
 namespace CommonData.Tests
 {
     /// <summary>
-    /// Does the host's part: the install root in the registry, the common folder with its XML and schema, and
+    /// Does the host's part: the install root in the registry, the common folder with its XML and 069's schema, and
     /// a script library built here, loaded through ScriptImports as the COM host loads it.
     /// </summary>
     [TestClass]
@@ -43,7 +43,7 @@ namespace CommonData.Tests
         {
             string common = Path.Combine(root, name, "SEditorsCommon");
             Directory.CreateDirectory(common);
-            File.Copy(Path.Combine(Data, "CommonAssemblies.xsd"), Path.Combine(common, "CommonAssemblies.xsd"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommonAssemblies.xsd"), Path.Combine(common, "CommonAssemblies.xsd"));
             File.Copy(Path.Combine(Data, xml), Path.Combine(common, "CommonAssembliesInfo.xml"));
             using (var key = Registry.LocalMachine.CreateSubKey(KeyPath))
             {
