@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Documents;
+using ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider;
 
 namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
 {
@@ -9,15 +10,16 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
     /// </summary>
     public class AlarmAdornerInternal : Adorner
     {
-        public AlarmAdornerInternal(UIElement adornedElement, object dataSubscription)
+        public AlarmAdornerInternal(UIElement adornedElement, DataConnection dataSubscription)
             : base(adornedElement)
         {
             this.DataSubscription = dataSubscription;
         }
 
         /// <summary>
-        /// Gets the data subscription (of the adorned element's display) the alarm data belongs to.
+        /// Gets the data subscription (the data connection of the adorned element's display) the
+        /// alarm data is monitored on.
         /// </summary>
-        public object DataSubscription { get; }
+        public DataConnection DataSubscription { get; }
     }
 }

@@ -1,18 +1,50 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using ElleLix.RuntimeData.RuntimeDataContracts;
+using ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider;
+using ElleLix.Visualization.Services.RuntimeData.RuntimeDataSupport;
 
 namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
 {
     /// <summary>
     /// The alarm summary of one reference: counts per severity and state, which local alarms exist,
-    /// and the quality of the connection. The alarm source sets the values and then calls
-    /// NotifyDataChanged. One instance is shared by every adorner of the reference in a
-    /// subscription; each Create from the provider is matched by one Release.
+    /// and the quality of the connection. The values come from the reference's summary attributes,
+    /// named as the members they set ("Tank1.Severity1UnackedTotal", "Tank1.LocalAlarms"), monitored
+    /// on the data subscription; each update sets them and calls NotifyDataChanged. One instance is
+    /// shared by every adorner of the reference in a subscription; each Create from the provider is
+    /// matched by one Release.
     /// </summary>
     public class AlarmDataInternal
     {
+        private const long NoSubscription = -1;
+
+        private static readonly Dictionary<string, Action<AlarmDataInternal, int>> SummaryAttributes = new Dictionary<string, Action<AlarmDataInternal, int>>
+        {
+            { nameof(Severity1AckedTotal), (data, value) => data.Severity1AckedTotal = value },
+            { nameof(Severity1UnackedTotal), (data, value) => data.Severity1UnackedTotal = value },
+            { nameof(Severity1RtnTotal), (data, value) => data.Severity1RtnTotal = value },
+            { nameof(Severity2AckedTotal), (data, value) => data.Severity2AckedTotal = value },
+            { nameof(Severity2UnackedTotal), (data, value) => data.Severity2UnackedTotal = value },
+            { nameof(Severity2RtnTotal), (data, value) => data.Severity2RtnTotal = value },
+            { nameof(Severity3AckedTotal), (data, value) => data.Severity3AckedTotal = value },
+            { nameof(Severity3UnackedTotal), (data, value) => data.Severity3UnackedTotal = value },
+            { nameof(Severity3RtnTotal), (data, value) => data.Severity3RtnTotal = value },
+            { nameof(Severity4AckedTotal), (data, value) => data.Severity4AckedTotal = value },
+            { nameof(Severity4UnackedTotal), (data, value) => data.Severity4UnackedTotal = value },
+            { nameof(Severity4RtnTotal), (data, value) => data.Severity4RtnTotal = value },
+            { nameof(LocalAlarms), (data, value) => data.LocalAlarms = (LocalAlarmExistsBits)value },
+        };
+
         private readonly AlarmDataProviderInternal provider;
 
-        internal AlarmDataInternal(AlarmDataProviderInternal provider, string reference, object dataSubscription)
+        /// <summary>The monitored summary attributes by their subscription item id.</summary>
+        private readonly Dictionary<ulong, IExternalDataReference> attributes = new Dictionary<ulong, IExternalDataReference>();
+
+        private long subscriptionId = NoSubscription;
+
+        internal AlarmDataInternal(AlarmDataProviderInternal provider, string reference, DataConnection dataSubscription)
         {
             this.provider = provider;
             this.Reference = reference;
@@ -23,7 +55,7 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
 
         public string Reference { get; }
 
-        internal object DataSubscription { get; }
+        internal DataConnection DataSubscription { get; }
 
         /// <summary>Gets how many adorners hold this data.</summary>
         internal int ReferenceCount { get; set; }
@@ -88,6 +120,80 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
         public void Release()
         {
             this.provider.Release(this);
+        }
+
+        /// <summary>
+        /// Takes the summary attributes' changes from the data subscription, subscribing them first
+        /// while they are not yet, and tells the holders when a value or the connection changed.
+        /// </summary>
+        internal void Update()
+        {
+            lock (this)
+            {
+                // A released instance is never handed out again.
+                if (this.ReferenceCount == 0 || (this.subscriptionId == NoSubscription && !this.Subscribe()))
+                {
+                    return;
+                }
+
+                bool wasConnected = this.IsConnected;
+                ItemValue[] values = this.DataSubscription.PublishUpdates(this.subscriptionId, this.attributes, CancellationToken.None) ?? new ItemValue[0];
+                foreach (ItemValue value in values.Where(value => value.Value.ValueInternal != null))
+                {
+                    string name = this.attributes[value.ID.Value].ReferenceString;
+                    SummaryAttributes[name.Substring(name.LastIndexOf('.') + 1)](this, value.Value.ValueInternal.ValueAsInt32);
+                    this.IsInitializing = false;
+                }
+
+                this.IsConnected = this.DataSubscription.IsConnected;
+                this.IsGood = StatusHelper.QualityStatus == null || this.attributes.Values.All(attribute => StatusHelper.QualityStatus.IsStatusGood(attribute.ReferenceVTS.Status));
+                if (values.Length > 0 || wasConnected != this.IsConnected)
+                {
+                    this.NotifyDataChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ends the subscription of the summary attributes.
+        /// </summary>
+        internal void Unsubscribe()
+        {
+            lock (this)
+            {
+                if (this.subscriptionId != NoSubscription)
+                {
+                    this.DataSubscription.SyncDeleteSubscription(this.subscriptionId);
+                    this.subscriptionId = NoSubscription;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Monitors the reference's summary attributes in a subscription of their own; false while
+        /// the data subscription cannot make one.
+        /// </summary>
+        private bool Subscribe()
+        {
+            if (this.DataSubscription.ExternalDataReferenceFactory == null)
+            {
+                this.DataSubscription.ExternalDataReferenceFactory = new ExternalDataReferenceFactory();
+            }
+
+            this.subscriptionId = this.DataSubscription.CreateSubscription();
+            IExternalDataReference[] references = SummaryAttributes.Keys.Select(name => new ExternalDataReference(this.Reference + "." + name)).ToArray();
+            if (this.subscriptionId == NoSubscription || !this.DataSubscription.AddMonitoredItems(this.subscriptionId, references))
+            {
+                this.Unsubscribe();
+                return false;
+            }
+
+            foreach (IExternalDataReference reference in references)
+            {
+                this.attributes[reference.SubscriptionItemId] = reference;
+            }
+
+            return true;
         }
     }
 }

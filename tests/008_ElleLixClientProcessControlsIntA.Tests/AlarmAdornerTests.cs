@@ -6,8 +6,10 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Media;
+using Asb.Runtime.V3;
 using ElleLix.Client.ProcessControlsInt.AlarmAdorner;
 using ElleLix.Client.ViewApp;
+using ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider;
 using ElleLix.Visualization.GlobalSettings.StyleTypes;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -16,7 +18,16 @@ namespace AlarmAdorner.Tests
     [TestClass]
     public class AlarmAdornerTests
     {
-        private static readonly object Display = new object();
+        private static readonly string[] SummaryAttributes =
+        {
+            "Severity1AckedTotal", "Severity1UnackedTotal", "Severity1RtnTotal", "Severity2AckedTotal", "Severity2UnackedTotal", "Severity2RtnTotal",
+            "Severity3AckedTotal", "Severity3UnackedTotal", "Severity3RtnTotal", "Severity4AckedTotal", "Severity4UnackedTotal", "Severity4RtnTotal", "LocalAlarms",
+        };
+
+        private static DataService plant;
+
+        /// <summary>The running display's data connection, which its adorners are handed.</summary>
+        private static DataConnection display;
 
         [ClassInitialize]
         public static void StartApplication(TestContext context)
@@ -26,23 +37,53 @@ namespace AlarmAdorner.Tests
             new ViewApplication().AddService(typeof(AlarmDataProviderInternal), new AlarmDataProviderInternal());
         }
 
+        [TestInitialize]
+        public void StartService()
+        {
+            // The plant's data service, and a display's data connection to it.
+            plant = DataService.Start("Plant");
+            display = new DataConnection("Plant");
+        }
+
+        [TestCleanup]
+        public void StopService()
+        {
+            display.Dispose();
+            plant.Stop();
+        }
+
+        /// <summary>
+        /// An adorner of the reference, whose object in the data service has the summary attributes, all 0.
+        /// </summary>
         private static AlarmAdornerVM Adorn(string reference)
         {
-            var viewModel = new AlarmAdornerVM { Adorner = new AlarmAdornerInternal(new UIElement(), Display) };
+            foreach (string attribute in SummaryAttributes)
+            {
+                plant.SetValue(reference + "." + attribute, 0);
+            }
+
+            var viewModel = new AlarmAdornerVM { Adorner = new AlarmAdornerInternal(new UIElement(), display) };
             viewModel.Reference = reference;
             return viewModel;
         }
 
-        private static void Feed(AlarmDataInternal data, int severity1Acked, int severity1Unacked, int severity1Rtn, int severity2Unacked)
+        /// <summary>
+        /// Writes the reference's alarm counts to the data service and waits until the adorner has them.
+        /// </summary>
+        private static void Feed(AlarmAdornerVM viewModel, int severity1Acked, int severity1Unacked, int severity1Rtn, int severity2Unacked)
         {
-            data.Severity1AckedTotal = severity1Acked;
-            data.Severity1UnackedTotal = severity1Unacked;
-            data.Severity1RtnTotal = severity1Rtn;
-            data.Severity2UnackedTotal = severity2Unacked;
-            data.IsConnected = true;
-            data.IsGood = true;
-            data.IsInitializing = false;
-            data.NotifyDataChanged();
+            var updated = new ManualResetEventSlim();
+            viewModel.PropertyChanged += (s, e) => updated.Set();
+            plant.SetValue(viewModel.Reference + ".Severity1AckedTotal", severity1Acked);
+            plant.SetValue(viewModel.Reference + ".Severity1UnackedTotal", severity1Unacked);
+            plant.SetValue(viewModel.Reference + ".Severity1RtnTotal", severity1Rtn);
+            plant.SetValue(viewModel.Reference + ".Severity2UnackedTotal", severity2Unacked);
+            AlarmDataInternal data = viewModel.AlarmData;
+            while ((data.Severity1AckedTotal, data.Severity1UnackedTotal, data.Severity1RtnTotal, data.Severity2UnackedTotal) != (severity1Acked, severity1Unacked, severity1Rtn, severity2Unacked)
+                   && updated.Wait(3000))
+            {
+                updated.Reset();
+            }
         }
 
         private static Brush NormalBrush(AlarmBorderType type) => AlarmBorderInfo.AlarmBorderInfos[(int)type].NormalBrush;
@@ -54,9 +95,11 @@ namespace AlarmAdorner.Tests
             {
                 var changed = new List<string>();
                 viewModel.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-                Assert.AreEqual(0, viewModel.Severity1Total, "nothing is counted while the data initializes");
+                Assert.AreEqual(0, viewModel.Severity1Total);
 
-                Feed(viewModel.AlarmData, 2, 0, 1, 3);
+                Feed(viewModel, 2, 0, 1, 3);
+
+                Assert.IsTrue(viewModel.IsConnected);
 
                 CollectionAssert.IsSubsetOf(new[] { "Severity1Total", "Severity2Total", "Stroke", "StrokeThickness" }, changed);
                 Assert.AreEqual(3, viewModel.Severity1Total);
@@ -91,7 +134,7 @@ namespace AlarmAdorner.Tests
                         strokes.Add(viewModel.Stroke);
                     }
                 };
-                Feed(viewModel.AlarmData, 0, 1, 0, 0);
+                Feed(viewModel, 0, 1, 0, 0);
                 Brush normal = NormalBrush(AlarmBorderType.UnackSeverity1);
                 Brush blink = AlarmBorderInfo.AlarmBorderInfos[(int)AlarmBorderType.UnackSeverity1].BlinkBrush;
 
@@ -106,10 +149,32 @@ namespace AlarmAdorner.Tests
                 CollectionAssert.Contains(seen, blink);
                 Assert.AreSame(normal, seen.Last());
 
-                Feed(viewModel.AlarmData, 1, 0, 0, 0);
+                Feed(viewModel, 1, 0, 0, 0);
                 Thread.Sleep(600);
 
                 Assert.AreSame(NormalBrush(AlarmBorderType.AckSeverity1), viewModel.Stroke, "an acknowledged border stays steady");
+            }
+        }
+
+        [TestMethod]
+        public void AStoppedDataServiceDisconnectsTheAdorner()
+        {
+            using (AlarmAdornerVM viewModel = Adorn("Valve2"))
+            {
+                Feed(viewModel, 1, 0, 0, 0);
+                Assert.IsTrue(viewModel.IsConnected);
+                var disconnected = new ManualResetEventSlim();
+                viewModel.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == "IsConnected" && !viewModel.IsConnected)
+                    {
+                        disconnected.Set();
+                    }
+                };
+
+                plant.Stop();
+
+                Assert.IsTrue(disconnected.Wait(3000));
             }
         }
 
