@@ -1,7 +1,10 @@
 // Stand-in for the view application (the host program) as its parts see it: the running application and the
-// services it hands out, by type (or by the full name of the type).
+// services it hands out, by type (or by the full name of the type), and its showing of a display in a pane.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using ElleLix.Visualization.Client.Application;
 using ElleLix.Visualization.Client.Application.View;
 
 namespace ElleLix.Client.ViewApp
@@ -10,6 +13,7 @@ namespace ElleLix.Client.ViewApp
     {
         private readonly IServiceProvider services;
         private readonly Dictionary<Type, object> offered = new Dictionary<Type, object>();
+        private CompositionContainer plugIns;
 
         public ViewApplication() : this(null)
         {
@@ -55,6 +59,25 @@ namespace ElleLix.Client.ViewApp
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Shows the display in the pane, then hands both to the hierarchy navigation services that the plug-ins
+        /// beside the application export.
+        /// </summary>
+        public void ShowDisplay(Display display, ContentPaneBase pane)
+        {
+            pane.Content = display.FrameworkElement;
+            if (this.plugIns == null)
+            {
+                string folder = Path.GetDirectoryName(typeof(ViewApplication).Assembly.Location);
+                this.plugIns = new CompositionContainer(new DirectoryCatalog(folder, "ElleLix.Visualization.Services.*.dll"));
+            }
+
+            foreach (IHierarchyNavigation navigation in this.plugIns.GetExportedValues<IHierarchyNavigation>())
+            {
+                navigation.OnDisplayShown(display, pane);
+            }
         }
     }
 }
