@@ -1,5 +1,5 @@
 using System;
-using System.Reflection;
+using System.Windows;
 using System.Windows.Controls;
 using ElleLix.Visualization.Client.Application.View;
 using ElleLix.Visualization.Client.Common;
@@ -17,9 +17,11 @@ namespace HierarchyNavigation.Tests
 
         private static DisplayHierarchyViewModel ViewModel(ContentPaneBase pane)
         {
-            // The navigation window makes it (internal constructor) for its display and pane.
-            return (DisplayHierarchyViewModel)Activator.CreateInstance(typeof(DisplayHierarchyViewModel), BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new object[] { new Display("Overview", null), pane, null }, null);
+            // The application shows the display in the pane; the navigation window that
+            // HierarchyNavigationService makes for it then makes the view model (WPF windows do not run here).
+            var display = new Display("Overview", new FrameworkElement());
+            pane.Content = display.FrameworkElement;
+            return new DisplayHierarchyViewModel(display, pane, null);
         }
 
         [TestMethod]
