@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 using CustomWidgetLib;
+using ElleLix.Client.WidgetHost;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Widgets.Tests
@@ -16,8 +17,8 @@ namespace Widgets.Tests
         [TestMethod]
         public void BridgePassesPropertiesAndCommandsBetweenHostAndPage()
         {
-            var page = new WidgetPage();
-            using (var wrapper = new WidgetWrapper(page))
+            using (var browser = new BrowserControl())
+            using (var wrapper = new WidgetWrapper(browser))
             {
                 var ready = new ManualResetEventSlim();
                 var changes = new ConcurrentQueue<string>();
@@ -27,24 +28,27 @@ namespace Widgets.Tests
                 wrapper.EventCommandExecuted += (name, args) => commands.Enqueue(name + "(" + args + ")");
 
                 wrapper.LoadWidget(WidgetPage.WidgetFolder);
-                Assert.AreEqual(new Uri(Path.Combine(WidgetPage.WidgetFolder, "index.html")).AbsoluteUri, page.Url);
-                page.Script("RenmenoCustomWidget.proxy.host.isOnPremise = true;");
+                Assert.AreEqual(new Uri(Path.Combine(WidgetPage.WidgetFolder, "index.html")).AbsoluteUri, browser.Address);
+                WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.host.isOnPremise", true);
 
                 // Until the page is ready a value is only kept, then pushed.
                 wrapper.SetPropertyValueAsync("Speed", "42").Wait();
-                Assert.IsFalse(page.HasScript("'propName':'Speed'"));
-                page.Call("cef_notify_is_ready");
+                Assert.IsNull(browser.EvalScriptAsync("RenmenoCustomWidget.proxy.values.Speed").Result);
+                browser.ExecuteScriptAsync("startWidget()");
                 Assert.IsTrue(ready.Wait(10000));
-                page.Script("window.cef_security_levels = JSON.parse('{\"0\":1,\"1\":1,\"2\":1,\"3\":1,\"4\":1,\"5\":1}');");
-                page.Script("RenmenoCustomWidget.proxy.propertiesInfo['Label'] = { 'security': 0 };");
-                page.Script("window.cef_commands_info['Start'] = { 'security': 0, 'disable': 0 };");
-                page.Script("RenmenoCustomWidget.proxy.set({'propName':'Speed', 'value': unescape('42')},{});");
+                WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.values.Speed", "42");
+                WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.hostPrepared && RenmenoCustomWidget.proxy.securityLevels['5']", 1.0);
 
                 wrapper.SetPropertyValueAsync("Label", "Tank 2").Wait();
-                page.Script("{'propName':'Label', 'value': unescape('Tank%202')}");
+                WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.values.Label", "Tank 2");
 
-                page.Call("cef_notify_on_property_change", "{\"propName\":\"Speed\",\"value\":\"7\"}");
-                page.Call("cef_execute_command", "Start", "fast");
+                // The widget's own changes and commands, through the functions the host prepared in the page.
+                browser.ExecuteScriptAsync("RenmenoCustomWidget.proxy.change('Speed', '7');" +
+                    "" +
+                    "RenmenoCustomWidget.proxy.host.widget.executeCommand('Stop', 'now');" +
+                    "window.stopStatus = RenmenoCustomWidget.proxy.lastStatus.resultCode;" +
+                    "RenmenoCustomWidget.proxy.host.widget.executeCommand('Start', 'fast');").Wait();
+                WidgetPage.Shows(browser, "window.stopStatus === RenmenoCustomWidget.proxy.enumStatus.INVALID_COMMAND", true);
                 CollectionAssert.AreEqual(new[] { "Speed=7" }, changes.ToArray());
                 CollectionAssert.AreEqual(new[] { "Start(fast)" }, commands.ToArray());
             }
@@ -53,16 +57,23 @@ namespace Widgets.Tests
         [TestMethod]
         public void BrowserPluginNavigatesToTheUrlPropertyAndPreparesThePage()
         {
-            var page = new WidgetPage();
-            using (var wrapper = new WidgetWrapper(page))
+            using (var browser = new BrowserControl())
+            using (var wrapper = new WidgetWrapper(browser))
             {
+                var ready = new ManualResetEventSlim();
+                wrapper.WidgetReady += (s, e) => ready.Set();
                 wrapper.LoadWidget(WidgetPage.WidgetFolder);
-                page.Call("cef_notify_is_ready");
+                browser.ExecuteScriptAsync("startWidget()");
+                Assert.IsTrue(ready.Wait(10000));
+                wrapper.SetPropertyValueAsync("Label", "Tank 2").Wait();
                 wrapper.SetPropertyValueAsync("URL", "http://localhost/plant").Wait();
 
-                WidgetPage.Assert(() => page.Url == "http://localhost/plant", "navigation");
-                StringAssert.Contains(page.Script("window.proxyLoaded = true;"), "window.RenmenoCustomWidget.currentPageUrl = 'http://localhost/plant';");
-                page.Script("window.builtWidget = true;");
+                WidgetPage.Assert(() => browser.Address == "http://localhost/plant", "navigation");
+                WidgetPage.Shows(browser, "window.proxyLoaded && window.builtWidget && RenmenoCustomWidget.currentPageUrl", "http://localhost/plant");
+
+                // Once the page's widget is ready it gets the widget's latest values again.
+                browser.ExecuteScriptAsync("startWidget()");
+                WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.values.Label + ' ' + RenmenoCustomWidget.proxy.values.Speed", "Tank 2 10");
             }
         }
     }

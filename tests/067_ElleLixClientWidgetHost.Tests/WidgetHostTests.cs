@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using CustomWidgetLib;
 using ElleLix.Client.RuntimeData.Contracts;
 using ElleLix.Client.WidgetHost;
@@ -25,7 +26,7 @@ namespace Widgets.Tests
                 Widget widget = WidgetHelper.LoadWidget(wrapper, WidgetPage.WidgetFolder);
                 Assert.AreEqual("Web_Browser", widget.Name);
                 Assert.AreEqual(new Uri(Path.Combine(WidgetPage.WidgetFolder, "index.html")).AbsoluteUri, browser.Address);
-                Assert.IsTrue(loaded);
+                WidgetPage.Assert(() => loaded, "the widget page loaded");
 
                 var descriptors = widget.Properties.ToDictionary(p => p.Name, p => new WidgetPropertyDescriptor(p));
                 CollectionAssert.AreEquivalent(new[] { "URL", "Speed", "Label" }, descriptors.Keys);
@@ -63,24 +64,26 @@ namespace Widgets.Tests
             Environment.SetEnvironmentVariable("MYVIEWAPP_CREDENTIALS", credentials);
             try
             {
-                var page = new WidgetPage();
-                using (var wrapper = new WidgetWrapper(page))
+                using (var browser = new BrowserControl())
+                using (var wrapper = new WidgetWrapper(browser))
                 {
+                    var ready = new ManualResetEventSlim();
+                    wrapper.WidgetReady += (s, e) => ready.Set();
                     WidgetHelper.LoadWidget(wrapper, WidgetPage.WidgetFolder);
+                    browser.ExecuteScriptAsync("startWidget()");
+                    Assert.IsTrue(ready.Wait(10000));
 
-                    var onCredentials = new object();
-                    Assert.AreEqual(string.Empty, page.Call("cef_sdk_execute_method", "SecurityCategory", "SdkLib", "GetNamedCredentials", "\"Plant\"", onCredentials));
-                    Assert.AreEqual("[{\"Key\":\"User\",\"Value\":\"operator\"},{\"Key\":\"Password\",\"Value\":\"pump\"}]",
-                        page.CallbackArguments(onCredentials, a => true)[0]);
-
-                    var onAsset = new object();
-                    page.Call("cef_sdk_reg_property_changed", "CurrentAsset", onAsset);
-                    page.Call("cef_sdk_execute_method", "WriteProp", "SdkLib", "CurrentAsset", "\"Pump7\"", null);
+                    // The widget's SDK calls, through the functions the host prepared in the page.
+                    browser.ExecuteScriptAsync("var widget = RenmenoCustomWidget.proxy.host.widget;" +
+                        "widget.sdkExecuteMethod('SecurityCategory', 'SdkLib', 'GetNamedCredentials', JSON.stringify('Plant'), function (r) { window.credentials = r; });" +
+                        "widget.sdkRegPropertyChanged('CurrentAsset', function (v) { window.asset = v; });" +
+                        "widget.sdkExecuteMethod('WriteProp', 'SdkLib', 'CurrentAsset', JSON.stringify('Pump7'), null);").Wait();
+                    WidgetPage.Shows(browser, "window.credentials", "[{\"Key\":\"User\",\"Value\":\"operator\"},{\"Key\":\"Password\",\"Value\":\"pump\"}]");
                     Assert.AreEqual("Pump7", MyViewApp.Navigation.CurrentAsset);
-                    page.CallbackArguments(onAsset, a => (string)a[0] == "\"Pump7\"");
+                    WidgetPage.Shows(browser, "window.asset", "\"Pump7\"");
 
                     MyViewApp.Navigation.CurrentAsset = "Valve3";
-                    page.CallbackArguments(onAsset, a => (string)a[0] == "\"Valve3\"");
+                    WidgetPage.Shows(browser, "window.asset", "\"Valve3\"");
                 }
             }
             finally
