@@ -12,7 +12,8 @@ namespace ElleLix.Visualization.Graphics.Animator
 
     /// <summary>
     /// An animation of a graphic element: it takes the expressions its node names (the Expression
-    /// attribute; ExpressionList holds their indexes in the container's expression table) and
+    /// attribute; ExpressionList holds their indexes in the container's expression table, -1 for
+    /// one the node leaves out) and
     /// applies their values to the element. Its DataType attribute gives the type of the value.
     /// </summary>
     public abstract class Animation : IDataChange
@@ -52,7 +53,7 @@ namespace ElleLix.Visualization.Graphics.Animator
         /// <summary>
         /// Gets the texts of the animation's expressions, in the order of <see cref="ExpressionList"/>.
         /// </summary>
-        internal string[] ExpressionTexts { get; }
+        internal string[] ExpressionTexts { get; private protected set; }
 
         /// <summary>
         /// The animation of a display file node; null when the node is no animation.
@@ -67,6 +68,8 @@ namespace ElleLix.Visualization.Graphics.Animator
                     return new UserInputAnimation(node);
                 case "PushButton":
                     return new PushButtonAnimation(node);
+                case "Point":
+                    return new PointAnimation(node);
                 default:
                     return null;
             }

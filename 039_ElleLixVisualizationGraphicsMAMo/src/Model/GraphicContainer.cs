@@ -15,10 +15,11 @@ namespace ElleLix.Visualization.Graphics.Model
     /// <summary>
     /// A loaded graphic: its elements, their animations, the expressions those animations take,
     /// the references to element properties and the custom properties. A display file is XML: the
-    /// root's children are the elements (tag Rectangle, Ellipse, Line, Arc, Button, Text, Group,
-    /// Symbol, AlarmClient, TrendClient, TrendPen, Calendar, DateTimePicker) and CustomProperty
-    /// nodes (Name, Expression); an element's children are its animations (ValueDisplay,
-    /// UserInput, PushButton, with an Expression attribute), a group's other children its elements.
+    /// root's children are the elements (tagged by their <see cref="ElementType"/>: Rectangle,
+    /// Ellipse, Line, Arc, Button, Text, Group, Symbol, Polygon, AlarmClient, ...; an element of
+    /// another tag is left out) and CustomProperty nodes (Name, Expression); an element's children
+    /// are its animations (ValueDisplay, UserInput, PushButton, with an Expression attribute, and
+    /// Point, with an X and a Y one), a group's other children its elements.
     /// An expression is a constant (a number, true or false, or "quoted" text), an element's
     /// property ("Body.StartAngle") or a reference ("connection:Item.Attribute", the default
     /// connection without one, "me." for the owning object).
@@ -185,7 +186,11 @@ namespace ElleLix.Visualization.Graphics.Model
                 }
                 else
                 {
-                    this.elements.Add(this.CreateElement(cache, node, null, created));
+                    GraphicElement element = this.CreateElement(cache, node, null, created);
+                    if (element != null)
+                    {
+                        this.elements.Add(element);
+                    }
                 }
             }
 
@@ -194,7 +199,8 @@ namespace ElleLix.Visualization.Graphics.Model
             {
                 foreach (string text in animation.ExpressionTexts)
                 {
-                    animation.ExpressionList.Add(this.expressions.Add(this.CreateExpression(text, animation, animation.GraphicElement)));
+                    // An expression the animation does not have is -1.
+                    animation.ExpressionList.Add(text == null ? -1 : this.expressions.Add(this.CreateExpression(text, animation, animation.GraphicElement)));
                 }
             }
 
@@ -287,9 +293,10 @@ namespace ElleLix.Visualization.Graphics.Model
             }
 
             ElementType type;
-            if (!Enum.TryParse(tag + "Element", out type))
+            if (!Enum.TryParse(tag, out type))
             {
-                throw new FormatException("Unknown graphic element: " + tag);
+                ElleLix.Diagnostics.Logger.LogWarning("Unknown graphic element " + tag + " " + (string)node.Attribute("Name") + " is left out.");
+                return null;
             }
 
             return new GraphicElement(type, node);
@@ -298,6 +305,11 @@ namespace ElleLix.Visualization.Graphics.Model
         private GraphicElement CreateElement(IGraphicCacheManager cache, XElement node, GroupElement parent, List<Animation> created)
         {
             GraphicElement element = NewElement(node);
+            if (element == null)
+            {
+                return null;
+            }
+
             element.ElementID = this.nextElementId++;
             element.OwningContainer = this;
             element.Parent = parent;
@@ -314,7 +326,11 @@ namespace ElleLix.Visualization.Graphics.Model
                 }
                 else if (element is GroupElement)
                 {
-                    children.Add(this.CreateElement(cache, child, (GroupElement)element, created));
+                    GraphicElement childElement = this.CreateElement(cache, child, (GroupElement)element, created);
+                    if (childElement != null)
+                    {
+                        children.Add(childElement);
+                    }
                 }
                 else
                 {

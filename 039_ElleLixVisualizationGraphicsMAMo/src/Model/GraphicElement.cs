@@ -12,8 +12,9 @@ namespace ElleLix.Visualization.Graphics.Model
 
     /// <summary>
     /// An element of a graphic, read from its node in the display file: Name, X, Y, Width, Height,
-    /// Angle (degrees), StartAngle, SweepAngle, Style, and Points ("x,y x,y") for elements drawn
-    /// through points. The element's renderer is told of its changes.
+    /// Angle (degrees), StartAngle, SweepAngle, Style, Points ("x,y x,y") for elements drawn
+    /// through points, and its look: FillColor, LineColor, LineWeight, TextColor, FontName and
+    /// FontSize. The element's renderer is told of its changes.
     /// </summary>
     public class GraphicElement
     {
@@ -28,6 +29,12 @@ namespace ElleLix.Visualization.Graphics.Model
             this.StartAngle = Number(node, "StartAngle");
             this.SweepAngle = Number(node, "SweepAngle");
             this.ElementStyleID = (int)Number(node, "Style");
+            this.FillColor = (string)node.Attribute("FillColor");
+            this.LineColor = (string)node.Attribute("LineColor");
+            this.LineWeight = Number(node, "LineWeight");
+            this.TextColor = (string)node.Attribute("TextColor");
+            this.FontName = (string)node.Attribute("FontName");
+            this.FontSize = Number(node, "FontSize");
             this.ElementStatus = int.MaxValue;
             string points = (string)node.Attribute("Points");
             this.AbsoluteControlPoints = points == null
@@ -75,6 +82,36 @@ namespace ElleLix.Visualization.Graphics.Model
         /// Gets the element's style; 0 for none.
         /// </summary>
         public int ElementStyleID { get; }
+
+        /// <summary>
+        /// Gets the colour the element is filled with ("#RRGGBB"); null for none.
+        /// </summary>
+        public string FillColor { get; }
+
+        /// <summary>
+        /// Gets the colour of the element's line; null for none.
+        /// </summary>
+        public string LineColor { get; }
+
+        /// <summary>
+        /// Gets the width of the element's line; 0 for none.
+        /// </summary>
+        public double LineWeight { get; }
+
+        /// <summary>
+        /// Gets the colour of the element's text; null for none.
+        /// </summary>
+        public string TextColor { get; }
+
+        /// <summary>
+        /// Gets the font of the element's text; null for none.
+        /// </summary>
+        public string FontName { get; }
+
+        /// <summary>
+        /// Gets the size of the element's font in points; 0 for none.
+        /// </summary>
+        public double FontSize { get; }
 
         /// <summary>
         /// Gets a value indicating whether the element is a Windows common control.
