@@ -1,7 +1,7 @@
 namespace ElleLix.Visualization.Graphics.MAExporter {
   /// <summary>
-  /// The exporter of edge screens ("HMI!"). Its export body is not in the repository.
+  /// The exporter of edge screens ("HMI!"). It exports the display the name gives.
   /// </summary>
-  public class EdgeScreenExporter : IExporter {
+  public class EdgeScreenExporter : DisplayExporter {
   }
 }

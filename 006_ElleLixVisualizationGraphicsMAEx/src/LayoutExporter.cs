@@ -1,7 +1,7 @@
 namespace ElleLix.Visualization.Graphics.MAExporter {
   /// <summary>
-  /// The exporter of layouts and screens ("Layout::", "Screen::", "Layout!", "Screen!"). Its export body is not in the repository.
+  /// The exporter of layouts and screens ("Layout::", "Screen::", "Layout!", "Screen!"). It exports the display the name gives.
   /// </summary>
-  public class LayoutExporter : IExporter {
+  public class LayoutExporter : DisplayExporter {
   }
 }

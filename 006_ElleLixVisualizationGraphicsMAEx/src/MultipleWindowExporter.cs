@@ -1,7 +1,7 @@
 namespace ElleLix.Visualization.Graphics.MAExporter {
   /// <summary>
-  /// The exporter of multiple windows ("MultiWindow::", "MultiWindow!", "Window::", "Window!"). Its export body is not in the repository.
+  /// The exporter of multiple windows ("MultiWindow::", "MultiWindow!", "Window::", "Window!"). It exports the display the name gives.
   /// </summary>
-  public class MultipleWindowExporter : IExporter {
+  public class MultipleWindowExporter : DisplayExporter {
   }
 }

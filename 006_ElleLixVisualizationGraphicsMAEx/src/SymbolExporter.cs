@@ -1,7 +1,7 @@
 namespace ElleLix.Visualization.Graphics.MAExporter {
   /// <summary>
-  /// The exporter of symbols (any other name). Its export body is not in the repository.
+  /// The exporter of symbols (any other name). It exports the display the name gives.
   /// </summary>
-  public class SymbolExporter : IExporter {
+  public class SymbolExporter : DisplayExporter {
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an alarm client as the page's "Alarm Event" widget.
   /// </summary>
-  public class AlarmControlConverter : IElementConverter {
+  public class AlarmControlConverter : ElementConverter {
+    public AlarmControlConverter() : base("Alarm Event") {
+    }
   }
 }

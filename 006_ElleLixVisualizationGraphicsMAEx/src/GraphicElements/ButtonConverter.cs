@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a button as the page's "Button" widget.
   /// </summary>
-  public class ButtonConverter : IElementConverter {
+  public class ButtonConverter : ElementConverter {
+    public ButtonConverter() : base("Button") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a calendar as the page's "Calendar" widget.
   /// </summary>
-  public class CalendarConverter : IElementConverter {
+  public class CalendarConverter : ElementConverter {
+    public CalendarConverter() : base("Calendar") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a check box as the page's "Check Box" widget.
   /// </summary>
-  public class CheckBoxConverter : IElementConverter {
+  public class CheckBoxConverter : ElementConverter {
+    public CheckBoxConverter() : base("Check Box") {
+    }
   }
 }

@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a chord as the page's "Chord" widget, with the angles it spans.
   /// </summary>
-  public class ChordConverter : IElementConverter {
+  public class ChordConverter : ElementConverter {
+    public ChordConverter() : base("Chord") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Angles(element));
+    }
   }
 }

@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a closed curve as the page's "ClosedCurve" widget, with its control points.
   /// </summary>
-  public class ClosedCurveConverter : IElementConverter {
+  public class ClosedCurveConverter : ElementConverter {
+    public ClosedCurveConverter() : base("ClosedCurve") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Points(element));
+    }
   }
 }

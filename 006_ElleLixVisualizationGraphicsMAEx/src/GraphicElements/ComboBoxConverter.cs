@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a combo box as the page's "Combo Box" widget.
   /// </summary>
-  public class ComboBoxConverter : IElementConverter {
+  public class ComboBoxConverter : ElementConverter {
+    public ComboBoxConverter() : base("Combo Box") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a date and time picker as the page's "DateTimePicker" widget.
   /// </summary>
-  public class DateTimePickerConverter : IElementConverter {
+  public class DateTimePickerConverter : ElementConverter {
+    public DateTimePickerConverter() : base("DateTimePicker") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an edit box as the page's "Text Box" widget.
   /// </summary>
-  public class EditBoxConverter : IElementConverter {
+  public class EditBoxConverter : ElementConverter {
+    public EditBoxConverter() : base("Text Box") {
+    }
   }
 }

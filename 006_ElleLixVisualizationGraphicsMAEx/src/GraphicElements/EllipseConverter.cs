@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an ellipse as the page's "Ellipse" widget.
   /// </summary>
-  public class EllipseConverter : IElementConverter {
+  public class EllipseConverter : ElementConverter {
+    public EllipseConverter() : base("Ellipse") {
+    }
   }
 }

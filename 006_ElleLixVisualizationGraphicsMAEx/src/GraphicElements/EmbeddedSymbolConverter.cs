@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an embedded symbol (its elements follow inside it) as the page's "Group" widget.
   /// </summary>
-  public class EmbeddedSymbolConverter : IElementConverter {
+  public class EmbeddedSymbolConverter : ElementConverter {
+    public EmbeddedSymbolConverter() : base("Group") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a group (its elements follow inside it) as the page's "Group" widget.
   /// </summary>
-  public class GroupConverter : IElementConverter {
+  public class GroupConverter : ElementConverter {
+    public GroupConverter() : base("Group") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an HTML5 widget as the page's "Custom Widget" widget.
   /// </summary>
-  public class HTMLWidgetConverter : IElementConverter {
+  public class HTMLWidgetConverter : ElementConverter {
+    public HTMLWidgetConverter() : base("Custom Widget") {
+    }
   }
 }

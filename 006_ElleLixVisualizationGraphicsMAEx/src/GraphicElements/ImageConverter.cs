@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an image as the page's "Linked Picture" widget.
   /// </summary>
-  public class ImageConverter : IElementConverter {
+  public class ImageConverter : ElementConverter {
+    public ImageConverter() : base("Linked Picture") {
+    }
   }
 }

@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a line as the page's "Line" widget, with its control points.
   /// </summary>
-  public class LineConverter : IElementConverter {
+  public class LineConverter : ElementConverter {
+    public LineConverter() : base("Line") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Points(element));
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a list box as the page's "List box" widget.
   /// </summary>
-  public class ListBoxConverter : IElementConverter {
+  public class ListBoxConverter : ElementConverter {
+    public ListBoxConverter() : base("List box") {
+    }
   }
 }

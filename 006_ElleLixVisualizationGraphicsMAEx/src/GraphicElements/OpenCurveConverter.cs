@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes an open curve as the page's "OpenCurve" widget, with its control points.
   /// </summary>
-  public class OpenCurveConverter : IElementConverter {
+  public class OpenCurveConverter : ElementConverter {
+    public OpenCurveConverter() : base("OpenCurve") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Points(element));
+    }
   }
 }

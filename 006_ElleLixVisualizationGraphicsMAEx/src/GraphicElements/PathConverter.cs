@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a path as the page's "Path" widget, with its control points.
   /// </summary>
-  public class PathConverter : IElementConverter {
+  public class PathConverter : ElementConverter {
+    public PathConverter() : base("Path") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Points(element));
+    }
   }
 }

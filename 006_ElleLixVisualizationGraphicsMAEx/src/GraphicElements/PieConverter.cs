@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a pie as the page's "Pie" widget, with the angles it spans.
   /// </summary>
-  public class PieConverter : IElementConverter {
+  public class PieConverter : ElementConverter {
+    public PieConverter() : base("Pie") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Angles(element));
+    }
   }
 }

@@ -1,7 +1,13 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a polyline as the page's "OpenPoligon" widget, with its control points.
   /// </summary>
-  public class PolylineConverter : IElementConverter {
+  public class PolylineConverter : ElementConverter {
+    public PolylineConverter() : base("OpenPoligon") {
+    }
+
+    protected override void WriteShape(ElleLix.Visualization.Graphics.Model.GraphicElement element, System.Xml.Linq.XElement widget) {
+      widget.Add(Points(element));
+    }
   }
 }

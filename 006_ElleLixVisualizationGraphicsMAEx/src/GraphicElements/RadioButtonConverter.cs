@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a radio button group as the page's "Radio button" widget.
   /// </summary>
-  public class RadioButtonConverter : IElementConverter {
+  public class RadioButtonConverter : ElementConverter {
+    public RadioButtonConverter() : base("Radio button") {
+    }
   }
 }

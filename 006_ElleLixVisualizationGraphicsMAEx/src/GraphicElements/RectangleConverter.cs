@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a rectangle as the page's "Rectangle" widget.
   /// </summary>
-  public class RectangleConverter : IElementConverter {
+  public class RectangleConverter : ElementConverter {
+    public RectangleConverter() : base("Rectangle") {
+    }
   }
 }

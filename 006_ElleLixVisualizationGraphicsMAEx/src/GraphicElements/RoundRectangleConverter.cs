@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a rounded rectangle as the page's "RoundedRectangle" widget.
   /// </summary>
-  public class RoundRectangleConverter : IElementConverter {
+  public class RoundRectangleConverter : ElementConverter {
+    public RoundRectangleConverter() : base("RoundedRectangle") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a SQL data grid as the page's "Grid" widget.
   /// </summary>
-  public class SqlDataGridConverter : IElementConverter {
+  public class SqlDataGridConverter : ElementConverter {
+    public SqlDataGridConverter() : base("Grid") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a status element as the page's "Status" widget.
   /// </summary>
-  public class StatusElementConverter : IElementConverter {
+  public class StatusElementConverter : ElementConverter {
+    public StatusElementConverter() : base("Status") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a trend client as the page's "Trend" widget.
   /// </summary>
-  public class TrendControlConverter : IElementConverter {
+  public class TrendControlConverter : ElementConverter {
+    public TrendControlConverter() : base("Trend") {
+    }
   }
 }

@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.Graphics.MAExporter.GraphicElements {
   /// <summary>
-  /// The converter Utility.Converters names for this element type; its conversion is not in the repository.
+  /// Writes a trend pen as the page's "TrendPen" widget.
   /// </summary>
-  public class TrendPenConverter : IElementConverter {
+  public class TrendPenConverter : ElementConverter {
+    public TrendPenConverter() : base("TrendPen") {
+    }
   }
 }
