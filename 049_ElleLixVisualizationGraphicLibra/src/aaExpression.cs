@@ -153,7 +153,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool IsReference
         {
-            get { return m_expressionType == aaExpressionType.Reference || m_expressionType == aaExpressionType.Tag; }
+            get { return m_expressionType == aaExpressionType.Reference; }
         }
 
         public bool IsExpression
@@ -281,10 +281,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 return true;
             }
 
-            if (!compiled.IsSingleReference)
-                m_expressionType = aaExpressionType.Expression;
-            else
-                m_expressionType = m_expectedExpressionType == aaExpressionType.Tag ? aaExpressionType.Tag : aaExpressionType.Reference;
+            m_expressionType = compiled.IsSingleReference ? aaExpressionType.Reference : aaExpressionType.Expression;
             m_dataSourceList = new ArrayList();
             foreach (string reference in compiled.References)
             {
