@@ -7,12 +7,15 @@ namespace ElleLix.Visualization.GraphicLibrary
 
     /// <summary>
     /// Keeps the subscriptions of the expressions of a running graphic. Each distinct reference
-    /// gets one data source ID. A value written for an ID is kept and handed to every registered
-    /// (shown) expression that reads it; when that changes the expression's value, its owner
-    /// evaluates and applies the new state. Elements whose hosted control's properties are read as
-    /// data register as property sources and look for changed values on each scan.
+    /// gets one data source ID, and the references outside the graphic are subscribed under it
+    /// with the running program's data provider. A value received for an ID is kept and handed to
+    /// every registered (shown) expression that reads it; when that changes the expression's
+    /// value, its owner evaluates and applies the new state. A value written for an ID goes to the
+    /// data provider; with none (a graphic run without the program's data), it is received at
+    /// once. Elements whose hosted control's properties are read as data register as property
+    /// sources and look for changed values on each scan.
     /// </summary>
-    public class aaDataSubscriptionManager
+    public class aaDataSubscriptionManager : ILocalDataChangeCallback
     {
         private class Subscription
         {
@@ -26,6 +29,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         private readonly List<Subscription> m_subscriptions = new List<Subscription>();
         private List<int> m_checkpointIDs;
         private readonly List<IaaRuntimePropertyProvider> m_propertySources = new List<IaaRuntimePropertyProvider>();
+        private readonly HashSet<int> m_providerIDs = new HashSet<int>();
 
         /// <summary>
         /// The data provider of the running program, handed in by the program that runs the
@@ -73,6 +77,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                     dataSource.m_dataSourceID = id;
                     if (m_checkpointIDs != null && !m_checkpointIDs.Contains(id))
                         m_checkpointIDs.Add(id);
+                    if (m_dataProviderManager != null && dataSource.DataSourceType == aaDataSourceType.ExternalReference && m_providerIDs.Add(id))
+                        m_dataProviderManager.Subscribe(id, dataSource.DataSourceTag, this);
                 }
             }
 
@@ -87,6 +93,16 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (subscription == null)
                 return;
             m_subscriptions.Remove(subscription);
+            if (expression.m_dataSourceList != null)
+            {
+                // A data source no other subscribed expression reads is no longer needed.
+                foreach (aaDataSource dataSource in expression.m_dataSourceList)
+                {
+                    int id = dataSource.m_dataSourceID;
+                    if (!m_subscriptions.Exists(s => Reads(s.Expression, id)) && m_providerIDs.Remove(id))
+                        m_dataProviderManager.Unsubscribe(id);
+                }
+            }
             if (client != null)
                 client.Unregister(ref expression);
         }
@@ -106,14 +122,35 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Stores a value for a data source and passes it to the registered expressions reading it.
-        /// Returns false for an ID that was never handed out.
+        /// Writes a value to a data source: through the data provider when the data source is
+        /// subscribed with it, else it is received at once. Returns false for an ID that was
+        /// never handed out, or a write the data provider refused.
         /// </summary>
         internal bool WriteData(int dataSourceID, aaData value, aaQuality quality)
         {
             if (value == null || !m_idsByReference.ContainsValue(dataSourceID))
                 return false;
+            if (m_providerIDs.Contains(dataSourceID))
+                return m_dataProviderManager.Write(dataSourceID, value);
+            ReceiveData(dataSourceID, value, quality, new aaDataStatus());
+            return true;
+        }
 
+        /// <summary>
+        /// A new value (with its quality, status and time) the data provider received for a data
+        /// source.
+        /// </summary>
+        public void SendDataChange(int dataSourceID, aaData value, aaQuality quality, aaDataStatus status, ref string description)
+        {
+            if (value != null && m_idsByReference.ContainsValue(dataSourceID))
+                ReceiveData(dataSourceID, value, quality, status);
+        }
+
+        /// <summary>
+        /// Stores a value for a data source and passes it to the registered expressions reading it.
+        /// </summary>
+        private void ReceiveData(int dataSourceID, aaData value, aaQuality quality, aaDataStatus dataStatus)
+        {
             aaData stored = value.Clone();
             stored.Quality = quality != null ? quality.OpcQuality : OpcQualityMask.StatusGood;
             if (!stored.HasValidTimeStamp)
@@ -127,7 +164,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 int id = dataSourceID;
                 aaData data = stored;
                 aaQuality dataQuality = new aaQuality(stored.Quality);
-                aaDataStatus status = new aaDataStatus();
+                aaDataStatus status = dataStatus ?? new aaDataStatus();
                 string description = string.Empty;
                 if (subscription.Expression.UpdateValue(ref id, ref data, ref dataQuality, ref status, ref description) == aaDataValueUpdateStatus.Updated
                     && subscription.DataChange != null
@@ -136,7 +173,6 @@ namespace ElleLix.Visualization.GraphicLibrary
                     subscription.DataChange.Apply();
                 }
             }
-            return true;
         }
 
         /// <summary>
@@ -168,7 +204,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             {
                 aaData value = ReadData(id);
                 if (value != null)
-                    WriteData(id, value, new aaQuality(value.Quality));
+                    ReceiveData(id, value, new aaQuality(value.Quality), new aaDataStatus());
             }
         }
 
@@ -184,6 +220,19 @@ namespace ElleLix.Visualization.GraphicLibrary
         private Subscription FindSubscription(aaExpression expression)
         {
             return m_subscriptions.Find(s => ReferenceEquals(s.Expression, expression));
+        }
+
+        private static bool Reads(aaExpression expression, int dataSourceID)
+        {
+            if (expression.m_dataSourceList != null)
+            {
+                foreach (aaDataSource dataSource in expression.m_dataSourceList)
+                {
+                    if (dataSource.m_dataSourceID == dataSourceID)
+                        return true;
+                }
+            }
+            return false;
         }
     }
 }

@@ -6,7 +6,6 @@ using ElleLix.Diagnostics;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using System.Windows.Forms;
 using System.Globalization;
-using ElleLix.UOP.UI.GraphicWindow;
 
 namespace ElleLix.Visualization.GraphicLibrary
 {

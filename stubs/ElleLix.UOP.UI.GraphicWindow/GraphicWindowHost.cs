@@ -1,4 +1,4 @@
-// Stand-in for the viewer's graphic window host (ElleLix.UOP.UI.GraphicWindow), which is not part of this repository: the window that receives the show and hide requests of graphics.
+// Stand-in for the viewer's graphic window host (ElleLix.UOP.UI.GraphicWindow), which is not part of this repository: the window that receives the show and hide requests of graphics, and runs them with the data of a data bus service.
 namespace ElleLix.UOP.UI.GraphicWindow
 {
     using System;
@@ -7,6 +7,7 @@ namespace ElleLix.UOP.UI.GraphicWindow
     using System.Runtime.InteropServices;
     using System.Text;
     using System.Windows.Forms;
+    using ElleLix.Visualization.GraphicLibrary;
 
     /// <summary>
     /// The viewer's window of a graphic, as a plain window: it takes the window messages graphics
@@ -14,7 +15,9 @@ namespace ElleLix.UOP.UI.GraphicWindow
     /// property values; show one at a place; hide the window a graphic is in; a popup graphic
     /// window opened or closed) and keeps the viewer windows shown and the popup windows open.
     /// It registers its handle with the user32 stand-in under the viewer's window class, so that
-    /// SendMessage reaches it.
+    /// SendMessage reaches it. The graphics it runs (and the popups they open) take their data
+    /// from a data bus service: it hands the graphic library a subscription manager with a data
+    /// provider over that service.
     /// </summary>
     public class GraphicWindowHost : Form
     {
@@ -36,11 +39,20 @@ namespace ElleLix.UOP.UI.GraphicWindow
         private readonly WindowProc m_windowProc;
         private readonly List<string> m_shownWindows = new List<string>();
         private readonly List<IntPtr> m_popupWindows = new List<IntPtr>();
+        private readonly DataProvider m_dataProvider;
+        private readonly aaDataSubscriptionManager m_subscriptionManager;
 
-        public GraphicWindowHost()
+        /// <summary>
+        /// A viewer whose graphics read and write the data bus service running under the name,
+        /// every scan period (in milliseconds).
+        /// </summary>
+        public GraphicWindowHost(string dataServiceName, int scanPeriod)
         {
             m_windowProc = OnWindowMessage;
             StandInRegisterWindow(Handle, ViewerWindowClass, m_windowProc);
+            m_dataProvider = new DataProvider(dataServiceName, scanPeriod);
+            m_subscriptionManager = new aaDataSubscriptionManager { m_dataProviderManager = m_dataProvider };
+            aaGlobalGraphicData.m_subscriptionManager = m_subscriptionManager;
         }
 
         /// <summary>
@@ -149,6 +161,9 @@ namespace ElleLix.UOP.UI.GraphicWindow
         {
             if (IsHandleCreated)
                 StandInRegisterWindow(Handle, ViewerWindowClass, null);
+            if (aaGlobalGraphicData.m_subscriptionManager == m_subscriptionManager)
+                aaGlobalGraphicData.m_subscriptionManager = null;
+            m_dataProvider?.Dispose();
             base.Dispose(disposing);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Xml;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using ElleLix.Visualization.GraphicLibrary;
@@ -50,17 +51,11 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         }
 
         /// <summary>
-        /// Starts the animation in a graphic with a subscription manager, as a running graphic
-        /// does, and returns the data source ID of its expression's first reference.
+        /// The running copy of the element, in the symbol the viewer shows.
         /// </summary>
-        private static int StartAndSubscribe(aaAnimation animation, aaExpression expression)
+        private static T Running<T>(aaEmbeddedSymbol symbol, T element) where T : aaGraphicElement
         {
-            aaGraphicElement element = animation.GraphicElement;
-            var manager = new aaDataSubscriptionManager();
-            element.RootContainer.SubscriptionManager = manager;
-            animation.Startup(manager, element.ParentContainer, element.ParentContainer, element, string.Empty);
-            manager.SubscribeExpression(expression, element, animation, animation, string.Empty);
-            return ((aaDataSource)expression.ReferenceDataList[0]).m_dataSourceID;
+            return (T)symbol.First(e => e.Name == element.Name);
         }
 
         [TestMethod]
@@ -177,22 +172,83 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         }
 
         [TestMethod]
-        public void DisableAnimationFollowsItsReferenceAtRuntime()
+        public void ASymbolShownThroughTheHostApiFollowsTheDataService()
         {
-            aaRectangle element = NewElement("Valve1");
-            var disable = (aaDisableAnimation)element.Animations.Add(aaAnimationType.Disable);
+            var tank = new aaRectangle(0, 0, 100, 40) { Name = "Tank" };
+            var fill = (aaColorChangeAnimation)tank.Animations.Add(aaAnimationType.FillChangeColor);
+            fill.Expression.ExpressionString = "Tank1.Running";
+            fill.TrueColor = new aaFillStyle(new aaColor(System.Drawing.Color.Lime));
+            fill.FalseColor = new aaFillStyle(new aaColor(System.Drawing.Color.Gray));
+            var percent = (aaPercentFillVerticalAnimation)tank.Animations.Add(aaAnimationType.PercentFillVert);
+            percent.Expression.ExpressionString = "Tank1.Level";
+            var disable = (aaDisableAnimation)tank.Animations.Add(aaAnimationType.Disable);
             disable.Expression.ExpressionString = "Tank1.Level > 50";
             disable.DisabledState = true;
-            Compile(disable);
+            var lamp = new aaRectangle(0, 50, 20, 20) { Name = "Lamp" };
+            ((aaVisibilityAnimation)lamp.Animations.Add(aaAnimationType.Visibility)).Expression.ExpressionString = "Tank1.Running";
+            var alarm = new aaRectangle(30, 50, 20, 20) { Name = "Alarm" };
+            var blink = (aaBlinkAnimation)alarm.Animations.Add(aaAnimationType.Blink);
+            blink.Expression.ExpressionString = "Tank1.A > Tank1.B";
+            blink.BlinkInvisible = true;
+            var readout = new aaTextBox(60, 50, 80, 20) { Name = "Readout" };
+            var valueDisplay = (aaValueDisplayAnimation)readout.Animations.Add(aaAnimationType.ValueDisplay);
+            valueDisplay.AnimationDataType = aaAnimationDataType.Analog;
+            valueDisplay.Expression.ExpressionString = "Tank1.A + Tank1.B";
+            var broken = new aaRectangle(150, 50, 20, 20) { Name = "Broken" };
+            ((aaVisibilityAnimation)broken.Animations.Add(aaAnimationType.Visibility)).Expression.ExpressionString = "Tank1.A +";
 
-            int id = StartAndSubscribe(disable, disable.Expression);
-            aaQuality good = new aaQuality();
-            DateTime now = DateTime.Now;
-            Assert.IsTrue(element.WriteData(id, new aaData(70.0), ref good, ref now, element, 0, null));
-            Assert.IsFalse(element.Enabled);
-            Assert.IsTrue(element.WriteData(id, new aaData(20.0), ref good, ref now, element, 0, null));
-            Assert.IsTrue(element.Enabled);
-            Assert.IsFalse(element.WriteData(id + 1, new aaData(20.0), ref good, ref now, element, 0, null));
+            using (var viewer = new RunningViewer("Tank1.Running", false, "Tank1.Level", 20.0, "Tank1.A", 1.0, "Tank1.B", 2.0))
+            {
+                aaEmbeddedSymbol symbol = viewer.Show(tank, lamp, alarm, readout, broken);
+                tank = Running(symbol, tank);
+                lamp = Running(symbol, lamp);
+                alarm = Running(symbol, alarm);
+                readout = Running(symbol, readout);
+                // Fill colour (gray ff808080, lime ff00ff00), percent fill, enabled, lamp and alarm shown,
+                // and the readout.
+                Func<string> state = () => string.Join(" ", System.Drawing.Color.FromArgb(tank.FillStyleData.FillStyle.Color.ToArgb()).Name,
+                    tank.FillStyleData.VerticalPercentFill, tank.Enabled, lamp.Visible, alarm.Visible, readout.TextStyleData.Text);
+                Assert.IsTrue(RunningViewer.Until(() => state() == "ff808080 20 True False True 3"), state());
+
+                viewer.Service.SetValue("Tank1.Running", true);
+                viewer.Service.SetValue("Tank1.Level", 70.0);
+                viewer.Service.SetValue("Tank1.A", 5.0);
+                Assert.IsTrue(RunningViewer.Until(() => state() == "ff00ff00 70 False True False 7"), state());
+
+                viewer.Service.SetValue("Tank1.A", 1.0);
+                Assert.IsTrue(RunningViewer.Until(() => alarm.Visible));
+
+                // An expression that does not compile is refused with its message, and nothing
+                // reads it.
+                var brokenVisibility = (aaVisibilityAnimation)Running(symbol, broken).Animations[aaAnimationType.Visibility];
+                Assert.AreEqual("The expression is incomplete.", brokenVisibility.Expression.ErrorString);
+                Assert.IsTrue(Running(symbol, broken).Visible);
+            }
+        }
+
+        [TestMethod]
+        public void APushButtonWritesToTheDataService()
+        {
+            var start = new aaRectangle(0, 0, 40, 20) { Name = "Start" };
+            var pushButton = (aaPushButtonAnimation)start.Animations.Add(aaAnimationType.PushButton);
+            pushButton.AnimationDataType = aaAnimationDataType.Discrete;
+            pushButton.PushButtonAction = aaPushButtonAction.Toggle;
+            pushButton.Attribute.ExpressionString = "Pump1.Command";
+            using (var viewer = new RunningViewer("Pump1.Command", false))
+            {
+                aaEmbeddedSymbol symbol = viewer.Show(start);
+                start = Running(symbol, start);
+                pushButton = (aaPushButtonAnimation)start.Animations[aaAnimationType.PushButton];
+                var click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0);
+                Assert.IsTrue(RunningViewer.Until(() => pushButton.OnMouseDown(symbol, start, null, click)));
+                pushButton.OnMouseUp(symbol, start, null, click);
+                Assert.AreEqual(true, viewer.Service.GetValue("Pump1.Command"));
+
+                // The value written comes back, and the next click toggles it.
+                Assert.IsTrue(RunningViewer.Until(() => pushButton.Attribute.m_expressionValue.Boolean));
+                Assert.IsTrue(pushButton.OnMouseDown(symbol, start, null, click));
+                Assert.AreEqual(false, viewer.Service.GetValue("Pump1.Command"));
+            }
         }
 
         [TestMethod]
@@ -210,20 +266,19 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             fill.SetBreakPointsAndColors(2, limits, new[] { blue, red }, new[] { aaBreakpointOperator.LessThan, aaBreakpointOperator.GreaterThanEqual });
             Assert.AreEqual(0, Compile(fill).Count);
 
-            int id = StartAndSubscribe(fill, fill.Expression);
-            aaQuality good = new aaQuality();
-            DateTime now = DateTime.Now;
-            element.WriteData(id, new aaData(95.0), ref good, ref now, element, 0, null);
-            Assert.AreEqual(System.Drawing.Color.Red.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
-            element.WriteData(id, new aaData(5.0), ref good, ref now, element, 0, null);
-            Assert.AreEqual(System.Drawing.Color.Blue.ToArgb(), element.FillStyleData.FillStyle.Color.ToArgb());
+            using (var viewer = new RunningViewer("Tank1.Level", 95.0))
+            {
+                element = Running(viewer.Show(element), element);
+                Assert.IsTrue(RunningViewer.Until(() => element.FillStyleData.FillStyle.Color.ToArgb() == System.Drawing.Color.Red.ToArgb()));
+                viewer.Service.SetValue("Tank1.Level", 5.0);
+                Assert.IsTrue(RunningViewer.Until(() => element.FillStyleData.FillStyle.Color.ToArgb() == System.Drawing.Color.Blue.ToArgb()));
+            }
         }
 
         [TestMethod]
         public void LineAndTextColorChangeShowTheirPatternWeightAndFont()
         {
             aaRectangle element = NewElement("Pipe");
-            element.LineStyleData.LinePattern = aaLinePattern.DashDot;
             var line = (aaColorChangeLineAnimation)element.Animations.Add(aaAnimationType.LineChangeColor);
             line.Expression.ExpressionString = "Pump1.Running";
             line.TrueLinePattern = aaLinePattern.Dash;
@@ -236,16 +291,17 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.AreEqual(3, lineCopy.TrueLineWeight);
             Assert.IsFalse(lineCopy.TrueLineWeightUseDefault);
 
-            // True shows the animation's pattern and weight; false (use default) the element's own.
-            int id = StartAndSubscribe(line, line.Expression);
-            aaQuality good = new aaQuality();
-            DateTime now = DateTime.Now;
-            element.WriteData(id, new aaData(true), ref good, ref now, element, 0, null);
-            Assert.AreEqual(aaLinePattern.Dash, element.LineStyleData.LinePattern);
-            Assert.AreEqual(3f, element.LineStyleData.LineWeight);
-            element.WriteData(id, new aaData(false), ref good, ref now, element, 0, null);
-            Assert.AreEqual(aaLinePattern.DashDot, element.LineStyleData.LinePattern);
-            Assert.AreEqual(1f, element.LineStyleData.LineWeight);
+            // True shows the animation's pattern and weight; false (use default) the element's own
+            // (solid, one pixel).
+            using (var viewer = new RunningViewer("Pump1.Running", true))
+            {
+                element = Running(viewer.Show(element), element);
+                Assert.IsTrue(RunningViewer.Until(() => element.LineStyleData.LinePattern == aaLinePattern.Dash));
+                Assert.AreEqual(3f, element.LineStyleData.LineWeight);
+                viewer.Service.SetValue("Pump1.Running", false);
+                Assert.IsTrue(RunningViewer.Until(() => element.LineStyleData.LinePattern == aaLinePattern.Solid));
+                Assert.AreEqual(1f, element.LineStyleData.LineWeight);
+            }
 
             var label = new aaTextBox(0, 0, 80, 20) { Name = "Label" };
             new aaGraphicContainer().Add(label);
@@ -273,23 +329,24 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             valueDisplay.AnimationDataType = aaAnimationDataType.Analog;
             valueDisplay.Expression.ExpressionString = "Drive1.Status";
             Compile(valueDisplay);
-            int id = StartAndSubscribe(valueDisplay, valueDisplay.Expression);
-            aaQuality good = new aaQuality();
-            DateTime now = DateTime.Now;
+            using (var viewer = new RunningViewer("Drive1.Status", 0))
+            {
+                readout = Running(viewer.Show(readout), readout);
 
-            // Bits 4 to 7 of 0xAB in hexadecimal.
-            readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eHex;
-            readout.TextFormatInfo.BitsRange = new ElleLix.Visualization.TextFormatter.BitsRange { Start = 4, End = 7 };
-            readout.WriteData(id, new aaData(0xAB), ref good, ref now, readout, 0, null);
-            Assert.AreEqual("A", readout.TextStyleData.Text);
+                // Bits 4 to 7 of 0xAB in hexadecimal.
+                readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eHex;
+                readout.TextFormatInfo.BitsRange = new ElleLix.Visualization.TextFormatter.BitsRange { Start = 4, End = 7 };
+                viewer.Service.SetValue("Drive1.Status", 0xAB);
+                Assert.IsTrue(RunningViewer.Until(() => readout.TextStyleData.Text == "A"), readout.TextStyleData.Text);
 
-            // Two decimals, right-aligned in six characters.
-            readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eFixedDegree;
-            readout.TextFormatInfo.Precision = 2;
-            readout.TextFormatInfo.FixedWidth = true;
-            readout.TextStyleData.TextWidth = 6;
-            readout.WriteData(id, new aaData(3.14159), ref good, ref now, readout, 0, null);
-            Assert.AreEqual("  3.14", readout.TextStyleData.Text);
+                // Two decimals, right-aligned in six characters.
+                readout.TextFormatInfo.FormatType = ElleLix.Visualization.TextFormatter.ETextFormatType.eFixedDegree;
+                readout.TextFormatInfo.Precision = 2;
+                readout.TextFormatInfo.FixedWidth = true;
+                readout.TextStyleData.TextWidth = 6;
+                viewer.Service.SetValue("Drive1.Status", 3.14159);
+                Assert.IsTrue(RunningViewer.Until(() => readout.TextStyleData.Text == "  3.14"), readout.TextStyleData.Text);
+            }
         }
     }
 }

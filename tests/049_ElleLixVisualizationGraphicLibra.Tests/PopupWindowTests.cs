@@ -15,28 +15,21 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
     [TestClass]
     public class PopupWindowTests
     {
-        private Form m_viewer;
+        private RunningViewer m_viewer;
         private aaGraphicContainer m_graphic;
         private aaRectangle m_button;
 
         [TestInitialize]
         public void OpenGraphic()
         {
-            GalaxyServices services;
-            GraphicContainerHostTests.NewRepository(out services);
-            aaGlobalGraphicData.m_subscriptionManager = new aaDataSubscriptionManager();
-            m_viewer = new Form { Text = "Overview" };
-            m_viewer.Show();
-            m_graphic = new aaGraphicContainer { Name = "Overview", Host = m_viewer, HostHwnd = m_viewer.Handle };
-            m_graphic.GraphicContainerHost = new aaGraphicContainerHost(services);
-            m_button = new aaRectangle(10, 10, 50, 20) { Name = "Details" };
-            m_graphic.Add(m_button);
+            m_viewer = new RunningViewer();
+            m_graphic = m_viewer.Graphic;
+            m_button = m_viewer.Button;
         }
 
         [TestCleanup]
         public void CloseGraphic()
         {
-            aaGraphicWindowManager.DisposeGraphicWindowManager();
             m_viewer.Dispose();
         }
 
@@ -107,28 +100,26 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         [TestMethod]
         public void InTouchIdentitiesGoToTheViewerWindow()
         {
-            using (var host = new GraphicWindowHost())
+            GraphicWindowHost host = m_viewer.Viewer;
+            m_graphic.GraphicContainerHost = new aaGraphicContainerHost(null) { Handle = host.Handle };
+            var info = new aaGraphic.GraphicInfo
             {
-                m_graphic.GraphicContainerHost = new aaGraphicContainerHost(null) { Handle = host.Handle };
-                var info = new aaGraphic.GraphicInfo
-                {
-                    Identity = "InTouch:Alarms",
-                    GraphicName = "Alarms",
-                    CustomProperties = new[] { new aaGraphic.CustomPropertyValuePair { Name = "Area", Value = "Area1", IsConstant = true } }
-                };
-                Assert.IsTrue(aaGraphic.ShowGraphic(m_button, info));
-                CollectionAssert.AreEqual(new[] { "Alarms" }, host.ShownWindows.ToArray());
-                Assert.AreEqual("InTouch:Alarms", host.LastIdentity);
-                CollectionAssert.AreEqual(new[] { "Area=Area1" }, host.LastCustomProperties.ToArray());
+                Identity = "InTouch:Alarms",
+                GraphicName = "Alarms",
+                CustomProperties = new[] { new aaGraphic.CustomPropertyValuePair { Name = "Area", Value = "Area1", IsConstant = true } }
+            };
+            Assert.IsTrue(aaGraphic.ShowGraphic(m_button, info));
+            CollectionAssert.AreEqual(new[] { "Alarms" }, host.ShownWindows.ToArray());
+            Assert.AreEqual("InTouch:Alarms", host.LastIdentity);
+            CollectionAssert.AreEqual(new[] { "Area=Area1" }, host.LastCustomProperties.ToArray());
 
-                var at = new aaGraphic.GraphicInfo { Identity = "InTouch:Trend", GraphicName = "Trend", X = 30, Y = 40, WindowLocation = aaGraphic.WindowLocation.Center };
-                Assert.IsTrue(aaGraphic.ShowGraphic(m_button, at));
-                Assert.AreEqual(new Point(30, 40), host.LastShowAtLocation);
-                Assert.AreEqual(16, host.LastShowAtOptions);
+            var at = new aaGraphic.GraphicInfo { Identity = "InTouch:Trend", GraphicName = "Trend", X = 30, Y = 40, WindowLocation = aaGraphic.WindowLocation.Center };
+            Assert.IsTrue(aaGraphic.ShowGraphic(m_button, at));
+            Assert.AreEqual(new Point(30, 40), host.LastShowAtLocation);
+            Assert.AreEqual(16, host.LastShowAtOptions);
 
-                Assert.IsTrue(aaGraphic.HideGraphic(m_button, "InTouch:Alarms"));
-                CollectionAssert.AreEqual(new[] { "Trend" }, host.ShownWindows.ToArray());
-            }
+            Assert.IsTrue(aaGraphic.HideGraphic(m_button, "InTouch:Alarms"));
+            CollectionAssert.AreEqual(new[] { "Trend" }, host.ShownWindows.ToArray());
         }
     }
 }
