@@ -20,7 +20,6 @@ namespace ModelProxyClientExample
     {
         private readonly BlockingCollection<CollectionChangedItem<AlarmModelData>> changes = new BlockingCollection<CollectionChangedItem<AlarmModelData>>();
         private IModelProxy proxy;
-        private int pulls; // pulls sent for pushes and not answered yet
 
         public static int Main(string[] args)
         {
@@ -32,18 +31,7 @@ namespace ModelProxyClientExample
             // Mono's WCF hands the reply of this call to whichever receive of the service waits first. A pull sent
             // before the reply takes the service's own receive, so the reply reaches the push that waits for it.
             // The changes are taken up once the pull is answered, so the client never has two calls out at once.
-            Interlocked.Increment(ref this.pulls);
-            ThreadPool.QueueUserWorkItem(_ =>
-            {
-                try
-                {
-                    this.Take(changedItemsBytes, this.proxy.PullingChanges());
-                }
-                finally
-                {
-                    Interlocked.Decrement(ref this.pulls);
-                }
-            });
+            ThreadPool.QueueUserWorkItem(_ => this.Take(changedItemsBytes, this.proxy.PullingChanges()));
             Thread.Sleep(100);
         }
 
@@ -80,8 +68,6 @@ namespace ModelProxyClientExample
                 Console.WriteLine("Ack " + alarm.AlarmName + ": " + ((byte[])this.proxy.InvokeMethod("alarms", "AckSelectedAlarms", ack.SerializeBytes())).DeserializeBytes());
                 bool acked = this.WaitFor(c => c.Item.AlarmID == alarm.AlarmID && c.Item.State == AlarmState.AckAlm) != null;
                 Console.WriteLine(acked ? alarm.AlarmName + " is acknowledged." : "The acknowledgement did not come back.");
-                // A reply goes to whichever call waits first: the last pushes' pulls are answered before the next call.
-                SpinWait.SpinUntil(() => Volatile.Read(ref this.pulls) == 0, 10000);
                 this.proxy.DestroyInstance("alarms");
                 return acked;
             }

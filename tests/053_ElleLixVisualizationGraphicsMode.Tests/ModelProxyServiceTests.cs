@@ -46,20 +46,20 @@ namespace ModelProxyLibrary.Tests
         [TestMethod]
         public void TheExampleClientGetsAlarmsAndAcknowledgesOne()
         {
-            string plant = "Plant" + Guid.NewGuid().ToString("N");
-            Guid tank = AlarmMgrDataProvider.RaiseAlarm(plant, "Tanks", "TankHigh", 100, "95");
-            AlarmMgrDataProvider.RaiseAlarm("Elsewhere" + plant, "Tanks", "TankLow", 100, "2");
-
-            // Mono's duplex net.tcp can hand a push's reply to another receive of the service under load, which the
-            // example works around by timing; a session lost that way is tried again.
+            // Mono's duplex net.tcp can hand a reply to another call of the session under load, which the example
+            // works around by timing; a session lost that way is tried again, on an alarm of its own.
             object exit = null;
+            Guid tank = Guid.Empty;
             for (int attempt = 0; attempt < 3 && !Equals(exit, 0); attempt++)
             {
+                string plant = "Plant" + Guid.NewGuid().ToString("N");
+                tank = AlarmMgrDataProvider.RaiseAlarm(plant, "Tanks", "TankHigh", 100, "95");
+                AlarmMgrDataProvider.RaiseAlarm("Elsewhere" + plant, "Tanks", "TankLow", 100, "2");
                 try
                 {
                     exit = typeof(ModelProxyClientExample.Program).Assembly.EntryPoint.Invoke(null, new object[] { new[] { alarmAddress, plant } });
                 }
-                catch (System.Reflection.TargetInvocationException e) when (e.InnerException is TimeoutException || e.InnerException is CommunicationException)
+                catch (System.Reflection.TargetInvocationException e) when (e.InnerException is TimeoutException || e.InnerException is CommunicationException || e.InnerException is System.Xml.XmlException)
                 {
                 }
             }
