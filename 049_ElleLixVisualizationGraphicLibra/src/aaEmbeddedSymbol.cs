@@ -115,10 +115,9 @@ namespace ElleLix.Visualization.GraphicLibrary
                 OwningObjectTagname = m_symbolInfo.OwningAutomationObjectName;
             EmbeddedVisualElementsIdMap = embeddedReferences ?? new aaVisualElementReference[0];
 
-            XmlDocument doc = new XmlDocument();
             try
             {
-                doc.Load(stream);
+                LoadDefinition(this, stream, host);
             }
             catch (XmlException ex)
             {
@@ -126,11 +125,21 @@ namespace ElleLix.Visualization.GraphicLibrary
                 EmbeddedSymbolLoadState = aaEmbeddedSymbolLoadState.SymbolLoadedEmpty;
                 return;
             }
-            XmlElement root = doc.DocumentElement;
-            m_baseRect = new aaRectangleStruct(m_baseRect.X, m_baseRect.Y, ReadFloat(root, "Width"), ReadFloat(root, "Height"));
-            m_boundingRect = m_baseRect;
-            LoadElements(this, root, m_baseRect.X, m_baseRect.Y, host);
             EmbeddedSymbolLoadState = Count > 0 ? aaEmbeddedSymbolLoadState.SymbolLoaded : aaEmbeddedSymbolLoadState.SymbolLoadedEmpty;
+        }
+
+        /// <summary>
+        /// Reads a symbol's stored form into the container: its size, and its elements placed
+        /// from the container's corner. Throws XmlException when the stream holds no XML.
+        /// </summary>
+        public static void LoadDefinition(aaGraphicContainer container, Stream stream, IGraphicContainerHost host)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(stream);
+            XmlElement root = doc.DocumentElement;
+            container.m_baseRect = new aaRectangleStruct(container.m_baseRect.X, container.m_baseRect.Y, ReadFloat(root, "Width"), ReadFloat(root, "Height"));
+            container.m_boundingRect = container.m_baseRect;
+            LoadElements(container, root, container.m_baseRect.X, container.m_baseRect.Y, host);
         }
 
         private static void LoadElements(aaGraphicContainer container, XmlNode node, float originX, float originY, IGraphicContainerHost host)

@@ -7,5 +7,15 @@ namespace ElleLix.Configuration
         /// The repository's monitor of changed objects (an IProxyMonitor), or null where it has none.
         /// </summary>
         object GetProxyMonitor();
+
+        /// <summary>
+        /// Stores data of the whole galaxy (the editor's font mapping) under a name.
+        /// </summary>
+        void SetGalaxyData(string name, byte[] data);
+
+        /// <summary>
+        /// The data stored under the name, or null when there is none.
+        /// </summary>
+        byte[] GetGalaxyData(string name);
     }
 }

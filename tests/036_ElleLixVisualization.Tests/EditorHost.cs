@@ -61,6 +61,15 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             timer.Start();
         }
 
+        // A mouse click at a point of the control, as the user makes it.
+        internal static void ClickAt(Control control, int x, int y)
+        {
+            var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+            Application.DoEvents();
+        }
+
         // A click as the user makes it (a check box has no PerformClick).
         internal static void Click(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Windows.Forms;
 using ElleLix.Visualization.AnimationEditor;
+using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -12,6 +15,47 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
     [TestClass]
     public class GraphicEditorFormTests
     {
+        // The example repository's symbol, as the IDE hands it to the editor.
+        internal static aaGraphicContainer LoadTank()
+        {
+            var graphic = new aaGraphicContainer { Name = "Tank" };
+            using (var definition = File.OpenRead("Tank.aaDisp"))
+                aaEmbeddedSymbol.LoadDefinition(graphic, definition, null);
+            return graphic;
+        }
+
+        [TestMethod]
+        public void EditorShowsTheSymbolsElementsAndAClickSelectsOne()
+        {
+            var graphic = LoadTank();
+            using (var editor = new aaGraphicEditorForm(graphic))
+            {
+                editor.Show();
+                Application.DoEvents();
+                var designer = EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single();
+                using (var picture = new Bitmap(designer.Width, designer.Height))
+                {
+                    designer.DrawToBitmap(picture, new Rectangle(Point.Empty, designer.Size));
+                    // The outlines of the tank, the level and the label; white inside and beside them.
+                    Assert.AreEqual(Color.Black.ToArgb(), picture.GetPixel(20, 100).ToArgb());
+                    Assert.AreEqual(Color.Black.ToArgb(), picture.GetPixel(170, 80).ToArgb());
+                    Assert.AreEqual(Color.Black.ToArgb(), picture.GetPixel(100, 190).ToArgb());
+                    Assert.AreEqual(Color.White.ToArgb(), picture.GetPixel(80, 100).ToArgb());
+                    Assert.AreEqual(Color.White.ToArgb(), picture.GetPixel(155, 100).ToArgb());
+                }
+
+                var selection = (ISelectionService)editor.ServiceProvider.GetService(typeof(ISelectionService));
+                EditorHost.ClickAt(designer, 200, 80);
+                Assert.AreEqual("Tank1Level", ((aaGraphicElement)selection.PrimarySelection).Name);
+                var list = EditorHost.Find<aaAnimationListView>(editor, "m_animationListView");
+                Assert.AreEqual("Visibility", string.Join("|", list.Items.Cast<ListViewItem>().Select(i => i.Text)));
+
+                // Empty canvas selects the graphic itself.
+                EditorHost.ClickAt(designer, 400, 300);
+                Assert.AreSame(graphic, selection.PrimarySelection);
+            }
+        }
+
         [TestMethod]
         public void AnimationAddedThroughTheSideBarIsConfiguredAndKeptByTheElement()
         {
@@ -21,9 +65,8 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             using (var editor = new aaGraphicEditorForm(graphic))
             {
                 editor.Show();
-                // The design surface's part: the user clicks the rectangle.
-                ((ISelectionService)editor.ServiceProvider.GetService(typeof(ISelectionService))).SetSelectedComponents(new object[] { rect });
                 Application.DoEvents();
+                EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single(), 50, 30);
 
                 var sideBar = EditorHost.Descendants(editor).OfType<AnimationManagerSiderBarControl2>().Single();
                 var list = EditorHost.Find<aaAnimationListView>(sideBar, "m_animationListView");

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.ComponentModel.Design;
 
+using ElleLix.Visualization.GraphicLibrary;
+
 namespace ElleLix.Visualization.GraphicEditor
 {
     /// <summary>
@@ -24,6 +26,26 @@ namespace ElleLix.Visualization.GraphicEditor
             get { return m_selection.Count; }
         }
 
+        /// <summary>
+        /// True when the graphic itself (a container on no other) is what is selected.
+        /// </summary>
+        public bool IsContainerSelected
+        {
+            get
+            {
+                aaGraphicContainer container = PrimarySelection as aaGraphicContainer;
+                return m_selection.Count == 1 && container != null && container.OwningContainer == null;
+            }
+        }
+
+        /// <summary>
+        /// True when the selection starts with an element of a graphic.
+        /// </summary>
+        public bool IsGraphicElementSelected
+        {
+            get { return PrimarySelection is aaGraphicElement; }
+        }
+
         public bool GetComponentSelected(object component)
         {
             return m_selection.Contains(component);
@@ -43,13 +65,15 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             if (SelectionChanging != null)
                 SelectionChanging(this, EventArgs.Empty);
-            if ((selectionType & SelectionTypes.Add) == 0)
+            if ((selectionType & (SelectionTypes.Add | SelectionTypes.Remove)) == 0)
                 m_selection.Clear();
             if (components != null)
             {
                 foreach (object component in components)
                 {
-                    if (component != null && !m_selection.Contains(component))
+                    if ((selectionType & SelectionTypes.Remove) != 0)
+                        m_selection.Remove(component);
+                    else if (component != null && !m_selection.Contains(component))
                         m_selection.Add(component);
                 }
             }

@@ -28,7 +28,12 @@ namespace ElleLix.Visualization.GraphicEditor
         internal FormatStyleCollection formatStyleCollection = aaGlobalGraphicData.FormatStyleCollection;
 
         private aaGraphicContainer m_rootContainer;
-        private aaDesignerPanel m_designerPanel;
+        private aaDesignerParentPanel m_designerParentPanel;
+
+        /// <summary>
+        /// The pan and zoom window, or null while it was never opened.
+        /// </summary>
+        internal aaZoomDialog m_zoomDlg;
         private aaColorSettings m_colorSettings = new aaColorSettings();
         private EditorServiceProvider m_serviceProvider = new EditorServiceProvider();
         private SelectionService m_selectionService = new SelectionService();
@@ -38,6 +43,8 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaToolboxControl m_toolboxControl;
         private aaAnimationSideBarPanel m_animationSideBarPanel;
         private aaAnimationList m_currentlyConfiguringAnimationList;
+        private MenuStrip m_menu = new MenuStrip();
+        private aaCommandManager m_commandManager;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
         {
@@ -46,17 +53,26 @@ namespace ElleLix.Visualization.GraphicEditor
             m_rootContainer = rootContainer;
             m_isReadOnly = rootContainer.ReadOnly;
             m_galaxyBrowserInitialization.TagName = rootContainer.OwningObjectTagname;
-            m_designerPanel = new aaDesignerPanel(this);
-            m_designerPanel.Dock = DockStyle.Fill;
+            Text = rootContainer.Name;
+            Size = new System.Drawing.Size(1000, 700);
+            m_designerParentPanel = new aaDesignerParentPanel();
+            m_designerParentPanel.Dock = DockStyle.Fill;
             m_toolboxControl = new aaToolboxControl();
             m_toolboxControl.Dock = DockStyle.Left;
             m_animationSideBarPanel = new aaAnimationSideBarPanel(this);
             m_animationSideBarPanel.Name = "m_animationSideBarPanel";
             m_animationSideBarPanel.Dock = DockStyle.Right;
-            Controls.Add(m_designerPanel);
+            m_menu.Name = "m_menu";
+            m_commandManager = new aaCommandManager(m_menu);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
+            Controls.Add(m_designerParentPanel);
             Controls.Add(m_toolboxControl);
             Controls.Add(m_animationSideBarPanel);
-            m_rootContainer.Host = m_designerPanel;
+            Controls.Add(m_menu);
+            MainMenuStrip = m_menu;
+            Designer.Host = this;
+            Designer.GraphicContainer = m_rootContainer;
+            m_designerParentPanel.m_DisplayScrollControl.UpdateScrollPositions();
             m_selectionService.SelectionChanged += OnSelectionChanged;
         }
 
@@ -66,6 +82,22 @@ namespace ElleLix.Visualization.GraphicEditor
         internal aaGraphicContainer RootContainer
         {
             get { return m_rootContainer; }
+        }
+
+        /// <summary>
+        /// The panel the graphic is edited in.
+        /// </summary>
+        internal aaDesignerParentPanel ActiveDesignerParentPanel
+        {
+            get { return m_designerParentPanel; }
+        }
+
+        /// <summary>
+        /// The design surface of the graphic.
+        /// </summary>
+        internal aaDesignerPanel Designer
+        {
+            get { return m_designerParentPanel.m_DisplayScrollControl.m_DisplayControl; }
         }
 
         /// <summary>
@@ -138,6 +170,14 @@ namespace ElleLix.Visualization.GraphicEditor
         internal aaGalaxyBrowserInitialization GalaxyBrowserInitialization
         {
             get { return m_galaxyBrowserInitialization; }
+        }
+
+        /// <summary>
+        /// The editor's commands, as its menu offers them.
+        /// </summary>
+        internal aaCommandManager CommandManager
+        {
+            get { return m_commandManager; }
         }
 
         internal aaToolboxControl ToolboxControl
@@ -228,13 +268,25 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Shows the pan and zoom window over the graphic.
+        /// </summary>
+        private void OnPanAndZoom(object sender, EventArgs e)
+        {
+            if (m_zoomDlg == null || m_zoomDlg.IsDisposed)
+                m_zoomDlg = new aaZoomDialog(this);
+            m_zoomDlg.Show(this);
+            m_zoomDlg.CalculateBounds(true);
+        }
+
         private void OnSelectionChanged(object sender, EventArgs e)
         {
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
-            if (element != null)
+            if (element != null && !m_selectionService.IsContainerSelected)
             {
                 m_animationSideBarPanel.SelectedObject = element;
             }
+            Designer.Invalidate();
         }
 
         protected override void Dispose(bool disposing)

@@ -1,6 +1,7 @@
 namespace ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration
 {
     using System;
+    using System.IO;
     using ElleLix.Configuration;
     using ElleLix.Core;
     using ElleLix.Visualization.GraphicConfiguration;
@@ -19,8 +20,11 @@ namespace ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration
         /// where the folder has none). The three numbers are kept for the caller's form; this
         /// repository does not read them.
         /// </summary>
+        private readonly string m_repositoryFolder;
+
         public ConfigurationManager(string galaxyName, string repositoryFolder, int option1, int option2, int option3)
         {
+            m_repositoryFolder = repositoryFolder;
             GObjectDB = GObjectDB.Open(repositoryFolder, galaxyName);
         }
 
@@ -69,6 +73,25 @@ namespace ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration
         public object GetProxyMonitor()
         {
             return null;
+        }
+
+        /// <summary>
+        /// Galaxy data is kept in the repository folder, in a file named after it.
+        /// </summary>
+        public void SetGalaxyData(string name, byte[] data)
+        {
+            File.WriteAllBytes(GalaxyDataFile(name), data);
+        }
+
+        public byte[] GetGalaxyData(string name)
+        {
+            string file = GalaxyDataFile(name);
+            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
+        private string GalaxyDataFile(string name)
+        {
+            return Path.Combine(m_repositoryFolder, name + ".galaxydata");
         }
 
         /// <summary>

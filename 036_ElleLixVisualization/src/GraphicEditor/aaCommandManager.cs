@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace ElleLix.Visualization.GraphicEditor
+{
+    /// <summary>
+    /// The commands of the graphic editor by their type; each also stands in the editor's menu
+    /// under the menu named for it.
+    /// </summary>
+    public class aaCommandManager
+    {
+        private readonly Dictionary<aaCommandType, aaCommand> m_commands = new Dictionary<aaCommandType, aaCommand>();
+        private readonly MenuStrip m_menu;
+
+        public aaCommandManager(MenuStrip menu)
+        {
+            m_menu = menu;
+        }
+
+        public aaCommand this[aaCommandType type]
+        {
+            get { return m_commands[type]; }
+        }
+
+        /// <summary>
+        /// Adds the command, and an item for it to the menu of the given title.
+        /// </summary>
+        public void Add(string menuTitle, aaCommandType type, string text, EventHandler handler)
+        {
+            aaCommand command = new aaCommand(handler);
+            m_commands[type] = command;
+            ToolStripMenuItem menu = null;
+            foreach (ToolStripMenuItem item in m_menu.Items)
+            {
+                if (item.Text == menuTitle)
+                    menu = item;
+            }
+            if (menu == null)
+            {
+                menu = new ToolStripMenuItem(menuTitle);
+                m_menu.Items.Add(menu);
+            }
+            ToolStripMenuItem commandItem = new ToolStripMenuItem(text);
+            commandItem.Name = type.ToString();
+            commandItem.Click += command.OnCommand;
+            menu.DropDownItems.Add(commandItem);
+        }
+    }
+
+    /// <summary>
+    /// A command of the graphic editor.
+    /// </summary>
+    public class aaCommand
+    {
+        private readonly EventHandler m_handler;
+
+        public aaCommand(EventHandler handler)
+        {
+            m_handler = handler;
+        }
+
+        /// <summary>
+        /// Runs the command; the event arguments may carry what it is to work on.
+        /// </summary>
+        public void OnCommand(object sender, EventArgs e)
+        {
+            m_handler(sender, e);
+        }
+    }
+}
