@@ -54,6 +54,18 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public aaLineCapType EndCap { get; set; }
 
+        /// <summary>
+        /// The sizes of the rectangle caps the line starts and ends with.
+        /// </summary>
+        public aaLineCapSize StartCapSize { get; set; }
+
+        public aaLineCapSize EndCapSize { get; set; }
+
+        /// <summary>
+        /// True for the line of an open shape, whose ends can have caps.
+        /// </summary>
+        public bool HasLineEnds { get; internal set; }
+
         public bool BlinkLineEnable { get; set; }
 
         public aaFillStyle LineBlinkColor { get; set; }

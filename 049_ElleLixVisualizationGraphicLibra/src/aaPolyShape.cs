@@ -17,6 +17,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             m_type = type;
             m_controlPoints = (PointF[])points.Clone();
             m_lineStyleData = new aaLineStyleData(new aaLineStyle(new aaFillStyle(aaColor.Black), 1));
+            m_lineStyleData.HasLineEnds = IsOpenShape;
             if (!IsOpenShape)
                 m_fillStyleData = new aaFillStyleData(new aaFillStyle(aaColor.White));
             UpdateBounds();

@@ -61,6 +61,11 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             timer.Start();
         }
 
+        // The item of the editor's menu that runs the command of the given name.
+        internal static ToolStripMenuItem MenuItem(Form editor, string command) =>
+            Find<MenuStrip>(editor, "m_menu").Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
+                .OfType<ToolStripMenuItem>().Single(i => i.Name == command);
+
         // A mouse click at a point of the control, as the user makes it.
         internal static void ClickAt(Control control, int x, int y)
         {

@@ -28,7 +28,8 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         public void Add(string menuTitle, aaCommandType type, string text, EventHandler handler)
         {
-            aaCommand command = new aaCommand(handler);
+            ToolStripMenuItem commandItem = new ToolStripMenuItem(text);
+            aaCommand command = new aaCommand(handler, commandItem);
             m_commands[type] = command;
             ToolStripMenuItem menu = null;
             foreach (ToolStripMenuItem item in m_menu.Items)
@@ -41,7 +42,6 @@ namespace ElleLix.Visualization.GraphicEditor
                 menu = new ToolStripMenuItem(menuTitle);
                 m_menu.Items.Add(menu);
             }
-            ToolStripMenuItem commandItem = new ToolStripMenuItem(text);
             commandItem.Name = type.ToString();
             commandItem.Click += command.OnCommand;
             menu.DropDownItems.Add(commandItem);
@@ -54,10 +54,21 @@ namespace ElleLix.Visualization.GraphicEditor
     public class aaCommand
     {
         private readonly EventHandler m_handler;
+        private readonly ToolStripMenuItem m_menuItem;
 
-        public aaCommand(EventHandler handler)
+        public aaCommand(EventHandler handler, ToolStripMenuItem menuItem)
         {
             m_handler = handler;
+            m_menuItem = menuItem;
+        }
+
+        /// <summary>
+        /// Whether the command can be run from the menu now.
+        /// </summary>
+        public bool Enabled
+        {
+            get { return m_menuItem.Enabled; }
+            set { m_menuItem.Enabled = value; }
         }
 
         /// <summary>

@@ -5,6 +5,9 @@ namespace ElleLix.Visualization.GraphicEditor
     /// </summary>
     public enum aaCommandType
     {
+        Undo,
+        Redo,
+        LineOptions,
         PanAndZoom
     }
 }

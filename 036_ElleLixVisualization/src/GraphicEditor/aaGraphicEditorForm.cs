@@ -64,6 +64,9 @@ namespace ElleLix.Visualization.GraphicEditor
             m_animationSideBarPanel.Dock = DockStyle.Right;
             m_menu.Name = "m_menu";
             m_commandManager = new aaCommandManager(m_menu);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
             Controls.Add(m_designerParentPanel);
             Controls.Add(m_toolboxControl);
@@ -71,9 +74,11 @@ namespace ElleLix.Visualization.GraphicEditor
             Controls.Add(m_menu);
             MainMenuStrip = m_menu;
             Designer.Host = this;
+            Designer.PropertiesBag = new aaPrimitivePropertiesBag(m_selectionService);
             Designer.GraphicContainer = m_rootContainer;
             m_designerParentPanel.m_DisplayScrollControl.UpdateScrollPositions();
             m_selectionService.SelectionChanged += OnSelectionChanged;
+            UpdateToolbarState();
         }
 
         /// <summary>
@@ -98,6 +103,14 @@ namespace ElleLix.Visualization.GraphicEditor
         internal aaDesignerPanel Designer
         {
             get { return m_designerParentPanel.m_DisplayScrollControl.m_DisplayControl; }
+        }
+
+        /// <summary>
+        /// What the design surface applies to the selected elements and gives the elements it makes.
+        /// </summary>
+        internal aaPrimitivePropertiesBag PrimitivePropertiesBag
+        {
+            get { return Designer.PropertiesBag; }
         }
 
         /// <summary>
@@ -221,6 +234,7 @@ namespace ElleLix.Visualization.GraphicEditor
                 }
             }
             m_rootContainer.OnGraphicElementAnimationStateChanged(element, element.Animations.State);
+            OnGraphicChanged();
         }
 
         /// <summary>
@@ -266,6 +280,35 @@ namespace ElleLix.Visualization.GraphicEditor
             {
                 command.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Enables the undo and redo commands as the graphic's undo manager allows.
+        /// </summary>
+        internal void UpdateToolbarState()
+        {
+            m_commandManager[aaCommandType.Undo].Enabled = m_rootContainer.UndoManager.CanUndo;
+            m_commandManager[aaCommandType.Redo].Enabled = m_rootContainer.UndoManager.CanRedo;
+        }
+
+        /// <summary>
+        /// The graphic was changed outside the surface (a dialog, an undo): it is painted anew and
+        /// the commands follow.
+        /// </summary>
+        private void OnGraphicChanged()
+        {
+            Designer.Invalidate();
+            UpdateToolbarState();
+        }
+
+        /// <summary>
+        /// Opens the line options of the selected elements.
+        /// </summary>
+        private void OnLineOptions(object sender, EventArgs e)
+        {
+            using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))
+                dialog.ShowDialog(this);
+            OnGraphicChanged();
         }
 
         /// <summary>

@@ -235,8 +235,8 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			}
 
 			// A size applies only to rectangle caps. The cap change handlers keep this same rule.
-			m_lineStartSizeCombo.Enabled			= (m_lineStartCombo.SelectedCap == aaLineCapType.krectangle);			
-			m_lineEndSizeCombo.Enabled				= (m_lineEndCombo.SelectedCap == aaLineCapType.krectangle);
+			m_lineStartSizeCombo.Enabled			= (m_lineStartCombo.SelectedCap == aaLineCapType.SquareAnchor);			
+			m_lineEndSizeCombo.Enabled				= (m_lineEndCombo.SelectedCap == aaLineCapType.SquareAnchor);
 
 
 			m_initializing									= false;
@@ -496,7 +496,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			this.m_patternCombo.MaxLength = ((int)(resources.GetObject("m_patternCombo.MaxLength")));
 			this.m_patternCombo.Name = "m_patternCombo";
 			this.m_patternCombo.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("m_patternCombo.RightToLeft")));
-			this.m_patternCombo.SelectedLinePattern = ElleLix.Visualization.GraphicLibrary.aaLinePattern.ksolid;
+			this.m_patternCombo.SelectedLinePattern = ElleLix.Visualization.GraphicLibrary.aaLinePattern.Solid;
 			this.m_patternCombo.Size = ((System.Drawing.Size)(resources.GetObject("m_patternCombo.Size")));
 			this.m_patternCombo.TabIndex = ((int)(resources.GetObject("m_patternCombo.TabIndex")));
 			this.m_patternCombo.Text = resources.GetString("m_patternCombo.Text");
@@ -523,7 +523,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			this.m_lineStartCombo.MaxLength = ((int)(resources.GetObject("m_lineStartCombo.MaxLength")));
 			this.m_lineStartCombo.Name = "m_lineStartCombo";
 			this.m_lineStartCombo.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("m_lineStartCombo.RightToLeft")));
-			this.m_lineStartCombo.SelectedCap = ElleLix.Visualization.GraphicLibrary.aaLineCapType.kflat;
+			this.m_lineStartCombo.SelectedCap = ElleLix.Visualization.GraphicLibrary.aaLineCapType.Flat;
 			this.m_lineStartCombo.Size = ((System.Drawing.Size)(resources.GetObject("m_lineStartCombo.Size")));
 			this.m_lineStartCombo.TabIndex = ((int)(resources.GetObject("m_lineStartCombo.TabIndex")));
 			this.m_lineStartCombo.Text = resources.GetString("m_lineStartCombo.Text");
@@ -584,7 +584,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			this.m_lineEndCombo.MaxLength = ((int)(resources.GetObject("m_lineEndCombo.MaxLength")));
 			this.m_lineEndCombo.Name = "m_lineEndCombo";
 			this.m_lineEndCombo.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("m_lineEndCombo.RightToLeft")));
-			this.m_lineEndCombo.SelectedCap = ElleLix.Visualization.GraphicLibrary.aaLineCapType.kflat;
+			this.m_lineEndCombo.SelectedCap = ElleLix.Visualization.GraphicLibrary.aaLineCapType.Flat;
 			this.m_lineEndCombo.Size = ((System.Drawing.Size)(resources.GetObject("m_lineEndCombo.Size")));
 			this.m_lineEndCombo.TabIndex = ((int)(resources.GetObject("m_lineEndCombo.TabIndex")));
 			this.m_lineEndCombo.Text = resources.GetString("m_lineEndCombo.Text");
@@ -1021,7 +1021,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 		{
 			// Changing the cap also changes whether a size can be picked before the preview is
 			// applied.
-			m_lineStartSizeCombo.Enabled				= (m_lineStartCombo.SelectedCap == aaLineCapType.krectangle);
+			m_lineStartSizeCombo.Enabled				= (m_lineStartCombo.SelectedCap == aaLineCapType.SquareAnchor);
 
 			PreviewChanges();
 		}
@@ -1033,7 +1033,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 
 		private void m_lineEndCombo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			m_lineEndSizeCombo.Enabled					= (m_lineEndCombo.SelectedCap == aaLineCapType.krectangle);
+			m_lineEndSizeCombo.Enabled					= (m_lineEndCombo.SelectedCap == aaLineCapType.SquareAnchor);
 
 			PreviewChanges();
 		}
