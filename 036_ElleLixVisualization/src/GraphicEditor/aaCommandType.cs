@@ -8,6 +8,7 @@ namespace ElleLix.Visualization.GraphicEditor
         Undo,
         Redo,
         LineOptions,
+        FontMapping,
         PanAndZoom
     }
 }

@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+
+using ElleLix.Configuration;
+using ElleLix.IDE.Extensibility;
 
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
@@ -67,6 +73,7 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
             Controls.Add(m_designerParentPanel);
             Controls.Add(m_toolboxControl);
@@ -176,6 +183,14 @@ namespace ElleLix.Visualization.GraphicEditor
         /// The IDE's services the animation pages use, or null where no IDE hosts the editor.
         /// </summary>
         public IaaServices Services { get; set; }
+
+        /// <summary>
+        /// The site the IDE gives the editor, from its services; null where no IDE hosts it.
+        /// </summary>
+        internal IGraphicEditorSite EditorSite
+        {
+            get { return Services != null ? Services[typeof(IGraphicEditorSite)] as IGraphicEditorSite : null; }
+        }
 
         /// <summary>
         /// What the galaxy browser starts with: the object the graphic belongs to.
@@ -309,6 +324,64 @@ namespace ElleLix.Visualization.GraphicEditor
             using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))
                 dialog.ShowDialog(this);
             OnGraphicChanged();
+        }
+
+        /// <summary>
+        /// Opens the galaxy's font mapping, with the fonts the graphic's texts use that this
+        /// computer does not have; OK keeps it in the galaxy when the user asks for that.
+        /// </summary>
+        private void OnFontMapping(object sender, EventArgs e)
+        {
+            IGalaxyConfiguration configuration = EditorSite != null ? EditorSite.GetService(typeof(IGalaxyConfiguration)) as IGalaxyConfiguration : null;
+            byte[] stored = configuration != null ? configuration.GetGalaxyData("FontMapping") : null;
+            string xml = string.Empty;
+            if (stored != null)
+            {
+                using (BinaryReader reader = new BinaryReader(new MemoryStream(stored)))
+                    xml = reader.ReadString();
+            }
+            using (aaFontMappingDialog dialog = new aaFontMappingDialog(AddUnsupportedFonts(xml, m_rootContainer), true, this))
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK && dialog.IsSaveFontMapping)
+                    dialog.SaveToGalaxy(configuration, dialog.SaveXml());
+            }
+        }
+
+        /// <summary>
+        /// The font mapping given, with each font the container's texts use that is neither
+        /// installed nor mapped yet added, mapped to the default font.
+        /// </summary>
+        private static string AddUnsupportedFonts(string xml, aaGraphicContainer container)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            if (xml.Length > 0)
+                doc.LoadXml(xml);
+            else
+                doc.AppendChild(doc.CreateElement("UnsupportedFonts"));
+            HashSet<string> known = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (FontFamily family in FontFamily.Families)
+                known.Add(family.Name);
+            foreach (XmlElement mapped in doc.SelectNodes("//UnsupportedFont"))
+                known.Add(mapped.GetAttribute("Name"));
+            AddUnsupportedFonts(doc, container, known);
+            return doc.DocumentElement.HasChildNodes ? doc.OuterXml : string.Empty;
+        }
+
+        private static void AddUnsupportedFonts(XmlDocument doc, aaGraphicContainer container, HashSet<string> known)
+        {
+            foreach (aaGraphicElement element in container)
+            {
+                if (element is aaGraphicContainer)
+                    AddUnsupportedFonts(doc, (aaGraphicContainer)element, known);
+                else if (element.TextStyleData != null && known.Add(element.TextStyleData.Font.Name))
+                {
+                    XmlElement font = doc.CreateElement("UnsupportedFont");
+                    font.SetAttribute("Name", element.TextStyleData.Font.Name);
+                    font.AppendChild(doc.CreateElement("MappedFont")).InnerText = SystemFonts.DefaultFont.Name;
+                    doc.DocumentElement.AppendChild(font);
+                }
+            }
         }
 
         /// <summary>

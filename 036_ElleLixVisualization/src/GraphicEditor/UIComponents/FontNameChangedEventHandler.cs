@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor.UIComponents
+{
+    public delegate void FontNameChangedEventHandler(object sender, FontNameChangedEventArgs e);
+}
