@@ -4,11 +4,13 @@ namespace GraphicEditorHostExample
     using System.IO;
     using System.Windows.Forms;
     using ElleLix.Configuration;
+    using ElleLix.Core;
     using ElleLix.IDE.Extensibility;
     using ElleLix.Visualization.GraphicEditor;
     using ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration;
     using ElleLix.Visualization.GraphicFileDBProvider.Interfaces;
     using ElleLix.Visualization.GraphicLibrary;
+    using ElleLix.Visualization.GraphicLibraryInternal;
     using GalaxyProxy;
 
     /// <summary>
@@ -32,6 +34,25 @@ namespace GraphicEditorHostExample
             }
         }
 
+        /// <summary>
+        /// The galaxy's objects, one a line: the tag name, the hierarchical name and the names of
+        /// its attributes.
+        /// </summary>
+        private static GalaxyRepository ReadGalaxy(string file)
+        {
+            GalaxyRepository galaxy = new GalaxyRepository();
+            foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            {
+                string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length < 2)
+                    continue;
+                GalaxyObject galaxyObject = galaxy.AddObject(parts[0], parts[1], null);
+                for (int i = 2; i < parts.Length; i++)
+                    galaxyObject.AddAttribute(parts[i], 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
+            }
+            return galaxy;
+        }
+
         [STAThread]
         public static int Main(string[] args)
         {
@@ -47,13 +68,14 @@ namespace GraphicEditorHostExample
                 Console.WriteLine("Symbol {0} is not in {1}.", args[1], args[0]);
                 return 1;
             }
-            aaGraphicContainer graphic = new aaGraphicContainer { Name = symbol.Name };
+            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name };
             using (MemoryStream definition = new MemoryStream(configuration.GObjectDB.GetItemDefinition(symbol.Id)))
             {
                 aaEmbeddedSymbol.LoadDefinition(graphic, definition, null);
             }
             GalaxyServices services = new GalaxyServices();
             services.Add(typeof(IGraphicEditorSite), new EditorSite(configuration));
+            services.Add(typeof(IaaGalaxyConfiguration), ReadGalaxy(Path.Combine(args[0], "Galaxy.objects")));
             Application.Run(new aaGraphicEditorForm(graphic) { Services = services });
             return 0;
         }

@@ -221,7 +221,8 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         /// <summary>
         /// Compiles each configured expression. Each failure is added to the error list (or kept as
-        /// the expression's error) and the animation is marked as having errors.
+        /// the expression's error) and the animation is marked as having errors, unless the compile
+        /// only previews a validation of the graphic.
         /// </summary>
         public virtual bool Compile(aaExpressionClientScriptCompiler compiler, aaGraphicElement hostingElement, bool ignoreConstants, aaCompiledData compiledData)
         {
@@ -239,7 +240,8 @@ namespace ElleLix.Visualization.GraphicLibrary
                         compiledData.Errors.Add(FormatErrorMessage(message));
                 }
             }
-            m_hasErrors = !success;
+            if (!aaGraphicContainer.IsPreviewValidation)
+                m_hasErrors = !success;
             return success;
         }
 

@@ -29,10 +29,10 @@ namespace ElleLix.Visualization.GraphicLibrary
         public bool ShowIndividualCompiledInfo { get; set; }
 
         /// <summary>
-        /// The errors taken per element, each labelled with the element, the animation and the
-        /// script.
+        /// What was found part by part (aaIndividualCompiledInfo), when each element's errors are
+        /// shown on their own.
         /// </summary>
-        public List<string> IndividualInfos { get; } = new List<string>();
+        public ArrayList IndividualCompiledInfos { get; } = new ArrayList();
 
         /// <summary>
         /// The errors added from now on get the prefix; null ends the prefix.
@@ -49,21 +49,30 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Takes the errors added since the last call as the element's own, when each element's
-        /// errors are shown on their own.
+        /// Takes the errors added since the last call as the part's own; when each element's
+        /// errors are shown on their own, they go into a new individual info, which is returned
+        /// (else null).
         /// </summary>
-        public void RetriveIndividualInfos(aaGraphicElement element, string hierarchicalName, aaAnimationType animationType,
-                                           aaScriptType scriptType, string scriptName, bool isScript, bool isWarning)
+        public aaIndividualCompiledInfo RetriveIndividualInfos(aaGraphicElement element, string hierarchicalName, aaAnimationType animationType,
+                                                               aaScriptType scriptType, string scriptName, bool isScript, bool isWarning)
         {
             if (Errors == null)
-                return;
+                return null;
+            aaIndividualCompiledInfo info = null;
             if (ShowIndividualCompiledInfo)
             {
-                string label = "[" + hierarchicalName + ", " + animationType + (string.IsNullOrEmpty(scriptName) ? string.Empty : ", " + scriptName) + "] ";
+                info = new aaIndividualCompiledInfo
+                {
+                    Name = hierarchicalName, GraphicElement = element, AnimationType = animationType, ScriptType = scriptType,
+                    AddionalTypeInfo = isScript && scriptType == aaScriptType.Unknown ? scriptName : null,
+                    IsContainerScript = isScript && element is aaGraphicContainer
+                };
                 for (int i = m_retrievedCount; i < Errors.Count; i++)
-                    IndividualInfos.Add(label + Errors[i]);
+                    info.Errors.Add(Errors[i]);
+                IndividualCompiledInfos.Add(info);
             }
             m_retrievedCount = Errors.Count;
+            return info;
         }
     }
 }

@@ -164,6 +164,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public bool IsModified { get; set; }
 
+        /// <summary>
+        /// True while the editor compiles a graphic only to list what is wrong in it: the
+        /// animations keep their error state.
+        /// </summary>
+        public static bool IsPreviewValidation { get; set; }
+
         public aaDesignMode DesignMode { get; set; } = aaDesignMode.Edit;
 
         /// <summary>
@@ -420,6 +426,25 @@ namespace ElleLix.Visualization.GraphicLibrary
                 m_boundingRect = bounds;
             }
             Invalidate();
+        }
+
+        /// <summary>
+        /// The element of the given hierarchical name ("Group1.Rect1") in the container, or null.
+        /// </summary>
+        public aaGraphicElement GetElement(string hierarchicalName)
+        {
+            aaGraphicContainer container = this;
+            aaGraphicElement found = null;
+            foreach (string name in hierarchicalName.Split('.'))
+            {
+                found = null;
+                if (container != null)
+                    found = container.m_graphicElementList.Find(e => string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (found == null)
+                    return null;
+                container = found as aaGraphicContainer;
+            }
+            return found;
         }
 
         /// <summary>

@@ -51,6 +51,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// True for a reference relative to the graphic's own object ("Me.Level"), which is
+        /// resolved where the graphic runs.
+        /// </summary>
+        public static bool IsRelativeReference(string reference)
+        {
+            return reference != null && reference.StartsWith(RelativePrefix, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
         /// True for a reference that names its object by its place in the object hierarchy
         /// ("Area.Object.Symbol").
         /// </summary>

@@ -31,6 +31,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             ScriptType = scriptType;
         }
 
+        /// <summary>
+        /// The name a script trigger is shown under.
+        /// </summary>
+        public static string GetDisplayName(aaScriptType scriptType)
+        {
+            return aaGraphicLibraryResource.GetString("ScriptType." + scriptType);
+        }
+
         public bool IsClientScript { get; set; }
 
         public aaScriptType ScriptType { get; private set; }

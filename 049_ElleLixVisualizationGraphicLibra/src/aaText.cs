@@ -6,6 +6,13 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// </summary>
     public class aaText : aaTextBox
     {
+        /// <summary>
+        /// The separators of the parts of a name or reference.
+        /// </summary>
+        public const char Dot = '.';
+
+        public const char Colon = ':';
+
         public aaText(float x, float y, float width, float height)
             : base(x, y, width, height)
         {

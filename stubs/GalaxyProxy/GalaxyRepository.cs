@@ -173,6 +173,39 @@ namespace GalaxyProxy
         }
 
         /// <summary>
+        /// Finds the object of a reference ("Me." standing for the context object) and its
+        /// attribute (an array index or "[]" left out).
+        /// </summary>
+        public IMxReference ResolveReference(string reference, string context)
+        {
+            string text = (reference ?? string.Empty).Trim();
+            int bracket = text.IndexOf('[');
+            if (bracket >= 0)
+                text = text.Substring(0, bracket);
+            int dot = text.IndexOf('.');
+            string objectName = dot > 0 ? text.Substring(0, dot) : text;
+            if (string.Equals(objectName, "Me", StringComparison.OrdinalIgnoreCase))
+                objectName = context ?? string.Empty;
+            GalaxyObject o = (GalaxyObject)GetGObjectInfoFromName(objectName, Namespace.Config);
+            bool attributeFound = o != null && dot > 0 && o.m_attributes.ContainsKey(text.Substring(dot + 1));
+            return new MxReference(o != null ? MxResolutionStatus.Resolved : MxResolutionStatus.Unresolved,
+                                   attributeFound ? MxResolutionStatus.Resolved : MxResolutionStatus.Unresolved);
+        }
+
+        private class MxReference : IMxReference
+        {
+            public MxReference(MxResolutionStatus objectStatus, MxResolutionStatus attributeStatus)
+            {
+                AutomationObjectResolutionStatus = objectStatus;
+                AttributeResolutionStatus = attributeStatus;
+            }
+
+            public MxResolutionStatus AutomationObjectResolutionStatus { get; private set; }
+
+            public MxResolutionStatus AttributeResolutionStatus { get; private set; }
+        }
+
+        /// <summary>
         /// The element a reference names: by ID, or by type and name, a "Me." name taken from the
         /// reference's object.
         /// </summary>

@@ -9,6 +9,8 @@ namespace ElleLix.Visualization.GraphicEditor
         Redo,
         LineOptions,
         FontMapping,
-        PanAndZoom
+        PanAndZoom,
+        CustomPropertiesEditor,
+        ScriptEditor
     }
 }

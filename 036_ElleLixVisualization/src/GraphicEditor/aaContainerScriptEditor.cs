@@ -1992,8 +1992,8 @@ namespace ElleLix.Visualization.GraphicEditor
             m_rightTopPanel.BackColor = ThemeColor.MenuBackgroundColor;
             m_leftBottomPanel.BackColor = ThemeColor.MenuBackgroundColor;
             m_splitLeftSide.BackColor = ThemeColor.MenuBackgroundColor;
-            Color color1 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.ColorPicker1);
-            Color color2 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.ColorPicker2);
+            Color color1 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ColorPicker1);
+            Color color2 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ColorPicker2);
             this.m_leftTitlePanel.BackColor1 = color1;
             this.m_leftTitlePanel.BackColor2 = color2;
             this.m_rightTitlePanel.BackColor1 = color1;

@@ -15,6 +15,7 @@ namespace ElleLix.Visualization.GraphicEditor
         private bool m_selected;
         private bool m_imageOnly;
         private bool m_pressed;
+        private Color m_borderColor = SystemColors.ControlDark;
 
         public aaFlatButton()
         {
@@ -59,6 +60,55 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         public bool PushButton { get; set; }
 
+        /// <summary>
+        /// True when a click switches the button between selected and not selected.
+        /// </summary>
+        public bool ToggleButton { get; set; }
+
+        /// <summary>
+        /// True when the button looks hovered over while it has the focus.
+        /// </summary>
+        public bool HoverOverOnFocus { get; set; } = true;
+
+        /// <summary>
+        /// True when the button is selected while it has the focus.
+        /// </summary>
+        public bool SelectionChangeOnFocus { get; set; } = true;
+
+        /// <summary>
+        /// Takes the colors of the current theme.
+        /// </summary>
+        public void UpdateThemeColors()
+        {
+            m_borderColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ControlBorderColor);
+            Invalidate();
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (ToggleButton)
+                Selected = !Selected;
+            base.OnClick(e);
+        }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            if (HoverOverOnFocus)
+                Hover = true;
+            if (SelectionChangeOnFocus)
+                Selected = true;
+            base.OnGotFocus(e);
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            if (HoverOverOnFocus)
+                Hover = false;
+            if (SelectionChangeOnFocus)
+                Selected = false;
+            base.OnLostFocus(e);
+        }
+
         public override string Text
         {
             get { return base.Text; }
@@ -100,7 +150,8 @@ namespace ElleLix.Visualization.GraphicEditor
             }
             else if (m_drawBorderAllways || m_hover || m_selected)
             {
-                e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
+                using (Pen border = new Pen(m_borderColor.IsEmpty ? SystemColors.ControlDark : m_borderColor))
+                    e.Graphics.DrawRectangle(border, 0, 0, Width - 1, Height - 1);
             }
         }
     }

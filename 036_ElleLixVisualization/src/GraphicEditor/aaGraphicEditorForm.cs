@@ -50,6 +50,7 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaAnimationSideBarPanel m_animationSideBarPanel;
         private aaAnimationList m_currentlyConfiguringAnimationList;
         private MenuStrip m_menu = new MenuStrip();
+        private aaValidationInfoView m_validationInfoView = new aaValidationInfoView();
         private aaCommandManager m_commandManager;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
@@ -75,7 +76,12 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
+            m_validationInfoView.Name = "m_validationInfoView";
+            m_validationInfoView.Dock = DockStyle.Bottom;
+            m_validationInfoView.Height = 140;
+            m_validationInfoView.GraphicEditorForm = this;
             Controls.Add(m_designerParentPanel);
+            Controls.Add(m_validationInfoView);
             Controls.Add(m_toolboxControl);
             Controls.Add(m_animationSideBarPanel);
             Controls.Add(m_menu);
@@ -231,6 +237,12 @@ namespace ElleLix.Visualization.GraphicEditor
         /// shown (added when the element has none). OK gives the element the animations as
         /// configured there, as one step to undo.
         /// </summary>
+        internal void ShowAnimationManager(aaGraphicElement element, aaAnimationType type)
+        {
+            m_selectionService.SetSelectedComponents(new object[] { element });
+            ShowAnimationManager(type);
+        }
+
         internal void ShowAnimationManager(aaAnimationType type)
         {
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
@@ -314,6 +326,26 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             Designer.Invalidate();
             UpdateToolbarState();
+            ValidateGraphic();
+        }
+
+        /// <summary>
+        /// Lists in the validation view what is wrong in the graphic: errors of its animations and
+        /// references the galaxy does not have. It takes the galaxy's configuration from the IDE,
+        /// so it runs only where an IDE hosts the editor on a symbol.
+        /// </summary>
+        internal void ValidateGraphic()
+        {
+            aaSymbolDisplayContainerBase symbol = m_rootContainer as aaSymbolDisplayContainerBase;
+            IaaGalaxyConfiguration configuration = Services != null ? Services[typeof(IaaGalaxyConfiguration)] as IaaGalaxyConfiguration : null;
+            if (symbol != null && configuration != null)
+                m_validationInfoView.ValidateReferences(configuration, m_rootContainer.OwningObjectTagname, m_compiler, symbol, aaPackageSupport.SymbolTypeName);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            ValidateGraphic();
         }
 
         /// <summary>

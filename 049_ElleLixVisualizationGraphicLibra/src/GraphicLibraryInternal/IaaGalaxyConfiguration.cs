@@ -20,6 +20,12 @@ namespace ElleLix.Visualization.GraphicLibraryInternal
         bool GetAttributeValue(string tagName, string attributeName, out object value, out MxDataType dataType, out MxAttributeCategory category);
 
         /// <summary>
+        /// Looks a reference ("Object.Attribute", "Me." standing for the context object) up in the
+        /// configuration.
+        /// </summary>
+        IMxReference ResolveReference(string reference, string context);
+
+        /// <summary>
         /// The configuration object of the hosting program, which hosted client controls may use.
         /// </summary>
         object GalaxyConfiguration { get; }

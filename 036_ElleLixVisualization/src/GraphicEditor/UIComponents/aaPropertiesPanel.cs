@@ -496,20 +496,20 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         /// </summary>
         public void UpdateThemeColors()
         {
-            BackColor1 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.GradientTopColor);
-            BackColor2 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.GradientBottomColor);
+            BackColor1 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.GradientTopColor);
+            BackColor2 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.GradientBottomColor);
             BackgroundStyle = aaBackgroundStyle.VerticalGradient;
 
-            m_buttonPanel.BackColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
+            m_buttonPanel.BackColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
 
             // The text color stays black whatever the theme.
             m_pgOptions.ViewForeColor = Color.Black;
-            m_pgOptions.ViewBackColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.FormBoxFill);
+            m_pgOptions.ViewBackColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.FormBoxFill);
             
-            m_pgOptions.BackColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
-            m_pgOptions.LineColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.FormLine);
+            m_pgOptions.BackColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
+            m_pgOptions.LineColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.FormLine);
             // Bottom Panel Color
-            m_pgOptions.HelpBackColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
+            m_pgOptions.HelpBackColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.ToolBarBackgroundBottom);
 
             if (m_animationListBar != null)
             {

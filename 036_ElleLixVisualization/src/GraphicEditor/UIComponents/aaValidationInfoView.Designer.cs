@@ -1,5 +1,4 @@
 using ElleLix.Visualization.GraphicLibrary;
-using ElleLix.GraphicEditor.Resources;
 
 namespace ElleLix.Visualization.GraphicEditor.UIComponents
 {

@@ -7,7 +7,6 @@ using ElleLix.Visualization.GraphicLibraryInternal;
 using ElleLix.Visualization.GraphicLibrary;
 using System.Drawing;
 
-using ElleLix.GraphicEditor.Resources;
 
 using ElleLix.Visualization.GraphicEditor.ColorPicker;
 using ElleLix.Core;
@@ -39,8 +38,8 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 
             m_validationShadePanel.PanelBorderStyle = aaBorderStyle.HorizontalLine;
 
-            this.m_validationInfoPanel.BackColor1 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.GalaxyBrowserToolbarBackground); 
-            this.m_validationInfoPanel.BackColor2 = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.GalaxyBrowserToolbarBackgroundGradient);
+            this.m_validationInfoPanel.BackColor1 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.GalaxyBrowserToolbarBackground); 
+            this.m_validationInfoPanel.BackColor2 = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.GalaxyBrowserToolbarBackgroundGradient);
             this.m_validationInfoPanel.BackgroundStyle = aaBackgroundStyle.VerticalGradient;
 
             // Set warning picture box image
@@ -71,7 +70,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 		/// </summary>
 		internal void UpdateThemeColors()
 		{
-			m_validationShadePanel.BorderColor = ThemeColor.GetColor(ThemeColor.EUserInterfacePart.GalaxyBrowserWindowBorder);
+			m_validationShadePanel.BorderColor = ThemeColor.GetColor(ElleLix.CommonUI.ThemeColor.EUserInterfacePart.GalaxyBrowserWindowBorder);
 			m_validateButton.UpdateThemeColors();
 		}
 
