@@ -33,6 +33,11 @@ namespace ElleLix.Visualization.GraphicLibrary
         Dock,
         Anchor,
         AutoSize,
-        AutoSizeMode
+        AutoSizeMode,
+
+        /// <summary>
+        /// The transparency a symbol is blended into the graphic with.
+        /// </summary>
+        aaPropName_SoftClip_Blend
     }
 }

@@ -83,6 +83,14 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
+        /// Puts the splitter between the animation list and its description at the given place.
+        /// </summary>
+        public void SetSplitterPosition(int position)
+        {
+            m_splitContainer.SplitterDistance = position;
+        }
+
+        /// <summary>
         /// Gets the animation h splitter pos.
         /// </summary>
         /// <value>The animation h splitter pos.</value>

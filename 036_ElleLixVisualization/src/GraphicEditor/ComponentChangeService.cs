@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
 
+using ElleLix.Visualization.GraphicLibrary;
+
 namespace ElleLix.Visualization.GraphicEditor
 {
     /// <summary>
@@ -10,6 +12,12 @@ namespace ElleLix.Visualization.GraphicEditor
     public class ComponentChangeService : IComponentChangeService
     {
         private int m_suspendCount;
+        private aaParentUndoUnit m_transaction;
+
+        /// <summary>
+        /// The undo manager of the graphic the changes are made to.
+        /// </summary>
+        public aaUndoManager UndoManager { get; set; }
 
         public event ComponentEventHandler ComponentAdded;
         public event ComponentEventHandler ComponentAdding;
@@ -42,12 +50,40 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
-        /// Ends a change made to several components at once, outside their property descriptors:
-        /// the views are told once that components changed.
+        /// Starts a change made to several components at once: what is added to the undo manager
+        /// until it is closed is undone as one step.
+        /// </summary>
+        public void OpenUndoTransaction(string description)
+        {
+            if (m_transaction == null && UndoManager != null)
+            {
+                m_transaction = new aaParentUndoUnit(description);
+                UndoManager.Open(m_transaction);
+            }
+        }
+
+        /// <summary>
+        /// Ends a change made to several components at once: the views are told once that
+        /// components changed.
         /// </summary>
         public void CloseUndoTransaction()
         {
-            OnComponentChanged(null, null, null, null);
+            CloseUndoTransaction(true);
+        }
+
+        /// <summary>
+        /// Ends the undo step opened, if any; the views are told that components changed, unless
+        /// they need not show the properties anew.
+        /// </summary>
+        public void CloseUndoTransaction(bool refreshProperties)
+        {
+            if (m_transaction != null)
+            {
+                UndoManager.Close(m_transaction, true);
+                m_transaction = null;
+            }
+            if (refreshProperties)
+                OnComponentChanged(null, null, null, null);
         }
 
         public void OnComponentChanging(object component, MemberDescriptor member)

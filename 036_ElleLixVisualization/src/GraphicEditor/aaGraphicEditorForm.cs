@@ -47,7 +47,9 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaExpressionClientScriptCompiler m_compiler = new aaExpressionClientScriptCompiler();
         private aaGalaxyBrowserInitialization m_galaxyBrowserInitialization = new aaGalaxyBrowserInitialization();
         private aaToolboxControl m_toolboxControl;
-        private aaAnimationSideBarPanel m_animationSideBarPanel;
+        private aaPropertiesPanel m_propertiesPanel = new aaPropertiesPanel();
+        private aaFlatStatusBar m_statusBar = new aaFlatStatusBar();
+        private aaCanvasSetting m_gridSettings = new aaCanvasSetting();
         private aaAnimationList m_currentlyConfiguringAnimationList;
         private MenuStrip m_menu = new MenuStrip();
         private aaValidationInfoView m_validationInfoView = new aaValidationInfoView();
@@ -66,9 +68,18 @@ namespace ElleLix.Visualization.GraphicEditor
             m_designerParentPanel.Dock = DockStyle.Fill;
             m_toolboxControl = new aaToolboxControl();
             m_toolboxControl.Dock = DockStyle.Left;
-            m_animationSideBarPanel = new aaAnimationSideBarPanel(this);
-            m_animationSideBarPanel.Name = "m_animationSideBarPanel";
-            m_animationSideBarPanel.Dock = DockStyle.Right;
+            m_changeService.UndoManager = rootContainer.UndoManager;
+            m_propertiesPanel.Name = "m_propertiesPanel";
+            m_propertiesPanel.Dock = DockStyle.Right;
+            m_propertiesPanel.Width = 260;
+            m_propertiesPanel.Host = this;
+            m_propertiesPanel.ServiceProvider = m_serviceProvider;
+            m_propertiesPanel.ReadOnly = m_isReadOnly;
+            m_propertiesPanel.UpdateThemeColors();
+            m_statusBar.Name = "m_statusBar";
+            m_statusBar.ShowPanels = true;
+            m_statusBar.Panels.Add(new StatusBarPanel { Name = "Selection", AutoSize = StatusBarPanelAutoSize.Spring });
+            m_statusBar.Panels.Add(new StatusBarPanel { Name = "Locale", AutoSize = StatusBarPanelAutoSize.Contents });
             m_menu.Name = "m_menu";
             m_commandManager = new aaCommandManager(m_menu);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
@@ -83,7 +94,8 @@ namespace ElleLix.Visualization.GraphicEditor
             Controls.Add(m_designerParentPanel);
             Controls.Add(m_validationInfoView);
             Controls.Add(m_toolboxControl);
-            Controls.Add(m_animationSideBarPanel);
+            Controls.Add(m_propertiesPanel);
+            Controls.Add(m_statusBar);
             Controls.Add(m_menu);
             MainMenuStrip = m_menu;
             Designer.Host = this;
@@ -124,6 +136,49 @@ namespace ElleLix.Visualization.GraphicEditor
         internal aaPrimitivePropertiesBag PrimitivePropertiesBag
         {
             get { return Designer.PropertiesBag; }
+        }
+
+        /// <summary>
+        /// The canvas grid of the design surface.
+        /// </summary>
+        internal aaCanvasSetting GridSettings
+        {
+            get { return m_gridSettings; }
+        }
+
+        /// <summary>
+        /// Where the side bar's splitter between the animation list and its description starts, and
+        /// the height the side bar starts with (0 for their defaults).
+        /// </summary>
+        internal int PAnimationHSplitterPos { get; set; }
+
+        internal int PHSplitterPosForAninPro { get; set; }
+
+        /// <summary>
+        /// Paints the graphic with smoothed (anti-aliased) edges or not.
+        /// </summary>
+        internal void setSmoothingProperty(bool smoothing)
+        {
+            Designer.Smoothing = smoothing;
+            Designer.Invalidate();
+        }
+
+        /// <summary>
+        /// Shows the selected elements' properties anew, after they were changed outside the grid.
+        /// </summary>
+        internal void RefreshPropertyGrid()
+        {
+            m_propertiesPanel.RefreshPropertyGrid();
+        }
+
+        internal void SetStatusText(string text)
+        {
+            m_statusBar.Panels[0].Text = text;
+        }
+
+        internal void SetStatusLocaleText(string text)
+        {
+            m_statusBar.Panels[1].Text = text;
         }
 
         /// <summary>
@@ -430,17 +485,16 @@ namespace ElleLix.Visualization.GraphicEditor
         private void OnSelectionChanged(object sender, EventArgs e)
         {
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
-            if (element != null && !m_selectionService.IsContainerSelected)
-            {
-                m_animationSideBarPanel.SelectedObject = element;
-            }
             Designer.Invalidate();
         }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 m_colorSettings.Dispose();
+                m_gridSettings.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
