@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using ElleLix.Visualization.GraphicLibrary;
@@ -63,6 +64,24 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 new aaLinePatternEditor().EditValue(both, new Grid(null, (int)aaLinePattern.Dot), null);
                 Assert.AreEqual(aaLinePattern.Dot, line2.LineStyleData.LinePattern);
                 Assert.AreEqual(System.Drawing.Drawing2D.LineCap.Round, line1.LinePen.StartCap);
+            }
+        }
+
+        [TestMethod]
+        public void NamedStyleEditorGivesTheSelectedElementsTheStylePicked()
+        {
+            var styles = new ElleLix.Visualization.GraphicLibraryInternal.aaGlobalNamedStyleCollectionInfo();
+            styles.Add(new aaNamedStyleInfo { Id = 5, Name = "Alarm" });
+            var graphic = new aaGraphicContainer { GraphicContainerHost = new aaGraphicContainerHost(null, styles) };
+            var tank = new aaRectangle(10, 10, 50, 50) { Name = "Tank1" };
+            graphic.Add(tank);
+            using (var editor = new aaGraphicEditorForm(graphic))
+            {
+                editor.Show();
+                EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<UIComponents.aaDesignerPanel>().Single(), 30, 30);
+                var grid = new Grid(tank, 1);
+                Assert.AreEqual("5", new aaNamedStyleSelectionEditor().EditValue(grid, grid, "0"));
+                Assert.AreEqual((ushort)5, tank.NamedStyleID);
             }
         }
 

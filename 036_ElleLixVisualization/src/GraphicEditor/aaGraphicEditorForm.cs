@@ -164,6 +164,14 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
+        /// The named styles of the galaxy, from the host of the graphic; null where it has none.
+        /// </summary>
+        internal aaGlobalNamedStyleCollectionInfo NamedStyleCollectionTable
+        {
+            get { return m_rootContainer.GraphicContainerHost4 != null ? m_rootContainer.GraphicContainerHost4.GetNamedStyleCollectionTable() : null; }
+        }
+
+        /// <summary>
         /// Shows the selected elements' properties anew, after they were changed outside the grid.
         /// </summary>
         internal void RefreshPropertyGrid()
