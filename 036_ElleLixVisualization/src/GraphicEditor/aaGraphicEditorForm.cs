@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+
+using ElleLix.Configuration;
+using ElleLix.IDE.Extensibility;
 
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
@@ -28,7 +34,12 @@ namespace ElleLix.Visualization.GraphicEditor
         internal FormatStyleCollection formatStyleCollection = aaGlobalGraphicData.FormatStyleCollection;
 
         private aaGraphicContainer m_rootContainer;
-        private aaDesignerPanel m_designerPanel;
+        private aaDesignerParentPanel m_designerParentPanel;
+
+        /// <summary>
+        /// The pan and zoom window, or null while it was never opened.
+        /// </summary>
+        internal aaZoomDialog m_zoomDlg;
         private aaColorSettings m_colorSettings = new aaColorSettings();
         private EditorServiceProvider m_serviceProvider = new EditorServiceProvider();
         private SelectionService m_selectionService = new SelectionService();
@@ -36,8 +47,13 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaExpressionClientScriptCompiler m_compiler = new aaExpressionClientScriptCompiler();
         private aaGalaxyBrowserInitialization m_galaxyBrowserInitialization = new aaGalaxyBrowserInitialization();
         private aaToolboxControl m_toolboxControl;
-        private aaAnimationSideBarPanel m_animationSideBarPanel;
+        private aaPropertiesPanel m_propertiesPanel = new aaPropertiesPanel();
+        private aaFlatStatusBar m_statusBar = new aaFlatStatusBar();
+        private aaCanvasSetting m_gridSettings = new aaCanvasSetting();
         private aaAnimationList m_currentlyConfiguringAnimationList;
+        private MenuStrip m_menu = new MenuStrip();
+        private aaValidationInfoView m_validationInfoView = new aaValidationInfoView();
+        private aaCommandManager m_commandManager;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
         {
@@ -46,18 +62,48 @@ namespace ElleLix.Visualization.GraphicEditor
             m_rootContainer = rootContainer;
             m_isReadOnly = rootContainer.ReadOnly;
             m_galaxyBrowserInitialization.TagName = rootContainer.OwningObjectTagname;
-            m_designerPanel = new aaDesignerPanel(this);
-            m_designerPanel.Dock = DockStyle.Fill;
+            Text = rootContainer.Name;
+            Size = new System.Drawing.Size(1000, 700);
+            m_designerParentPanel = new aaDesignerParentPanel();
+            m_designerParentPanel.Dock = DockStyle.Fill;
             m_toolboxControl = new aaToolboxControl();
             m_toolboxControl.Dock = DockStyle.Left;
-            m_animationSideBarPanel = new aaAnimationSideBarPanel(this);
-            m_animationSideBarPanel.Name = "m_animationSideBarPanel";
-            m_animationSideBarPanel.Dock = DockStyle.Right;
-            Controls.Add(m_designerPanel);
+            m_changeService.UndoManager = rootContainer.UndoManager;
+            m_propertiesPanel.Name = "m_propertiesPanel";
+            m_propertiesPanel.Dock = DockStyle.Right;
+            m_propertiesPanel.Width = 260;
+            m_propertiesPanel.Host = this;
+            m_propertiesPanel.ServiceProvider = m_serviceProvider;
+            m_propertiesPanel.ReadOnly = m_isReadOnly;
+            m_propertiesPanel.UpdateThemeColors();
+            m_statusBar.Name = "m_statusBar";
+            m_statusBar.ShowPanels = true;
+            m_statusBar.Panels.Add(new StatusBarPanel { Name = "Selection", AutoSize = StatusBarPanelAutoSize.Spring });
+            m_statusBar.Panels.Add(new StatusBarPanel { Name = "Locale", AutoSize = StatusBarPanelAutoSize.Contents });
+            m_menu.Name = "m_menu";
+            m_commandManager = new aaCommandManager(m_menu);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
+            m_validationInfoView.Name = "m_validationInfoView";
+            m_validationInfoView.Dock = DockStyle.Bottom;
+            m_validationInfoView.Height = 140;
+            m_validationInfoView.GraphicEditorForm = this;
+            Controls.Add(m_designerParentPanel);
+            Controls.Add(m_validationInfoView);
             Controls.Add(m_toolboxControl);
-            Controls.Add(m_animationSideBarPanel);
-            m_rootContainer.Host = m_designerPanel;
+            Controls.Add(m_propertiesPanel);
+            Controls.Add(m_statusBar);
+            Controls.Add(m_menu);
+            MainMenuStrip = m_menu;
+            Designer.Host = this;
+            Designer.PropertiesBag = new aaPrimitivePropertiesBag(m_selectionService);
+            Designer.GraphicContainer = m_rootContainer;
+            m_designerParentPanel.m_DisplayScrollControl.UpdateScrollPositions();
             m_selectionService.SelectionChanged += OnSelectionChanged;
+            UpdateToolbarState();
         }
 
         /// <summary>
@@ -66,6 +112,81 @@ namespace ElleLix.Visualization.GraphicEditor
         internal aaGraphicContainer RootContainer
         {
             get { return m_rootContainer; }
+        }
+
+        /// <summary>
+        /// The panel the graphic is edited in.
+        /// </summary>
+        internal aaDesignerParentPanel ActiveDesignerParentPanel
+        {
+            get { return m_designerParentPanel; }
+        }
+
+        /// <summary>
+        /// The design surface of the graphic.
+        /// </summary>
+        internal aaDesignerPanel Designer
+        {
+            get { return m_designerParentPanel.m_DisplayScrollControl.m_DisplayControl; }
+        }
+
+        /// <summary>
+        /// What the design surface applies to the selected elements and gives the elements it makes.
+        /// </summary>
+        internal aaPrimitivePropertiesBag PrimitivePropertiesBag
+        {
+            get { return Designer.PropertiesBag; }
+        }
+
+        /// <summary>
+        /// The canvas grid of the design surface.
+        /// </summary>
+        internal aaCanvasSetting GridSettings
+        {
+            get { return m_gridSettings; }
+        }
+
+        /// <summary>
+        /// Where the side bar's splitter between the animation list and its description starts, and
+        /// the height the side bar starts with (0 for their defaults).
+        /// </summary>
+        internal int PAnimationHSplitterPos { get; set; }
+
+        internal int PHSplitterPosForAninPro { get; set; }
+
+        /// <summary>
+        /// Paints the graphic with smoothed (anti-aliased) edges or not.
+        /// </summary>
+        internal void setSmoothingProperty(bool smoothing)
+        {
+            Designer.Smoothing = smoothing;
+            Designer.Invalidate();
+        }
+
+        /// <summary>
+        /// The named styles of the galaxy, from the host of the graphic; null where it has none.
+        /// </summary>
+        internal aaGlobalNamedStyleCollectionInfo NamedStyleCollectionTable
+        {
+            get { return m_rootContainer.GraphicContainerHost4 != null ? m_rootContainer.GraphicContainerHost4.GetNamedStyleCollectionTable() : null; }
+        }
+
+        /// <summary>
+        /// Shows the selected elements' properties anew, after they were changed outside the grid.
+        /// </summary>
+        internal void RefreshPropertyGrid()
+        {
+            m_propertiesPanel.RefreshPropertyGrid();
+        }
+
+        internal void SetStatusText(string text)
+        {
+            m_statusBar.Panels[0].Text = text;
+        }
+
+        internal void SetStatusLocaleText(string text)
+        {
+            m_statusBar.Panels[1].Text = text;
         }
 
         /// <summary>
@@ -133,11 +254,27 @@ namespace ElleLix.Visualization.GraphicEditor
         public IaaServices Services { get; set; }
 
         /// <summary>
+        /// The site the IDE gives the editor, from its services; null where no IDE hosts it.
+        /// </summary>
+        internal IGraphicEditorSite EditorSite
+        {
+            get { return Services != null ? Services[typeof(IGraphicEditorSite)] as IGraphicEditorSite : null; }
+        }
+
+        /// <summary>
         /// What the galaxy browser starts with: the object the graphic belongs to.
         /// </summary>
         internal aaGalaxyBrowserInitialization GalaxyBrowserInitialization
         {
             get { return m_galaxyBrowserInitialization; }
+        }
+
+        /// <summary>
+        /// The editor's commands, as its menu offers them.
+        /// </summary>
+        internal aaCommandManager CommandManager
+        {
+            get { return m_commandManager; }
         }
 
         internal aaToolboxControl ToolboxControl
@@ -163,6 +300,12 @@ namespace ElleLix.Visualization.GraphicEditor
         /// shown (added when the element has none). OK gives the element the animations as
         /// configured there, as one step to undo.
         /// </summary>
+        internal void ShowAnimationManager(aaGraphicElement element, aaAnimationType type)
+        {
+            m_selectionService.SetSelectedComponents(new object[] { element });
+            ShowAnimationManager(type);
+        }
+
         internal void ShowAnimationManager(aaAnimationType type)
         {
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
@@ -181,6 +324,7 @@ namespace ElleLix.Visualization.GraphicEditor
                 }
             }
             m_rootContainer.OnGraphicElementAnimationStateChanged(element, element.Animations.State);
+            OnGraphicChanged();
         }
 
         /// <summary>
@@ -228,19 +372,137 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Enables the undo and redo commands as the graphic's undo manager allows.
+        /// </summary>
+        internal void UpdateToolbarState()
+        {
+            m_commandManager[aaCommandType.Undo].Enabled = m_rootContainer.UndoManager.CanUndo;
+            m_commandManager[aaCommandType.Redo].Enabled = m_rootContainer.UndoManager.CanRedo;
+        }
+
+        /// <summary>
+        /// The graphic was changed outside the surface (a dialog, an undo): it is painted anew and
+        /// the commands follow.
+        /// </summary>
+        private void OnGraphicChanged()
+        {
+            Designer.Invalidate();
+            UpdateToolbarState();
+            ValidateGraphic();
+        }
+
+        /// <summary>
+        /// Lists in the validation view what is wrong in the graphic: errors of its animations and
+        /// references the galaxy does not have. It takes the galaxy's configuration from the IDE,
+        /// so it runs only where an IDE hosts the editor on a symbol.
+        /// </summary>
+        internal void ValidateGraphic()
+        {
+            aaSymbolDisplayContainerBase symbol = m_rootContainer as aaSymbolDisplayContainerBase;
+            IaaGalaxyConfiguration configuration = Services != null ? Services[typeof(IaaGalaxyConfiguration)] as IaaGalaxyConfiguration : null;
+            if (symbol != null && configuration != null)
+                m_validationInfoView.ValidateReferences(configuration, m_rootContainer.OwningObjectTagname, m_compiler, symbol, aaPackageSupport.SymbolTypeName);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            ValidateGraphic();
+        }
+
+        /// <summary>
+        /// Opens the line options of the selected elements.
+        /// </summary>
+        private void OnLineOptions(object sender, EventArgs e)
+        {
+            using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))
+                dialog.ShowDialog(this);
+            OnGraphicChanged();
+        }
+
+        /// <summary>
+        /// Opens the galaxy's font mapping, with the fonts the graphic's texts use that this
+        /// computer does not have; OK keeps it in the galaxy when the user asks for that.
+        /// </summary>
+        private void OnFontMapping(object sender, EventArgs e)
+        {
+            IGalaxyConfiguration configuration = EditorSite != null ? EditorSite.GetService(typeof(IGalaxyConfiguration)) as IGalaxyConfiguration : null;
+            byte[] stored = configuration != null ? configuration.GetGalaxyData("FontMapping") : null;
+            string xml = string.Empty;
+            if (stored != null)
+            {
+                using (BinaryReader reader = new BinaryReader(new MemoryStream(stored)))
+                    xml = reader.ReadString();
+            }
+            using (aaFontMappingDialog dialog = new aaFontMappingDialog(AddUnsupportedFonts(xml, m_rootContainer), true, this))
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK && dialog.IsSaveFontMapping)
+                    dialog.SaveToGalaxy(configuration, dialog.SaveXml());
+            }
+        }
+
+        /// <summary>
+        /// The font mapping given, with each font the container's texts use that is neither
+        /// installed nor mapped yet added, mapped to the default font.
+        /// </summary>
+        private static string AddUnsupportedFonts(string xml, aaGraphicContainer container)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            if (xml.Length > 0)
+                doc.LoadXml(xml);
+            else
+                doc.AppendChild(doc.CreateElement("UnsupportedFonts"));
+            HashSet<string> known = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (FontFamily family in FontFamily.Families)
+                known.Add(family.Name);
+            foreach (XmlElement mapped in doc.SelectNodes("//UnsupportedFont"))
+                known.Add(mapped.GetAttribute("Name"));
+            AddUnsupportedFonts(doc, container, known);
+            return doc.DocumentElement.HasChildNodes ? doc.OuterXml : string.Empty;
+        }
+
+        private static void AddUnsupportedFonts(XmlDocument doc, aaGraphicContainer container, HashSet<string> known)
+        {
+            foreach (aaGraphicElement element in container)
+            {
+                if (element is aaGraphicContainer)
+                    AddUnsupportedFonts(doc, (aaGraphicContainer)element, known);
+                else if (element.TextStyleData != null && known.Add(element.TextStyleData.Font.Name))
+                {
+                    XmlElement font = doc.CreateElement("UnsupportedFont");
+                    font.SetAttribute("Name", element.TextStyleData.Font.Name);
+                    font.AppendChild(doc.CreateElement("MappedFont")).InnerText = SystemFonts.DefaultFont.Name;
+                    doc.DocumentElement.AppendChild(font);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the pan and zoom window over the graphic.
+        /// </summary>
+        private void OnPanAndZoom(object sender, EventArgs e)
+        {
+            if (m_zoomDlg == null || m_zoomDlg.IsDisposed)
+                m_zoomDlg = new aaZoomDialog(this);
+            m_zoomDlg.Show(this);
+            m_zoomDlg.CalculateBounds(true);
+        }
+
         private void OnSelectionChanged(object sender, EventArgs e)
         {
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
-            if (element != null)
-            {
-                m_animationSideBarPanel.SelectedObject = element;
-            }
+            Designer.Invalidate();
         }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 m_colorSettings.Dispose();
+                m_gridSettings.Dispose();
+            }
             base.Dispose(disposing);
         }
     }

@@ -1,0 +1,83 @@
+namespace GraphicEditorHostExample
+{
+    using System;
+    using System.IO;
+    using System.Windows.Forms;
+    using ElleLix.Configuration;
+    using ElleLix.Core;
+    using ElleLix.IDE.Extensibility;
+    using ElleLix.Visualization.GraphicEditor;
+    using ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration;
+    using ElleLix.Visualization.GraphicFileDBProvider.Interfaces;
+    using ElleLix.Visualization.GraphicLibrary;
+    using ElleLix.Visualization.GraphicLibraryInternal;
+    using GalaxyProxy;
+
+    /// <summary>
+    /// The IDE's part: opens a symbol of a graphic repository folder in the graphic editor, with
+    /// the IDE's site over the folder's configuration.
+    /// </summary>
+    public static class Program
+    {
+        private class EditorSite : IGraphicEditorSite
+        {
+            private readonly ConfigurationManager m_configuration;
+
+            public EditorSite(ConfigurationManager configuration)
+            {
+                m_configuration = configuration;
+            }
+
+            public object GetService(Type serviceType)
+            {
+                return serviceType == typeof(IGalaxyConfiguration) ? m_configuration : null;
+            }
+        }
+
+        /// <summary>
+        /// The galaxy's objects, one a line: the tag name, the hierarchical name and the names of
+        /// its attributes.
+        /// </summary>
+        private static GalaxyRepository ReadGalaxy(string file)
+        {
+            GalaxyRepository galaxy = new GalaxyRepository();
+            foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            {
+                string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length < 2)
+                    continue;
+                GalaxyObject galaxyObject = galaxy.AddObject(parts[0], parts[1], null);
+                for (int i = 2; i < parts.Length; i++)
+                    galaxyObject.AddAttribute(parts[i], 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
+            }
+            return galaxy;
+        }
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.WriteLine("GraphicEditorHostExample <repository folder> <symbol>");
+                return 2;
+            }
+            ConfigurationManager configuration = new ConfigurationManager("Galaxy", args[0], 0, 0, 0);
+            IGObjectItem symbol;
+            if (configuration.GObjectDB == null || !configuration.GObjectDB.GetItemDataFromName(args[1], out symbol))
+            {
+                Console.WriteLine("Symbol {0} is not in {1}.", args[1], args[0]);
+                return 1;
+            }
+            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name };
+            using (MemoryStream definition = new MemoryStream(configuration.GObjectDB.GetItemDefinition(symbol.Id)))
+            {
+                aaEmbeddedSymbol.LoadDefinition(graphic, definition, null);
+            }
+            GalaxyServices services = new GalaxyServices();
+            services.Add(typeof(IGraphicEditorSite), new EditorSite(configuration));
+            services.Add(typeof(IaaGalaxyConfiguration), ReadGalaxy(Path.Combine(args[0], "Galaxy.objects")));
+            Application.Run(new aaGraphicEditorForm(graphic) { Services = services });
+            return 0;
+        }
+    }
+}
