@@ -115,6 +115,13 @@ namespace TagIntegrationHost
             }
             finally
             {
+                // The configuration tool stays open while the source's first read ends with its cache saved: the
+                // stand-in waits for a refresh, which runs only after that read.
+                if (manager.GetState(source) == ConnectionState.Connected)
+                {
+                    manager.RefreshSource(source);
+                    WaitForSync(manager, source);
+                }
                 manager.Reset();
             }
         }
