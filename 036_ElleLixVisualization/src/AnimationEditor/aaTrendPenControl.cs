@@ -456,7 +456,7 @@ namespace ElleLix.Visualization.AnimationEditor
         /// Writes the chosen folder path into the server field; Cancel leaves the text as it was.
         /// The dialog is disposed on return.
         /// </summary>
-        private void IntouchLGHFolder(object sender)
+        private bool IntouchLGHFolder(object sender)
         {
             using (FolderBrowserDialogEx folderBrowserDialog = new FolderBrowserDialogEx())
             {
@@ -466,8 +466,10 @@ namespace ElleLix.Visualization.AnimationEditor
                 if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
                     m_ExpressionServer.InlineTextBox.Text = folderBrowserDialog.SelectedPath;
+                    return true;
                 }
             }
+            return false;
         }
         private void m_rbAutoY_CheckedChanged(object sender, EventArgs e)
         {

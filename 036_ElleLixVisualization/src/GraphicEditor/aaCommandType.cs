@@ -5,6 +5,7 @@ namespace ElleLix.Visualization.GraphicEditor
     /// </summary>
     public enum aaCommandType
     {
+        ImportSymbol,
         Undo,
         Redo,
         LineOptions,

@@ -82,6 +82,7 @@ namespace ElleLix.Visualization.GraphicEditor
             m_statusBar.Panels.Add(new StatusBarPanel { Name = "Locale", AutoSize = StatusBarPanelAutoSize.Contents });
             m_menu.Name = "m_menu";
             m_commandManager = new aaCommandManager(m_menu);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.File"), aaCommandType.ImportSymbol, aaGraphicEditorResource.GetString("Menu.ImportSymbol"), OnImportSymbol);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
@@ -418,6 +419,45 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))
                 dialog.ShowDialog(this);
+            OnGraphicChanged();
+        }
+
+        /// <summary>
+        /// Picks a symbol of an import folder (its Symbols folder) and adds its elements to the
+        /// graphic as a group, which is selected.
+        /// </summary>
+        private void OnImportSymbol(object sender, EventArgs e)
+        {
+            string folder = null;
+            if (aaAccessibilityTestData.Instance.TestsRunning && aaAccessibilityTestData.Instance.TestData is string)
+            {
+                // A folder queued by the accessibility tests stands in for the user's choice.
+                folder = (string)aaAccessibilityTestData.Instance.TestData;
+                aaAccessibilityTestData.Instance.TestData = null;
+            }
+            else
+            {
+                using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
+                {
+                    if (folderDialog.ShowDialog(this) == DialogResult.OK)
+                        folder = folderDialog.SelectedPath;
+                }
+            }
+            if (folder == null)
+                return;
+            using (InTouchGraphicImportDialog dialog = new InTouchGraphicImportDialog(folder, this))
+            {
+                string xmlFile = dialog.ShowDialog(this) == DialogResult.OK ? dialog.SymartSymbolXmlFile : string.Empty;
+                if (xmlFile.Length == 0)
+                    return;
+                string symbolFolder = xmlFile.Substring(0, xmlFile.Length - 11);
+                aaGroup group = new aaGroup();
+                group.Name = symbolFolder.Substring(symbolFolder.LastIndexOfAny(new[] { '/', '\\' }) + 1);
+                using (FileStream stream = File.OpenRead(xmlFile))
+                    aaEmbeddedSymbol.LoadDefinition(group, stream, m_rootContainer.GraphicContainerHost);
+                m_rootContainer.AddGraphicElement(group, m_rootContainer.Count, true);
+                m_selectionService.SetSelectedComponents(new object[] { group });
+            }
             OnGraphicChanged();
         }
 
