@@ -10,6 +10,7 @@ namespace ElleLix.Visualization.GraphicEditor
         Redo,
         LineOptions,
         FontMapping,
+        SymbolWizard,
         PanAndZoom,
         CustomPropertiesEditor,
         ScriptEditor

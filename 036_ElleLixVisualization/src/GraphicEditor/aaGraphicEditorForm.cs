@@ -53,6 +53,7 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaAnimationList m_currentlyConfiguringAnimationList;
         private MenuStrip m_menu = new MenuStrip();
         private aaValidationInfoView m_validationInfoView = new aaValidationInfoView();
+        private aaLayersOptionsView m_layersOptionsView = new aaLayersOptionsView();
         private aaCommandManager m_commandManager;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
@@ -87,12 +88,22 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.SymbolWizard, aaGraphicEditorResource.GetString("Menu.SymbolWizard"), OnSymbolWizard);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
             m_validationInfoView.Name = "m_validationInfoView";
             m_validationInfoView.Dock = DockStyle.Bottom;
             m_validationInfoView.Height = 140;
             m_validationInfoView.GraphicEditorForm = this;
+            m_layersOptionsView.Name = "m_layersOptionsView";
+            m_layersOptionsView.Dock = DockStyle.Left;
+            m_layersOptionsView.Width = 220;
+            m_layersOptionsView.Visible = false;
+            m_layersOptionsView.RootContainer = rootContainer;
+            m_layersOptionsView.ReadOnly = m_isReadOnly;
+            m_layersOptionsView.SetSelectionService(m_selectionService);
+            m_layersOptionsView.SetGraphicEditorForm(this);
             Controls.Add(m_designerParentPanel);
+            Controls.Add(m_layersOptionsView);
             Controls.Add(m_validationInfoView);
             Controls.Add(m_toolboxControl);
             Controls.Add(m_propertiesPanel);
@@ -530,8 +541,23 @@ namespace ElleLix.Visualization.GraphicEditor
             m_zoomDlg.CalculateBounds(true);
         }
 
+        /// <summary>
+        /// Shows or hides the symbol wizard view: the wizard options and layers of the graphic.
+        /// </summary>
+        private void OnSymbolWizard(object sender, EventArgs e)
+        {
+            m_layersOptionsView.Visible = !m_layersOptionsView.Visible;
+            if (m_layersOptionsView.Visible)
+            {
+                m_layersOptionsView.InitializeSymbolWizardView();
+                m_layersOptionsView.WizardBrowser.SwitchToOptionsView();
+            }
+        }
+
         private void OnSelectionChanged(object sender, EventArgs e)
         {
+            if (m_layersOptionsView.Visible)
+                m_layersOptionsView.RefreshSelectedElements(m_selectionService.GetSelectedComponents());
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
             Designer.Invalidate();
         }
