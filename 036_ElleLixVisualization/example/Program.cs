@@ -6,6 +6,8 @@ namespace GraphicEditorHostExample
     using ElleLix.Configuration;
     using ElleLix.Core;
     using ElleLix.IDE.Extensibility;
+    using ElleLix.IDE.GalaxyBrowser.Common;
+    using ElleLix.IDE.GalaxyBrowser.Public;
     using ElleLix.Visualization.GraphicEditor;
     using ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration;
     using ElleLix.Visualization.GraphicFileDBProvider.Interfaces;
@@ -75,7 +77,9 @@ namespace GraphicEditorHostExample
             }
             GalaxyServices services = new GalaxyServices();
             services.Add(typeof(IGraphicEditorSite), new EditorSite(configuration));
-            services.Add(typeof(IaaGalaxyConfiguration), ReadGalaxy(Path.Combine(args[0], "Galaxy.objects")));
+            GalaxyRepository galaxy = ReadGalaxy(Path.Combine(args[0], "Galaxy.objects"));
+            services.Add(typeof(IaaGalaxyConfiguration), galaxy);
+            services.Add(typeof(IGalaxyBrowser), new GalaxyBrowser(galaxy));
             Application.Run(new aaGraphicEditorForm(graphic) { Services = services });
             return 0;
         }

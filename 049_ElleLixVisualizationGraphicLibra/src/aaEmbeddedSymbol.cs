@@ -70,6 +70,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The object the symbol ran for as loaded, before it was changed in the editor.
+        /// </summary>
+        public string OwningObjectOriginal
+        {
+            get { return m_symbolInfo.OwningAutomationObjectName ?? string.Empty; }
+        }
+
+        /// <summary>
         /// The ID of the graphic in the configuration; 0 while it is known by reference only.
         /// </summary>
         public int VisualElementId { get; set; }

@@ -282,7 +282,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// Finds an element by its name relative to this container, e.g. "Group1.Rect1".
         /// </summary>
-        public aaGraphicElement ResolveScopedElement(string name, aaCompileContext context, bool searchEmbeddedSymbols, bool searchUp)
+        public override aaGraphicElement ResolveScopedElement(string name, aaCompileContext context, bool searchEmbeddedSymbols, bool searchUp)
         {
             if (string.IsNullOrEmpty(name))
                 return null;

@@ -287,6 +287,29 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// Finds an element by its name as seen from this element: in the container the element
+        /// lies in (a container looks among its own elements first).
+        /// </summary>
+        public virtual aaGraphicElement ResolveScopedElement(string name, aaCompileContext context, bool searchEmbeddedSymbols, bool searchUp)
+        {
+            return m_container != null ? m_container.ResolveScopedElement(name, context, searchEmbeddedSymbols, searchUp) : null;
+        }
+
+        /// <summary>
+        /// True when the reference names something of the graphic seen from this element: an
+        /// element, a property of one, or a custom property.
+        /// </summary>
+        public bool IsGraphicPropertyReference(string reference, aaCompileContext context)
+        {
+            if (string.IsNullOrEmpty(reference))
+                return false;
+            int lastDot = reference.LastIndexOf('.');
+            return ResolveScopedElement(reference, context, true, true) != null
+                   || (lastDot > 0 && ResolveScopedElement(reference.Substring(0, lastDot), context, true, true) != null)
+                   || aaGraphicAttributeManager.ResolveScopedGraphicAttribute(this, reference, false) != null;
+        }
+
+        /// <summary>
         /// The area the element paints in, in whole pixels.
         /// </summary>
         public System.Drawing.Rectangle VisualBounds

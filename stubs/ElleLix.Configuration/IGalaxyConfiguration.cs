@@ -9,6 +9,16 @@ namespace ElleLix.Configuration
         object GetProxyMonitor();
 
         /// <summary>
+        /// The galaxy itself as an object (an IGObjectInfo named after the galaxy).
+        /// </summary>
+        object GetGalaxyProxy();
+
+        /// <summary>
+        /// The object of the name, or null.
+        /// </summary>
+        IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace);
+
+        /// <summary>
         /// Stores data of the whole galaxy (the editor's font mapping) under a name.
         /// </summary>
         void SetGalaxyData(string name, byte[] data);

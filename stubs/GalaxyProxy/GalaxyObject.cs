@@ -32,6 +32,14 @@ namespace GalaxyProxy
         internal readonly Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>> m_attributes =
             new Dictionary<string, Tuple<object, MxDataType, MxAttributeCategory>>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The names of the object's attributes.
+        /// </summary>
+        public IEnumerable<string> AttributeNames
+        {
+            get { return m_attributes.Keys; }
+        }
+
         public void AddAttribute(string name, object value, MxDataType dataType, MxAttributeCategory category)
         {
             m_attributes[name] = Tuple.Create(value, dataType, category);

@@ -21,6 +21,22 @@ namespace GalaxyProxy
         private readonly List<byte[]> m_symbolSettings = new List<byte[]>();
 
         /// <summary>
+        /// The objects, in the order they were added.
+        /// </summary>
+        public IList<GalaxyObject> Objects
+        {
+            get { return m_objects.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// The visual elements, in the order they were added.
+        /// </summary>
+        public IList<VisualElement> VisualElements
+        {
+            get { return m_elements.AsReadOnly(); }
+        }
+
+        /// <summary>
         /// The number of GetVisualElementData calls served.
         /// </summary>
         public int FetchCount { get; private set; }

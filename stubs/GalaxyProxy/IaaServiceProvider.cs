@@ -8,5 +8,7 @@ namespace ElleLix.IDE.Extensibility
         IaaServices Services { get; }
 
         void UnregisterService(Type serviceType);
+
+        object GetService(Type serviceType);
     }
 }

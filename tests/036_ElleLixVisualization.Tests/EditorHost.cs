@@ -75,6 +75,9 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             Application.DoEvents();
         }
 
+        internal static void DoubleClick(Control control) =>
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+
         // A click as the user makes it (a check box has no PerformClick).
         internal static void Click(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });

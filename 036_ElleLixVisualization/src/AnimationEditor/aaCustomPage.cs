@@ -5,9 +5,7 @@ using System.ComponentModel;
 
 using ElleLix;
 using ElleLix.Diagnostics;
-using ElleLix.Utilities;
 using ElleLix.CommonUI;
-using ElleLix.Visualization.UIComponents;
 using ElleLix.Visualization.GraphicEditor;
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;

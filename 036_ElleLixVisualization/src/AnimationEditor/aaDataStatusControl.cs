@@ -664,7 +664,7 @@ namespace ElleLix.Visualization.AnimationEditor
 		private bool PreProcessMessage(Keys keyCode)
 		{
 			Message m = new Message();
-			m.Msg = (int)Win32Msgs.WM_KEYDOWN;
+			m.Msg = (int)Win32.Msgs.WM_KEYDOWN;
 			m.WParam = (System.IntPtr) (int) keyCode;
 
 			return this.PreProcessMessage(ref m);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using ElleLix.Visualization.GraphicEditor;
 using ElleLix.Visualization.GraphicLibrary;
 
 namespace ElleLix.Visualization.AnimationEditor
@@ -18,7 +19,7 @@ namespace ElleLix.Visualization.AnimationEditor
         protected aaExpressionText m_expressionTextBox;
 
         /// <summary>
-        /// Opens the galaxy browser, which comes with the editor host; hidden until then.
+        /// Opens the galaxy browser; shown where the editor's host has one.
         /// </summary>
         protected Button m_browserButton;
 
@@ -58,6 +59,8 @@ namespace ElleLix.Visualization.AnimationEditor
             m_expressionTextBox.Leave += new EventHandler(OnTextBoxLeave);
             m_browserButton = new Button();
             m_browserButton.Name = "m_browserButton";
+            m_browserButton.Text = "...";
+            m_browserButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             m_browserButton.Visible = false;
             m_browserButton.Click += new EventHandler(OnBrowserButtonClick);
             Controls.Add(m_browserButton);
@@ -115,6 +118,13 @@ namespace ElleLix.Visualization.AnimationEditor
             m_animationEditor = animationEditor;
             if (m_animationEditor != null && m_animationEditor.IsReadOnly)
                 m_expressionTextBox.ReadOnly = true;
+            if (m_animationEditor != null && m_animationEditor.GalaxyBrowserInit != null && m_animationEditor.GalaxyBrowserInit.GalaxyBrowser != null
+                && !m_browserButton.Visible)
+            {
+                m_browserButton.SetBounds(Width - Height, 0, Height, Height);
+                m_browserButton.Visible = true;
+                m_expressionTextBox.Width -= Height;
+            }
         }
 
         /// <summary>
@@ -192,10 +202,29 @@ namespace ElleLix.Visualization.AnimationEditor
             IsStaticText = m_staticTextButton.IsStaticText;
         }
 
+        /// <summary>
+        /// Browses the galaxy from the expression, for the element edited; the reference picked
+        /// becomes the expression.
+        /// </summary>
         private void OnBrowserButtonClick(object sender, EventArgs e)
         {
             if (OnBrowseButtonPressed != null)
+            {
                 OnBrowseButtonPressed(this);
+                return;
+            }
+            using (aaGalaxyBrowserInitialization init = m_animationEditor.GalaxyBrowserInit.Clone())
+            {
+                init.InitialSelection = Expression;
+                init.GraphicElement = m_animationEditor.GraphicElement;
+                init.ExpressionEditType = ExpressionEditType;
+                init.AttributeFilterType = AttributeFilterType;
+                init.CompileContext = aaCompileContext.Animation;
+                init.ElementBrowserDisplayType = aaElementBrowserDisplayType.GraphicProperties;
+                string reference = aaGalaxyBrowser.ShowGalaxyBrowser(init);
+                if (reference.Length > 0)
+                    Expression = reference;
+            }
         }
 
         private void OnTextBoxTextChanged(object sender, EventArgs e)

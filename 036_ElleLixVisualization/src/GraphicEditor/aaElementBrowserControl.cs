@@ -494,7 +494,7 @@ namespace ElleLix.Visualization.GraphicEditor
                                                                                 false);
                   break;
                case aaElementBrowserListControlType.GraphicProperty:
-                  result = aaRuntimePropertyManager.ResolveScopedRuntimeProperty(scope, reference, compileContext,
+                  result = ElleLix.Visualization.GraphicLibrary.CommonControls.aaRuntimePropertyManager.ResolveScopedRuntimeProperty(scope, reference, compileContext,
                                                                                   false);
                   break;
                case aaElementBrowserListControlType.GraphicMethod:

@@ -194,7 +194,7 @@ namespace ElleLix.Visualization.GraphicEditor
                         // the association helper.
                         object galaxyProxy = galaxyConfiguration.GetGalaxyProxy();
                         string galaxyName = ((IGObjectInfo)(galaxyProxy)).TagName;
-                        IGObjectInfo objectInfoObject = galaxyConfiguration.GetGObjectInfoFromName(init.TagName, (ElleLix.Core.Namespace)ElleLix.Core.Namespace.User);
+                        IGObjectInfo objectInfoObject = galaxyConfiguration.GetGObjectInfoFromName(init.TagName, ElleLix.Configuration.Namespace.Config);
                         AssociationHelper associationHelper = new AssociationHelper();
                         string[] attribute = null;
                         if (associationHelper != null && objectInfoObject != null)
@@ -231,7 +231,7 @@ namespace ElleLix.Visualization.GraphicEditor
                             galaxyAttributeFilter.ObjectFilter = objFilter;
 
                             // Attribute Filter (only for Expression)
-                            if (init.AttributeFilterType == Visualization.GraphicLibrary.SymbolExpressionEditor.aaAttributeFilterType.Expression)
+                            if (init.AttributeFilterType == aaAttributeFilterType.Expression)
                             {
                                 // Only the Expression filter type restricts the page to these
                                 // writable and browsable categories. Other types keep an unnamed

@@ -8,6 +8,7 @@ using System.Xml;
 
 using ElleLix.Configuration;
 using ElleLix.IDE.Extensibility;
+using ElleLix.IDE.GalaxyBrowser.Common;
 
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
@@ -263,7 +264,7 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// The IDE's services the animation pages use, or null where no IDE hosts the editor.
         /// </summary>
-        public IaaServices Services { get; set; }
+        public ElleLix.Visualization.GraphicLibraryInternal.IaaServices Services { get; set; }
 
         /// <summary>
         /// The site the IDE gives the editor, from its services; null where no IDE hosts it.
@@ -274,11 +275,18 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
-        /// What the galaxy browser starts with: the object the graphic belongs to.
+        /// What the galaxy browser starts with: the IDE's browser and the galaxy's configuration,
+        /// the graphic and the object it belongs to.
         /// </summary>
         internal aaGalaxyBrowserInitialization GalaxyBrowserInitialization
         {
-            get { return m_galaxyBrowserInitialization; }
+            get
+            {
+                m_galaxyBrowserInitialization.GalaxyBrowser = Services != null ? Services[typeof(IGalaxyBrowser)] as IGalaxyBrowser : null;
+                m_galaxyBrowserInitialization.GalaxyConfiguration = EditorSite != null ? EditorSite.GetService(typeof(IGalaxyConfiguration)) as IGalaxyConfiguration : null;
+                m_galaxyBrowserInitialization.GraphicName = m_rootContainer.Name;
+                return m_galaxyBrowserInitialization;
+            }
         }
 
         /// <summary>

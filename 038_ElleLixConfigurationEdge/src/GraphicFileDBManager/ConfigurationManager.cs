@@ -21,10 +21,12 @@ namespace ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration
         /// repository does not read them.
         /// </summary>
         private readonly string m_repositoryFolder;
+        private readonly string m_galaxyName;
 
         public ConfigurationManager(string galaxyName, string repositoryFolder, int option1, int option2, int option3)
         {
             m_repositoryFolder = repositoryFolder;
+            m_galaxyName = galaxyName;
             GObjectDB = GObjectDB.Open(repositoryFolder, galaxyName);
         }
 
@@ -73,6 +75,41 @@ namespace ElleLix.Visualization.GraphicFileDBManager.GraphicConfiguration
         public object GetProxyMonitor()
         {
             return null;
+        }
+
+        /// <summary>
+        /// The galaxy as an object: its name.
+        /// </summary>
+        public object GetGalaxyProxy()
+        {
+            return new GalaxyInfo { TagName = m_galaxyName };
+        }
+
+        public IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace)
+        {
+            IGObjectItem item;
+            return GObjectDB.GetItemDataFromName(tagName, out item) ? item as IGObjectInfo : null;
+        }
+
+        private class GalaxyInfo : IGObjectInfo
+        {
+            public int Id { get; set; }
+
+            public string TagName { get; set; }
+
+            public string HierarchicalName { get { return TagName; } }
+
+            public string ContainedName { get { return TagName; } }
+
+            public int DerivedFromObjectID { get; set; }
+
+            public Namespace Namespace { get; set; }
+
+            public bool IsTemplate { get; set; }
+
+            public int CategoryId { get; set; }
+
+            public bool IsCheckedOut { get; set; }
         }
 
         /// <summary>

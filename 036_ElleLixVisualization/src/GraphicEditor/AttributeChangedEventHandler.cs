@@ -1,0 +1,4 @@
+namespace ElleLix.Visualization.GraphicEditor
+{
+    public delegate void AttributeChangedEventHandler(object sender, AttributeChangedEventArgs e);
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ElleLix.Core;
+using ElleLix.IDE.GalaxyBrowser.Common;
+using ElleLix.IDE.GalaxyBrowser.Public;
+using ElleLix.Visualization.AnimationEditor;
+using ElleLix.Visualization.GraphicEditor.UIComponents;
+using ElleLix.Visualization.GraphicLibrary;
+using GalaxyProxy;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace ElleLix.Visualization.GraphicEditor.Tests
+{
+    [TestClass]
+    public class GalaxyBrowserTests
+    {
+        // The IDE's part: its galaxy browser over the galaxy proxy's repository.
+        internal static GalaxyServices Services()
+        {
+            var galaxy = new GalaxyProxy.GalaxyRepository();
+            galaxy.AddObject("Tank1", "Area1.Tank1", null).AddAttribute("Level", 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
+            galaxy.AddObject("Pump1", "Area1.Pump1", null).AddAttribute("Speed", 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
+            var services = new GalaxyServices();
+            services.Add(typeof(IGalaxyBrowser), new GalaxyBrowser(galaxy));
+            return services;
+        }
+
+        [TestMethod]
+        public void AttributePickedInTheGalaxyBrowserLandsInTheExpression()
+        {
+            var graphic = new aaGraphicContainer();
+            var rect = new aaRectangle(10, 10, 100, 50) { Name = "Tank1Level" };
+            rect.Animations.Add(aaAnimationType.Visibility);
+            graphic.Add(rect);
+            using (var editor = new aaGraphicEditorForm(graphic) { Services = Services() })
+            {
+                editor.Show();
+                Application.DoEvents();
+                EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single(), 50, 30);
+                string pages = null, expression = null;
+                bool done = false;
+                EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
+                {
+                    // The user double-clicks the animation in the side bar.
+                    () => { var list = EditorHost.Find<aaAnimationListView>(editor, "m_animationListView");
+                            list.Items[0].Selected = true;
+                            editor.BeginInvoke((Action)(() => EditorHost.DoubleClick(list))); return true; },
+                    () => { var dialog = Application.OpenForms.OfType<aaAnimationEditorDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null || dialog.CurrentPage == null) return false;
+                            var browse = EditorHost.Find<Button>(EditorHost.Find<aaExpressionEdit>(dialog.CurrentPage, "m_expressionEdit"), "m_browserButton");
+                            dialog.BeginInvoke((Action)(() => browse.PerformClick()));
+                            return true; },
+                    () => { var browser = Application.OpenForms.OfType<GalaxyBrowserDialog>().FirstOrDefault(f => f.Visible);
+                            if (browser == null) return false;
+                            pages = string.Join("|", EditorHost.Find<TabControl>(browser, "m_tabs").TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType().Name));
+                            var tree = EditorHost.Find<TreeView>(browser, "m_attributeTree");
+                            tree.SelectedNode = tree.Nodes["Tank1"].Nodes["Level"];
+                            EditorHost.Find<Button>(browser, "m_ok").PerformClick();
+                            return true; },
+                    () => { var dialog = Application.OpenForms.OfType<aaAnimationEditorDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null || Application.OpenForms.OfType<GalaxyBrowserDialog>().Any(f => f.Visible)) return false;
+                            expression = EditorHost.ExpressionBox(dialog.CurrentPage, "m_expressionEdit").Text;
+                            EditorHost.Find<Button>(dialog, "m_buttonOK").PerformClick();
+                            return true; },
+                    () => done = true,
+                }));
+                while (!done)
+                    Application.DoEvents();
+
+                // The browser offered its attributes page and the editor's elements page.
+                Assert.AreEqual("TreeView|aaElementBrowserControl", pages);
+                Assert.AreEqual("Tank1.Level", expression);
+                Assert.AreEqual("Tank1.Level", ((aaVisibilityAnimation)rect.Animations[aaAnimationType.Visibility]).Expression.ExpressionString);
+            }
+        }
+    }
+}
