@@ -34,10 +34,21 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public event EventHandler Clearing;
 
+        /// <summary>
+        /// A custom animation of an embedded client control is configured through the control's
+        /// custom configuration of the same place (where that is a configuration control).
+        /// </summary>
         internal aaCustomAnimation(aaGraphicElement graphicElement, aaAnimationType type)
             : base(graphicElement)
         {
             m_type = type;
+            aaEmbeddedClientControl clientControl = graphicElement as aaEmbeddedClientControl;
+            if (clientControl != null && clientControl.CustomConfigurations != null && clientControl.CustomAnimationTypes != null)
+            {
+                int index = Array.IndexOf(clientControl.CustomAnimationTypes, type);
+                if (index >= 0)
+                    CustomControl = clientControl.CustomConfigurations[index] as ICustomConfigurationControl;
+            }
         }
 
         /// <summary>

@@ -61,6 +61,55 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             timer.Start();
         }
 
+        // Runs the steps and waits for the last one.
+        internal static void RunToEnd(params Func<bool>[] steps)
+        {
+            bool done = false;
+            Run(new Queue<Func<bool>>(steps.Concat(new Func<bool>[] { () => done = true })));
+            while (!done)
+                Application.DoEvents();
+        }
+
+        // The step of the user double-clicking an animation in the editor's side bar.
+        internal static Func<bool> OpenAnimation(Form editor, Func<aaAnimation, bool> which) => () =>
+        {
+            var list = Find<aaAnimationListView>(editor, "m_animationListView");
+            list.Items.Cast<ListViewItem>().First(i => which((aaAnimation)i.Tag)).Selected = true;
+            editor.BeginInvoke((Action)(() => DoubleClick(list)));
+            return true;
+        };
+
+        // The animation dialog once it shows a page, and alone (no galaxy browser over it).
+        internal static aaAnimationEditorDialog AnimationDialog()
+        {
+            var dialog = Application.OpenForms.OfType<aaAnimationEditorDialog>().FirstOrDefault(f => f.Visible);
+            bool browsing = Application.OpenForms.OfType<ElleLix.IDE.GalaxyBrowser.Public.GalaxyBrowserDialog>().Any(f => f.Visible);
+            return dialog == null || dialog.CurrentPage == null || browsing ? null : dialog;
+        }
+
+        // The step of the user picking an object's attribute in the galaxy browser.
+        internal static Func<bool> PickAttribute(string tagname, string attribute, Action<Form> look = null) => () =>
+        {
+            var browser = Application.OpenForms.OfType<ElleLix.IDE.GalaxyBrowser.Public.GalaxyBrowserDialog>().FirstOrDefault(f => f.Visible);
+            if (browser == null)
+                return false;
+            look?.Invoke(browser);
+            var tree = Find<TreeView>(browser, "m_attributeTree");
+            tree.SelectedNode = tree.Nodes[tagname].Nodes[attribute];
+            Find<Button>(browser, "m_ok").PerformClick();
+            return true;
+        };
+
+        // The step of the user pressing the animation dialog's OK.
+        internal static bool CloseAnimationDialog()
+        {
+            var dialog = AnimationDialog();
+            if (dialog == null)
+                return false;
+            Find<Button>(dialog, "m_buttonOK").PerformClick();
+            return true;
+        }
+
         // The item of the editor's menu that runs the command of the given name.
         internal static ToolStripMenuItem MenuItem(Form editor, string command) =>
             Find<MenuStrip>(editor, "m_menu").Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())

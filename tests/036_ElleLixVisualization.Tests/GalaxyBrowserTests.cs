@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ElleLix.Core;
@@ -40,34 +39,20 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Application.DoEvents();
                 EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single(), 50, 30);
                 string pages = null, expression = null;
-                bool done = false;
-                EditorHost.Run(new Queue<Func<bool>>(new Func<bool>[]
-                {
+                EditorHost.RunToEnd(
                     // The user double-clicks the animation in the side bar.
-                    () => { var list = EditorHost.Find<aaAnimationListView>(editor, "m_animationListView");
-                            list.Items[0].Selected = true;
-                            editor.BeginInvoke((Action)(() => EditorHost.DoubleClick(list))); return true; },
-                    () => { var dialog = Application.OpenForms.OfType<aaAnimationEditorDialog>().FirstOrDefault(f => f.Visible);
-                            if (dialog == null || dialog.CurrentPage == null) return false;
+                    EditorHost.OpenAnimation(editor, animation => true),
+                    () => { var dialog = EditorHost.AnimationDialog();
+                            if (dialog == null) return false;
                             var browse = EditorHost.Find<Button>(EditorHost.Find<aaExpressionEdit>(dialog.CurrentPage, "m_expressionEdit"), "m_browserButton");
                             dialog.BeginInvoke((Action)(() => browse.PerformClick()));
                             return true; },
-                    () => { var browser = Application.OpenForms.OfType<GalaxyBrowserDialog>().FirstOrDefault(f => f.Visible);
-                            if (browser == null) return false;
-                            pages = string.Join("|", EditorHost.Find<TabControl>(browser, "m_tabs").TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType().Name));
-                            var tree = EditorHost.Find<TreeView>(browser, "m_attributeTree");
-                            tree.SelectedNode = tree.Nodes["Tank1"].Nodes["Level"];
-                            EditorHost.Find<Button>(browser, "m_ok").PerformClick();
-                            return true; },
-                    () => { var dialog = Application.OpenForms.OfType<aaAnimationEditorDialog>().FirstOrDefault(f => f.Visible);
-                            if (dialog == null || Application.OpenForms.OfType<GalaxyBrowserDialog>().Any(f => f.Visible)) return false;
+                    EditorHost.PickAttribute("Tank1", "Level", browser =>
+                        pages = string.Join("|", EditorHost.Find<TabControl>(browser, "m_tabs").TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType().Name))),
+                    () => { var dialog = EditorHost.AnimationDialog();
+                            if (dialog == null) return false;
                             expression = EditorHost.ExpressionBox(dialog.CurrentPage, "m_expressionEdit").Text;
-                            EditorHost.Find<Button>(dialog, "m_buttonOK").PerformClick();
-                            return true; },
-                    () => done = true,
-                }));
-                while (!done)
-                    Application.DoEvents();
+                            return EditorHost.CloseAnimationDialog(); });
 
                 // The browser offered its attributes page and the editor's elements page.
                 Assert.AreEqual("TreeView|aaElementBrowserControl", pages);

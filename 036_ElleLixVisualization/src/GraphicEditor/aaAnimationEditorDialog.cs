@@ -20,7 +20,7 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaGraphicElement m_element;
         private aaAnimationList m_animations;
         private aaAnimation m_currentAnimation;
-        private aaAnimationPage m_page;
+        private IAnimationPage m_page;
         private ToolTip m_toolTip = new ToolTip();
         private aaAnimationManagerControl m_animationList;
         private Panel m_pagePanel;
@@ -60,9 +60,12 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// The page of the animation shown, or null.
         /// </summary>
-        public aaAnimationPage CurrentPage
+        /// <summary>
+        /// The page of the animation shown, or null.
+        /// </summary>
+        public Control CurrentPage
         {
-            get { return m_page; }
+            get { return m_page != null ? m_page.AnimationPage : null; }
         }
 
         #region IAnimationEditor
@@ -136,7 +139,7 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// The page that edits animations of the type; null for a type without one.
         /// </summary>
-        internal static aaAnimationPage CreatePage(aaAnimationType type)
+        internal static IAnimationPage CreatePage(aaAnimationType type)
         {
             switch (type)
             {
@@ -170,6 +173,7 @@ namespace ElleLix.Visualization.GraphicEditor
                 case aaAnimationType.ComboBox: return new ComboBoxPage();
                 case aaAnimationType.ListBox: return new ListBoxPage();
                 case aaAnimationType.RadioButtonGroup: return new RadioButtonGroupPage();
+                case aaAnimationType.DataStatus: return new aaDataStatusPage();
                 default: return null;
             }
         }
@@ -183,14 +187,18 @@ namespace ElleLix.Visualization.GraphicEditor
             SavePage();
             ClosePage();
             m_currentAnimation = animation;
-            m_page = CreatePage(animation.Type);
+            m_page = animation is aaCustomAnimation ? new aaCustomPage(animation.Type) : CreatePage(animation.Type);
             if (m_page == null)
             {
                 return;
             }
-            m_page.Dock = DockStyle.Fill;
-            m_pagePanel.Controls.Add(m_page);
+            // A page that is a control is shown before it is initialized; another (the custom page)
+            // has its control once initialized.
+            if (m_page is Control)
+                AddPageControl();
             m_page.Initialize(this, animation);
+            if (!(m_page is Control))
+                AddPageControl();
             m_page.LoadData();
             m_page.LoadGraphicElementData(m_element);
         }
@@ -198,6 +206,12 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// Writes the page's fields back to its animation (and the element).
         /// </summary>
+        private void AddPageControl()
+        {
+            m_page.AnimationPage.Dock = DockStyle.Fill;
+            m_pagePanel.Controls.Add(m_page.AnimationPage);
+        }
+
         private void SavePage()
         {
             if (m_page == null)
@@ -207,6 +221,12 @@ namespace ElleLix.Visualization.GraphicEditor
             m_page.SaveData();
             m_page.SaveGraphicElementData(m_element);
             m_page.SaveVariables();
+            // A custom page's control keeps its own data: it is told to take it.
+            aaCustomPage customPage = m_page as aaCustomPage;
+            if (customPage != null)
+            {
+                customPage.Commit();
+            }
             m_animationList.UpdateDescription();
         }
 
@@ -214,8 +234,8 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             if (m_page != null)
             {
-                m_pagePanel.Controls.Remove(m_page);
-                m_page.Dispose();
+                m_pagePanel.Controls.Remove(m_page.AnimationPage);
+                ((IDisposable)m_page).Dispose();
                 m_page = null;
             }
             m_currentAnimation = null;
@@ -239,6 +259,19 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             SavePage();
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Closed without OK, a custom page's control is told to drop its changes.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            aaCustomPage customPage = m_page as aaCustomPage;
+            if (!e.Cancel && DialogResult != DialogResult.OK && customPage != null)
+            {
+                customPage.Cancel();
+            }
         }
 
         protected override void Dispose(bool disposing)
