@@ -52,14 +52,16 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
 
     /// <summary>
     /// The galaxy browser over a repository of the galaxy proxy stand-in: an attributes page
-    /// (the objects and their attributes), a graphics page (the visual elements) and the pages
-    /// plugged in from other assemblies.
+    /// (the objects and their attributes), a graphics page (the visual elements), an objects page
+    /// and the pages plugged in from other assemblies.
     /// </summary>
     public class GalaxyBrowser : IGalaxyBrowser
     {
         public static readonly Guid AttributeBrowserGuid = new Guid("2C7E9A54-4D5B-4E51-9F05-0D3C6B1A7E03");
 
         public static readonly Guid GraphicBrowserGuid = new Guid("2C7E9A54-4D5B-4E51-9F05-0D3C6B1A7E04");
+
+        public static readonly Guid GObjectBrowserGuid = new Guid("2C7E9A54-4D5B-4E51-9F05-0D3C6B1A7E05");
 
         public GalaxyBrowser(GalaxyRepository repository)
         {
@@ -76,6 +78,11 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
         public Guid DefaultGraphicBrowserControlGuid
         {
             get { return GraphicBrowserGuid; }
+        }
+
+        public Guid DefaultGObjectBrowserControlGuid
+        {
+            get { return GObjectBrowserGuid; }
         }
 
         public IVisualElementFilter CreateVisualElementFilter(out ERRORCODE errorCode, out string errorMessage)
@@ -110,6 +117,11 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
             public string Reference { get; set; }
 
             public string VisualElementType { get; set; }
+        }
+
+        private class GObjectReference : IGObjectReference
+        {
+            public string Reference { get; set; }
         }
 
         private readonly GalaxyBrowser m_browser;
@@ -223,6 +235,8 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
                 return CreateAttributePage(extension);
             if (extension.ExtensionGuid == GalaxyBrowser.GraphicBrowserGuid)
                 return CreateGraphicPage(extension);
+            if (extension.ExtensionGuid == GalaxyBrowser.GObjectBrowserGuid)
+                return CreateObjectPage(extension);
             if (string.IsNullOrEmpty(extension.ExternalAssembly))
                 return null;
             Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.FullName == extension.ExternalAssembly)
@@ -242,7 +256,7 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
             if (pageType == null)
                 return null;
             aaBaseBrowserControl plugin = (aaBaseBrowserControl)Activator.CreateInstance(pageType);
-            plugin.m_InitialParameters = extension.InitializeParams;
+            plugin.m_InitialParameters = extension.InitializeParam;
             plugin.Initialize(this);
             return plugin;
         }
@@ -253,8 +267,8 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
         /// </summary>
         private Control CreateAttributePage(IBrowserExtensionInfo extension)
         {
-            IAttributeInitializeParams parameters = extension.InitializeParams as IAttributeInitializeParams;
-            IAttributeCustomFilter filter = extension.CustomFilter as IAttributeCustomFilter;
+            IAttributeInitializeParams parameters = extension.InitializeParam as IAttributeInitializeParams;
+            IAttributeCustomFilter filter = extension.Filter as IAttributeCustomFilter;
             string objectName = filter != null && filter.ObjectFilter != null ? filter.ObjectFilter.ObjectName : null;
             TreeView tree = new TreeView { Name = "m_attributeTree", Text = "Attributes", HideSelection = false };
             foreach (GalaxyObject galaxyObject in m_browser.Repository.Objects)
@@ -286,6 +300,20 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
             return list;
         }
 
+        /// <summary>
+        /// The objects of the galaxy, the initial selection marked.
+        /// </summary>
+        private Control CreateObjectPage(IBrowserExtensionInfo extension)
+        {
+            IGObjectInitializeParams parameters = extension.InitializeParam as IGObjectInitializeParams;
+            ListBox list = new ListBox { Name = "m_objectList", Text = "Objects" };
+            foreach (GalaxyObject galaxyObject in m_browser.Repository.Objects)
+                list.Items.Add(galaxyObject.TagName);
+            if (parameters != null && !string.IsNullOrEmpty(parameters.InitialSelection))
+                list.SelectedItem = parameters.InitialSelection;
+            return list;
+        }
+
         private void OnOK(object sender, EventArgs e)
         {
             Control page = m_tabs.SelectedTab != null ? (Control)m_tabs.SelectedTab.Tag : null;
@@ -295,6 +323,8 @@ namespace ElleLix.IDE.GalaxyBrowser.Public
                 Result = new BrowserReturnValues { ReturnValues = new string[] { (string)tree.SelectedNode.Tag } };
             else if (tree != null && tree.SelectedNode != null)
                 Result = new BrowserReturnValues { ReturnValues = new string[] { tree.SelectedNode.Text } };
+            else if (list != null && list.SelectedItem != null && list.Name == "m_objectList")
+                Result = new BrowserReturnValues { ReturnValues = new IGObjectReference[] { new GObjectReference { Reference = (string)list.SelectedItem } } };
             else if (list != null && list.SelectedItem != null)
                 Result = new BrowserReturnValues { ReturnValues = new IGraphicItemReference[] { new GraphicItemReference { Reference = (string)list.SelectedItem, VisualElementType = "Symbol" } } };
             else if (page is aaBaseBrowserControl && ContainerAccept != null)

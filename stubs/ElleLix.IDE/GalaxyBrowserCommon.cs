@@ -55,15 +55,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         EBrowseScope BrowseScope { get; set; }
     }
 
-    public class ObjectFilter : IObjectFilter
-    {
-        public string ObjectName { get; set; }
-
-        public EDefaultDisplayScope DefaultDisplayScope { get; set; }
-
-        public EBrowseScope BrowseScope { get; set; }
-    }
-
     /// <summary>
     /// The attribute categories an attribute page lists; null for all.
     /// </summary>
@@ -81,15 +72,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         bool IsDetailView { get; set; }
     }
 
-    public class AttributeInitializeParams : IAttributeInitializeParams
-    {
-        public string InitialSelection { get; set; } = string.Empty;
-
-        public bool WantMultiSelection { get; set; }
-
-        public bool IsDetailView { get; set; }
-    }
-
     public interface IAttributeCustomFilter
     {
         string FilterName { get; set; }
@@ -97,15 +79,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         IObjectFilter ObjectFilter { get; set; }
 
         FilterFields AttrFilter { get; set; }
-    }
-
-    public class AttributeCustomFilter : IAttributeCustomFilter
-    {
-        public string FilterName { get; set; }
-
-        public IObjectFilter ObjectFilter { get; set; }
-
-        public FilterFields AttrFilter { get; set; }
     }
 
     public interface IGraphicInitializeParams
@@ -119,17 +92,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         EViewType DefaultView { get; set; }
     }
 
-    public class GraphicInitializeParams : IGraphicInitializeParams
-    {
-        public string InitialSelection { get; set; } = string.Empty;
-
-        public bool WantMultiSelection { get; set; }
-
-        public int ViewsMask { get; set; }
-
-        public EViewType DefaultView { get; set; }
-    }
-
     public interface IGraphicCustomFilter
     {
         string FilterName { get; set; }
@@ -137,15 +99,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         IObjectFilter ObjectFilter { get; set; }
 
         VisualElementFilters VEFilters { get; set; }
-    }
-
-    public class GraphicCustomFilter : IGraphicCustomFilter
-    {
-        public string FilterName { get; set; }
-
-        public IObjectFilter ObjectFilter { get; set; }
-
-        public VisualElementFilters VEFilters { get; set; }
     }
 
     public class VisualElementFilters
@@ -161,33 +114,11 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
     {
         Guid ExtensionGuid { get; set; }
 
-        object InitializeParams { get; set; }
+        object InitializeParam { get; set; }
 
-        object CustomFilter { get; set; }
+        object Filter { get; set; }
 
         string ExternalAssembly { get; set; }
-    }
-
-    public class BrowserExtensionInfo : IBrowserExtensionInfo
-    {
-        public BrowserExtensionInfo()
-        {
-        }
-
-        public BrowserExtensionInfo(Guid extensionGuid, object initializeParams, object customFilter)
-        {
-            ExtensionGuid = extensionGuid;
-            InitializeParams = initializeParams;
-            CustomFilter = customFilter;
-        }
-
-        public Guid ExtensionGuid { get; set; }
-
-        public object InitializeParams { get; set; }
-
-        public object CustomFilter { get; set; }
-
-        public string ExternalAssembly { get; set; }
     }
 
     public interface IBrowserInitialState
@@ -199,17 +130,6 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         IBrowserExtensionInfo[] ExcludedExtensions { get; set; }
 
         Guid DefaultExtension { get; set; }
-    }
-
-    public class BrowserInitialState : IBrowserInitialState
-    {
-        public EBrowserExtensionMask BrowserExtensionMask { get; set; }
-
-        public IBrowserExtensionInfo[] IncludedExtensions { get; set; }
-
-        public IBrowserExtensionInfo[] ExcludedExtensions { get; set; }
-
-        public Guid DefaultExtension { get; set; }
     }
 
     /// <summary>
@@ -231,6 +151,24 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
     }
 
     /// <summary>
+    /// What the objects page starts with.
+    /// </summary>
+    public interface IGObjectInitializeParams
+    {
+        string InitialSelection { get; set; }
+
+        bool WantMultiSelection { get; set; }
+    }
+
+    /// <summary>
+    /// Which objects the objects page lists.
+    /// </summary>
+    public interface IGObjectCustomFilter
+    {
+        IObjectFilter ObjectFilter { get; set; }
+    }
+
+    /// <summary>
     /// An object picked.
     /// </summary>
     public interface IGObjectReference
@@ -246,6 +184,8 @@ namespace ElleLix.IDE.GalaxyBrowser.Common
         Guid DefaultAttributeBrowserControlGuid { get; }
 
         Guid DefaultGraphicBrowserControlGuid { get; }
+
+        Guid DefaultGObjectBrowserControlGuid { get; }
 
         ElleLix.Configuration.GalaxyGraphics.IVisualElementFilter CreateVisualElementFilter(out ERRORCODE errorCode, out string errorMessage);
 

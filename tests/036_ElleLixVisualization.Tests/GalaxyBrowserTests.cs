@@ -22,7 +22,7 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             galaxy.AddObject("Tank1", "Area1.Tank1", null).AddAttribute("Level", 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
             galaxy.AddObject("Pump1", "Area1.Pump1", null).AddAttribute("Speed", 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
             var services = new GalaxyServices();
-            services.Add(typeof(IGalaxyBrowser), new GalaxyBrowser(galaxy));
+            services.Add(typeof(IGalaxyBrowser), new ElleLix.IDE.GalaxyBrowser.Public.GalaxyBrowser(galaxy));
             return services;
         }
 

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Text;
 using System.Windows.Forms;
-using ElleLix.UI.Public;
 using ElleLix;
 using ElleLix.IDE.Extensibility;
 using ElleLix.Visualization.GraphicLibrary;
@@ -15,9 +14,7 @@ using ElleLix.Visualization.GraphicEditor;
 using ElleLix.Visualization.TextFormatter;
 using ElleLix.Configuration;
 using ElleLix.GalaxyBrowser;
-using ElleLix.GR;
 using ElleLix.UI.CommonControls;
-using ElleLix.QuickScript.Compiler;
 using ElleLix.QuickScript.Contracts;
 
 namespace ElleLix.Visualization.AnimationEditor
@@ -134,6 +131,9 @@ namespace ElleLix.Visualization.AnimationEditor
             if (graphicElement != null && m_animationEditor.Services != null)
             {
                 IGraphicEditorSite graphicEditorSite = this.scriptsRichEditControl.GraphicEditorSite = m_animationEditor.Services[typeof(IGraphicEditorSite)] as IGraphicEditorSite;
+                // Without the IDE's site (an editor hosted on its own) the names are not looked up.
+                if (graphicEditorSite == null)
+                    return;
                 this.scriptsRichEditControl.ReferenceManager = new aaClientScriptReferenceManager(new ArrayList(), graphicElement, compileContext, null, (IGalaxyConfiguration)graphicEditorSite.GetService(typeof(IGalaxyConfiguration)), (IBrowserSupport)graphicEditorSite.GetService(typeof(IBrowserSupport)));
             }
         }

@@ -60,9 +60,6 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// The page of the animation shown, or null.
         /// </summary>
-        /// <summary>
-        /// The page of the animation shown, or null.
-        /// </summary>
         public Control CurrentPage
         {
             get { return m_page != null ? m_page.AnimationPage : null; }
@@ -174,6 +171,7 @@ namespace ElleLix.Visualization.GraphicEditor
                 case aaAnimationType.ListBox: return new ListBoxPage();
                 case aaAnimationType.RadioButtonGroup: return new RadioButtonGroupPage();
                 case aaAnimationType.DataStatus: return new aaDataStatusPage();
+                case aaAnimationType.ActionScript: return new aaActionScriptPage();
                 default: return null;
             }
         }
@@ -255,9 +253,21 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Scripts that do not compile are not taken: the page shows the first error at its place
+        /// and the dialog stays.
+        /// </summary>
         private void OnOKClick(object sender, EventArgs e)
         {
             SavePage();
+            if (m_currentAnimation is aaActionScript)
+            {
+                ValidateCurrentAnimation();
+                if (m_currentAnimation.HasErrors)
+                {
+                    return;
+                }
+            }
             DialogResult = DialogResult.OK;
         }
 
