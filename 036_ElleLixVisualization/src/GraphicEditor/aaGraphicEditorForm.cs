@@ -8,6 +8,7 @@ using System.Xml;
 
 using ElleLix.Configuration;
 using ElleLix.IDE.Extensibility;
+using ElleLix.IDE.GalaxyBrowser.Common;
 
 using ElleLix.Visualization.GraphicEditor.UIComponents;
 using ElleLix.Visualization.GraphicLibrary;
@@ -53,6 +54,7 @@ namespace ElleLix.Visualization.GraphicEditor
         private aaAnimationList m_currentlyConfiguringAnimationList;
         private MenuStrip m_menu = new MenuStrip();
         private aaValidationInfoView m_validationInfoView = new aaValidationInfoView();
+        private aaLayersOptionsView m_layersOptionsView = new aaLayersOptionsView();
         private aaCommandManager m_commandManager;
 
         public aaGraphicEditorForm(aaGraphicContainer rootContainer)
@@ -87,12 +89,22 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.SymbolWizard, aaGraphicEditorResource.GetString("Menu.SymbolWizard"), OnSymbolWizard);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.PanAndZoom, aaGraphicEditorResource.GetString("Menu.PanAndZoom"), OnPanAndZoom);
             m_validationInfoView.Name = "m_validationInfoView";
             m_validationInfoView.Dock = DockStyle.Bottom;
             m_validationInfoView.Height = 140;
             m_validationInfoView.GraphicEditorForm = this;
+            m_layersOptionsView.Name = "m_layersOptionsView";
+            m_layersOptionsView.Dock = DockStyle.Left;
+            m_layersOptionsView.Width = 220;
+            m_layersOptionsView.Visible = false;
+            m_layersOptionsView.RootContainer = rootContainer;
+            m_layersOptionsView.ReadOnly = m_isReadOnly;
+            m_layersOptionsView.SetSelectionService(m_selectionService);
+            m_layersOptionsView.SetGraphicEditorForm(this);
             Controls.Add(m_designerParentPanel);
+            Controls.Add(m_layersOptionsView);
             Controls.Add(m_validationInfoView);
             Controls.Add(m_toolboxControl);
             Controls.Add(m_propertiesPanel);
@@ -252,7 +264,7 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// The IDE's services the animation pages use, or null where no IDE hosts the editor.
         /// </summary>
-        public IaaServices Services { get; set; }
+        public ElleLix.Visualization.GraphicLibraryInternal.IaaServices Services { get; set; }
 
         /// <summary>
         /// The site the IDE gives the editor, from its services; null where no IDE hosts it.
@@ -263,11 +275,18 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
-        /// What the galaxy browser starts with: the object the graphic belongs to.
+        /// What the galaxy browser starts with: the IDE's browser and the galaxy's configuration,
+        /// the graphic and the object it belongs to.
         /// </summary>
         internal aaGalaxyBrowserInitialization GalaxyBrowserInitialization
         {
-            get { return m_galaxyBrowserInitialization; }
+            get
+            {
+                m_galaxyBrowserInitialization.GalaxyBrowser = Services != null ? Services[typeof(IGalaxyBrowser)] as IGalaxyBrowser : null;
+                m_galaxyBrowserInitialization.GalaxyConfiguration = EditorSite != null ? EditorSite.GetService(typeof(IGalaxyConfiguration)) as IGalaxyConfiguration : null;
+                m_galaxyBrowserInitialization.GraphicName = m_rootContainer.Name;
+                return m_galaxyBrowserInitialization;
+            }
         }
 
         /// <summary>
@@ -530,8 +549,23 @@ namespace ElleLix.Visualization.GraphicEditor
             m_zoomDlg.CalculateBounds(true);
         }
 
+        /// <summary>
+        /// Shows or hides the symbol wizard view: the wizard options and layers of the graphic.
+        /// </summary>
+        private void OnSymbolWizard(object sender, EventArgs e)
+        {
+            m_layersOptionsView.Visible = !m_layersOptionsView.Visible;
+            if (m_layersOptionsView.Visible)
+            {
+                m_layersOptionsView.InitializeSymbolWizardView();
+                m_layersOptionsView.WizardBrowser.SwitchToOptionsView();
+            }
+        }
+
         private void OnSelectionChanged(object sender, EventArgs e)
         {
+            if (m_layersOptionsView.Visible)
+                m_layersOptionsView.RefreshSelectedElements(m_selectionService.GetSelectedComponents());
             aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
             Designer.Invalidate();
         }
