@@ -16,6 +16,9 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         // The names the editor's pages use.
         ScriptAction = ActionScript,
-        aaContext_Animation = Animation
+        aaContext_Animation = Animation,
+        // The editor's custom properties: a graphic's own, and those of an embedded symbol.
+        ConstantParameter = CustomPropertyBase,
+        EmbeddedSymbolParameter = CustomPropertyOverride
     }
 }

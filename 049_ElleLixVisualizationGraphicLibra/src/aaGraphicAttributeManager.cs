@@ -84,23 +84,22 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Creates a custom property with a new unique name ("CustomProperty1", ...).
+        /// A new custom property of this element, not yet named nor added (the editor adds it and
+        /// then has it named).
         /// </summary>
         public aaGraphicAttribute CreateAttribute()
         {
-            int i = 1;
-            while (Get("CustomProperty" + i) != null)
-                i++;
-            aaGraphicAttribute attribute = new aaGraphicAttribute(this);
-            attribute.m_name = "CustomProperty" + i;
-            Add(attribute);
-            return attribute;
+            return new aaGraphicAttribute(this);
         }
 
+        /// <summary>
+        /// Adds a custom property. Its name must be valid and unique; a new one may wait for its
+        /// name (Rename gives it one).
+        /// </summary>
         public void Add(aaGraphicAttribute attribute)
         {
-            string error;
-            if (!ValidateName(attribute.Name, out error) || Get(attribute.Name) != null)
+            string error = string.Empty;
+            if (!string.IsNullOrEmpty(attribute.Name) && (!ValidateName(attribute.Name, out error) || Get(attribute.Name) != null))
                 throw new ArgumentException(string.IsNullOrEmpty(error) ? aaGraphicLibraryResource.GetString("GraphicAttributes.NameMustBeUnique") : error);
             m_attributes.Add(attribute);
             if (!attribute.IsOverride)
@@ -219,11 +218,83 @@ namespace ElleLix.Visualization.GraphicLibrary
             };
             foreach (aaGraphicAttribute attribute in m_attributes)
             {
-                aaGraphicAttribute attributeCopy = attribute.Clone(new aaGraphicAttribute(copy));
+                // Each copies as its own kind (a history summary stays one).
+                aaGraphicAttribute attributeCopy = attribute.Clone();
                 attributeCopy.Parent = copy;
                 copy.m_attributes.Add(attributeCopy);
             }
             return copy;
+        }
+
+        /// <summary>
+        /// The custom properties of the element: a graphic's definitions, a container's overrides.
+        /// </summary>
+        public aaGraphicAttributeArray GetAllAttributes()
+        {
+            return new aaGraphicAttributeArray(m_attributes);
+        }
+
+        /// <summary>
+        /// The custom property of the given hierarchical name, or null.
+        /// </summary>
+        public aaGraphicAttribute GetFromHierarchical(string hierarchicalName)
+        {
+            return m_attributes.Find(a => string.Equals(a.HierarchicalName, hierarchicalName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Gives a custom property (a new one: the one without a name) another name; throws when
+        /// the name is not valid or taken by another.
+        /// </summary>
+        public void Rename(string oldName, string newName)
+        {
+            aaGraphicAttribute attribute = string.IsNullOrEmpty(oldName) ? m_attributes.Find(a => string.IsNullOrEmpty(a.Name)) : Get(oldName);
+            if (attribute == null)
+                throw new ArgumentException(string.Format(aaGraphicLibraryResource.GetString("GraphicAttributes.NotFound"), oldName));
+            string error;
+            if (!ValidateName(newName, out error))
+                throw new ArgumentException(error);
+            aaGraphicAttribute other = Get(newName);
+            if (other != null && other != attribute)
+                throw new ArgumentException(aaGraphicLibraryResource.GetString("GraphicAttributes.NameMustBeUnique"));
+            attribute.m_name = newName;
+            MarkModified();
+        }
+
+        /// <summary>
+        /// Overrides an inherited custom property here: a copy of it, marked as an override.
+        /// </summary>
+        public aaGraphicAttribute AddOverride(aaGraphicAttribute inherited)
+        {
+            aaGraphicAttribute own = Get(inherited.Name);
+            if (own != null && own.IsOverride)
+                return own;
+            aaGraphicAttribute copy = inherited.Clone();
+            copy.Parent = this;
+            copy.IsOverride = true;
+            if (own != null)
+                m_attributes.Remove(own);
+            m_attributes.Add(copy);
+            MarkModified();
+            return copy;
+        }
+
+        /// <summary>
+        /// The value of the custom property an override is of (empty when it is not found).
+        /// </summary>
+        public string GetParentValue(aaGraphicAttribute attribute)
+        {
+            aaGraphicAttribute parent = attribute != null ? attribute.BaseAttribute : null;
+            return parent != null ? parent.Value : string.Empty;
+        }
+
+        /// <summary>
+        /// The type of the custom property an override is of (a constant when it is not found).
+        /// </summary>
+        public aaGraphicAttributeType GetParentType(aaGraphicAttribute attribute)
+        {
+            aaGraphicAttribute parent = attribute != null ? attribute.BaseAttribute : null;
+            return parent != null ? parent.Type : aaGraphicAttributeType.Constant;
         }
 
         /// <summary>

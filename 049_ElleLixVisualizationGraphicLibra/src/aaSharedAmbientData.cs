@@ -50,6 +50,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             ShowSymbolPreferences,
             SliderVerticalPagePreferences,
             StackLayoutPreferences,
+            SymbolPropertiesPreferences,
             TrendPenPagePreference,
             UserInputElapsedTimeAnimation,
             UserInputStringPagePreference,

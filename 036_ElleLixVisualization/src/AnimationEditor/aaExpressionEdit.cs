@@ -118,13 +118,28 @@ namespace ElleLix.Visualization.AnimationEditor
             m_animationEditor = animationEditor;
             if (m_animationEditor != null && m_animationEditor.IsReadOnly)
                 m_expressionTextBox.ReadOnly = true;
-            if (m_animationEditor != null && m_animationEditor.GalaxyBrowserInit != null && m_animationEditor.GalaxyBrowserInit.GalaxyBrowser != null
-                && !m_browserButton.Visible)
-            {
-                m_browserButton.SetBounds(Width - Height, 0, Height, Height);
-                m_browserButton.Visible = true;
-                m_expressionTextBox.Width -= Height;
-            }
+            if (m_animationEditor != null && m_animationEditor.GalaxyBrowserInit != null && m_animationEditor.GalaxyBrowserInit.GalaxyBrowser != null)
+                ShowBrowserButton();
+        }
+
+        /// <summary>
+        /// Shows the browse button at the field's right end.
+        /// </summary>
+        protected void ShowBrowserButton()
+        {
+            if (m_browserButton.Visible)
+                return;
+            m_browserButton.SetBounds(Width - Height, 0, Height, Height);
+            m_browserButton.Visible = true;
+            m_expressionTextBox.Width -= Height;
+        }
+
+        /// <summary>
+        /// False while the field's changes are not to be reported.
+        /// </summary>
+        protected virtual bool ReportsChanges
+        {
+            get { return true; }
         }
 
         /// <summary>
@@ -213,6 +228,14 @@ namespace ElleLix.Visualization.AnimationEditor
                 OnBrowseButtonPressed(this);
                 return;
             }
+            OnBrowse();
+        }
+
+        /// <summary>
+        /// Browses the galaxy for the animation's element.
+        /// </summary>
+        protected virtual void OnBrowse()
+        {
             using (aaGalaxyBrowserInitialization init = m_animationEditor.GalaxyBrowserInit.Clone())
             {
                 init.InitialSelection = Expression;
@@ -229,7 +252,7 @@ namespace ElleLix.Visualization.AnimationEditor
 
         private void OnTextBoxTextChanged(object sender, EventArgs e)
         {
-            if (m_suppressChanges)
+            if (m_suppressChanges || !ReportsChanges)
                 return;
             if (ExpressionChanged != null)
                 ExpressionChanged(this, new ExpressionChangedEventArgs(Expression));

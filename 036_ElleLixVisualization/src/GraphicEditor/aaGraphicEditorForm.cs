@@ -87,6 +87,7 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.File"), aaCommandType.ImportSymbol, aaGraphicEditorResource.GetString("Menu.ImportSymbol"), OnImportSymbol);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.CustomPropertiesEditor, aaGraphicEditorResource.GetString("Menu.CustomProperties"), OnCustomProperties);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.SymbolWizard, aaGraphicEditorResource.GetString("Menu.SymbolWizard"), OnSymbolWizard);
@@ -434,6 +435,21 @@ namespace ElleLix.Visualization.GraphicEditor
         /// <summary>
         /// Opens the line options of the selected elements.
         /// </summary>
+        /// <summary>
+        /// Edits the custom properties of the element the command names (the validation view's
+        /// row), or of the graphic.
+        /// </summary>
+        private void OnCustomProperties(object sender, EventArgs e)
+        {
+            CustomPropertyEditorEventArgs args = e as CustomPropertyEditorEventArgs;
+            aaGraphicElement element = args != null && args.GraphicElement != null ? args.GraphicElement : m_rootContainer;
+            using (aaCustomPropertiesDialog dialog = new aaCustomPropertiesDialog(this, element))
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    OnGraphicChanged();
+            }
+        }
+
         private void OnLineOptions(object sender, EventArgs e)
         {
             using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))

@@ -12,9 +12,9 @@ using ElleLix.Visualization.GraphicLibrary;
 using ElleLix.Visualization.GraphicLibraryPublic;
 using ElleLix.Visualization.AnimationEditor;
 using ElleLix.Diagnostics;
-using ElleLix.GalaxyBrowser.Common;
 using ElleLix.Visualization.GraphicEditor.ColorPicker;
 using ElleLix.Visualization.GraphicLibrary.Common;
+using ElleLix.IDE;
 using ElleLix.IDE.Extensibility;
 
 namespace ElleLix.Visualization.GraphicEditor.UIComponents
@@ -999,7 +999,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             }
             // Compiles whichever attribute now holds the value, which is the override if one was
             // just created.
-            bool result = attr.Compile(null);
+            bool result = attr.Compile((ArrayList)null);
             m_expressionControl.UpdateErrorStatus();
 
             // The list shows the text as typed, not the trimmed value.
@@ -1031,7 +1031,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             // Pulls the history summary editor's fields into the attribute before compiling.
             SaveCurrentItem();
             
-            bool result = attr.Compile(null);
+            bool result = attr.Compile((ArrayList)null);
             historySummaryEditControl.UpdateErrorStatus();
 
             // History summary rows show no value text.
@@ -1052,7 +1052,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             for (int index = 0; index < m_listviewAttributes.Items.Count; index++)
             {
                 aaGraphicAttribute attribute = m_listviewAttributes.Items[index].Tag as aaGraphicAttribute;
-                attribute.Compile(null);
+                attribute.Compile((ArrayList)null);
                 m_listviewAttributes.Items[index].ImageIndex = GetImageIndex(attribute);
             }
             m_expressionControl.UpdateErrorStatus();
@@ -1897,6 +1897,16 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         }
 
         /// <summary>
+        /// The data types of custom properties in the order of their images (another type takes
+        /// the image after them).
+        /// </summary>
+        private static readonly aaDataType[] s_imageDataTypes =
+        {
+            aaDataType.Boolean, aaDataType.Integer, aaDataType.Float, aaDataType.Double,
+            aaDataType.String, aaDataType.Time, aaDataType.ElapsedTime
+        };
+
+        /// <summary>
         /// This determines which icon image to use based on the type of attribute
         /// </summary>
         private int GetImageIndex(aaGraphicAttribute attr)
@@ -1908,7 +1918,11 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             }
 
             // First column will have an image indicating the data type
-            int index = (int)attr.DataType;
+            int index = Array.IndexOf(s_imageDataTypes, attr.DataType);
+            if (index < 0)
+            {
+                index = s_imageDataTypes.Length;
+            }
             if (attr is aaHistorySummaryGraphicAttribute)
             {
                 // History summary uses image 11 whatever its data type.
