@@ -19,6 +19,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         aaContext_Animation = Animation,
         // The editor's custom properties: a graphic's own, and those of an embedded symbol.
         ConstantParameter = CustomPropertyBase,
-        EmbeddedSymbolParameter = CustomPropertyOverride
+        EmbeddedSymbolParameter = CustomPropertyOverride,
+        // The scripts of a symbol (its predefined and named scripts) run as client scripts.
+        SymbolContext = ClientScript
     }
 }

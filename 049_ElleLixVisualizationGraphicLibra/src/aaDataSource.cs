@@ -22,5 +22,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// The last value received for this data source.
         /// </summary>
         internal aaData Value { get; set; }
+
+        /// <summary>
+        /// The same name, not yet subscribed.
+        /// </summary>
+        public aaDataSource Clone()
+        {
+            return new aaDataSource(DataSourceTag, DataSourceType);
+        }
     }
 }

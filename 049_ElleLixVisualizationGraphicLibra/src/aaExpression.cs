@@ -142,6 +142,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return m_dataSourceList; }
         }
 
+        /// <summary>
+        /// Gives the expression (a copy of) the list of the data sources it reads.
+        /// </summary>
+        public void SetReferenceList(ArrayList references)
+        {
+            m_dataSourceList = references != null ? new ArrayList(references) : new ArrayList();
+        }
+
         public bool IsConstant
         {
             get

@@ -170,6 +170,12 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// </summary>
         public static bool IsPreviewValidation { get; set; }
 
+        /// <summary>
+        /// False while the user edits scripts (the script editor is open): the editor checks the
+        /// graphic's references again once the scripts are taken or dropped.
+        /// </summary>
+        public static bool IsTagValidationRequired { get; set; } = true;
+
         public aaDesignMode DesignMode { get; set; } = aaDesignMode.Edit;
 
         /// <summary>

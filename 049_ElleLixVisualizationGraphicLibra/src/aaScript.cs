@@ -8,17 +8,16 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// A script of an element or a graphic: its trigger, its text, the period or time it runs
     /// at, how long it waits for its data, and the references it reads. Compiling it checks its
     /// text as far as it can be checked without the script engine (strings closed, brackets
-    /// paired) and keeps the first error and where it is.
+    /// paired) and keeps the first error and where it is. It is an expression of the data it
+    /// reads (its references).
     /// </summary>
-    public class aaScript : IDisposable
+    public class aaScript : aaExpression, IDisposable
     {
         private readonly string m_triggerName;
 
         internal object m_ClientScript;
 
         internal bool m_scriptRunning;
-
-        private ArrayList m_referenceDataList = new ArrayList();
 
         public aaScript(string triggerName)
         {
@@ -41,7 +40,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool IsClientScript { get; set; }
 
-        public aaScriptType ScriptType { get; private set; }
+        public aaScriptType ScriptType { get; set; }
 
         public string ScriptText { get; set; } = string.Empty;
 
@@ -71,14 +70,12 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return DataTimeout > 0 && !isFrequencyEnabled; }
         }
 
-        public ArrayList ReferenceDataList
+        /// <summary>
+        /// The references the script reads.
+        /// </summary>
+        public new ArrayList ReferenceDataList
         {
-            get { return m_referenceDataList; }
-        }
-
-        public void SetReferenceList(ArrayList references)
-        {
-            m_referenceDataList = references != null ? new ArrayList(references) : new ArrayList();
+            get { return m_dataSourceList ?? (m_dataSourceList = new ArrayList()); }
         }
 
         /// <summary>
@@ -133,15 +130,16 @@ namespace ElleLix.Visualization.GraphicLibrary
                 errorMessage = string.Format(aaGraphicLibraryResource.GetString("Script.Unclosed"), open.Peek());
                 ScriptErrorInfo = new aaScriptErrorInfo { Line = lines.Length, Column = lines[lines.Length - 1].Length };
             }
-            ScriptSyntaxError = errorMessage;
+            ScriptSyntaxError = ErrorString = errorMessage;
             if (errorMessage.Length > 0 && compiledData != null && compiledData.Errors != null)
                 compiledData.Errors.Add(errorMessage);
             return errorMessage.Length == 0;
         }
 
-        public void Dispose()
+        public new void Dispose()
         {
             m_ClientScript = null;
+            base.Dispose();
         }
 
         public override string ToString()

@@ -3,7 +3,8 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// <summary>
     /// When a script runs: with its graphic (Startup, Shutdown, LoadTime), on a data change, on a
     /// period or at a time of day (Clock), on a mouse action on its element, or when called
-    /// (Execute); Local, Global and Library are scripts run by name.
+    /// (Execute); Local, Global and Library are scripts run by name. A named script runs while its
+    /// expression is true or false, when it turns true or false, on its data change or on a period.
     /// </summary>
     public enum aaScriptType
     {
@@ -23,6 +24,10 @@ namespace ElleLix.Visualization.GraphicLibrary
         MouseMove,
         Local,
         Global,
-        Library
+        Library,
+        WhileTrue,
+        WhileFalse,
+        OnTrue,
+        OnFalse
     }
 }

@@ -13,7 +13,6 @@ namespace ElleLix.Visualization.GraphicEditor
     using ElleLix.Visualization.GraphicEditor.ColorPicker;
     using ElleLix.Visualization.AnimationEditor;
     using ElleLix.UI.CommonControls;
-    using ElleLix.GraphicEditor.Framework;
     using ElleLix.CommonUI;
     using ElleLix.Visualization.GraphicEditor.ContainerScript;
     using ElleLix.Visualization.GraphicLibraryInternal;

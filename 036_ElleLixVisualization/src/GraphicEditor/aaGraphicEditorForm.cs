@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
@@ -87,6 +88,7 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.File"), aaCommandType.ImportSymbol, aaGraphicEditorResource.GetString("Menu.ImportSymbol"), OnImportSymbol);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.ScriptEditor, aaGraphicEditorResource.GetString("Menu.Scripts"), OnScripts);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.CustomPropertiesEditor, aaGraphicEditorResource.GetString("Menu.CustomProperties"), OnCustomProperties);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
@@ -420,6 +422,9 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         internal void ValidateGraphic()
         {
+            // Not while the scripts are edited: their references are checked once they are taken.
+            if (!aaGraphicContainer.IsTagValidationRequired)
+                return;
             aaSymbolDisplayContainerBase symbol = m_rootContainer as aaSymbolDisplayContainerBase;
             IaaGalaxyConfiguration configuration = Services != null ? Services[typeof(IaaGalaxyConfiguration)] as IaaGalaxyConfiguration : null;
             if (symbol != null && configuration != null)
@@ -433,8 +438,31 @@ namespace ElleLix.Visualization.GraphicEditor
         }
 
         /// <summary>
-        /// Opens the line options of the selected elements.
+        /// Edits the graphic's scripts in the script editor: its predefined scripts (on copies,
+        /// which the graphic takes on OK) and, for a symbol, its named scripts.
         /// </summary>
+        private void OnScripts(object sender, EventArgs e)
+        {
+            SortedList predefined = new SortedList();
+            foreach (aaScriptType trigger in new[] { aaScriptType.Startup, aaScriptType.Shutdown, aaScriptType.Execute })
+            {
+                aaScript own = m_rootContainer.Scripts[trigger] as aaScript;
+                predefined.Add(trigger, own != null ? (aaScript)own.Clone() : new aaScript(trigger));
+            }
+            using (aaContainerScriptEditor editor = new aaContainerScriptEditor(Services, m_compiler, predefined, m_rootContainer, m_rootContainer,
+                                                                               GalaxyBrowserInitialization, m_isReadOnly))
+            {
+                editor.ShowDialog(this);
+                if (editor.IsOK)
+                {
+                    foreach (DictionaryEntry entry in predefined)
+                        m_rootContainer.Scripts[entry.Key] = entry.Value;
+                    m_rootContainer.IsModified = true;
+                }
+            }
+            OnGraphicChanged();
+        }
+
         /// <summary>
         /// Edits the custom properties of the element the command names (the validation view's
         /// row), or of the graphic.
@@ -450,6 +478,9 @@ namespace ElleLix.Visualization.GraphicEditor
             }
         }
 
+        /// <summary>
+        /// Opens the line options of the selected elements.
+        /// </summary>
         private void OnLineOptions(object sender, EventArgs e)
         {
             using (aaLineOptionsDialog dialog = new aaLineOptionsDialog(this, m_selectionService))
