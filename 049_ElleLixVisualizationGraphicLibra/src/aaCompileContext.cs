@@ -16,6 +16,11 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         // The names the editor's pages use.
         ScriptAction = ActionScript,
-        aaContext_Animation = Animation
+        aaContext_Animation = Animation,
+        // The editor's custom properties: a graphic's own, and those of an embedded symbol.
+        ConstantParameter = CustomPropertyBase,
+        EmbeddedSymbolParameter = CustomPropertyOverride,
+        // The scripts of a symbol (its predefined and named scripts) run as client scripts.
+        SymbolContext = ClientScript
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
@@ -87,6 +88,8 @@ namespace ElleLix.Visualization.GraphicEditor
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.File"), aaCommandType.ImportSymbol, aaGraphicEditorResource.GetString("Menu.ImportSymbol"), OnImportSymbol);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Undo, aaGraphicEditorResource.GetString("Menu.Undo"), (sender, e) => { m_rootContainer.UndoManager.Undo(); OnGraphicChanged(); });
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.Redo, aaGraphicEditorResource.GetString("Menu.Redo"), (sender, e) => { m_rootContainer.UndoManager.Redo(); OnGraphicChanged(); });
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.ScriptEditor, aaGraphicEditorResource.GetString("Menu.Scripts"), OnScripts);
+            m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Edit"), aaCommandType.CustomPropertiesEditor, aaGraphicEditorResource.GetString("Menu.CustomProperties"), OnCustomProperties);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.LineOptions, aaGraphicEditorResource.GetString("Menu.LineOptions"), OnLineOptions);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.Format"), aaCommandType.FontMapping, aaGraphicEditorResource.GetString("Menu.FontMapping"), OnFontMapping);
             m_commandManager.Add(aaGraphicEditorResource.GetString("Menu.View"), aaCommandType.SymbolWizard, aaGraphicEditorResource.GetString("Menu.SymbolWizard"), OnSymbolWizard);
@@ -419,6 +422,9 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         internal void ValidateGraphic()
         {
+            // Not while the scripts are edited: their references are checked once they are taken.
+            if (!aaGraphicContainer.IsTagValidationRequired)
+                return;
             aaSymbolDisplayContainerBase symbol = m_rootContainer as aaSymbolDisplayContainerBase;
             IaaGalaxyConfiguration configuration = Services != null ? Services[typeof(IaaGalaxyConfiguration)] as IaaGalaxyConfiguration : null;
             if (symbol != null && configuration != null)
@@ -429,6 +435,47 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             base.OnLoad(e);
             ValidateGraphic();
+        }
+
+        /// <summary>
+        /// Edits the graphic's scripts in the script editor: its predefined scripts (on copies,
+        /// which the graphic takes on OK) and, for a symbol, its named scripts.
+        /// </summary>
+        private void OnScripts(object sender, EventArgs e)
+        {
+            SortedList predefined = new SortedList();
+            foreach (aaScriptType trigger in new[] { aaScriptType.Startup, aaScriptType.Shutdown, aaScriptType.Execute })
+            {
+                aaScript own = m_rootContainer.Scripts[trigger] as aaScript;
+                predefined.Add(trigger, own != null ? (aaScript)own.Clone() : new aaScript(trigger));
+            }
+            using (aaContainerScriptEditor editor = new aaContainerScriptEditor(Services, m_compiler, predefined, m_rootContainer, m_rootContainer,
+                                                                               GalaxyBrowserInitialization, m_isReadOnly))
+            {
+                editor.ShowDialog(this);
+                if (editor.IsOK)
+                {
+                    foreach (DictionaryEntry entry in predefined)
+                        m_rootContainer.Scripts[entry.Key] = entry.Value;
+                    m_rootContainer.IsModified = true;
+                }
+            }
+            OnGraphicChanged();
+        }
+
+        /// <summary>
+        /// Edits the custom properties of the element the command names (the validation view's
+        /// row), or of the graphic.
+        /// </summary>
+        private void OnCustomProperties(object sender, EventArgs e)
+        {
+            CustomPropertyEditorEventArgs args = e as CustomPropertyEditorEventArgs;
+            aaGraphicElement element = args != null && args.GraphicElement != null ? args.GraphicElement : m_rootContainer;
+            using (aaCustomPropertiesDialog dialog = new aaCustomPropertiesDialog(this, element))
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    OnGraphicChanged();
+            }
         }
 
         /// <summary>
