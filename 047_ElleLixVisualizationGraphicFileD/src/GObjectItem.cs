@@ -35,9 +35,9 @@ namespace ElleLix.Visualization.GraphicFileDBProvider
             get { return 0; }
         }
 
-        public Namespace Namespace
+        public ElleLix.Core.Namespace Namespace
         {
-            get { return Namespace.Core; }
+            get { return ElleLix.Core.Namespace.Core; }
         }
 
         public bool IsTemplate

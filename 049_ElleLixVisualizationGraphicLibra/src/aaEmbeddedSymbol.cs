@@ -234,7 +234,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 return m_symbolInfo.Tagname;
             IGraphicContainerHost host = RootContainer.GraphicContainerHost;
             IaaGalaxyConfiguration configuration = host != null && host.Services != null ? host.Services[typeof(IaaGalaxyConfiguration)] as IaaGalaxyConfiguration : null;
-            IGObjectInfo info = configuration != null ? configuration.GetGObjectInfoFromName(hierarchicalName, Namespace.Config) : null;
+            IGObjectInfo info = configuration != null ? configuration.GetGObjectInfoFromName(hierarchicalName, ElleLix.Core.Namespace.Config) : null;
             return info != null ? info.TagName : hierarchicalName;
         }
 

@@ -203,7 +203,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             attributeName = text.Substring(dot + 1);
             if (string.Equals(objectName, "Me", StringComparison.OrdinalIgnoreCase))
                 objectName = tagName ?? string.Empty;
-            ElleLix.Configuration.IGObjectInfo info = configuration.GetGObjectInfoFromName(objectName, ElleLix.Configuration.Namespace.Config);
+            ElleLix.Configuration.IGObjectInfo info = configuration.GetGObjectInfoFromName(objectName, ElleLix.Core.Namespace.Config);
             if (info == null)
                 return false;
             isTemplateReference = info.IsTemplate;

@@ -18,7 +18,7 @@ namespace ElleLix.Configuration
 
         int DerivedFromObjectID { get; }
 
-        Namespace Namespace { get; }
+        ElleLix.Core.Namespace Namespace { get; }
 
         bool IsTemplate { get; }
 

@@ -16,7 +16,7 @@ namespace ElleLix.Configuration
         /// <summary>
         /// The object of the name, or null.
         /// </summary>
-        IGObjectInfo GetGObjectInfoFromName(string tagName, Namespace nameSpace);
+        IGObjectInfo GetGObjectInfoFromName(string tagName, ElleLix.Core.Namespace nameSpace);
 
         /// <summary>
         /// Stores data of the whole galaxy (the editor's font mapping) under a name.

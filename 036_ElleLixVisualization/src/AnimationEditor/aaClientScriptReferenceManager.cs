@@ -42,7 +42,7 @@ namespace ElleLix.Visualization.AnimationEditor
             aaGraphicElement root = m_graphicElement == null ? null : m_graphicElement.RootContainer;
             if (root != null && root.HasGraphicAttributeMgr && root.GraphicAttributeMgr[head] != null)
                 return true;
-            return reference.Contains(".") && m_configuration != null && m_configuration.GetGObjectInfoFromName(head, Namespace.Config) != null;
+            return reference.Contains(".") && m_configuration != null && m_configuration.GetGObjectInfoFromName(head, ElleLix.Core.Namespace.Config) != null;
         }
     }
 }

@@ -131,9 +131,6 @@ namespace ElleLix.Visualization.AnimationEditor
             if (graphicElement != null && m_animationEditor.Services != null)
             {
                 IGraphicEditorSite graphicEditorSite = this.scriptsRichEditControl.GraphicEditorSite = m_animationEditor.Services[typeof(IGraphicEditorSite)] as IGraphicEditorSite;
-                // Without the IDE's site (an editor hosted on its own) the names are not looked up.
-                if (graphicEditorSite == null)
-                    return;
                 this.scriptsRichEditControl.ReferenceManager = new aaClientScriptReferenceManager(new ArrayList(), graphicElement, compileContext, null, (IGalaxyConfiguration)graphicEditorSite.GetService(typeof(IGalaxyConfiguration)), (IBrowserSupport)graphicEditorSite.GetService(typeof(IBrowserSupport)));
             }
         }

@@ -194,7 +194,7 @@ namespace ElleLix.Visualization.GraphicEditor
                         // the association helper.
                         object galaxyProxy = galaxyConfiguration.GetGalaxyProxy();
                         string galaxyName = ((IGObjectInfo)(galaxyProxy)).TagName;
-                        IGObjectInfo objectInfoObject = galaxyConfiguration.GetGObjectInfoFromName(init.TagName, ElleLix.Configuration.Namespace.Config);
+                        IGObjectInfo objectInfoObject = galaxyConfiguration.GetGObjectInfoFromName(init.TagName, (ElleLix.Core.Namespace)ElleLix.Core.Namespace.User);
                         AssociationHelper associationHelper = new AssociationHelper();
                         string[] attribute = null;
                         if (associationHelper != null && objectInfoObject != null)
