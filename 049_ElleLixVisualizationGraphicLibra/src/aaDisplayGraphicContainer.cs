@@ -96,7 +96,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             foreach (aaGraphicElement element in container)
             {
                 aaBlinkAnimation blink = element.Animations[aaAnimationType.Blink] as aaBlinkAnimation;
-                if (blink != null && element.m_hasBlinkAnimation)
+                if (blink != null)
                 {
                     int every = blink.BlinkSpeed == aaBlinkSpeed.Fast ? 1 : blink.BlinkSpeed == aaBlinkSpeed.Medium ? mediumTicks : slowTicks;
                     if (ticks % every == 0)

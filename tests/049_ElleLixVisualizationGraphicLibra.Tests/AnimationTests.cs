@@ -214,6 +214,8 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 viewer.Service.SetValue("Tank1.Level", 70.0);
                 viewer.Service.SetValue("Tank1.A", 5.0);
                 Assert.IsTrue(RunningViewer.Until(() => state() == "ff00ff00 70 False True False 7"), state());
+                // While its condition holds, the alarm keeps blinking.
+                Assert.IsTrue(RunningViewer.Until(() => alarm.Visible) && RunningViewer.Until(() => !alarm.Visible));
 
                 viewer.Service.SetValue("Tank1.A", 1.0);
                 Assert.IsTrue(RunningViewer.Until(() => alarm.Visible));
