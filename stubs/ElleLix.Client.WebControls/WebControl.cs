@@ -219,8 +219,7 @@ namespace ElleLix.Client.WebControls
                         }
                         if (!repeat)
                         {
-                            this.timers[id].Dispose();
-                            this.timers.Remove(id);
+                            this.StopTimer(id);
                         }
                     }
                     return page.Invoke(function);
@@ -231,16 +230,21 @@ namespace ElleLix.Client.WebControls
 
         private JsValue StopTimer(JsValue[] args)
         {
+            this.StopTimer(args.Length > 0 ? (int)TypeConverter.ToNumber(args[0]) : 0);
+            return JsValue.Undefined;
+        }
+
+        private void StopTimer(int id)
+        {
             lock (this.timers)
             {
-                int id = args.Length > 0 ? (int)TypeConverter.ToNumber(args[0]) : 0;
-                if (this.timers.ContainsKey(id))
+                Timer timer;
+                if (this.timers.TryGetValue(id, out timer))
                 {
-                    this.timers[id].Dispose();
+                    timer.Dispose();
                     this.timers.Remove(id);
                 }
             }
-            return JsValue.Undefined;
         }
 
         private void StopTimers()

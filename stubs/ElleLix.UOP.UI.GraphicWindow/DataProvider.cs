@@ -59,6 +59,7 @@ namespace ElleLix.UOP.UI.GraphicWindow
             ItemStatus[] status;
             m_client.DeleteMonitoredItems(out status, Connection, m_subscriptionID, new[] { new MonitoredItem { Item = Identity(dataSourceID) } });
             m_callbacks.Remove(dataSourceID);
+            m_references.Remove(dataSourceID);
         }
 
         public bool Write(int dataSourceID, aaData value)
