@@ -313,6 +313,7 @@ namespace StudioToolkitNetSample
                 }
 
                 _expressionWatcher.Subscribe(_expressionIDList[Expression.Text].ToString(), ExprType.String, false);
+                _expressionIDList.Remove(Expression.Text);
 
             }
             catch (Exception ex)
