@@ -52,7 +52,7 @@ namespace OpcDaHostExample
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("OpcDaHostExample <item>[=<value>]...   then on stdin: read | change <item> <value> | write <row> <value>");
+                Console.WriteLine("OpcDaHostExample <item>[[<index>]][=<value>[,<value>...]]...   then on stdin: read | change <item> <value> | write <row> <value>");
                 return 2;
             }
             using (Opc.Da.Server server = new Opc.Da.Server())
@@ -62,9 +62,10 @@ namespace OpcDaHostExample
                 for (int row = 0; row < args.Length; row++)
                 {
                     string[] item = args[row].Split(new[] { '=' }, 2);
+                    string[] path = item[0].TrimEnd(']').Split('[');
                     if (item.Length == 2)
-                        Change(server, item[0], item[1]);
-                    client.SetItem(0, row, row, item[0], "", true);
+                        Change(server, path[0], item[1]);
+                    client.SetItem(0, row, row, path[0], path.Length > 1 ? path[1] : "", true);
                 }
                 client.SetSubscription(0, true, UpdateRate, 0);
                 client.EnableGroup(0, true);
@@ -91,14 +92,20 @@ namespace OpcDaHostExample
             return 0;
         }
 
-        /// <summary>The server's item takes a new value (a number, true/false or text), as its device gives it.</summary>
+        /// <summary>
+        /// The server's item takes a new value (a number, true/false or text, or an array of them split by commas), as
+        /// its device gives it.
+        /// </summary>
         private static void Change(Opc.Da.Server server, string item, string text)
         {
-            double number;
-            bool flag;
-            object value = double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number
-                : bool.TryParse(text, out flag) ? (object)flag : text;
-            server.Write(new[] { new Opc.Da.ItemValue { ItemName = item, Value = value } });
+            object[] values = Array.ConvertAll(text.Split(','), element =>
+            {
+                double number;
+                bool flag;
+                return double.TryParse(element, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number
+                    : bool.TryParse(element, out flag) ? (object)flag : element;
+            });
+            server.Write(new[] { new Opc.Da.ItemValue { ItemName = item, Value = values.Length > 1 ? values : values[0] } });
         }
     }
 }

@@ -567,10 +567,7 @@ namespace StudioOpcManaged.DaClient
                             OpcValue value = new OpcValue();
                             value.StatusCode = 0;
                             value.TimeStamp = DateTime.Now;
-                            // The callback index here is the position in the results array, while
-                            // the trace below uses the client handle. The two differ as soon as
-                            // any rows were skipped or merged.
-                            _callBacks.OnDataChange(Number, i, value, false, results[i].ItemPath);
+                            _callBacks.OnDataChange(Number, itemIndex, value, false, results[i].ItemPath);
 
                             Trace(TraceOption.DO_TO_FILE, TraceVerbosity.NO_VERBOSITY, String.Format(Strings.FailedAddItem, _opcXMLItems[itemIndex].ItemConfigLine + 1, Number + 1, _opcXMLItems[itemIndex].ItemPath, GetErrorMsg(results[i].ResultID)));
                             _opcXMLItems[itemIndex].AddFailed = true;

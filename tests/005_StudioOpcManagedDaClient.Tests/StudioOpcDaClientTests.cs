@@ -137,6 +137,18 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.IsTrue(host.Traces.Any(t => t.Contains("out of the range")));
         }
 
+        // An item that fails after array rows (added as one item) gets the bad quality on its own row.
+        [TestMethod]
+        public void FailedItemAfterArrayRowsIsReportedOnItsRow()
+        {
+            AddGroup("Tank.Temps[0]", "Tank.Temps[1]", "Ghost.Item");
+
+            Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 1, 2000));
+            Assert.IsTrue(host.Values.Any(v => v.Item1 == 2 && v.Item2.StatusCode == 0 && !v.Item3));
+            Assert.IsTrue(host.WaitFor(v => v.Item1 == 1 && Equals(v.Item2.Value, 21.0)));
+            Assert.IsFalse(host.Values.Any(v => v.Item1 < 2 && v.Item2.StatusCode == 0));
+        }
+
         // A deactivated row gets no more data changes; the others still do.
         [TestMethod]
         public void DeactivatedRowStopsReporting()
