@@ -20,6 +20,10 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
     {
         private const long NoSubscription = -1;
 
+        /// <summary>The quality bits of a status, and their value for an uncertain quality.</summary>
+        private const int QualityBits = 0xC0;
+        private const int UncertainQuality = 0x40;
+
         private static readonly Dictionary<string, Action<AlarmDataInternal, int>> SummaryAttributes = new Dictionary<string, Action<AlarmDataInternal, int>>
         {
             { nameof(Severity1AckedTotal), (data, value) => data.Severity1AckedTotal = value },
@@ -137,7 +141,9 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
                 }
 
                 bool wasConnected = this.IsConnected;
-                ItemValue[] values = this.DataSubscription.PublishUpdates(this.subscriptionId, this.attributes, CancellationToken.None) ?? new ItemValue[0];
+                bool wasConfigError = this.IsConfigError;
+                ItemValue[] published = this.DataSubscription.PublishUpdates(this.subscriptionId, this.attributes, CancellationToken.None);
+                ItemValue[] values = published ?? new ItemValue[0];
                 foreach (ItemValue value in values.Where(value => value.Value.ValueInternal != null))
                 {
                     string name = this.attributes[value.ID.Value].ReferenceString;
@@ -147,7 +153,16 @@ namespace ElleLix.Client.ProcessControlsInt.AlarmAdorner
 
                 this.IsConnected = this.DataSubscription.IsConnected;
                 this.IsGood = StatusHelper.QualityStatus == null || this.attributes.Values.All(attribute => StatusHelper.QualityStatus.IsStatusGood(attribute.ReferenceVTS.Status));
-                if (values.Length > 0 || wasConnected != this.IsConnected)
+                this.IsUncertain = this.attributes.Values.Any(attribute => (attribute.ReferenceVTS.Status & QualityBits) == UncertainQuality);
+
+                // The first publish after the add brings the value of every attribute the service knows; it
+                // refuses to monitor one it does not know, which then never has a value.
+                if (published != null)
+                {
+                    this.IsConfigError = this.attributes.Values.Any(attribute => attribute.ReferenceVTS.ValueInternal == null);
+                }
+
+                if (values.Length > 0 || wasConnected != this.IsConnected || wasConfigError != this.IsConfigError)
                 {
                     this.NotifyDataChanged();
                 }

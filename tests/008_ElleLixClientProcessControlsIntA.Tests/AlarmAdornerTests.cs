@@ -179,6 +179,28 @@ namespace AlarmAdorner.Tests
         }
 
         [TestMethod]
+        public void AReferenceTheDataServiceDoesNotKnowIsAConfigurationError()
+        {
+            using (var viewModel = new AlarmAdornerVM { Adorner = new AlarmAdornerInternal(new UIElement(), display) })
+            {
+                var configError = new ManualResetEventSlim();
+                viewModel.PropertyChanged += (s, e) =>
+                {
+                    if (viewModel.IsConfigError)
+                    {
+                        configError.Set();
+                    }
+                };
+
+                viewModel.Reference = "Ghost3";
+
+                Assert.IsTrue(configError.Wait(3000));
+                Assert.IsTrue(viewModel.IsConnected);
+                Assert.IsFalse(viewModel.IsBad);
+            }
+        }
+
+        [TestMethod]
         public void FalseHidesOrCollapsesAndAnythingElseShows()
         {
             var collapsed = new BooleanToCollapsedVisibilityConverter();
