@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -68,22 +69,28 @@ namespace AlarmAdorner.Tests
         }
 
         /// <summary>
-        /// Writes the reference's alarm counts to the data service and waits until the adorner has them.
+        /// Writes the reference's alarm counts to the data service and waits until the adorner has told
+        /// its whole round of changes (the last is IsConfigError) with them.
         /// </summary>
         private static void Feed(AlarmAdornerVM viewModel, int severity1Acked, int severity1Unacked, int severity1Rtn, int severity2Unacked)
         {
             var updated = new ManualResetEventSlim();
-            viewModel.PropertyChanged += (s, e) => updated.Set();
+            AlarmDataInternal data = viewModel.AlarmData;
+            PropertyChangedEventHandler told = (s, e) =>
+            {
+                if (e.PropertyName == nameof(AlarmAdornerVM.IsConfigError)
+                    && (data.Severity1AckedTotal, data.Severity1UnackedTotal, data.Severity1RtnTotal, data.Severity2UnackedTotal) == (severity1Acked, severity1Unacked, severity1Rtn, severity2Unacked))
+                {
+                    updated.Set();
+                }
+            };
+            viewModel.PropertyChanged += told;
             plant.SetValue(viewModel.Reference + ".Severity1AckedTotal", severity1Acked);
             plant.SetValue(viewModel.Reference + ".Severity1UnackedTotal", severity1Unacked);
             plant.SetValue(viewModel.Reference + ".Severity1RtnTotal", severity1Rtn);
             plant.SetValue(viewModel.Reference + ".Severity2UnackedTotal", severity2Unacked);
-            AlarmDataInternal data = viewModel.AlarmData;
-            while ((data.Severity1AckedTotal, data.Severity1UnackedTotal, data.Severity1RtnTotal, data.Severity2UnackedTotal) != (severity1Acked, severity1Unacked, severity1Rtn, severity2Unacked)
-                   && updated.Wait(3000))
-            {
-                updated.Reset();
-            }
+            updated.Wait(3000);
+            viewModel.PropertyChanged -= told;
         }
 
         private static Brush NormalBrush(AlarmBorderType type) => AlarmBorderInfo.AlarmBorderInfos[(int)type].NormalBrush;
