@@ -3239,6 +3239,14 @@ namespace ElleLix.Visualization.GraphicLibrary
                 m_mgrSubscription.RegisterPropertySource(this);
             }
 
+            // The running display shows the control in its window, at the element's bounds.
+            Control window = this.RootContainer.Host;
+            if (null != this.m_controlOuter && null != window)
+            {
+                this.ApplyBounds();
+                window.Controls.Add(this.m_controlOuter);
+            }
+
             // perform and post client control specific actions.
             if (this.m_control is IRuntimeEvents)
             {
@@ -3267,6 +3275,11 @@ namespace ElleLix.Visualization.GraphicLibrary
                 {
                     Logger.LogTrace(@"Exception when calling IRuntimeEvents.OnShutDown() for control " + this.m_TypeClientControl.ToString() + ". Details are -" + ex);
                 }
+            }
+            // The control leaves the display's window.
+            if (null != this.m_controlOuter && null != this.m_controlOuter.Parent)
+            {
+                this.m_controlOuter.Parent.Controls.Remove(this.m_controlOuter);
             }
             // Mirrors Startup: the element is unregistered only when the poll list is not empty,
             // after the control is told about the shutdown.

@@ -676,16 +676,18 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Asks the window that shows the graphic to paint the element again.
+        /// Asks the window that shows the graphic to paint the element again, with its line, which
+        /// is drawn over its edges.
         /// </summary>
         public void Invalidate()
         {
             aaGraphicContainer root = RootContainer;
             if (root == null || root.HostHwnd == IntPtr.Zero)
                 return;
+            int line = 1 + (m_lineStyleData != null ? (int)Math.Ceiling(m_lineStyleData.LineStyle.Weight) : 0);
             Control host = Control.FromHandle(root.HostHwnd);
             if (host != null)
-                host.Invalidate(System.Drawing.Rectangle.Round(m_boundingRect));
+                host.Invalidate(System.Drawing.Rectangle.Inflate(VisualBounds, line, line));
         }
 
         /// <summary>

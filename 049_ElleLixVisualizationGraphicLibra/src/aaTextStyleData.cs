@@ -62,10 +62,21 @@ namespace ElleLix.Visualization.GraphicLibrary
 
         public bool FollowRegionSettings { get; set; }
 
+        /// <summary>
+        /// The text; a new text is painted anew.
+        /// </summary>
         public string Text
         {
             get { return m_text; }
-            set { m_text = value ?? string.Empty; }
+            set
+            {
+                string text = value ?? string.Empty;
+                if (text == m_text)
+                    return;
+                m_text = text;
+                if (m_owner != null)
+                    m_owner.Invalidate();
+            }
         }
 
         public double DoubleText

@@ -14,7 +14,8 @@ namespace ElleLix.UOP.UI.GraphicWindow
     /// The viewer's data provider: one subscription with the data bus service, whose items are
     /// the references subscribed, each under the data source ID the subscription manager gave it.
     /// Every scan period it publishes the subscription and hands each changed value, with its
-    /// quality and time, to the callback of its reference. Writes go to the service.
+    /// quality and time, to the callback of its reference; a reference the service does not know
+    /// gets one bad-quality update at the next scan. Writes go to the service.
     /// </summary>
     public class DataProvider : IDataProviderService, IDisposable
     {
@@ -22,6 +23,7 @@ namespace ElleLix.UOP.UI.GraphicWindow
         private readonly long m_subscriptionID;
         private readonly Dictionary<int, string> m_references = new Dictionary<int, string>();
         private readonly Dictionary<int, ILocalDataChangeCallback> m_callbacks = new Dictionary<int, ILocalDataChangeCallback>();
+        private readonly List<int> m_notFound = new List<int>();
         private readonly Timer m_scanTimer;
 
         /// <summary>
@@ -52,6 +54,8 @@ namespace ElleLix.UOP.UI.GraphicWindow
             ItemRegistration[] registrations;
             m_client.AddMonitoredItems(out status, out registrations, Connection, m_subscriptionID,
                 new[] { new MonitoredItem { Active = true, Item = Identity(dataSourceID) } }, 0);
+            if (status != null && status[0].ErrorCode != 0)
+                m_notFound.Add(dataSourceID);
         }
 
         public void Unsubscribe(int dataSourceID)
@@ -90,6 +94,14 @@ namespace ElleLix.UOP.UI.GraphicWindow
                 // The service stopped: no more values come.
                 m_scanTimer.Stop();
                 return;
+            }
+            string notFound = "The data service does not know the reference.";
+            foreach (int id in m_notFound.ToArray())
+            {
+                m_notFound.Remove(id);
+                ILocalDataChangeCallback callback;
+                if (m_callbacks.TryGetValue(id, out callback))
+                    callback.SendDataChange(id, new aaData(), new aaQuality(OpcQualityMask.StatusBad), new aaDataStatus { Category = aaDataStatusCategory.ConfigurationError }, ref notFound);
             }
             foreach (MonitoredItemValue changed in values ?? new MonitoredItemValue[0])
             {

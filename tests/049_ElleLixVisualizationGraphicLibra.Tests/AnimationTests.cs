@@ -209,11 +209,14 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 Func<string> state = () => string.Join(" ", System.Drawing.Color.FromArgb(tank.FillStyleData.FillStyle.Color.ToArgb()).Name,
                     tank.FillStyleData.VerticalPercentFill, tank.Enabled, lamp.Visible, alarm.Visible, readout.TextStyleData.Text);
                 Assert.IsTrue(RunningViewer.Until(() => state() == "ff808080 20 True False True 3"), state());
+                // The popup draws the tank in that colour.
+                Assert.IsTrue(RunningViewer.Until(() => RunningViewer.Pixel(tank).ToArgb() == System.Drawing.Color.Gray.ToArgb()));
 
                 viewer.Service.SetValue("Tank1.Running", true);
                 viewer.Service.SetValue("Tank1.Level", 70.0);
                 viewer.Service.SetValue("Tank1.A", 5.0);
                 Assert.IsTrue(RunningViewer.Until(() => state() == "ff00ff00 70 False True False 7"), state());
+                Assert.IsTrue(RunningViewer.Until(() => RunningViewer.Pixel(tank).ToArgb() == System.Drawing.Color.Lime.ToArgb()));
                 // While its condition holds, the alarm keeps blinking.
                 Assert.IsTrue(RunningViewer.Until(() => alarm.Visible) && RunningViewer.Until(() => !alarm.Visible));
 
@@ -229,27 +232,29 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         }
 
         [TestMethod]
-        public void APushButtonWritesToTheDataService()
+        public void APushButtonClickedInThePopupWritesToTheDataService()
         {
             var start = new aaRectangle(0, 0, 40, 20) { Name = "Start" };
             var pushButton = (aaPushButtonAnimation)start.Animations.Add(aaAnimationType.PushButton);
             pushButton.AnimationDataType = aaAnimationDataType.Discrete;
             pushButton.PushButtonAction = aaPushButtonAction.Toggle;
             pushButton.Attribute.ExpressionString = "Pump1.Command";
+            var fill = (aaColorChangeAnimation)start.Animations.Add(aaAnimationType.FillChangeColor);
+            fill.Expression.ExpressionString = "Pump1.Command";
+            fill.TrueColor = new aaFillStyle(new aaColor(System.Drawing.Color.Lime));
+            fill.FalseColor = new aaFillStyle(new aaColor(System.Drawing.Color.Gray));
             using (var viewer = new RunningViewer("Pump1.Command", false))
             {
-                aaEmbeddedSymbol symbol = viewer.Show(start);
-                start = Running(symbol, start);
-                pushButton = (aaPushButtonAnimation)start.Animations[aaAnimationType.PushButton];
-                var click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0);
-                Assert.IsTrue(RunningViewer.Until(() => pushButton.OnMouseDown(symbol, start, null, click)));
-                pushButton.OnMouseUp(symbol, start, null, click);
-                Assert.AreEqual(true, viewer.Service.GetValue("Pump1.Command"));
+                start = Running(viewer.Show(start), start);
+                Func<System.Drawing.Color, bool> shows = color => RunningViewer.Pixel(start).ToArgb() == color.ToArgb();
+                Assert.IsTrue(RunningViewer.Until(() => shows(System.Drawing.Color.Gray)));
+                RunningViewer.Click(start);
+                Assert.IsTrue(RunningViewer.Until(() => true.Equals(viewer.Service.GetValue("Pump1.Command"))));
 
                 // The value written comes back, and the next click toggles it.
-                Assert.IsTrue(RunningViewer.Until(() => pushButton.Attribute.m_expressionValue.Boolean));
-                Assert.IsTrue(pushButton.OnMouseDown(symbol, start, null, click));
-                Assert.AreEqual(false, viewer.Service.GetValue("Pump1.Command"));
+                Assert.IsTrue(RunningViewer.Until(() => shows(System.Drawing.Color.Lime)));
+                RunningViewer.Click(start);
+                Assert.IsTrue(RunningViewer.Until(() => false.Equals(viewer.Service.GetValue("Pump1.Command"))));
             }
         }
 

@@ -90,13 +90,15 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 Assert.AreEqual(30, shown.Span);
                 Assert.AreEqual(new Size(5, 80), shown.Limits);
                 CollectionAssert.AreEqual(new[] { "FT101", "FT102" }, shown.Pens);
-                window.Controls.Add(shown);
                 window.Show();
 
-                // The runtime reads and writes the control's properties as data.
+                // Started, the control is in the display's window at its bounds; the runtime
+                // reads and writes its properties as data.
                 var subscriptionManager = new aaDataSubscriptionManager();
                 display.SubscriptionManager = subscriptionManager;
                 display.Startup(subscriptionManager, display, display);
+                Assert.AreSame(window, shown.Parent);
+                Assert.AreEqual(new Rectangle(10, 20, 300, 120), shown.Bounds);
                 IaaRuntimePropertyProvider source = trend;
                 var changed = new List<string>();
                 source.PropertyValueChanged += (sender, e) => changed.Add(e.PropertyName);
@@ -121,6 +123,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 Assert.AreEqual("Level", source.GetPropertyValue("Title", aaDataType.Unknown).Value);
 
                 display.Shutdown(subscriptionManager);
+                Assert.IsNull(shown.Parent);
                 display.Dispose();
             }
         }

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -74,6 +76,51 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 throw new InvalidOperationException("Tank1.Display was not shown.");
             return (aaEmbeddedSymbol)aaGraphicWindowManager.GetInstance().GetGraphicWindow("Display").DisplayContainer[0];
         }
+
+        /// <summary>
+        /// The color on the screen inside the element of the popup, above its bottom edge.
+        /// </summary>
+        public static Color Pixel(aaGraphicElement element)
+        {
+            using (var bitmap = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    g.CopyFromScreen(OnScreen(element), Point.Empty, new Size(1, 1));
+                return bitmap.GetPixel(0, 0);
+            }
+        }
+
+        /// <summary>
+        /// Clicks the element of the popup with the pointer, through the X server.
+        /// </summary>
+        public static void Click(aaGraphicElement element)
+        {
+            Point point = OnScreen(element);
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
+            XTestFakeButtonEvent(display, 1, true, 0);
+            XTestFakeButtonEvent(display, 1, false, 0);
+            XCloseDisplay(display);
+        }
+
+        private static Point OnScreen(aaGraphicElement element)
+        {
+            Rectangle bounds = element.VisualBounds;
+            Control control = Control.FromHandle(element.RootContainer.HostHwnd);
+            return control.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Bottom - 4));
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
 
         /// <summary>
         /// Runs the viewer's scans until the condition holds; false when it still does not after

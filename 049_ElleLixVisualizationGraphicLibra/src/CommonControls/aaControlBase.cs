@@ -769,5 +769,14 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             if (m_control != null && !m_boundingRect.HasZeroSize)
                 m_control.Bounds = (Rectangle)m_boundingRect;
         }
+
+        /// <summary>
+        /// Moves and sizes the element and its control with it, as when its container is scaled.
+        /// </summary>
+        public override void SetDimension_Internal(float x, float y, float width, float height)
+        {
+            base.SetDimension_Internal(x, y, width, height);
+            ApplyBounds();
+        }
     }
 }
