@@ -93,6 +93,20 @@ namespace ScreenExporter.Tests
         }
 
         [TestMethod]
+        public void SimpleTextTrendPenAndCustomAnimationAreExported()
+        {
+            Run("app-path#" + app, "screen-name#Trends");
+
+            Assert.AreEqual(0, Environment.ExitCode);
+            XElement[] widgets = Widgets("Trends.hsma");
+            Assert.AreEqual("'Tank trend'", (string)widgets[0].Attribute("caption"));
+            XElement pen = widgets[1].Elements().Single();
+            Assert.AreEqual("'Chart.Pen'", (string)pen.Attribute("name"), "a group's trend pen is its element");
+            Assert.AreEqual("{'trendPen':{'expression':'s:[1,0],i:[4,0]'}}", (string)pen.Attribute("_animations"));
+            Assert.AreEqual("{'custom':{'expression':'s:[2],i:[4,1]'}}", (string)widgets[2].Attribute("_animations"));
+        }
+
+        [TestMethod]
         public void ScreenWithoutDisplayFileExitsWithMinusOne()
         {
             Run("app-path#" + app, "screen-name#Main.sca");

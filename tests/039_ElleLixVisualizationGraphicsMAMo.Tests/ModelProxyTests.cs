@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -101,6 +102,14 @@ namespace MAModel.Tests
         }
 
         [TestMethod]
+        public void TrendPenAndCustomAnimationsAreSent()
+        {
+            // displays/Trends.aaDisp: s:[0] is a trend pen of Tank1.Level, s:[1] a trend of Pump1.Running.
+            this.StartSession(false).Open("Trends", "s:[0],i:[4,0]", "s:[1],i:[4,1]");
+            this.WaitFor("expression s:[0],i:[4,0] = 12.5", "expression s:[1],i:[4,1] = False");
+        }
+
+        [TestMethod]
         public void UnknownDisplayIsRefused()
         {
             var listener = new TraceRecorder();
@@ -186,19 +195,23 @@ namespace MAModel.Tests
             return this.host;
         }
 
-        private void WaitFor(string line)
+        /// <summary>
+        /// Waits until the client was sent each of the lines, in any order.
+        /// </summary>
+        private void WaitFor(params string[] lines)
         {
             DateTime deadline = DateTime.Now.AddSeconds(20);
+            var pending = new HashSet<string>(lines);
             string received;
             while (this.sent.TryTake(out received, deadline - DateTime.Now > TimeSpan.Zero ? deadline - DateTime.Now : TimeSpan.Zero))
             {
-                if (received == line)
+                if (pending.Remove(received) && pending.Count == 0)
                 {
                     return;
                 }
             }
 
-            Assert.Fail("The client was not sent: " + line);
+            Assert.Fail("The client was not sent: " + string.Join(", ", pending));
         }
 
         private sealed class TraceRecorder : TraceListener

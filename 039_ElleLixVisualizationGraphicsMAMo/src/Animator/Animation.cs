@@ -70,6 +70,12 @@ namespace ElleLix.Visualization.Graphics.Animator
                     return new PushButtonAnimation(node);
                 case "Point":
                     return new PointAnimation(node);
+                case "TrendPen":
+                    return new TrendPenAnimation(node);
+                case "WCC":
+                    return new WCCAnimation(node);
+                case "Custom":
+                    return new CustomAnimation(node);
                 default:
                     return null;
             }

@@ -16,10 +16,11 @@ namespace ElleLix.Visualization.Graphics.Model
     /// A loaded graphic: its elements, their animations, the expressions those animations take,
     /// the references to element properties and the custom properties. A display file is XML: the
     /// root's children are the elements (tagged by their <see cref="ElementType"/>: Rectangle,
-    /// Ellipse, Line, Arc, Button, Text, Group, Symbol, Polygon, AlarmClient, ...; an element of
-    /// another tag is left out) and CustomProperty nodes (Name, Expression); an element's children
-    /// are its animations (ValueDisplay, UserInput, PushButton, with an Expression attribute, and
-    /// Point, with an X and a Y one), a group's other children its elements.
+    /// Ellipse, Line, Arc, Button, Text, TextSimple, Group, Symbol, Polygon, AlarmClient, ...; an
+    /// element of another tag is left out) and CustomProperty nodes (Name, Expression); an element's
+    /// children are its animations (ValueDisplay, UserInput, PushButton, TrendPen, WCC, Custom, with
+    /// an Expression attribute, and Point, with an X and a Y one), a group's other children its
+    /// elements (a group's TrendPen child is its trend pen element).
     /// An expression is a constant (a number, true or false, or "quoted" text), an element's
     /// property ("Body.StartAngle") or a reference ("connection:Item.Attribute", the default
     /// connection without one, "me." for the owning object).
@@ -284,6 +285,8 @@ namespace ElleLix.Visualization.Graphics.Model
                     return new SymbolElement(node);
                 case "Text":
                     return new TextElement(node);
+                case "TextSimple":
+                    return new TextElement(ElementType.TextSimple, node);
                 case "AlarmClient":
                     return new AlarmClientElement(node);
                 case "Calendar":
@@ -317,7 +320,7 @@ namespace ElleLix.Visualization.Graphics.Model
             var children = new List<GraphicElement>();
             foreach (XElement child in node.Elements())
             {
-                Animation animation = Animation.Create(child);
+                Animation animation = element is GroupElement && Enum.IsDefined(typeof(ElementType), child.Name.LocalName) ? null : Animation.Create(child);
                 if (animation != null)
                 {
                     animation.GraphicElement = element;

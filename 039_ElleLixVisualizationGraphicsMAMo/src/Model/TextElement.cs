@@ -4,12 +4,18 @@ namespace ElleLix.Visualization.Graphics.Model
     using ElleLix.Visualization.Graphics.CoreTypes;
 
     /// <summary>
-    /// A text: its Text and TextFormat attributes; animations set its formatted text.
+    /// A text: its Text and TextFormat attributes; animations set its formatted text. A simple
+    /// text (TextSimple) is a text of its own element type.
     /// </summary>
     public class TextElement : GraphicElement, ISupportText
     {
         public TextElement(XElement node)
-            : base(ElementType.TextElement, node)
+            : this(ElementType.TextElement, node)
+        {
+        }
+
+        public TextElement(ElementType graphicType, XElement node)
+            : base(graphicType, node)
         {
             this.Text = (string)node.Attribute("Text") ?? string.Empty;
             this.TextFormat = (string)node.Attribute("TextFormat");
