@@ -1,7 +1,9 @@
 namespace ElleLix.Visualization.GraphicLibrary
 {
     using System;
+    using System.ComponentModel;
     using System.Drawing;
+    using System.Drawing.Design;
     using System.IO;
     using System.Xml;
 
@@ -118,6 +120,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The color of a solid fill, and the first color of the other fill types.
         /// </summary>
+        [Browsable(false)]
         public Color Color
         {
             get { return Color1; }
@@ -128,6 +131,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// The first color of the fill: a solid fill's color, a gradient's first stop, a
         /// pattern's fore color. Color.Empty where the fill has none.
         /// </summary>
+        [TypeConverter(aaGraphicElement.EditorTypes + "aaColorTypeConverter" + aaGraphicElement.EditorAssembly),
+         Editor(aaGraphicElement.EditorTypes + "aaColorTypeEditor" + aaGraphicElement.EditorAssembly, typeof(UITypeEditor))]
         public Color Color1
         {
             get { return m_fill != null ? m_fill.GetColor(1) : Color.Empty; }
@@ -137,6 +142,8 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The second color: a gradient's second stop, a pattern's back color.
         /// </summary>
+        [TypeConverter(aaGraphicElement.EditorTypes + "aaColorTypeConverter" + aaGraphicElement.EditorAssembly),
+         Editor(aaGraphicElement.EditorTypes + "aaColorTypeEditor" + aaGraphicElement.EditorAssembly, typeof(UITypeEditor))]
         public Color Color2
         {
             get { return m_fill != null ? m_fill.GetColor(2) : Color.Empty; }
@@ -146,12 +153,15 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The third color: a three-color gradient's last stop.
         /// </summary>
+        [TypeConverter(aaGraphicElement.EditorTypes + "aaColorTypeConverter" + aaGraphicElement.EditorAssembly),
+         Editor(aaGraphicElement.EditorTypes + "aaColorTypeEditor" + aaGraphicElement.EditorAssembly, typeof(UITypeEditor))]
         public Color Color3
         {
             get { return m_fill != null ? m_fill.GetColor(3) : Color.Empty; }
             set { if (m_fill != null) m_fill.SetColor(3, value); m_version++; }
         }
 
+        [TypeConverter(aaGraphicElement.EditorTypes + "aaTransparencyTypeConverter" + aaGraphicElement.EditorAssembly)]
         public int Transparency
         {
             get { return m_fill != null ? m_fill.Transparency : 0; }

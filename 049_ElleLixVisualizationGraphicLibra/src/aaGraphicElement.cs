@@ -2,6 +2,8 @@ namespace ElleLix.Visualization.GraphicLibrary
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Drawing.Design;
     using System.IO;
     using System.Windows.Forms;
     using ElleLix.Visualization.GraphicLibraryInternal;
@@ -18,6 +20,13 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// The version the binary and XML forms are written with.
         /// </summary>
         public const uint CurrentGraphicVersion = 240;
+
+        /// <summary>
+        /// The namespace and the assembly of the editor's property converters and editors, which
+        /// the property grid loads by name.
+        /// </summary>
+        internal const string EditorTypes = "ElleLix.Visualization.GraphicEditor.PropertyEditors.";
+        internal const string EditorAssembly = ", ElleLix.Visualization.GraphicEditor";
 
         internal aaGraphicContainer m_container;
         internal aaRectangleStruct m_boundingRect;
@@ -154,26 +163,34 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// The element's place and size in whole pixels.
+        /// The element's place and size in whole pixels; setting one keeps the others.
         /// </summary>
+        [TypeConverter(EditorTypes + "aaLeftTypeConverter" + EditorAssembly)]
         public int X
         {
             get { return (int)Math.Round(m_boundingRect.X); }
+            set { SetDimension_Internal(value, m_boundingRect.Y, m_boundingRect.Width, m_boundingRect.Height); MarkModified(); }
         }
 
+        [TypeConverter(EditorTypes + "aaTopTypeConverter" + EditorAssembly)]
         public int Y
         {
             get { return (int)Math.Round(m_boundingRect.Y); }
+            set { SetDimension_Internal(m_boundingRect.X, value, m_boundingRect.Width, m_boundingRect.Height); MarkModified(); }
         }
 
+        [TypeConverter(EditorTypes + "aaWidthTypeConverter" + EditorAssembly)]
         public int Width
         {
             get { return (int)Math.Round(m_boundingRect.Width); }
+            set { SetDimension_Internal(m_boundingRect.X, m_boundingRect.Y, value, m_boundingRect.Height); MarkModified(); }
         }
 
+        [TypeConverter(EditorTypes + "aaHeightTypeConverter" + EditorAssembly)]
         public int Height
         {
             get { return (int)Math.Round(m_boundingRect.Height); }
+            set { SetDimension_Internal(m_boundingRect.X, m_boundingRect.Y, m_boundingRect.Width, value); MarkModified(); }
         }
 
         /// <summary>
@@ -198,12 +215,14 @@ namespace ElleLix.Visualization.GraphicLibrary
         /// <summary>
         /// The point the element turns around, as an offset from its middle.
         /// </summary>
+        [TypeConverter(EditorTypes + "aaPointTypeConverter" + EditorAssembly)]
         public System.Drawing.PointF RelativeOrigin { get; set; }
 
         /// <summary>
         /// The angle in degrees (clockwise) the element is configured with; setting it shows the
         /// element at that angle.
         /// </summary>
+        [TypeConverter(EditorTypes + "aaFloatTypeConverter" + EditorAssembly)]
         public float Angle_Internal
         {
             get { return m_configuredAngle; }
@@ -433,9 +452,62 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
+        /// The styles the element's fill, unfilled part, line and text are painted in, as the
+        /// property grid shows them, each opening to its colors and transparency; null where the
+        /// element has no such style.
+        /// </summary>
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public aaFillStyle FillColor
+        {
+            get { return m_fillStyleData != null ? m_fillStyleData.FillStyle : null; }
+            set { if (m_fillStyleData != null) { m_fillStyleData.FillStyle = value; MarkModified(); Invalidate(); } }
+        }
+
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public aaFillStyle UnfilledColor
+        {
+            get { return m_fillStyleData != null ? m_fillStyleData.UnfilledStyle : null; }
+            set { if (m_fillStyleData != null) { m_fillStyleData.UnfilledStyle = value; MarkModified(); Invalidate(); } }
+        }
+
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public aaFillStyle LineColor
+        {
+            get { return m_lineStyleData != null ? m_lineStyleData.LineColor : null; }
+            set { if (m_lineStyleData != null) { m_lineStyleData.LineColor = value; MarkModified(); Invalidate(); } }
+        }
+
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public aaFillStyle TextColor
+        {
+            get { return m_textStyleData != null ? m_textStyleData.TextStyle : null; }
+            set { if (m_textStyleData != null) { m_textStyleData.TextStyle = value; MarkModified(); Invalidate(); } }
+        }
+
+        /// <summary>
+        /// The weight the element's line is configured with, in whole pixels (0 without a line).
+        /// </summary>
+        [TypeConverter(EditorTypes + "aaLineWeightTypeConverter" + EditorAssembly)]
+        public int LineWeight
+        {
+            get { return m_lineStyleData != null ? (int)Math.Round(m_lineStyleData.LineWeight) : 0; }
+            set
+            {
+                if (m_lineStyleData != null)
+                {
+                    m_lineStyleData.LineWeight = value;
+                    m_lineStyleData.LineStyle.m_originalWeight = value;
+                    MarkModified();
+                    Invalidate();
+                }
+            }
+        }
+
+        /// <summary>
         /// The id of the element's named style (element style); 0 for none. Setting it gives the
         /// element the settings the style has.
         /// </summary>
+        [Editor("ElleLix.Visualization.GraphicEditor.aaNamedStyleSelectionEditor" + EditorAssembly, typeof(UITypeEditor))]
         public ushort NamedStyleID
         {
             get { return m_namedStyleID; }

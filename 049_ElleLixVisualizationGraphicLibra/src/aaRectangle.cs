@@ -3,7 +3,8 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System.Drawing;
 
     /// <summary>
-    /// A rectangle element with a fill and a line.
+    /// A rectangle element with a fill and a line. The property grid shows its fill and unfilled
+    /// styles as the element's FillColor and UnfilledColor.
     /// </summary>
     public class aaRectangle : aaGraphicElement
     {
@@ -20,12 +21,14 @@ namespace ElleLix.Visualization.GraphicLibrary
             get { return aaGraphicElementType.Rectangle; }
         }
 
+        [System.ComponentModel.Browsable(false)]
         public aaFillStyle FillStyle
         {
             get { return m_fillStyleData.FillStyle; }
             set { m_fillStyleData.FillStyle = value; Invalidate(); }
         }
 
+        [System.ComponentModel.Browsable(false)]
         public aaFillStyle UnfilledStyle
         {
             get { return m_fillStyleData.UnfilledStyle; }

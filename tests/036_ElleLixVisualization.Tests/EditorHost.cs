@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using ElleLix.Visualization.AnimationEditor;
 using ElleLix.Visualization.GraphicLibrary;
 using ElleLix.Visualization.GraphicLibraryInternal;
@@ -122,6 +125,98 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
             typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
             Application.DoEvents();
+        }
+
+        // A copy of the tests' repository (symbol Boiler).
+        internal static string BoilerRepository()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "Boiler" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles("BoilerRepository"))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            return folder;
+        }
+
+        // The host example (the IDE's part) opens the repository's symbol in the editor; the user's
+        // steps run in the editor once it shows (as in Run; a step fails after 10 s of waiting), and
+        // the windows are closed after the last step or a failed one.
+        internal static void RunExample(string repository, string symbol, params Func<aaGraphicEditorForm, bool>[] steps)
+        {
+            var queue = new Queue<Func<aaGraphicEditorForm, bool>>(steps);
+            Exception failure = null;
+            var timer = new Timer { Interval = 50 };
+            aaGraphicEditorForm editor = null;
+            int tries = 0;
+            timer.Tick += (s, e) =>
+            {
+                editor = editor ?? Application.OpenForms.OfType<aaGraphicEditorForm>().FirstOrDefault(f => f.Visible);
+                if (editor == null)
+                    return;
+                if (queue.Count == 0)
+                {
+                    // The windows close one a tick after the last step, the last opened first, so
+                    // that a modal one has ended before the editor closes.
+                    Form last = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible) ?? editor;
+                    last.Close();
+                    if (last == editor)
+                        timer.Stop();
+                    return;
+                }
+                try
+                {
+                    if (queue.Peek()(editor))
+                    {
+                        queue.Dequeue();
+                        tries = 0;
+                    }
+                    else if (++tries == 200)
+                        throw new TimeoutException("Step " + (steps.Length - queue.Count + 1) + " waited 10 s in vain.");
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    queue.Clear();
+                }
+            };
+            timer.Start();
+            GraphicEditorHostExample.Program.Main(new[] { repository, symbol });
+            timer.Dispose();
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        // The row of the editor's property grid at the path of labels ("FillColor/Color1"), each
+        // opened on the way, selected.
+        internal static GridItem GridRow(Form editor, string path)
+        {
+            var grid = Descendants(editor).OfType<PropertyGrid>().Single();
+            GridItem row = grid.SelectedGridItem;
+            while (row.Parent != null)
+                row = row.Parent;
+            foreach (string label in path.Split('/'))
+            {
+                row = row.GridItems.Cast<GridItem>().SelectMany(i => i.GridItemType == GridItemType.Category ? i.GridItems.Cast<GridItem>() : new[] { i })
+                    .Single(i => i.Label == label);
+                row.Expanded = true;
+            }
+            row.Select();
+            return row;
+        }
+
+        // The user types the text in the grid's row and presses Enter: what the grid refuses it
+        // with, or null.
+        internal static string TypeInRow(GridItem row, string text)
+        {
+            var args = new object[] { text, null };
+            row.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(row, args);
+            return (string)args[1];
+        }
+
+        // The user clicks the button of the grid's row: its editor shows (a dialog or a list).
+        internal static void OpenRowEditor(Form editor, GridItem row)
+        {
+            var view = Descendants(editor).OfType<PropertyGrid>().SelectMany(Descendants).OfType<IWindowsFormsEditorService>().Single();
+            editor.BeginInvoke((Action)(() => row.GetType().GetMethod("EditValue").Invoke(row, new object[] { view })));
         }
 
         internal static void DoubleClick(Control control) =>

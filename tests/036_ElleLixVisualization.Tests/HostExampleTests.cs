@@ -1,0 +1,73 @@
+using System;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ElleLix.IDE.GalaxyBrowser.Public;
+using ElleLix.Visualization.AnimationEditor;
+using ElleLix.Visualization.GraphicEditor.ColorPicker;
+using ElleLix.Visualization.GraphicEditor.CommonControls;
+using ElleLix.Visualization.GraphicEditor.UIComponents;
+using ElleLix.Visualization.GraphicEditor.UIDropDowns;
+using ElleLix.Visualization.GraphicLibrary;
+using ElleLix.Visualization.GraphicLibrary.SymbolWizard;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace ElleLix.Visualization.GraphicEditor.Tests
+{
+    // The editor as the host example opens it on the tests' repository: symbol Boiler (Drum,
+    // Burner, Pipe and Label), galaxy objects Boiler1, Pump1 and Valve7, named styles Hot and
+    // Cold.
+    [TestClass]
+    public class HostExampleTests
+    {
+        private static ISelectionService Selection(aaGraphicEditorForm editor) =>
+            (ISelectionService)editor.ServiceProvider.GetService(typeof(ISelectionService));
+
+        // The user clicks the element at the point of the design surface; it is selected.
+        private static aaGraphicElement ClickElement(aaGraphicEditorForm editor, int x, int y)
+        {
+            EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single(), x, y);
+            return (aaGraphicElement)Selection(editor).PrimarySelection;
+        }
+
+        private static aaGraphicElement Element(aaGraphicElement beside, string name) =>
+            beside.ParentContainer.Cast<aaGraphicElement>().Single(e => e.Name == name);
+
+        private static T Shown<T>() where T : Form => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+
+        [TestMethod]
+        public void GridRowsOfAnElementUseTheEditorsConvertersAndEditors()
+        {
+            aaGraphicElement drum = null;
+            string xRefused = null, transparencyRefused = null, caption = null;
+            EditorHost.RunExample(EditorHost.BoilerRepository(), "Boiler",
+                editor => { drum = ClickElement(editor, 100, 60); return true; },
+                editor =>
+                {
+                    xRefused = EditorHost.TypeInRow(EditorHost.GridRow(editor, "X"), "12.5");
+                    transparencyRefused = EditorHost.TypeInRow(EditorHost.GridRow(editor, "FillColor/Transparency"), "99999999999");
+                    EditorHost.OpenRowEditor(editor, EditorHost.GridRow(editor, "FillColor/Color1"));
+                    return true;
+                },
+                editor =>
+                {
+                    var dialog = Shown<aaFillStyleSelectionDialog>();
+                    if (dialog == null)
+                        return false;
+                    caption = dialog.Text;
+                    EditorHost.Find<Button>(dialog, "m_btnCancel").PerformClick();
+                    return true;
+                });
+
+            Assert.AreEqual("Drum", drum.Name);
+            StringAssert.Contains(xRefused, "The value is not a valid whole number.");
+            StringAssert.Contains(transparencyRefused, "Transparency must be between 0 and 100.");
+            Assert.AreEqual(40, drum.X);
+            Assert.AreEqual(aaGraphicEditorResource.GetString("StyleDialogCaption.SelectColor1") + aaGraphicEditorResource.GetString("GraphicEditor.FillColor"), caption);
+            Assert.AreEqual(Color.White.ToArgb(), drum.FillColor.Color1.ToArgb());
+        }
+    }
+}
