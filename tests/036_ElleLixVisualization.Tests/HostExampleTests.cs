@@ -69,5 +69,61 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             Assert.AreEqual(aaGraphicEditorResource.GetString("StyleDialogCaption.SelectColor1") + aaGraphicEditorResource.GetString("GraphicEditor.FillColor"), caption);
             Assert.AreEqual(Color.White.ToArgb(), drum.FillColor.Color1.ToArgb());
         }
+
+        [TestMethod]
+        public void EachGridEditIsOneUndoStepThatPutsTheOldValueBack()
+        {
+            aaGraphicElement drum = null, pipe = null;
+            EditorHost.RunExample(EditorHost.BoilerRepository(), "Boiler",
+                editor =>
+                {
+                    drum = ClickElement(editor, 100, 60);
+                    pipe = Element(drum, "Pipe");
+                    var undo = EditorHost.MenuItem(editor, "Undo");
+
+                    Assert.IsNull(EditorHost.TypeInRow(EditorHost.GridRow(editor, "Width"), "150"));
+                    Assert.AreEqual(150, drum.Width);
+                    Assert.IsTrue(undo.Enabled);
+                    undo.PerformClick();
+                    Assert.AreEqual(200, drum.Width);
+                    Assert.IsFalse(undo.Enabled);
+
+                    EditorHost.TypeInRow(EditorHost.GridRow(editor, "Name"), "Drum2");
+                    undo.PerformClick();
+                    Assert.AreEqual("Drum", drum.Name);
+
+                    // Two elements: one step.
+                    Selection(editor).SetSelectedComponents(new object[] { drum, pipe });
+                    EditorHost.TypeInRow(EditorHost.GridRow(editor, "Height"), "40");
+                    Assert.AreEqual(40, pipe.Height);
+                    undo.PerformClick();
+                    Assert.AreEqual(90, drum.Height);
+                    Assert.AreEqual(16, pipe.Height);
+                    Assert.IsFalse(undo.Enabled);
+
+                    Selection(editor).SetSelectedComponents(new object[] { drum });
+                    EditorHost.OpenRowEditor(editor, EditorHost.GridRow(editor, "FillColor/Color1"));
+                    return true;
+                },
+                editor =>
+                {
+                    var dialog = Shown<aaFillStyleSelectionDialog>();
+                    if (dialog == null)
+                        return false;
+                    EditorHost.Find<aaNumericUpDown>(dialog, "m_nudGreen").Value = 0;
+                    EditorHost.Find<aaNumericUpDown>(dialog, "m_nudBlue").Value = 0;
+                    EditorHost.Find<Button>(dialog, "m_btnOK").PerformClick();
+                    return true;
+                },
+                editor =>
+                {
+                    if (drum.FillColor.Color1.ToArgb() != Color.Red.ToArgb())
+                        return false;
+                    EditorHost.MenuItem(editor, "Undo").PerformClick();
+                    return true;
+                });
+
+            Assert.AreEqual(Color.White.ToArgb(), drum.FillColor.Color1.ToArgb());
+        }
     }
 }

@@ -6,8 +6,11 @@ using ElleLix.Visualization.GraphicLibrary;
 namespace ElleLix.Visualization.GraphicEditor
 {
     /// <summary>
-    /// Tells the editor's views when elements change. While property change events are suspended
-    /// (a dialog previewing its changes on the elements), ComponentChanged is not raised.
+    /// Tells the editor's views when elements change, and records a property set through the
+    /// property grid as an undo step that puts the old value back: the properties set in one
+    /// edit (on each selected element) are one step, which the grid's panel ends after the edit.
+    /// While property change events are suspended (a dialog previewing its changes on the
+    /// elements), ComponentChanged is not raised.
     /// </summary>
     public class ComponentChangeService : IComponentChangeService
     {
@@ -45,6 +48,8 @@ namespace ElleLix.Visualization.GraphicEditor
 
         public void OnComponentChanged(object component, MemberDescriptor member, object oldValue, object newValue)
         {
+            if (component != null && member is PropertyDescriptor && UndoManager != null)
+                UndoManager.Add(new aaGenericPropertiesCommand(component, oldValue, member.Name, member.DisplayName));
             if (m_suspendCount == 0 && ComponentChanged != null)
                 ComponentChanged(this, new ComponentChangedEventArgs(component, member, oldValue, newValue));
         }
@@ -88,6 +93,8 @@ namespace ElleLix.Visualization.GraphicEditor
 
         public void OnComponentChanging(object component, MemberDescriptor member)
         {
+            if (member is PropertyDescriptor)
+                OpenUndoTransaction(member.DisplayName);
             if (m_suspendCount == 0 && ComponentChanging != null)
                 ComponentChanging(this, new ComponentChangingEventArgs(component, member));
         }

@@ -93,6 +93,10 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
         {
             if (m_picking)
                 EndColorPick(null);
+            // A color picked alone is given to the elements by the caller (the grid's color
+            // editor sets it as a step to undo), so its preview is taken back.
+            if (m_showColorOnly)
+                RestoreOriginalStyles();
             DialogResult = DialogResult.OK;
         }
 
