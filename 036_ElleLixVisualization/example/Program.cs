@@ -3,6 +3,7 @@ namespace GraphicEditorHostExample
     using System;
     using System.IO;
     using System.Windows.Forms;
+    using System.Xml;
     using ElleLix.Configuration;
     using ElleLix.Core;
     using ElleLix.IDE.Extensibility;
@@ -55,6 +56,44 @@ namespace GraphicEditorHostExample
             return galaxy;
         }
 
+        /// <summary>
+        /// The galaxy's named styles, kept as the galaxy's data "NamedStyles" (a NamedStyles
+        /// element with a NamedStyle a style: its Id and Name, a LineWeight and LinePattern where
+        /// it sets them, and FillColor, LineColor and TextColor elements in the form of a fill
+        /// style, e.g. FillType="Solid" Color="Red").
+        /// </summary>
+        private static aaGlobalNamedStyleCollectionInfo ReadNamedStyles(IGalaxyConfiguration configuration)
+        {
+            aaGlobalNamedStyleCollectionInfo namedStyles = new aaGlobalNamedStyleCollectionInfo();
+            byte[] data = configuration.GetGalaxyData("NamedStyles");
+            if (data == null)
+                return namedStyles;
+            XmlDocument doc = new XmlDocument { XmlResolver = null };
+            doc.Load(new MemoryStream(data));
+            foreach (XmlElement node in doc.DocumentElement.SelectNodes("NamedStyle"))
+            {
+                aaNamedStyleInfo namedStyle = new aaNamedStyleInfo { Id = ushort.Parse(node.GetAttribute("Id")), Name = node.GetAttribute("Name") };
+                namedStyle.FillColor = ReadFillStyle(node["FillColor"]);
+                namedStyle.LineColor = ReadFillStyle(node["LineColor"]);
+                namedStyle.TextStyle = ReadFillStyle(node["TextColor"]);
+                if (node.HasAttribute("LineWeight"))
+                    namedStyle.LineWeight = float.Parse(node.GetAttribute("LineWeight"), System.Globalization.CultureInfo.InvariantCulture);
+                if (node.HasAttribute("LinePattern"))
+                    namedStyle.LinePattern = (aaLinePattern)Enum.Parse(typeof(aaLinePattern), node.GetAttribute("LinePattern"), true);
+                namedStyles.Add(namedStyle);
+            }
+            return namedStyles;
+        }
+
+        private static aaFillStyle ReadFillStyle(XmlElement node)
+        {
+            if (node == null)
+                return null;
+            aaFillStyle fillStyle = new aaFillStyle();
+            fillStyle.Load(node, aaGraphicElement.CurrentGraphicVersion);
+            return fillStyle;
+        }
+
         [STAThread]
         public static int Main(string[] args)
         {
@@ -70,16 +109,18 @@ namespace GraphicEditorHostExample
                 Console.WriteLine("Symbol {0} is not in {1}.", args[1], args[0]);
                 return 1;
             }
-            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name };
-            using (MemoryStream definition = new MemoryStream(configuration.GObjectDB.GetItemDefinition(symbol.Id)))
-            {
-                aaEmbeddedSymbol.LoadDefinition(graphic, definition, null);
-            }
             GalaxyServices services = new GalaxyServices();
             services.Add(typeof(IGraphicEditorSite), new EditorSite(configuration));
             GalaxyRepository galaxy = ReadGalaxy(Path.Combine(args[0], "Galaxy.objects"));
             services.Add(typeof(IaaGalaxyConfiguration), galaxy);
             services.Add(typeof(IGalaxyBrowser), new GalaxyBrowser(galaxy));
+            // The symbol is edited with the galaxy's named styles.
+            aaGraphicContainerHost host = new aaGraphicContainerHost(services, ReadNamedStyles(configuration));
+            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name, GraphicContainerHost = host };
+            using (MemoryStream definition = new MemoryStream(configuration.GObjectDB.GetItemDefinition(symbol.Id)))
+            {
+                aaEmbeddedSymbol.LoadDefinition(graphic, definition, host);
+            }
             Application.Run(new aaGraphicEditorForm(graphic) { Services = services });
             return 0;
         }

@@ -38,6 +38,16 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
         private static T Shown<T>() where T : Form => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
 
+        // The step of the user acting on the fill style dialog once it shows.
+        private static Func<aaGraphicEditorForm, bool> OnFillStyleDialog(Action<aaFillStyleSelectionDialog> act) => editor =>
+        {
+            var dialog = Shown<aaFillStyleSelectionDialog>();
+            if (dialog == null)
+                return false;
+            act(dialog);
+            return true;
+        };
+
         [TestMethod]
         public void GridRowsOfAnElementUseTheEditorsConvertersAndEditors()
         {
@@ -52,15 +62,11 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                     EditorHost.OpenRowEditor(editor, EditorHost.GridRow(editor, "FillColor/Color1"));
                     return true;
                 },
-                editor =>
+                OnFillStyleDialog(dialog =>
                 {
-                    var dialog = Shown<aaFillStyleSelectionDialog>();
-                    if (dialog == null)
-                        return false;
                     caption = dialog.Text;
                     EditorHost.Find<Button>(dialog, "m_btnCancel").PerformClick();
-                    return true;
-                });
+                }));
 
             Assert.AreEqual("Drum", drum.Name);
             StringAssert.Contains(xRefused, "The value is not a valid whole number.");
@@ -68,6 +74,36 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             Assert.AreEqual(40, drum.X);
             Assert.AreEqual(aaGraphicEditorResource.GetString("StyleDialogCaption.SelectColor1") + aaGraphicEditorResource.GetString("GraphicEditor.FillColor"), caption);
             Assert.AreEqual(Color.White.ToArgb(), drum.FillColor.Color1.ToArgb());
+        }
+
+        [TestMethod]
+        public void NamedStyleRowListsTheGalaxysStylesAndGivesThePickedOneToTheSelectedElements()
+        {
+            aaGraphicElement drum = null, pipe = null;
+            EditorHost.RunExample(EditorHost.BoilerRepository(), "Boiler",
+                editor =>
+                {
+                    drum = ClickElement(editor, 100, 60);
+                    pipe = Element(drum, "Pipe");
+                    Selection(editor).SetSelectedComponents(new object[] { drum, pipe });
+                    EditorHost.OpenRowEditor(editor, EditorHost.GridRow(editor, "NamedStyleID"));
+                    return true;
+                },
+                editor =>
+                {
+                    var list = Application.OpenForms.Cast<Form>().SelectMany(EditorHost.Descendants).OfType<aaNamedStylesDropDown>().FirstOrDefault(l => l.Visible);
+                    if (list == null)
+                        return false;
+                    Assert.AreEqual("Default|Hot|Cold", string.Join("|", list.Items.Cast<aaNamedStyleInfo>().Select(s => s.Name)));
+                    list.SelectedIndex = 1;
+                    EditorHost.Click(list);
+                    return true;
+                },
+                editor => drum.NamedStyleID != 0);
+
+            Assert.AreEqual((ushort)1, pipe.NamedStyleID);
+            Assert.AreEqual(Color.Orange.ToArgb(), drum.FillColor.Color1.ToArgb());
+            Assert.AreEqual(3, pipe.LineWeight);
         }
 
         [TestMethod]
@@ -105,16 +141,12 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                     EditorHost.OpenRowEditor(editor, EditorHost.GridRow(editor, "FillColor/Color1"));
                     return true;
                 },
-                editor =>
+                OnFillStyleDialog(dialog =>
                 {
-                    var dialog = Shown<aaFillStyleSelectionDialog>();
-                    if (dialog == null)
-                        return false;
                     EditorHost.Find<aaNumericUpDown>(dialog, "m_nudGreen").Value = 0;
                     EditorHost.Find<aaNumericUpDown>(dialog, "m_nudBlue").Value = 0;
                     EditorHost.Find<Button>(dialog, "m_btnOK").PerformClick();
-                    return true;
-                },
+                }),
                 editor =>
                 {
                     if (drum.FillColor.Color1.ToArgb() != Color.Red.ToArgb())
