@@ -6,6 +6,7 @@ namespace ElleLix.Visualization.GraphicLibrary
     using System.IO;
     using System.Xml;
     using ElleLix.Configuration;
+    using ElleLix.Visualization.GraphicLibrary.SymbolWizard;
     using ElleLix.Visualization.GraphicLibraryInternal;
 
     /// <summary>
@@ -16,10 +17,13 @@ namespace ElleLix.Visualization.GraphicLibrary
     /// attributes (relative to the symbol's corner), a group holding its elements, and an
     /// element's animations in an Animations node, each named after its animation type. A hosted
     /// client control is an EmbeddedClientControl node in the form the element saves itself in.
+    /// The symbol's wizard layers are in a WizardLayers node, a WizardLayer node each in the form
+    /// the layer saves itself in.
     /// </summary>
     public class aaEmbeddedSymbol : aaGraphicContainer
     {
         private const string XmlAnimations = "Animations";
+        private const string XmlWizardLayers = "WizardLayers";
 
         /// <summary>
         /// The compile context the custom property values given at runtime are compiled in.
@@ -137,8 +141,9 @@ namespace ElleLix.Visualization.GraphicLibrary
         }
 
         /// <summary>
-        /// Reads a symbol's stored form into the container: its size, and its elements placed
-        /// from the container's corner. Throws XmlException when the stream holds no XML.
+        /// Reads a symbol's stored form into the container: its size, its elements placed from
+        /// the container's corner, and, when the container is a graphic of its own, the symbol's
+        /// wizard layers. Throws XmlException when the stream holds no XML.
         /// </summary>
         public static void LoadDefinition(aaGraphicContainer container, Stream stream, IGraphicContainerHost host)
         {
@@ -148,6 +153,19 @@ namespace ElleLix.Visualization.GraphicLibrary
             container.m_baseRect = new aaRectangleStruct(container.m_baseRect.X, container.m_baseRect.Y, ReadFloat(root, "Width"), ReadFloat(root, "Height"));
             container.m_boundingRect = container.m_baseRect;
             LoadElements(container, root, container.m_baseRect.X, container.m_baseRect.Y, host);
+            XmlNode layers = root.SelectSingleNode(XmlWizardLayers);
+            if (layers != null && container.RootContainer == container)
+            {
+                aaWizardManager wizard = container.GraphicWizardManager;
+                foreach (XmlNode layerNode in layers.ChildNodes)
+                {
+                    if (!(layerNode is XmlElement))
+                        continue;
+                    aaWizardLayer layer = new aaWizardLayer(wizard);
+                    layer.Load(layerNode, CurrentGraphicVersion);
+                    wizard.WizardLayerList.Add(layer);
+                }
+            }
         }
 
         private static void LoadElements(aaGraphicContainer container, XmlNode node, float originX, float originY, IGraphicContainerHost host)
@@ -155,7 +173,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             foreach (XmlNode child in node.ChildNodes)
             {
                 XmlElement elementNode = child as XmlElement;
-                if (elementNode == null || elementNode.Name == XmlAnimations)
+                if (elementNode == null || elementNode.Name == XmlAnimations || elementNode.Name == XmlWizardLayers)
                     continue;
                 float x = originX + ReadFloat(elementNode, "X");
                 float y = originY + ReadFloat(elementNode, "Y");

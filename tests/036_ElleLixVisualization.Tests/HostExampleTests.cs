@@ -157,5 +157,45 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
             Assert.AreEqual(Color.White.ToArgb(), drum.FillColor.Color1.ToArgb());
         }
+
+        [TestMethod]
+        public void SymbolSavedWithTwoWizardLayersShowsThemOnTheLayersPageOpenedAgain()
+        {
+            string repository = EditorHost.BoilerRepository();
+            string file = Path.Combine(repository, "Boiler.aaDisp");
+            var doc = new XmlDocument();
+            doc.Load(file);
+            var symbol = new aaSymbolDisplayContainerBase();
+            using (var definition = File.OpenRead(file))
+                aaEmbeddedSymbol.LoadDefinition(symbol, definition, null);
+            XmlNode layers = doc.DocumentElement.AppendChild(doc.CreateElement("WizardLayers"));
+            foreach (var pair in new[] { new[] { "Firing", "Burner" }, new[] { "Storage", "Drum" } })
+            {
+                var layer = new aaWizardLayer(symbol.GraphicWizardManager);
+                symbol.GraphicWizardManager.WizardLayerList.Add(layer);
+                layer.Name = pair[0];
+                layer.GraphicElementIndexes.Add(symbol.Cast<aaGraphicElement>().Single(e => e.Name == pair[1]).ElementID);
+                layer.Save(doc, layers.AppendChild(doc.CreateElement("WizardLayer")));
+            }
+            doc.Save(file);
+
+            object selected = null;
+            EditorHost.RunExample(repository, "Boiler",
+                editor =>
+                {
+                    EditorHost.MenuItem(editor, "SymbolWizard").PerformClick();
+                    var view = EditorHost.Find<aaLayersOptionsView>(editor, "m_layersOptionsView");
+                    EditorHost.Find<TabControl>(view, "m_tabControl").SelectedTab = EditorHost.Find<TabPage>(view, "m_wizardLayersTabPage");
+                    Application.DoEvents();
+                    var list = EditorHost.Find<ListView>(view, "m_layerList");
+                    Assert.AreEqual("Firing|Storage", string.Join("|", list.Items.Cast<ListViewItem>().Select(i => i.Text)));
+                    list.Items[0].Selected = true;
+                    Application.DoEvents();
+                    selected = Selection(editor).PrimarySelection;
+                    return true;
+                });
+
+            Assert.AreEqual("Burner", ((aaGraphicElement)selected).Name);
+        }
     }
 }
