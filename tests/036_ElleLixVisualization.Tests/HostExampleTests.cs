@@ -197,5 +197,55 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
 
             Assert.AreEqual("Burner", ((aaGraphicElement)selected).Name);
         }
+
+        [TestMethod]
+        public void ElementBrowserFillsTheReferenceOfTheElementPicked()
+        {
+            string expression = null;
+            EditorHost.RunExample(EditorHost.BoilerRepository(), "Boiler",
+                editor => { ClickElement(editor, 100, 270); return true; },
+                editor => EditorHost.OpenAnimation(editor, animation => true)(),
+                editor =>
+                {
+                    var dialog = EditorHost.AnimationDialog();
+                    if (dialog == null)
+                        return false;
+                    var browse = EditorHost.Find<Button>(EditorHost.Find<aaExpressionEdit>(dialog.CurrentPage, "m_expressionEdit"), "m_browserButton");
+                    dialog.BeginInvoke((Action)(() => browse.PerformClick()));
+                    return true;
+                },
+                editor =>
+                {
+                    var browser = Shown<GalaxyBrowserDialog>();
+                    if (browser == null)
+                        return false;
+                    var tabs = EditorHost.Find<TabControl>(browser, "m_tabs");
+                    tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Controls[0] is aaElementBrowserControl);
+                    var tree = EditorHost.Find<aaElementBrowserTreeControl>(browser, "m_treeviewElements");
+                    tree.SelectedElement = Element(tree.SelectedElement, "Burner");
+                    return true;
+                },
+                editor =>
+                {
+                    // Once the list shows Burner's properties.
+                    var browser = Shown<GalaxyBrowserDialog>();
+                    var list = EditorHost.Find<aaElementBrowserListControl>(browser, "m_listViewAttributes");
+                    list.SelectedProperty = "Visible";
+                    if (list.SelectedProperty != "Visible")
+                        return false;
+                    EditorHost.Find<Button>(browser, "m_ok").PerformClick();
+                    return true;
+                },
+                editor =>
+                {
+                    var dialog = EditorHost.AnimationDialog();
+                    if (dialog == null)
+                        return false;
+                    expression = EditorHost.ExpressionBox(dialog.CurrentPage, "m_expressionEdit").Text;
+                    return EditorHost.CloseAnimationDialog();
+                });
+
+            Assert.AreEqual("Burner.Visible", expression);
+        }
     }
 }
