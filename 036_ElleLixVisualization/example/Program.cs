@@ -39,7 +39,8 @@ namespace GraphicEditorHostExample
 
         /// <summary>
         /// The galaxy's objects, one a line: the tag name, the hierarchical name and the names of
-        /// its attributes.
+        /// its attributes; and its client controls, a line "ClientControl:name", the control's
+        /// assembly file (in the platform's RootPath) and its type.
         /// </summary>
         private static GalaxyRepository ReadGalaxy(string file)
         {
@@ -49,6 +50,18 @@ namespace GraphicEditorHostExample
                 string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length < 2)
                     continue;
+                if (parts[0].StartsWith("ClientControl:", StringComparison.Ordinal) && parts.Length == 3)
+                {
+                    MemoryStream definition = new MemoryStream();
+                    using (BinaryWriter writer = new BinaryWriter(definition))
+                    {
+                        writer.Write(parts[1]);
+                        writer.Write(parts[2]);
+                        writer.Write(string.Empty);
+                    }
+                    galaxy.AddVisualElement("ClientControl", parts[0].Substring(parts[0].IndexOf(':') + 1), null, definition.ToArray());
+                    continue;
+                }
                 GalaxyObject galaxyObject = galaxy.AddObject(parts[0], parts[1], null);
                 for (int i = 2; i < parts.Length; i++)
                     galaxyObject.AddAttribute(parts[i], 0.0, MxDataType.MxDouble, MxAttributeCategory.Cfg);
@@ -113,10 +126,11 @@ namespace GraphicEditorHostExample
             services.Add(typeof(IGraphicEditorSite), new EditorSite(configuration));
             GalaxyRepository galaxy = ReadGalaxy(Path.Combine(args[0], "Galaxy.objects"));
             services.Add(typeof(IaaGalaxyConfiguration), galaxy);
+            services.Add(typeof(IaaGalaxyGraphics), galaxy);
             services.Add(typeof(IGalaxyBrowser), new GalaxyBrowser(galaxy));
-            // The symbol is edited with the galaxy's named styles.
+            // The symbol is edited with the galaxy's graphics and named styles.
             aaGraphicContainerHost host = new aaGraphicContainerHost(services, ReadNamedStyles(configuration));
-            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name, GraphicContainerHost = host };
+            aaSymbolDisplayContainerBase graphic = new aaSymbolDisplayContainerBase { Name = symbol.Name, GraphicContainerHost = host, DesignMode = aaDesignMode.DesignTime };
             using (MemoryStream definition = new MemoryStream(configuration.GObjectDB.GetItemDefinition(symbol.Id)))
             {
                 aaEmbeddedSymbol.LoadDefinition(graphic, definition, host);

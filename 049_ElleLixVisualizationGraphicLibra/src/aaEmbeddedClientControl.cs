@@ -3761,6 +3761,12 @@ namespace ElleLix.Visualization.GraphicLibrary
                             // RequiredAnimation then adds them all together with Custom.
                             this.m_arrCustomAnimationTypes[i] = aaCustomAnimation.AnimationTypeFromIndex(i);
                         }
+                        // The element has the custom animations it requires, each configured
+                        // by the control's configuration of its place.
+                        foreach (aaAnimationType customType in m_arrCustomAnimationTypes)
+                        {
+                            this.Animations.Add(customType);
+                        }
                     }
                 }
                 catch (Exception ex)

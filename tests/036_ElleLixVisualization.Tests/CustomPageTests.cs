@@ -73,7 +73,6 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
             aaEmbeddedSymbol.LoadDefinition(graphic, new MemoryStream(System.Text.Encoding.UTF8.GetBytes(symbol)), host);
             var meter = (aaGraphicElement)graphic[0];
             var customType = aaCustomAnimation.AnimationTypeFromIndex(0);
-            meter.Animations.Add(customType);
             using (var editor = new aaGraphicEditorForm(graphic) { Services = services })
             {
                 editor.Show();
