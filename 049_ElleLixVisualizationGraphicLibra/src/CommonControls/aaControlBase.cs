@@ -152,7 +152,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             get { return true; }
         }
 
-        public virtual aaFillStyle TextColor
+        public new virtual aaFillStyle TextColor
         {
             get { return m_textColor; }
             set
@@ -164,7 +164,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             }
         }
 
-        public virtual aaFillStyle FillColor
+        public new virtual aaFillStyle FillColor
         {
             get { return m_fillStyleData.m_fillStyle; }
             set
