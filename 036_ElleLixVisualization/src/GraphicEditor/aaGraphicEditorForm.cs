@@ -613,7 +613,6 @@ namespace ElleLix.Visualization.GraphicEditor
         {
             if (m_layersOptionsView.Visible)
                 m_layersOptionsView.RefreshSelectedElements(m_selectionService.GetSelectedComponents());
-            aaGraphicElement element = m_selectionService.PrimarySelection as aaGraphicElement;
             Designer.Invalidate();
         }
 
