@@ -567,7 +567,7 @@ namespace StudioOpcManaged.DaClient
                             OpcValue value = new OpcValue();
                             value.StatusCode = 0;
                             value.TimeStamp = DateTime.Now;
-                            _callBacks.OnDataChange(Number, itemIndex, value, false, results[i].ItemPath);
+                            _callBacks.OnDataChange(Number, itemIndex, value, false, _opcXMLItems[itemIndex].ItemPath);
 
                             Trace(TraceOption.DO_TO_FILE, TraceVerbosity.NO_VERBOSITY, String.Format(Strings.FailedAddItem, _opcXMLItems[itemIndex].ItemConfigLine + 1, Number + 1, _opcXMLItems[itemIndex].ItemPath, GetErrorMsg(results[i].ResultID)));
                             _opcXMLItems[itemIndex].AddFailed = true;

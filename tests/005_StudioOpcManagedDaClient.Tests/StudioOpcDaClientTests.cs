@@ -13,7 +13,7 @@ namespace StudioOpcManaged.DaClient.Tests
         // The driver's side: it records what the groups report.
         private class Host : IStudioOpcClientCallBacks
         {
-            public readonly List<Tuple<int, OpcValue, bool>> Values = new List<Tuple<int, OpcValue, bool>>();
+            public readonly List<Tuple<int, OpcValue, bool, string>> Values = new List<Tuple<int, OpcValue, bool, string>>();
             public readonly List<string> Traces = new List<string>();
             public readonly List<IStudioOpcStatus> Statuses = new List<IStudioOpcStatus>();
             public int ItemsAdded = -1;
@@ -25,7 +25,7 @@ namespace StudioOpcManaged.DaClient.Tests
                 // The group hands on one OpcValue for all rows of an array, so the host keeps a copy, as a native host does.
                 OpcValue copy = new OpcValue { Value = value.Value, StatusCode = value.StatusCode, TimeStamp = value.TimeStamp };
                 lock (Values)
-                    Values.Add(Tuple.Create(nItem, copy, isDataChange));
+                    Values.Add(Tuple.Create(nItem, copy, isDataChange, itemPath));
             }
 
             public void OnCompleteAddItems(int nGroup, int itemsAdded) { ItemsAdded = itemsAdded; }
@@ -34,7 +34,7 @@ namespace StudioOpcManaged.DaClient.Tests
             public void OnCompleteWrite(int nGroup) { WritesCompleted++; }
             public void Trace(int traceOption, int traceVerbosity, string message) { lock (Traces) Traces.Add(message); }
 
-            public bool WaitFor(Func<Tuple<int, OpcValue, bool>, bool> match)
+            public bool WaitFor(Func<Tuple<int, OpcValue, bool, string>, bool> match)
             {
                 for (int i = 0; i < 100; i++)
                 {
@@ -137,14 +137,14 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.IsTrue(host.Traces.Any(t => t.Contains("out of the range")));
         }
 
-        // An item that fails after array rows (added as one item) gets the bad quality on its own row.
+        // An item that fails after array rows (added as one item) gets the bad quality on its own row, under its own path.
         [TestMethod]
         public void FailedItemAfterArrayRowsIsReportedOnItsRow()
         {
             AddGroup("Tank.Temps[0]", "Tank.Temps[1]", "Ghost.Item");
 
             Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 1, 2000));
-            Assert.IsTrue(host.Values.Any(v => v.Item1 == 2 && v.Item2.StatusCode == 0 && !v.Item3));
+            Assert.IsTrue(host.Values.Any(v => v.Item1 == 2 && v.Item2.StatusCode == 0 && !v.Item3 && v.Item4 == "Ghost.Item"));
             Assert.IsTrue(host.WaitFor(v => v.Item1 == 1 && Equals(v.Item2.Value, 21.0)));
             Assert.IsFalse(host.Values.Any(v => v.Item1 < 2 && v.Item2.StatusCode == 0));
         }

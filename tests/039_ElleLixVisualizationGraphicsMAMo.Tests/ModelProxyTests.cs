@@ -110,6 +110,19 @@ namespace MAModel.Tests
         }
 
         [TestMethod]
+        public void CommonControlsAreSentTheirWccValues()
+        {
+            // displays/Controls.aaDisp: s:[0] an edit box of Tank1.Level, s:[1] a combo box and s:[2] a list box of
+            // Tank1.Mode, s:[3] a calendar of Tank1.Level, each with a WCC animation.
+            this.StartSession(true).Open("Controls", "s:[0],i:[4,0]", "s:[1],i:[4,1]", "s:[2],i:[4,2]", "s:[3],i:[4,3]");
+
+            this.host.Proxy.WriteReference("hmi:Tank1.Level", Data("hmi:Tank1.Level", "47.25", IwsDataType.Real));
+            this.host.Proxy.WriteReference("hmi:Tank1.Mode", Data("hmi:Tank1.Mode", "3", IwsDataType.Real));
+
+            this.WaitFor("expression s:[0],i:[4,0] = 47.25", "expression s:[1],i:[4,1] = 3", "expression s:[2],i:[4,2] = 3", "expression s:[3],i:[4,3] = 47.25");
+        }
+
+        [TestMethod]
         public void UnknownDisplayIsRefused()
         {
             var listener = new TraceRecorder();

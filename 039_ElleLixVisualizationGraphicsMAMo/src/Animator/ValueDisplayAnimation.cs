@@ -27,20 +27,28 @@ namespace ElleLix.Visualization.Graphics.Animator
 
         public override void UpdateGraphicElement(object target)
         {
+            ShowValue(target, this.GetExpression(0), this.Format, this.GraphicElement);
+        }
+
+        /// <summary>
+        /// Writes the value of <paramref name="expression"/> into <paramref name="target"/>'s text when it is one,
+        /// as <paramref name="element"/>'s display shows it.
+        /// </summary>
+        internal static void ShowValue(object target, Expression expression, string format, GraphicElement element)
+        {
             var text = target as ISupportText;
             if (text == null)
             {
                 return;
             }
 
-            Expression expression = this.GetExpression(0);
             string value = string.Empty;
             if (expression != null && expression.HasExpressionValue)
             {
                 object raw = expression.ExpressionValue.RawValue;
-                value = this.Format != null && raw is IFormattable
-                    ? ((IFormattable)raw).ToString(this.Format, this.GraphicElement.OwningContainer.Culture)
-                    : Convert.ToString(raw, this.GraphicElement.OwningContainer.Culture);
+                value = format != null && raw is IFormattable
+                    ? ((IFormattable)raw).ToString(format, element.OwningContainer.Culture)
+                    : Convert.ToString(raw, element.OwningContainer.Culture);
             }
 
             text.Text = value;

@@ -12,5 +12,13 @@ namespace ElleLix.Visualization.Graphics.Animator
             : base(AnimationType.WCC, node)
         {
         }
+
+        /// <summary>
+        /// Shows the value of its expression as the control's text, as a value display does.
+        /// </summary>
+        public override void UpdateGraphicElement(object target)
+        {
+            ValueDisplayAnimation.ShowValue(target, this.GetExpression(0), null, this.GraphicElement);
+        }
     }
 }

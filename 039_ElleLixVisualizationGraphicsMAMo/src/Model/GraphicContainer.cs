@@ -291,6 +291,12 @@ namespace ElleLix.Visualization.Graphics.Model
                     return new AlarmClientElement(node);
                 case "Calendar":
                     return new CalendarElement(node);
+                case "EditBox":
+                    return new EditBoxElement(node);
+                case "ComboBox":
+                    return new ComboBoxElement(node);
+                case "ListBox":
+                    return new ListBoxElement(node);
                 case "DateTimePicker":
                     return new DateTimePickerElement(node);
             }
