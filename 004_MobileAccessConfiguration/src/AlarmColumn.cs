@@ -76,7 +76,7 @@ namespace MobileAccessConfiguration
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
         }
         #endregion
         #region Handling change
