@@ -340,6 +340,7 @@ namespace MobileAccessConfiguration
             set
             { 
                 _indexEntries = value; 
+                _indexEntries.CollectionChanged += new NotifyCollectionChangedEventHandler(_indexEntries_CollectionChanged);
                 SetChanged("IndexMap");
             }
         }

@@ -110,6 +110,19 @@ namespace MobileAccessConfiguration.Tests
         }
 
         [TestMethod]
+        public void IndexEntryAddedAfterLoadReportsChange()
+        {
+            Configuration.Save(path, MakeConfig());
+            Configuration cfg = Configuration.Load(path);
+            bool changed = false;
+            cfg.PropertyChanged += (s, e) => changed = true;
+
+            cfg.RootArea.Children[0].IndexEntries.Add(new IndexEntry { Label = "Tank 1", Index = 1 });
+
+            Assert.IsTrue(changed);
+        }
+
+        [TestMethod]
         public void AddSearchPartsIndexesTheTree()
         {
             Configuration cfg = MakeConfig();
