@@ -238,21 +238,21 @@ namespace MobileAccessConfiguration
         }
 
         /// <summary>
-        /// Uses the field, not the property, so the root must already exist, either loaded or
-        /// created by reading RootArea. Returns the result of saving the search document.
+        /// Uses the property, so a root that was never loaded or read is created as "Main" first.
+        /// Returns the result of saving the search document.
         /// </summary>
         public static bool AddSearchParts(string path, Configuration config)
         {
             var doc = new studio_search.SearchDocument(path);
-            config._rootArea.AddSearchParts(doc);
+            config.RootArea.AddSearchParts(doc);
             return doc.Save();
         }
 
         public static List<KeyValuePair<String, String>> ReplaceAll(
             String find_text, String replace_text, Configuration config)
         {
-            // Same rule: the root must already exist.
-            return config._rootArea.ReplaceAll(find_text, replace_text);
+            // Same rule: the root is created on first access if needed.
+            return config.RootArea.ReplaceAll(find_text, replace_text);
         }
 
         #region INotifyPropertyChanged Members

@@ -110,6 +110,17 @@ namespace MobileAccessConfiguration.Tests
         }
 
         [TestMethod]
+        public void ReplaceAllAndAddSearchPartsOnNewConfigurationUseMainRoot()
+        {
+            Configuration cfg = Configuration.Load(path);
+
+            Assert.AreEqual(0, Configuration.ReplaceAll("Pump", "Motor", cfg).Count);
+            Assert.IsTrue(Configuration.AddSearchParts(path, Configuration.Load(path)));
+            CollectionAssert.AreEqual(new[] { "Text\tArea Name\tMain", "Text\tArea Label\tMain", "Text\tAlarm Group Filter\t", "Text\tAlarm Selection Filter\t" },
+                File.ReadAllLines(path + ".search"));
+        }
+
+        [TestMethod]
         public void IndexEntryAddedAfterLoadReportsChange()
         {
             Configuration.Save(path, MakeConfig());
