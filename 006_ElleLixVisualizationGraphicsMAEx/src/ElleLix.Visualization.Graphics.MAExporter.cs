@@ -55,7 +55,7 @@ namespace ElleLix.Visualization.Graphics.MAExporter {
         if (formats.EndsWith(" ", true, System.Globalization.CultureInfo.CurrentCulture))
           formats = formats.Substring(0, formats.Length - 1);
         if (!formats.EndsWith("#", StringComparison.CurrentCulture))
-          formats = format + "#";
+          formats = formats + "#";
       }
       return formats;
     }
