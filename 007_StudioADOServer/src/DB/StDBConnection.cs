@@ -336,7 +336,7 @@ namespace Studio.ADOServer.DB
 
                             // Trust Server Certificate
                             if (strPar.IndexOf("TRUST SERVER CERTIFICATE") >= 0)
-                                strSplit[i] = "TrustServerCertificate=true";
+                                strSplit[i] = "TrustServerCertificate=" + (strPar.EndsWith("TRUE") ? "true" : "false");
 
                             // Server SPN e "connect time" sao do OLEDB mas, caso tenha ficado perdido por ai, idetificamos o OLEDB e ignoramos.
                             if (strPar.IndexOf("SERVER SPN") >= 0 || strPar.Equals("CONNECT TIME"))
