@@ -71,11 +71,9 @@ namespace Studio.ADOServer.DB
             buf.AddValue(m_connection);
             buf.AddValue(m_user);
             buf.AddValue(m_pass);
-            buf.AddValue(m_retryInterval);
+            buf.AddValue(m_retryInterval / 1000);
             
-            // The value is written before this division, so the buffer holds the in-memory value
-            // while the field is scaled afterward. Calling ToBuffer twice divides the field twice.
-            m_retryInterval /= 1000;
+            // The interval is written in seconds; the field keeps its value in milliseconds.
             
             buf.AddValue(m_flags);
         }
