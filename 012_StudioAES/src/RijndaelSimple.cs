@@ -67,7 +67,13 @@ namespace StudioAES
                 MemoryStream memoryStream = new MemoryStream(encryptedData);
                 CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
                 byte[] plainDecryptedData = new byte[encryptedData.Length];
-                int decryptedByteCount = cryptoStream.Read(plainDecryptedData, 0, plainDecryptedData.Length);
+                int decryptedByteCount = 0;
+                int bytesRead;
+                while (decryptedByteCount < plainDecryptedData.Length &&
+                    (bytesRead = cryptoStream.Read(plainDecryptedData, decryptedByteCount, plainDecryptedData.Length - decryptedByteCount)) > 0)
+                {
+                    decryptedByteCount += bytesRead;
+                }
                 Array.Resize(ref plainDecryptedData, decryptedByteCount);
                 memoryStream.Close();
                 cryptoStream.Close();
