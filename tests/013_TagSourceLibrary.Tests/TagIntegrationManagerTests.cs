@@ -203,6 +203,14 @@ namespace TagSourceLibrary.Tests
             Assert.AreEqual(-1, manager.GetLastError("Plant"));
             Assert.AreEqual(0, manager.GetLastError("Other"));
             Assert.IsFalse(manager.RemoveSource("Plant"));
+
+            // A section of the driver's own that follows the removed source's section stays.
+            AddSource("Line", Plant);
+            File.AppendAllText(Path.Combine(project, "Config", "Zallanex Unity Modbus.ini"), "[Driver]\r\nTimeout=5\r\n");
+            Assert.IsTrue(manager.RemoveSource("Line"));
+            ini = File.ReadAllLines(Path.Combine(project, "Config", "Zallanex Unity Modbus.ini"));
+            CollectionAssert.IsSubsetOf(new[] { "[Source.Other]", "[Driver]", "Timeout=5" }, ini);
+            CollectionAssert.DoesNotContain(ini, "[Source.Line]");
         }
 
         [TestMethod]

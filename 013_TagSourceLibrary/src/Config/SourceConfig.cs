@@ -135,14 +135,13 @@ namespace TagSourceLibrary.Config
                 {
                     string line;
 
-                    // Copying starts only at the first [Source.*] header. [Sources] and any other
-                    // sections before it are dropped and replaced by the rebuilt [Sources] written
-                    // above.
+                    // Copying starts only at the first section header. [Sources] is dropped and
+                    // replaced by the rebuilt [Sources] written above.
                     bool copy = false;
                     while ((line = trConfig.ReadLine()) != null)
                     {
-                        // Only [Source.*] headers change the copy state. Lines in other sections
-                        // that come after a copied source section are carried along with it.
+                        // Every section header sets the copy state. Only [Sources] and the removed
+                        // source's section are skipped.
                         if (line.Contains("[Source."))
                         {
                             copy = true;
@@ -155,6 +154,10 @@ namespace TagSourceLibrary.Config
                             {
                                 copy = false;
                             }
+                        }
+                        else if (line.TrimStart().StartsWith("["))
+                        {
+                            copy = string.Compare(line.Trim(), "[Sources]", true) != 0;
                         }
                         if (copy)
                         {
