@@ -51,14 +51,14 @@ namespace TagSourceLibrary.Data
                 throw new System.Exception("Invalid CommUrl");
             }
             
-            device = parts[0];
-            address = parts[1];
+            device = parts[0].Replace(@"\u002F", "/");
+            address = parts[1].Replace(@"\u002F", "/");
             div = int.Parse(parts[2]);
             add = int.Parse(parts[3]);
             // Parsing is case-sensitive and matches the names written by ToString.
             action = (Action)System.Enum.Parse(typeof(Action), parts[4]);
             scan = (Scan)System.Enum.Parse(typeof(Scan), parts[5]);
-            originalName = parts[6];
+            originalName = parts[6].Replace(@"\u002F", "/");
         }
 
         /// <summary>
