@@ -92,7 +92,7 @@ namespace TagSourceLibrary.Data
         private void ConfigureFileSystemWatcher()
         {
             watcher = new FileSystemWatcher();
-            watcher.Path = System.IO.Path.GetDirectoryName(Path);
+            watcher.Path = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path));
             // Only Changed is subscribed to, so renames and deletions matched by these filters
             // raise no handler.
             watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
