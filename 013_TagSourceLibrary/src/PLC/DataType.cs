@@ -648,14 +648,14 @@ namespace TagSourceLibrary.PLC
 			    tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl + Constants.structureSeperator + "%%mcurl%%", 1, 0, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  tag.CommUrl + Constants.structureSeperator + "%%m%%");  
 		        }
                     }
-                    else if (!tag.CommUrl.Contains("SOURCE://"))
+                    else if (tag.CommUrl != null && !tag.CommUrl.Contains("SOURCE://"))
                     {
 			tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl,  1, 0, CommURL.Action.ReadWrite, CommURL.Scan.Auto, tag.CommUrl);
                     }
                     // A "?" in the source name marks a last dimension left for the importer to
                     // expand, so the size must be the element count. Example: "A[%%...,?]" with
                     // arraySize 10 gives Size 10.
-                    if (dataTypeMember.Dimensions == null && tag.SourceName.Contains(Constants.questionMark))
+                    if (dataTypeMember.Dimensions == null && tag.SourceName != null && tag.SourceName.Contains(Constants.questionMark))
                     {
                         tag.Size = arraySize;
                     }
@@ -664,11 +664,11 @@ namespace TagSourceLibrary.PLC
                         // A one-dimensional member addressed with %%i%% is sized by its count. A
                         // member whose name has no "?" is treated as fully indexed and gets size
                         // 0.
-                        if (tag.CommUrl.Contains("%%i%%") && dataTypeMember.Dimensions.Length == 1)
+                        if (tag.CommUrl != null && tag.CommUrl.Contains("%%i%%") && dataTypeMember.Dimensions.Length == 1)
                         {
                             tag.Size = arraySize;
                         }
-                        else if (!tag.SourceName.Contains(Constants.questionMark))
+                        else if (tag.SourceName == null || !tag.SourceName.Contains(Constants.questionMark))
                         {
                             tag.Size = 0;
                         }
