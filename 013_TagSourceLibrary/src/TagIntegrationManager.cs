@@ -192,14 +192,17 @@ namespace TagSourceLibrary
                 }
 
                 TagsSource.Clear();
-                // The lock is released here and not in a finally, so an exception thrown while
-                // disposing leaves it held. Either way the method reports true.
-                Monitor.Exit(TagsSource);
+                // The lock is released in the finally, even when disposing throws. Either way the
+                // method reports true.
             }
             catch (Exception e)
             {
                 Tracer.Exception("Reset", e);
                 _lastErrorMessage = e.Message;
+            }
+            finally
+            {
+                Monitor.Exit(TagsSource);
             }
 
             return true;
