@@ -125,39 +125,42 @@ namespace TagSourceLibrary
 
         public bool UpdateImportedTag(SyncUpdate syncUpdate)
         {
-            string studioTagName = syncUpdate.StudioTagName;
-            if (!_importedTags.ContainsKey(studioTagName))
-                return false;
-
-            switch (syncUpdate.SyncType)
+            lock (this)
             {
-                case DifferenceType.Rename:
-                case DifferenceType.Delete:
-                    _importedTags.Remove(studioTagName);
-                    break;
-                case DifferenceType.Size:
-                    _importedTags[studioTagName].StudioSize = syncUpdate.UpdatedSize;
-                    break;
-                case DifferenceType.Type:
-                    _importedTags[studioTagName].StudioType = syncUpdate.UpdatedType;
-                    break;
-                case DifferenceType.Structure:
-                    _importedTags[studioTagName].StudioStructureName = syncUpdate.UpdatedStructureName;
-                    break;
-            }
+                string studioTagName = syncUpdate.StudioTagName;
+                if (!_importedTags.ContainsKey(studioTagName))
+                    return false;
 
-            //we must remove the difference from the list
-            for (int i = 0; i < _diffTags.Count; i++)
-            {
-                SyncDifference diff = _diffTags[i];
-                if (diff.StudioTagName == syncUpdate.StudioTagName)
-                    if (diff.Difference == syncUpdate.SyncType || diff.Difference == DifferenceType.None && syncUpdate.SyncType == DifferenceType.Rename)
-                    {
-                        _diffTags.RemoveAt(i);
+                switch (syncUpdate.SyncType)
+                {
+                    case DifferenceType.Rename:
+                    case DifferenceType.Delete:
+                        _importedTags.Remove(studioTagName);
                         break;
-                    }
+                    case DifferenceType.Size:
+                        _importedTags[studioTagName].StudioSize = syncUpdate.UpdatedSize;
+                        break;
+                    case DifferenceType.Type:
+                        _importedTags[studioTagName].StudioType = syncUpdate.UpdatedType;
+                        break;
+                    case DifferenceType.Structure:
+                        _importedTags[studioTagName].StudioStructureName = syncUpdate.UpdatedStructureName;
+                        break;
+                }
+
+                //we must remove the difference from the list
+                for (int i = 0; i < _diffTags.Count; i++)
+                {
+                    SyncDifference diff = _diffTags[i];
+                    if (diff.StudioTagName == syncUpdate.StudioTagName)
+                        if (diff.Difference == syncUpdate.SyncType || diff.Difference == DifferenceType.None && syncUpdate.SyncType == DifferenceType.Rename)
+                        {
+                            _diffTags.RemoveAt(i);
+                            break;
+                        }
+                }
+                return true;
             }
-            return true;
         }
 
         public void CleanDifferences()
@@ -189,9 +192,10 @@ namespace TagSourceLibrary
                     if (!cacheFile.Load())
                     {
                         tags = _cachedTags = null;
-                        // When the cache fails to load, the structures are reset to an empty
-                        // case-insensitive table rather than left null.
+                        // When the cache fails to load, the structures are reset to a case-insensitive
+                        // table holding the structures added by AddStructures, rather than left null.
                         _structures = new Dictionary<string, Data.Structure>(StringComparer.InvariantCultureIgnoreCase);
+                        AddStructures();
                     }
                     else
                     {
@@ -321,14 +325,17 @@ namespace TagSourceLibrary
                     return;
                 }
 
-                if (_enableCheckDiff)
+                lock (this)
                 {
-                    TagsDatabaseSync syncChecker = new TagsDatabaseSync(_importedTags.Values, _addressSpace);
-                    _diffTags = syncChecker.GetDifferences();
-                }
-                else
-                {
-                    _diffTags = new List<SyncDifference>();
+                    if (_enableCheckDiff)
+                    {
+                        TagsDatabaseSync syncChecker = new TagsDatabaseSync(_importedTags.Values, _addressSpace);
+                        _diffTags = syncChecker.GetDifferences();
+                    }
+                    else
+                    {
+                        _diffTags = new List<SyncDifference>();
+                    }
                 }
 
                 _connectionState = ConnectionState.Connected;
@@ -473,9 +480,10 @@ namespace TagSourceLibrary
         {
             Monitor.Enter(this);
 
-            // After this the timer is null, so Refresh or a second Dispose would throw;
+            // After this the timer is null, so Refresh would throw;
             // Synchronize checks for null.
-            _timer.Dispose();
+            if (_timer != null)
+                _timer.Dispose();
             _timer = null;
 
             Monitor.Exit(this);
