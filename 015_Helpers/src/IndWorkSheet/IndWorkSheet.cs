@@ -16,7 +16,11 @@ namespace IndWorkSheet
                 {
                     // Frees the native worksheet data; after the dispose call, GC.SuppressFinalize
                     // stops any finalizer from running.
-                    IndWorkSheetData_free(m_pWorkSheetData);
+                    if (m_pWorkSheetData != null)
+                    {
+                        IndWorkSheetData_free(m_pWorkSheetData);
+                        m_pWorkSheetData = null;
+                    }
                 }
             }
         }
@@ -40,7 +44,11 @@ namespace IndWorkSheet
                 {
                     // Frees the native enumerator data only when disposing is true; a false call
                     // frees nothing.
-                    IndStudioDocumentEnumerator_free(m_pDocumentEnumeratorData);
+                    if (m_pDocumentEnumeratorData != null)
+                    {
+                        IndStudioDocumentEnumerator_free(m_pDocumentEnumeratorData);
+                        m_pDocumentEnumeratorData = null;
+                    }
                 }
             }
         }
