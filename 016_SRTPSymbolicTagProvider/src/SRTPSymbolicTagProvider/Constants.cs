@@ -65,7 +65,7 @@ namespace SRTPSymbolicTagProvider
         public static string[] atomicTypeLists = new string[] { "bool", "BOOL", "ebool"
                                                               , "INT32", "INT16" , "int" , "INT", "uint" , "UINT" ,"byte"  , "BYTE"
                                                               , "udint", "word"  , "WORD", "DINT" , "dint"  , "dword", "DWORD"
-                                                              , "real" , "lreal" , "float", "double", "string", "time"  , "date", "dt" , "tod"
+                                                              , "real" , "lreal" , "real64", "float", "double", "string", "time"  , "date", "dt" , "tod"
                                                               , "INT32", "INT16", "int" , "uint"  , "byte"  , "UDINT" , "word", "dint", "dword"
                                                               , "real", "lreal", "float", "double", "REAL", "LREAL", "DOUBLE", "FLOAT", "string"
                                                               , "time", "date" , "dt" , "tod" , "STRING", "TIME", "DATE", "DT", "TOD"};
