@@ -46,10 +46,9 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                // The dialog result is not checked. After Cancel, FileName keeps its last value,
-                // which is empty the first time, and the text box is set from that value.
-                openFileDialog1.ShowDialog();
-                txtXSYFile.Text = SourceConfig.GetAppRelativePath(openFileDialog1.FileName, _config.ConfigPath);
+                // The text box is set only when a file was chosen in the dialog.
+                if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    txtXSYFile.Text = SourceConfig.GetAppRelativePath(openFileDialog1.FileName, _config.ConfigPath);
             }
             catch (Exception ex)
             {
