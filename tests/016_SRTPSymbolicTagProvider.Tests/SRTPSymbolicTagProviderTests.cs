@@ -76,6 +76,46 @@ namespace SRTPSymbolicTagProvider.Tests
         }
 
         [TestMethod]
+        public void ArraysAndTheLastVariableOfAFileWithoutTargetReachTheXsyFile()
+        {
+            // A 3 x 4 array lists its 12 elements after it; each array member of a structure its
+            // own elements. The last entry is a plain variable and no target name follows.
+            string grid = Variable("Grid", 3, "INT", "%R00200").Replace("<ArrayDimension2>0<", "<ArrayDimension2>4<");
+            for (int i = 0; i < 12; i++)
+                grid += Variable("Grid[" + i / 4 + "," + i % 4 + "]", 0, "INT", "%R" + (200 + i).ToString("00000"));
+            grid += Variable("Cells", 2, "Tank", "%R00400").Replace("<ArrayDimension2>0<", "<ArrayDimension2>3<") + Variable("Cells.Level", 6, "INT", "%R00400");
+            for (int i = 0; i < 6; i++)
+                grid += Variable("Cells.Level[" + i / 3 + "," + i % 3 + "]", 0, "INT", "%R" + (400 + i).ToString("00000"));
+            File.WriteAllText(Path.Combine(project, "cell.xml"), "<?xml version=\"1.0\"?>\n<Project><Variables>\n" + grid
+                + Variable("Gate", 0, "Valve", "%R00300") + Variable("Gate.Pos", 3, "INT", "%R00300")
+                + Variable("Gate.Pos[0]", 0, "INT", "%R00300") + Variable("Gate.Pos[1]", 0, "INT", "%R00301") + Variable("Gate.Pos[2]", 0, "INT", "%R00302")
+                + Variable("Gate.Hist", 2, "REAL", "%R00310") + Variable("Gate.Hist[0]", 0, "REAL", "%R00310") + Variable("Gate.Hist[1]", 0, "REAL", "%R00312")
+                + Variable("Temps", 2, "real64", "%R00320") + Variable("Temps[0]", 0, "real64", "%R00320") + Variable("Temps[1]", 0, "real64", "%R00324")
+                + Variable("Alarm", 0, "BOOL", "%M00002")
+                + "</Variables></Project>\n");
+            File.WriteAllText(ini, "[Source.GE]\r\nXSYFile=.\\cell.xml\r\n");
+            ITagIntegrationManager manager = new TagIntegrationFactory().CreateManager();
+            manager.SetConfigPath(Path.Combine(project, "Config") + "/");
+            try
+            {
+                Assert.IsTrue(manager.AddSource("GE", "SRTPSymbolicTagProvider"));
+                for (int i = 0; i < 300 && manager.GetState("GE") == ConnectionState.Connecting; i++)
+                    Thread.Sleep(100);
+                Assert.AreEqual(ConnectionState.Connected, manager.GetState("GE"));
+
+                XElement root = XDocument.Load(Path.Combine(project, "cell.xsy")).Root;
+                CollectionAssert.AreEqual(new[] { "Grid ARRAY[0..2,0..3] OF INT", "Cells ARRAY[0..1][0..2] OF Tank", "Gate Valve", "Temps ARRAY[0..1] OF real64", "Alarm BOOL" },
+                    root.Element("dataBlock").Elements("variables").Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value).ToArray());
+                CollectionAssert.AreEqual(new[] { "Pos ARRAY[0..2] OF INT", "Hist ARRAY[0..1] OF REAL" },
+                    root.Elements("DDTSource").Last().Element("structure").Elements("variables").Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value).ToArray());
+            }
+            finally
+            {
+                manager.Reset();
+            }
+        }
+
+        [TestMethod]
         public void FormConfigShowsAndSavesTheSettings()
         {
             File.WriteAllText(ini, "[Source.GE]\r\nPLCIP=10.1.1.8:SYMBOLIC\r\nXSYFile=.\\cell.xml\r\n");

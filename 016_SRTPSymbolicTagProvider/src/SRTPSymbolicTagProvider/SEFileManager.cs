@@ -64,14 +64,14 @@ namespace SRTPSymbolicTagProvider
 				            }
 				            else if ( Variablelist[nIdx].GetArrayType()==2 )
 				            {
-						            // Uses the first dimension for both ranges. With 3, this gives
-						            // "ARRAY[0..2,0..2] OF" followed by the type.
+						            // Uses the first dimension for the first range and the second for
+						            // the second. With 3 and 4, this gives "ARRAY[0..2,0..3] OF" followed by the type.
 						            variables.SetAttribute(Constants.typeName, Constants.arrayStartName +
 										                            "0" + Constants.doubleDots +
 										                            (Variablelist[nIdx].GetArrayDim1() - 1).ToString() +
                                                                     Constants.commaChar +
 						                                              "0" + Constants.doubleDots +
-                                                                     (Variablelist[nIdx].GetArrayDim1() - 1).ToString() +
+                                                                     (Variablelist[nIdx].GetArrayDim2() - 1).ToString() +
 										                             Constants.arryEndChar + " "
 										                            + Constants.OFString + " "
 										                            + Variablelist[nIdx].GetTypeName());
@@ -124,16 +124,12 @@ namespace SRTPSymbolicTagProvider
                                     }
                                     else if (m_ListDDTs[idx].GetVariables()[0].GetStructType() == 1)
                                     {
-                                        // Uses the first member's first dimension for both ranges.
-                                        // With 5, this gives "ARRAY[0..4,0..4] OF " followed by
-                                        // the member type.
+                                        // Uses each member's own first dimension. With 5, this
+                                        // gives "ARRAY[0..4] OF " followed by the member type.
                                         variables.SetAttribute(Constants.typeName, 
                                             Constants.arrayStartName +
                                                "0" + Constants.doubleDots +
-                                               (m_ListDDTs[idx].GetVariables()[0].GetArrayDim1() -1).ToString() +
-                                               Constants.commaChar +
-                                                 "0" + Constants.doubleDots +
-                                               (m_ListDDTs[idx].GetVariables()[0].GetArrayDim1() -1).ToString() +
+                                               (m_ListDDTs[idx].GetVariables()[jIdx].GetArrayDim1() -1).ToString() +
                                                 Constants.arryEndChar + " "
                                                + Constants.OFString + " "
                                                + m_ListDDTs[idx].GetVariables()[jIdx].GetTypeName());
@@ -171,7 +167,7 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                using (FileStream fs = new FileStream(strXMLPath, FileMode.Open))
+                using (FileStream fs = new FileStream(strXMLPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (XmlTextReader reader = new XmlTextReader(fs))
                     {
@@ -206,9 +202,10 @@ namespace SRTPSymbolicTagProvider
                                         var xListsArrayDim2 = xmlDoc.GetElementsByTagName("ArrayDimension2");
                                         var xListsDT = xmlDoc.GetElementsByTagName("DataType");
                                         var xListsIOAddress = xmlDoc.GetElementsByTagName("IOAddress");
-                                        // The bound is Count - 1, so the last Name entry never
-                                        // starts an iteration.
-                                        for (int k = 0; k < xLists.Count - 1; k++)
+                                        // The bound is the number of Variable entries, so every
+                                        // variable can start an iteration and a Name outside them
+                                        // (the target's) does not.
+                                        for (int k = 0; k < xListsVariables.Count; k++)
                                         {
                                             SEDatablock varDataBlock = new SEDatablock();
                                             if (varDataBlock != null)
@@ -255,9 +252,9 @@ namespace SRTPSymbolicTagProvider
                                                         if (Convert.ToInt16(strArrayDimension1) > 0 && Convert.ToInt16(strArrayDimension2) > 0)
                                                         {
                                                             varDataBlock.SetStructType(2);
-                                                            // Uses the first dimension for both ranges. With a
-                                                            // first dimension of 4 and type Motor, this gives
-                                                            // "ARRAY[0..3][0..3] OF Motor". The writer outputs
+                                                            // Uses the first dimension for the first range and the
+                                                            // second for the second. With dimensions 4 and 2 and
+                                                            // type Motor, this gives "ARRAY[0..3][0..1] OF Motor". The writer outputs
                                                             // it unchanged because ArrayType stays 0.
                                                             varDataBlock.SetTypeName(Constants.arrayStartName +
                                                                                 Convert.ToInt16("0").ToString() + Constants.doubleDots +
@@ -265,7 +262,7 @@ namespace SRTPSymbolicTagProvider
                                                              + Constants.arryEndChar
                                                               + Constants.arryStartChar +
                                                                             Convert.ToInt16("0").ToString() + Constants.doubleDots +
-                                                             (Convert.ToInt16(strArrayDimension1) - 1).ToString()
+                                                             (Convert.ToInt16(strArrayDimension2) - 1).ToString()
                                                              + Constants.arryEndChar + " "
                                                              + Constants.OFString + " " + strDataType);
                                                             m_ListDataBlocks.Add(varDataBlock);
