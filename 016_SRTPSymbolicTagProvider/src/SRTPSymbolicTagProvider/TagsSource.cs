@@ -219,9 +219,9 @@ namespace SRTPSymbolicTagProvider
                 }
                 else
                 {
-                    // Non-structure members take their name from the primitive enum, which must
-                    // line up with the names registered in AddPrimitiveTypes.
-                    memberType.Name = Enum.GetName(typeof(Constants.PrimitiveTypes), memberType.Type);
+                    // Non-structure members take their TagType name, which lines up with the
+                    // names registered in AddPrimitiveTypes and AddUnsupportedType.
+                    memberType.Name = Enum.GetName(typeof(TagType), memberType.Type);
                 }
 
 
