@@ -65,7 +65,10 @@ namespace ElleLix.Toolkit.FENNOVEX
             {
                 // The marker is deleted on both success and timeout, so a later wait does not find
                 // it left over.
-                System.IO.File.Delete(path);
+                if (System.IO.File.Exists(path))
+                {
+                    System.IO.File.Delete(path);
+                }
                 FinalizeWindow();
             }
             else
