@@ -64,9 +64,12 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
         /// <returns>User information.</returns>
         internal ModelUserInfo GetUserInfo(int token)
         {
-            if (this.mapping.ContainsKey(token))
+            lock (this.mappingLock)
             {
-                return this.mapping[token];
+                if (this.mapping.ContainsKey(token))
+                {
+                    return this.mapping[token];
+                }
             }
 
             return null;
