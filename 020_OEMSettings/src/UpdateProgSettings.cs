@@ -237,6 +237,10 @@ namespace OEMSettings
                 //search for the section that starts with sSection and is not just sSection
                 toSections = toSections.FindAll(item => item.StartsWith(sSection) && !item.EndsWith(sSection));
                 count = CoreFunctions.IniReadValue(sSection, "Count", toPath, "");
+                if (CoreFunctions.IniReadValue(sSection, "Count", fromPath, "") == "")
+                {
+                    return;
+                }
                 //Delete all sections from destination with section name
                 foreach (string tS in toSections)
                 {

@@ -94,6 +94,8 @@ namespace OEMSettings.Tests
             // version alone for service pack 0.
             Assert.AreEqual("[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=8.1.0\r\n", Read(Views[0]));
             Assert.AreEqual("[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=1.0\r\n", Read(Views[3]));
+            // Without Target or SoftPLC sections in the OEM file, the settings keep their own.
+            StringAssert.Contains(Read("Bin/Program Settings.ini"), "[Target]\r\nCount=3\r\n[Target3]\r\nName=old\r\n");
         }
 
         [TestMethod]
