@@ -65,7 +65,7 @@ namespace ElleLix.Visualization.WizardOptions
         /// </summary>
         public void UpdateExpression(string oldHeirarchalName, string newHeirarchalName)
         {
-            if (string.IsNullOrEmpty(oldHeirarchalName))
+            if (string.IsNullOrEmpty(oldHeirarchalName) || string.IsNullOrEmpty(wizardExpressionString))
             {
                 return;
             }
