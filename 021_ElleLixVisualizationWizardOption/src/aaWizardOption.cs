@@ -113,6 +113,7 @@ namespace ElleLix.Visualization.WizardOptions
             this.suspendPropertyChangeEvents = true;
             wo.wizardOptionName = this.wizardOptionName;
             wo.wizardDescription = this.wizardDescription;
+            wo.wizardExpressionManager = this.wizardExpressionManager;
             wo.wizardExpressionId = this.wizardExpressionId;
             wo.WizardExpressionString = this.WizardExpressionString;
             wo.hierarchicalName = this.hierarchicalName;
@@ -819,7 +820,7 @@ namespace ElleLix.Visualization.WizardOptions
                 titleNode = doc.CreateAttribute(XMLWizardOptionDefaultValue);
                 if (wizardOption.wizardOptionType == NodeType.ChoiceGroup)
                 {
-                    if (null != wizardOption.ChildNodes)
+                    if (wizardOption.HasChildNodes)
                     {
                         // Reading the default may select and store the first child.
                         titleNode.Value = wizardOption.DefaultValueForChoiceGroup.Name;
@@ -1047,7 +1048,8 @@ namespace ElleLix.Visualization.WizardOptions
                     wizardMember.WizardExpressionManager = this.wizardExpressionManager;
                     wizardMember.Load(reader, version);
                     childNodes.Add(wizardMember);
-                    wizardOptionManager.WizardOptionMap.Add(wizardMember.HierarchicalName, wizardMember);
+                    if (!wizardOptionManager.WizardOptionMap.ContainsKey(wizardMember.HierarchicalName))
+                        wizardOptionManager.WizardOptionMap.Add(wizardMember.HierarchicalName, wizardMember);
                 }
             }
         }
@@ -1195,6 +1197,8 @@ namespace ElleLix.Visualization.WizardOptions
 
         public static void ClearNotificationList(string oldExpressionString, int wizardOptionExpressionId, aaWizardExpressionList wizardExpressionManager, aaWizardOptionList wizardOptionManager, ITokenValidator tokenvalidator)
         {
+            if (string.IsNullOrEmpty(oldExpressionString))
+                return;
             aaWizardExpressionCompiler compiler = new aaWizardExpressionCompiler(tokenvalidator);
             compiler.GetCompiledString(oldExpressionString, null);
             List<string> referenceString = compiler.OptionNamesList;

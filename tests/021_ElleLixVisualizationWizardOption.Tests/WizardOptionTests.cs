@@ -167,5 +167,36 @@ namespace ElleLix.Visualization.WizardOptions.Tests
             Assert.AreEqual(string.Empty, loaded.WizardOptionMap["Pump.On"].WizardExpressionString);
             Assert.AreEqual("Off", loaded.WizardOptionMap["Pump"].DefaultValueForChoiceGroup.Name);
         }
+
+        [TestMethod]
+        public void XmlSaveWritesAChoiceGroupWhoseChoicesWereAllRemoved()
+        {
+            Option("Pump").ChildNodes.Clear();
+            var document = new XmlDocument();
+            XmlNode symbol = document.AppendChild(document.CreateElement("Symbol"));
+            options.Save(document, symbol);
+            Assert.AreEqual(string.Empty, symbol.SelectSingleNode("WizardOptions/ChoiceGroup[@Name='Pump']/@DefaultValue").Value);
+        }
+
+        // Version 207 stored each option as name, rule id, type and its children.
+        [TestMethod]
+        public void Version207FileWithTheSameChoiceInTwoGroupsLoads()
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write(2);
+            foreach (string group in new[] { "Pump", "Fan" })
+            {
+                writer.Write(group); writer.Write(-1); writer.Write((byte)NodeType.ChoiceGroup); writer.Write(1);
+                writer.Write("On"); writer.Write(-1); writer.Write((byte)NodeType.Choice); writer.Write(0);
+            }
+            stream.Position = 0;
+            var loaded = new aaWizardOptionList(new aaWizardExpressionList());
+            loaded.Load(new BinaryReader(stream), 207);
+
+            Assert.AreEqual(stream.Length, stream.Position);
+            CollectionAssert.AreEqual(new[] { "Pump", "Fan" }, loaded.Select(o => o.Name).ToArray());
+            Assert.AreEqual("On", loaded[1].ChildNodes.Single().Name);
+        }
     }
 }
