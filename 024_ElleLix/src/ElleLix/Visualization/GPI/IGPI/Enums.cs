@@ -460,10 +460,10 @@ namespace ElleLix.Visualization.GPI.IGPI
         #endregion Scripts        
 
         /// <summary>
-        /// Takes the previous member plus one, 74 + 1 = 75, the same value as PointAnimation, so 76
-        /// to 79 lie above it. The byte base keeps every member at or below 255.
+        /// Set to 80, one past the highest member (TrendPen, 79), so it can bound loops over
+        /// counter item types. The byte base keeps every member at or below 255.
         /// </summary>
-        GPCounterItemTypeEnd
+        GPCounterItemTypeEnd = 80
 
     }
 
