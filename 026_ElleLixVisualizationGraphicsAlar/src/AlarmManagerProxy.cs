@@ -193,9 +193,22 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                     if (Thread.CurrentThread != this.thread && this.context != null)
                     {
                         // Send is synchronous, so the COM object exists before this method
-                        // returns. The provider lock is held while the UI thread runs the
-                        // creation.
-                        this.context.Send(createAction, null);
+                        // returns. The provider lock is released before Send and taken again
+                        // by the UI thread while it runs the creation.
+                        Monitor.Exit(this.providerLock);
+                        locked = false;
+                        this.context.Send(
+                            t =>
+                            {
+                                lock (this.providerLock)
+                                {
+                                    if (this.alarmProvider == null && !this.IsStartDisposing)
+                                    {
+                                        createAction(t);
+                                    }
+                                }
+                            },
+                            null);
                     }
                     else
                     {
@@ -799,7 +812,15 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                         // active-alarm count is passed to the provider as the number of records to
                         // fetch.
                         this.CreateSnapshot(out totalSnapshotCount);
-                        provider.GetAlarmChangesSync((int)totalSnapshotCount);
+                        try
+                        {
+                            provider.GetAlarmChangesSync((int)totalSnapshotCount);
+                        }
+                        catch
+                        {
+                            this.DeleteSnapshot();
+                            throw;
+                        }
                         return true;
                     },
                     false,
@@ -833,7 +854,15 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                         // This snapshot is released in OnGetActiveAlarmsCompleted. The same count
                         // is passed as the number of records to fetch.
                         this.CreateSnapshot(out totalSnapshotCount);
-                        provider.GetActiveAlarmsSync((int)totalSnapshotCount);
+                        try
+                        {
+                            provider.GetActiveAlarmsSync((int)totalSnapshotCount);
+                        }
+                        catch
+                        {
+                            this.DeleteSnapshot();
+                            throw;
+                        }
                         return true;
                     }, 
                     false,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using AlarmMgrDataProviderCOM;
 using ElleLix.Visualization.Graphics.AlarmControlModel;
 using ElleLix.Visualization.Graphics.MAContractsLib;
@@ -134,6 +135,36 @@ namespace AlarmControlModel.Tests
             Assert.AreEqual("Operator One", acked.AckOperatorFullName);
             Assert.AreEqual(AlarmState.UnAckAlm, AlarmMgrDataProvider.GetAllRecords().Single(r => r.ar_AlarmID == pump).ar_State);
             Assert.AreEqual("seen", this.Alarms().Single(a => a.AlarmID == tank).AckComment);
+        }
+
+        [TestMethod]
+        public void AWorkerCreatesTheProviderWhileTheUiThreadNeedsItToo()
+        {
+            AlarmMgrDataProvider.RaiseAlarm(this.plant, "Tanks", "TankHigh", 100, "95");
+            var proxy = new AlarmManagerProxy(this.ui, this.ui.SyncThread);
+            var uiBusy = new ManualResetEventSlim();
+            var uiDone = new ManualResetEventSlim();
+            this.ui.Post(
+                _ =>
+                {
+                    uiBusy.Set();
+                    Thread.Sleep(500);
+                    proxy.GetTotalCount();
+                    uiDone.Set();
+                },
+                null);
+
+            Task<bool> worker = Task.Run(() =>
+            {
+                uiBusy.Wait();
+                return proxy.Subscribe(this.plant);
+            });
+
+            Assert.IsTrue(worker.Wait(10000), "The worker's first use of the provider did not return.");
+            Assert.IsTrue(worker.Result);
+            Assert.IsTrue(uiDone.Wait(10000), "The UI thread did not get the provider.");
+            Assert.AreEqual(1, proxy.GetTotalCount());
+            proxy.Dispose();
         }
 
         private void Start(string query, string filter, string iniPath = null)
