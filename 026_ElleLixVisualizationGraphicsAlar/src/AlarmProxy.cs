@@ -78,13 +78,15 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 // lost.
                 var oldEvent = this.alarmChanged;
                 EventHandler<AlarmMgrDataProviderCOM.GetAlarmChangesCompletedEventArgs> newEvent;
+                EventHandler<AlarmMgrDataProviderCOM.GetAlarmChangesCompletedEventArgs> comparand;
 
                 do
                 {
-                    newEvent = (EventHandler<AlarmMgrDataProviderCOM.GetAlarmChangesCompletedEventArgs>)Delegate.Combine(oldEvent, value);
-                    oldEvent = Interlocked.CompareExchange(ref this.alarmChanged, newEvent, oldEvent);
+                    comparand = oldEvent;
+                    newEvent = (EventHandler<AlarmMgrDataProviderCOM.GetAlarmChangesCompletedEventArgs>)Delegate.Combine(comparand, value);
+                    oldEvent = Interlocked.CompareExchange(ref this.alarmChanged, newEvent, comparand);
                 }
-                while (oldEvent != newEvent);
+                while (!ReferenceEquals(oldEvent, comparand));
             }
 
             remove
@@ -112,13 +114,15 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 // Same compare-and-swap pattern as the AlarmChanged accessors.
                 var oldEvent = this.activeAlarmReceived;
                 EventHandler<AlarmMgrDataProviderCOM.GetAlarmsCompletedEventArgs> newEvent;
+                EventHandler<AlarmMgrDataProviderCOM.GetAlarmsCompletedEventArgs> comparand;
 
                 do
                 {
-                    newEvent = (EventHandler<AlarmMgrDataProviderCOM.GetAlarmsCompletedEventArgs>)Delegate.Combine(oldEvent, value);
-                    oldEvent = Interlocked.CompareExchange(ref this.activeAlarmReceived, newEvent, oldEvent);
+                    comparand = oldEvent;
+                    newEvent = (EventHandler<AlarmMgrDataProviderCOM.GetAlarmsCompletedEventArgs>)Delegate.Combine(comparand, value);
+                    oldEvent = Interlocked.CompareExchange(ref this.activeAlarmReceived, newEvent, comparand);
                 }
-                while (oldEvent != newEvent);
+                while (!ReferenceEquals(oldEvent, comparand));
             }
 
             remove
@@ -145,13 +149,15 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 // Same compare-and-swap pattern as the AlarmChanged accessors.
                 var oldEvent = this.ackAlarmFinished;
                 EventHandler<AckAlarmEventArgs> newEvent;
+                EventHandler<AckAlarmEventArgs> comparand;
 
                 do
                 {
-                    newEvent = (EventHandler<AckAlarmEventArgs>)Delegate.Combine(oldEvent, value);
-                    oldEvent = Interlocked.CompareExchange(ref this.ackAlarmFinished, newEvent, oldEvent);
+                    comparand = oldEvent;
+                    newEvent = (EventHandler<AckAlarmEventArgs>)Delegate.Combine(comparand, value);
+                    oldEvent = Interlocked.CompareExchange(ref this.ackAlarmFinished, newEvent, comparand);
                 }
-                while (oldEvent != newEvent);
+                while (!ReferenceEquals(oldEvent, comparand));
             }
 
             remove
