@@ -70,8 +70,8 @@ namespace WPFDocument.MobileAccess
                 }
                 catch
                 {
-                    this.Area = null;
-                    this.Area = value;
+                    this._area = null;
+                    SetChanged("Area");
                 }
             }
         }
