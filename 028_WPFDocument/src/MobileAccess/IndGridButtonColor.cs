@@ -38,14 +38,18 @@ namespace WPFDocument.MobileAccess
             var pen = new Pen(Color.Black);
             pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
 
-            roundGraphics.FillRectangle(new SolidBrush((Color)value), roundRect);
+            using (var brush = new SolidBrush((Color)value))
+                roundGraphics.FillRectangle(brush, roundRect);
             roundGraphics.DrawRectangle(pen, roundRect);
+            pen.Dispose();
+            roundGraphics.Dispose();
 
             // Moves the swatch down from the cell top by a quarter of its own shrunk height (half
             // minus quarter). Example: a 100x30 cell gives a 70x24 bitmap, a 66x20 swatch rect, so
             // it is placed 5px below the cell top and 2px in from the left.
             roundRect.Offset(cellBounds.Left, cellBounds.Top + (roundRect.Height / 2) - (roundRect.Height / 4));
             ButtonRenderer.DrawButton(graphics, cellBounds, roundedBitmap, roundRect, false, _bntStyle);
+            roundedBitmap.Dispose();
         }
         protected override void OnMouseDown(DataGridViewCellMouseEventArgs e)
         {
