@@ -184,10 +184,11 @@ namespace WPFDocument.MobileAccess
                 //non null? search recursively...
                 if (tvi != null)
                 {
-                    var childTVI = this.FindTreeItem(tvi, itemToSelect);
+                    TreeViewItem childParent;
+                    var childTVI = this.FindTreeItem(tvi, itemToSelect, out childParent);
                     if (childTVI != null)
                     {
-                        parent = tvi;
+                        parent = childParent;
                         return childTVI;
                     }
                 }
