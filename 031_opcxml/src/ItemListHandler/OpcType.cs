@@ -295,6 +295,7 @@ namespace ItemListHandler
 		private static readonly XmlQualifiedName[] m_arrayTypeList =
 		{
 			XML_BINARY,
+			OPC_ARRAY_INT8,
 			OPC_ARRAY_INT16,
 			OPC_ARRAY_INT32,
 			OPC_ARRAY_INT64,
@@ -432,8 +433,8 @@ namespace ItemListHandler
 		/// </summary>
 		internal static XmlQualifiedName GetElementType(XmlQualifiedName dataType)
 		{
-			// This table has more array types than m_arrayTypeList, so ArrayOfSByte and
-			// ArrayOfByte have an element type even though IsArrayType is false for them.
+			// This table has more array types than m_arrayTypeList, so ArrayOfByte has an
+			// element type even though IsArrayType is false for it.
 			for (int ii = 0; ii < m_arrayTypeTable.GetLength(0); ii++)
 			{
 				if (m_arrayTypeTable[ii, 0] == dataType)
@@ -715,6 +716,11 @@ namespace ItemListHandler
 				{
 					throw new ApplicationException("Cannot convert objects of unknown type.");
 				}
+
+				if (srcType == dstType)
+				{
+					return src;
+				}
 			}
 
 			if (IsEnumType(dstType))
@@ -754,10 +760,10 @@ namespace ItemListHandler
 				}
 
 				Array src2 = (Array)src;
-				// The result is always an object[], whatever the destination array type; every
+				// The result is an array of the type the destination array type names; every
 				// element is converted one by one with the element types looked up in the
 				// array-to-element table.
-				Array dst2 = new object[src2.Length];
+				Array dst2 = (Array)DeepCopy(new object[src2.Length], dstType);
 
 				XmlQualifiedName srcElementType = OpcType.GetElementType(srcType);
 				XmlQualifiedName dstElementType = OpcType.GetElementType(dstType);
@@ -858,14 +864,17 @@ namespace ItemListHandler
 			
 			durationTime += "P";
 			
-			// Zero parts are left out, so 1 day 2 hours gives "P1DT2H". The "T" is always written,
-			// even when only days are set, which gives "P1DT".
+			// Zero parts are left out, so 1 day 2 hours gives "P1DT2H". The "T" is only written
+			// when a time part is set, so only days gives "P1D".
 			if (timespan.Days > 0)
 			{
 				durationTime = durationTime + timespan.Days + "D";
 			}
             
-			durationTime += "T";
+			if (timespan.Hours > 0 || timespan.Minutes > 0 || timespan.Seconds > 0 || timespan.Milliseconds > 0)
+			{
+				durationTime += "T";
+			}
 
 			if (timespan.Hours > 0)
 			{
