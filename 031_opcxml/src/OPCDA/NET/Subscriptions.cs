@@ -43,9 +43,16 @@ namespace OPCDA.NET
 
         internal Subscription Item(int Index)
         {
+            Subscription rv;
             Lock();
-            Subscription rv = List[Index] as Subscription;
-            Unlock();
+            try
+            {
+                rv = List[Index] as Subscription;
+            }
+            finally
+            {
+                Unlock();
+            }
             return rv;
         }
 
