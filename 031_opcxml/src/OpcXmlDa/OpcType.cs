@@ -71,6 +71,7 @@ namespace OpcXmlDa
 		/// </summary>
 		private static readonly XmlQualifiedName[] m_arrayTypeList = new XmlQualifiedName[] {
 					XML_BINARY,
+					OPC_ARRAY_INT8,
 					OPC_ARRAY_INT16,
 					OPC_ARRAY_INT32,
 					OPC_ARRAY_INT64,
@@ -292,6 +293,7 @@ namespace OpcXmlDa
 				srcType = DetectType(src);
 				
 				if (srcType == null) throw new ApplicationException("Cannot convert objects of unknown type.");
+				if (srcType == dstType) return src;
 			}
 
 			// The enum target is checked before arrays, so an array source with an enum target
@@ -322,9 +324,8 @@ namespace OpcXmlDa
 				if (!IsArrayType(dstType)) throw new ApplicationException("Can only convert arrays to arrays.");
 
 				System.Array src_array = (System.Array)src;
-				// The result is always object[], whatever dstType names. Each element keeps its
-				// converted runtime type.
-				System.Array dst_array = new object[src_array.Length];
+				// The result is an array of the type dstType names.
+				System.Array dst_array = (System.Array)DeepCopy(new object[src_array.Length], dstType);
 
 				XmlQualifiedName src_element_type = GetElementType(srcType);
 				XmlQualifiedName dst_element_type = GetElementType(dstType);
@@ -414,7 +415,8 @@ namespace OpcXmlDa
 			// Days, hours and minutes equal to zero are left out.
 			if (timespan.Days > 0)
 				hstring += String.Format("{0}D", timespan.Days);
-			hstring += "T";
+			if (timespan.Hours > 0 || timespan.Minutes > 0 || timespan.Seconds > 0 || timespan.Milliseconds > 0)
+				hstring += "T";
 
 			if (timespan.Hours > 0)
 				hstring += String.Format("{0}H", timespan.Hours);
