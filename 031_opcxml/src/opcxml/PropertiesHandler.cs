@@ -46,7 +46,8 @@ namespace opcxml
             if (ipd == null)
             {
               StudioOpcManaged.XmlClient.Tracer.Trace(TraceOption.connection, TraceVerbosity.traceError, xmldanet.Strings.QueryAvailablePropertiesReturnNoProperties);
-              return;
+              i++;
+              continue;
             }
           }
           catch
@@ -103,7 +104,7 @@ namespace opcxml
               try
               {
                 ItemPropertyData[] ipData;
-                rtc = Srv.GetItemProperties(ItemPath+itemname, iID, out ipData);
+                rtc = Srv.GetItemProperties(itemname, iID, out ipData);
                 if (rtc != 0)
                   PropertyList[i].ResultID = OpcErrorCode.AddErrorID(rtc,
                     ref Errors, Options.LocaleID);
