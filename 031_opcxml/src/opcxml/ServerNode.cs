@@ -81,6 +81,8 @@ namespace opcxml
             ItemRWGroup[] itemRWs = new ItemRWGroup[ids.Length];
 
             Lock();
+            try
+            {
 
             System.Collections.ArrayList newItemDefs = new System.Collections.ArrayList();
 
@@ -89,13 +91,13 @@ namespace opcxml
                 itemRWs[i] = (ItemRWGroup)items[ids[i].ItemID];
                 if (itemRWs[i] == null)
                 {
-                    string itemID = ids[i].ItemID.ToLower().Trim();
+                    string itemID = ids[i].ItemID;
                     bool   isDup = false;
-                    // An ID repeated earlier in this request, compared case-insensitively and
-                    // trimmed, is queued only once so the server sees each item once.
+                    // An ID repeated exactly earlier in this request, compared the same way as
+                    // the cache keys, is queued only once so the server sees each item once.
                     for (int d = 0; d < i; d++)
                     {
-                        if (ids[d].ItemID.ToLower().Trim() == itemID)
+                        if (ids[d].ItemID == itemID)
                         {
                            isDup = true;
                         }
@@ -165,15 +167,18 @@ namespace opcxml
                             }
                             j++;
                             // Cached under the ID exactly as given. Later lookups in this cache
-                            // are case-sensitive, while the duplicate check above ignores case and
-                            // surrounding spaces.
+                            // are case-sensitive, like the duplicate check above.
                             items.Add(ids[i].ItemID, itemRWs[i]);
                         }
                     }
                 }
             }
             
-            Unlock();
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return itemRWs;
         }
