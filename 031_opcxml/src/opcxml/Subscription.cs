@@ -327,6 +327,7 @@ namespace opcxml
                     if ((grp != null) && (grp.Items.Count == 0))
                     {
                         grp.OpcGrp.Remove(false);
+                        UpdOpcGroups.Remove(grp);
                     }
                     // This clears the global handler when nothing else is subscribed. It reads
                     // StaticData rather than this instance.
@@ -497,6 +498,15 @@ namespace opcxml
                 cHandles[i] = sHnd.clHnd;
             }
 
+            // handles hold the accepted batch items in batch order; those items have no ResultID yet
+            AddItemDef[] okItems = new AddItemDef[n];
+            int k = 0;
+            foreach (AddItemDef aid in ail.items)
+            {
+                if ((aid.replyItem.ItemValue.ResultID == null) && (k < n))
+                    okItems[k++] = aid;
+            }
+
             // store client item handles in the OPCGroup for all items
             int res = grp.OpcGrp.SetClientHandles(sHandles, cHandles, out clerrs);
             if (HRESULTS.Failed(res))
@@ -510,9 +520,8 @@ namespace opcxml
                 if ((clerrs != null) && (clerrs[i] != 0))
                 {
                     // cHandles[i] is an index into the group's item collection, not into
-                    // ail.items. The two only line up when the group held no items before this
-                    // batch.
-                    AddItemDef sri = (AddItemDef)ail.items[cHandles[i]];
+                    // ail.items, so the batch item is taken from okItems.
+                    AddItemDef sri = okItems[i];
                     sri.replyItem.ItemValue.DiagnosticInfo = Strings.FailSetClientHandle;
                     // The per-item message uses the call's overall result res, not the item's own
                     // error code in clerrs[i].
@@ -532,7 +541,7 @@ namespace opcxml
             {
                 if ((ameErrs != null) && (ameErrs[i] != 0))
                 {
-                    AddItemDef sri = (AddItemDef)ail.items[cHandles[i]];
+                    AddItemDef sri = okItems[i];
                     sri.replyItem.ItemValue.DiagnosticInfo = Strings.FailSetActiveState;
                     sri.replyItem.ItemValue.ResultID = OpcErrorCode.AddErrorID(res, ref Errors, Options.LocaleID);
                 }
