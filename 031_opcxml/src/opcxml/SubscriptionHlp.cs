@@ -53,7 +53,17 @@ namespace opcxml
 
     internal void Clone(UpdItem to)
     {
-      to = (UpdItem)this.MemberwiseClone();
+      to.ReqType = ReqType;
+      to.Deadband = Deadband;
+      to.DeadbandSpecified = DeadbandSpecified;
+      to.EffSamplingrate = EffSamplingrate;
+      to.EnableBuffering = EnableBuffering;
+      to.OwnerGroup = OwnerGroup;
+      to.OwnerGroupIndex = OwnerGroupIndex;
+      to.OpcItem = OpcItem;
+      to.changed = changed;
+      to.Value = Value;
+      to.BufferValues = BufferValues;
     }
   }
 
