@@ -196,6 +196,7 @@
         //do nothing
       }
       // myPT is cleared so the next connect starts a new release thread.
+      hasConnected = false;
       myPT = null;
       Srv = null;
     }
