@@ -462,7 +462,7 @@ namespace xmldanet
                     ItemValue.Value = itemState.DataValue;
                     ItemValue.Quality = new XmlDA.OPCQuality();
                     if (itemState.Error != 0)
-                        ItemValue.ResultID = opcxml.OpcErrorCode.GetErrorID(Ret);
+                        ItemValue.ResultID = opcxml.OpcErrorCode.GetErrorID(itemState.Error);
                     ItemValue.Quality = new XmlDA.OPCQuality();
                     ItemValue.Quality.QualityField = 
 						opcxml.OpcQualityConv.CvtQualityStatus (itemState.Quality);
