@@ -99,6 +99,7 @@ namespace OpcXml.Tests
             DefinitionListInfo[] infos = builder.QueryLists();
             CollectionAssert.AreEqual(new[] { "tank", "setpoints", "props" }, Array.ConvertAll(infos, i => i.name));
             CollectionAssert.AreEqual(new[] { 2, 2, 0 }, Array.ConvertAll(infos, i => i.numDefs));
+            CollectionAssert.AreEqual(new[] { ListType.Read, ListType.Undefined, ListType.Undefined }, Array.ConvertAll(infos, i => i.type));
 
             ReadRequestItemList read = builder.GetReadItemList("tank");
             Assert.AreEqual("Plant/", read.ItemPath);

@@ -129,6 +129,7 @@ namespace xmldanet
 				{
 					rList[i] = new DefinitionListInfo();
 					rList[i].name = lists.ItemDefLists[i].name;
+					rList[i].type = lists.ItemDefLists[i].type;
 					rList[i].numDefs = lists.ItemDefLists[i].items.Length;
 				}
 			}
