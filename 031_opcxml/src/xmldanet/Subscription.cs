@@ -87,6 +87,8 @@ namespace xmldanet
 
             //The "sync" VALUES ARRIVE
             Lock();
+            try
+            {
             // Only the first reply item is used, since the request always carries exactly one
             // item.
             Value = retItemList.Items[0].Value;
@@ -101,7 +103,11 @@ namespace xmldanet
                Timestamp = System.DateTime.Now;
             }
             Error = retItemList.Items[0].ResultID;
-            Unlock();
+            }
+            finally
+            {
+               Unlock();
+            }
 
             // A null error list means the server reported no errors; the returned error then stays
             // null.
