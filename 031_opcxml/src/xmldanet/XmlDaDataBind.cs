@@ -189,12 +189,20 @@ namespace xmldanet
 			sub.Lock();
 
 			object val = null;
-			Type valType = sub.Value.GetType();
-			if (valType.IsArray)
-				val = GetItemArrayValue(sub);
-			else
-				val = GetItemValue(sub);
-			sub.Unlock();
+			try
+			{
+				quality = sub.Quality;
+				timestamp = sub.Timestamp;
+				Type valType = sub.Value.GetType();
+				if (valType.IsArray)
+					val = GetItemArrayValue(sub);
+				else
+					val = GetItemValue(sub);
+			}
+			finally
+			{
+				sub.Unlock();
+			}
 			return val;
 		}
 
@@ -207,7 +215,7 @@ namespace xmldanet
       // VB.NET does not support an inital refresh
       // so there we need this superugly (but workable)
       // hack to wait for the first value
-      if (Parent.OwnerForm.GetType().BaseType == typeof(System.Windows.Forms.Form))
+      if (Parent.OwnerForm != null && Parent.OwnerForm.GetType().BaseType == typeof(System.Windows.Forms.Form))
         return initialValueInBuffer;
       if (initialValueInBuffer == true)
         return true;
@@ -376,10 +384,19 @@ namespace xmldanet
         {
           // -1 means there are no items to subscribe; the thread ends. -2 (server errors) keeps
           // looping with the handle already returned.
-          if (SubscribeToServer() == -1)
+          try
           {
-            pollThread = null;
-            return;
+            if (SubscribeToServer() == -1)
+            {
+              pollThread = null;
+              return;
+            }
+          }
+          catch
+          {
+            // Server not reachable; wait before the next subscribe, Stop or Refresh wakes it early.
+            sleepEvent.WaitOne(5000, false);
+            continue;
           }
         }
         //Give the server an extra chance to recover
