@@ -252,16 +252,16 @@ namespace xmldanet.xmlda {
                 // copied here into the newly created proxy. After this, the properties read and
                 // write the proxy directly.
                 XmlDA.Credentials = _Credentials;
-                if (UserAgent != null)
+                if (_UserAgent != null)
                 {
                     XmlDA.UserAgent = _UserAgent;
                 }
-                if (Proxy != null)
+                if (_Proxy != null)
                 {
                     XmlDA.Proxy = _Proxy;
                 }
                 // A timeout of zero keeps the proxy's own default rather than setting zero.
-                if (Timeout != 0)
+                if (_Timeout != 0)
                 {
                     XmlDA.Timeout = _Timeout;
                 }
