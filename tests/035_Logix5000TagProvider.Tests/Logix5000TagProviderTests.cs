@@ -82,6 +82,29 @@ namespace Logix5000TagProvider.Tests
         }
 
         [TestMethod]
+        public void AProgramWithoutTagsLeavesTheOtherTagsImported()
+        {
+            File.WriteAllText(Path.Combine(project, "plant.L5K"), Plant.Replace("END_CONTROLLER", "\tPROGRAM STAGE (MAIN := \"Fill\")\n\t\tROUTINE Fill\n\t\tEND_ROUTINE\n\tEND_PROGRAM\nEND_CONTROLLER"));
+
+            string[] output = Host("browse");
+            Assert.AreEqual("state: Connected, last error: 0", output.First());
+            Assert.AreEqual("Tag Main/Step = Main.Step Integer[0] SOURCE://L5K/PROGRAM:Main.Step,DINT/1/0/NoAction/Normal/Step", output.Last());
+        }
+
+        [TestMethod]
+        public void AnAddOnInstructionAliasWhoseNameHoldsOFIsAMemberOfItsType()
+        {
+            File.WriteAllText(Path.Combine(project, "plant.L5K"), Plant
+                .Replace("\tDATATYPE Motor", "\tADD_ON_INSTRUCTION_DEFINITION Valve (Revision := \"1.0\")\n\t\tPARAMETERS\n\t\t\tEnableIn : BOOL (Usage := Input);\n\t\t\tValveOFF OF OffState (Usage := Output);\n\t\tEND_PARAMETERS\n"
+                    + "\t\tLOCAL_TAGS\n\t\t\tOffState : BOOL (Radix := Decimal);\n\t\tEND_LOCAL_TAGS\n\tEND_ADD_ON_INSTRUCTION_DEFINITION\n\tDATATYPE Motor")
+                .Replace("\t\tPump : Motor;\n", "\t\tPump : Motor;\n\t\tV1 : Valve;\n"));
+
+            string[] output = Host("browse");
+            CollectionAssert.Contains(output, "Tag V1 = V1 Structure[0] SOURCE://L5K/V1.%%mcurl%%/1/0/NoAction/Normal/V1.%%m%%");
+            CollectionAssert.Contains(output, "    .ValveOFF Boolean ValveOFF,BOOL");
+        }
+
+        [TestMethod]
         public void ImportedTagsShowTheChangedFile()
         {
             Assert.AreEqual(8, Host("import").Count(l => l.StartsWith("imported ")));

@@ -94,9 +94,10 @@ namespace Logix5000TagProvider.FileReaders
         private Parameter GetNameTypeSize(string str)
         {
             int indexOfColon = str.IndexOf(':');
-            // Any "OF" in the name would be found first, so names containing it misparse when no
-            // colon is present.
-            int indexOfOF = str.IndexOf("OF");
+            // The "OF" keyword is matched only as a separate word, so names containing those
+            // letters are not mistaken for it.
+            Match ofMatch = Regex.Match(str, @"\sOF\s");
+            int indexOfOF = ofMatch.Success ? ofMatch.Index + 1 : -1;
             int indexLast = str.Length; // One after the last value
             Parameter param = new Parameter();
 
