@@ -473,7 +473,7 @@ namespace Logix5000TagProvider.FileReaders
                 IList<string> constProgramTagBlock = StringManipulation.GetAllBlocks(programSection, constTag, constTagEnd);
 
                 // We only need the first tag block
-                programList.Add(BuildProgram(programName, constProgramTagBlock[0]));
+                programList.Add(BuildProgram(programName, constProgramTagBlock.Count > 0 ? constProgramTagBlock[0] : ""));
             }
             return programList;
         }
