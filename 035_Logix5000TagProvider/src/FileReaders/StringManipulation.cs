@@ -18,9 +18,9 @@ namespace Logix5000TagProvider.FileReaders
 
             // We need to re-define begin and end each time since the blocks are being removed or it will loop forever
             for (int begin = StringManipulation.SafeIndexOf(source, startDelimiter), end = StringManipulation.SafeIndexOf(source, endDelimiter) + endDelimiter.Length;
-                begin >= 0 && end >= begin;
+                begin >= 0 && end >= endDelimiter.Length && end >= begin;
                   begin = StringManipulation.SafeIndexOf(source, startDelimiter),
-                  end = source.IndexOf(endDelimiter) + endDelimiter.Length)
+                  end = StringManipulation.SafeIndexOf(source, endDelimiter) + endDelimiter.Length)
             {
                 // Need the full string to replace
                 String blockToBeRemoved = source.Substring(begin, end - begin);
@@ -42,7 +42,7 @@ namespace Logix5000TagProvider.FileReaders
 
             // We need to re-define begin and end each time since the blocks are being removed or it will loop forever
             for (int begin = StringManipulation.SafeIndexOf(source, startDelimiter), end = source.IndexOf(endDelimiter) + endDelimiter.Length;
-                begin >= 0 && end >= begin;
+                begin >= 0 && end >= endDelimiter.Length && end >= begin;
                   begin = StringManipulation.SafeIndexOf(source, startDelimiter),
                   end = source.IndexOf(endDelimiter) + endDelimiter.Length)
             {
@@ -78,11 +78,11 @@ namespace Logix5000TagProvider.FileReaders
             String result = "";
             int begin = StringManipulation.SafeIndexOf(source, startDelimiter);
             // The end search does not skip quoted text, unlike the start search. A missing end
-            // gives endDelimiter.Length - 1 (for example 6 for "END_TAG"), and the begin <= end
-            // test stops that case only when the start lies further in.
+            // gives endDelimiter.Length - 1 (for example 6 for "END_TAG"), and the
+            // end >= endDelimiter.Length test stops that case.
             int end = source.IndexOf(endDelimiter) + endDelimiter.Length;
 
-            if (begin >= 0 && end >= begin)
+            if (begin >= 0 && end >= endDelimiter.Length && end >= begin)
             {
                 result = source.Substring(begin, end - begin);
                 result = RemoveSubstring(result, startDelimiter);
@@ -99,7 +99,7 @@ namespace Logix5000TagProvider.FileReaders
             int end = source.IndexOf(endDelimiter) + endDelimiter.Length;
 
             // Make sure that begin and end are valid positions of other functions die
-            if (begin >= 0 && end >= begin)
+            if (begin >= 0 && end >= endDelimiter.Length && end >= begin)
             {
                 // Need the full string to replace
                 String blockToBeRemoved = source.Substring(begin, end - begin);
@@ -173,12 +173,11 @@ namespace Logix5000TagProvider.FileReaders
             // while there is still a delimiter
             int delimiterPosition = (SafeIndexOf(wholething, delimiter));
             // A delimiter at position 0 ends the split, so text starting with the delimiter stays
-            // in one piece. Only one character is skipped past each delimiter, so for ":=" the "="
-            // starts the next piece.
+            // in one piece. The whole delimiter is skipped past each split.
             while (delimiterPosition > 0)
             {
                 splitted.Add(wholething.Substring(0, delimiterPosition));
-                wholething = wholething.Substring(delimiterPosition+1);
+                wholething = wholething.Substring(delimiterPosition + delimiter.Length);
                 delimiterPosition = (SafeIndexOf(wholething, delimiter));
             }
 
