@@ -73,10 +73,20 @@ namespace Logix5000TagProvider
                 // driver connection.
                 if (ConnectionTypeComboBox.SelectedIndex == 1)
                 {
+                    int updateRate;
+                    if (!int.TryParse(UpdateRateTextBox.Text.Trim(), out updateRate))
+                    {
+                        MessageBox.Show("Invalid update rate", "RSLogix 5000 Family",
+                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        UpdateRateTextBox.Focus();
+                        UpdateRateTextBox.SelectionStart = 0;
+                        UpdateRateTextBox.SelectionLength = UpdateRateTextBox.Text.Length;
+                        return;
+                    }
                     _config.CommMethod = SourceConfig.CommunicationMethod.OPC;
                     _config.OPCServer = OpcServerComboBox.Text;
                     _config.OPCServerIP = RemoteServerTextBox.Text;
-                    _config.OPCServerUpdateRate = int.Parse(UpdateRateTextBox.Text);
+                    _config.OPCServerUpdateRate = updateRate;
                 }
                 else
                 {
@@ -173,7 +183,8 @@ namespace Logix5000TagProvider
 
 	    private void L5KFileButtonClick1(object sender, EventArgs e)
 		{
-			openFileDialog1.ShowDialog();
+			if (openFileDialog1.ShowDialog() != DialogResult.OK)
+				return;
             L5KFilePathTextBox.Text = SourceConfig.GetAppRelativePath(openFileDialog1.FileName, _config.ConfigPath);
 		}
     
