@@ -65,7 +65,7 @@ namespace ElleLix.Visualization.AnimationEditor
             // goes on normally.
             return (true);
          }
-         return (false);
+         return (base.ProcessKeyPreview(ref m));
       }
 
       public void SetNoCurrentCell()
