@@ -269,6 +269,7 @@ namespace ElleLix.Visualization.AnimationEditor
 						)
 					{
 						base.OnMouseDown (e);
+						return;
 					}
 					else
 					{
@@ -322,6 +323,7 @@ namespace ElleLix.Visualization.AnimationEditor
 						)
 					{
 						base.OnMouseMove (e);
+						return;
 					}
 					else
 					{
