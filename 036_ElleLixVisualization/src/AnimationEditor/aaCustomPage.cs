@@ -102,7 +102,7 @@ public class aaCustomPage :
         m_galBrowserInit                        = m_animationEditor.GalaxyBrowserInit.Clone();
         // These four settings are the same for every browse from this page. ShowGalaxyBrowser
         // overwrites only the selection, the attribute filter and the display type.
-        m_galBrowserInit.GraphicElement         = m_animation.GraphicElement;
+        m_galBrowserInit.GraphicElement         = (null != m_animation) ? m_animation.GraphicElement : m_galBrowserInit.GraphicElement;
         m_galBrowserInit.ExpressionEditType     = aaExpressionEditType.Expression;
         m_galBrowserInit.IsObjectSymbol         = false;
         m_galBrowserInit.CompileContext         = aaCompileContext.aaContext_Animation;
