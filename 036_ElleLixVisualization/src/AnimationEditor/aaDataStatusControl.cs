@@ -564,7 +564,7 @@ namespace ElleLix.Visualization.AnimationEditor
 				// original value (because this edit cell has a flag IsConcealed which should have 
 				// been set to false in this case). Calling the aaExpressionEdit.AbortEdit will ensure that
 				// this gets cleared.
-				if (ShouldProcessGridKeyboardShortcuts())
+				if (m_deleteButton.Enabled && m_tabControl.SelectedTab == m_ExpressionTabPage && ShouldProcessGridKeyboardShortcuts())
 				{
 					DeleteRow();
 					return true;
@@ -603,7 +603,8 @@ namespace ElleLix.Visualization.AnimationEditor
 			if (m_addButton != null &&
 				m_deleteButton != null &&
 				m_moveDownButton != null &&
-				m_moveUpButton != null)
+				m_moveUpButton != null &&
+				m_currencyManager != null)
 			{
 
 				int rowSel = m_datagrid.CurrentRowIndex;
