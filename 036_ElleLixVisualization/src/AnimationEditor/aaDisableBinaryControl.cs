@@ -71,7 +71,7 @@ namespace ElleLix.Visualization.AnimationEditor
                     {
                         m_DisablePagePreference = new ElleLix.Visualization.GraphicEditor.aaDisablePagePreferences();
                         if (m_DisablePagePreference != null)
-                            m_GraphicElement.SharedAmbientData.SetData(aaSharedAmbientData.aaSharedDataKey.PageInformation,
+                            m_GraphicElement.SharedAmbientData.SetData(aaSharedAmbientData.aaSharedDataKey.DisablePagePreferences,
                                 m_DisablePagePreference);
                     }
                 }
