@@ -213,6 +213,8 @@ namespace ElleLix.Visualization.AnimationEditor
                                         CurrencyManager source, int rowNum, 
                                         Brush backBrush, Brush foreBrush, bool alignToRight)
         {
+            if (rowNum >= m_expressionList.Count)
+                return;
             aaExpressionEditHolder item = m_expressionList[rowNum] as aaExpressionEditHolder;
             // Rows whose entry is not a holder are left unpainted, background included.
             if (item != null)
