@@ -127,7 +127,7 @@ namespace ElleLix.Visualization.AnimationEditor
             {
                 // The holder owns its expression, so replacing it disposes the old one first.
                 // Callers must not keep using the previous instance.
-                if (m_expression != null)
+                if (m_expression != null && !ReferenceEquals(m_expression, value))
                 {
                     m_expression.Dispose();
                     m_expression = null;
