@@ -89,7 +89,8 @@ namespace ElleLix.Visualization.AnimationEditor
 
             // Both radio buttons sit in m_protocalPanel, so checking https clears http. When the
             // flag is false, http keeps its designer default of checked.
-            m_httpsProtocol.Checked = m_hyperlinkAnimation.IshttpsProtocol;
+            if (m_hyperlinkAnimation != null)
+                m_httpsProtocol.Checked = m_hyperlinkAnimation.IshttpsProtocol;
 
             //update enabled state for all controls on the page
             UpdateEnabledState();
