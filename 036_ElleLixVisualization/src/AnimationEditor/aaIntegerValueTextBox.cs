@@ -151,15 +151,14 @@ namespace ElleLix.Visualization.AnimationEditor
         /// <param name="e">the key pressed event args.</param>
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            // Return validates with messages shown. A result of -1 means failure, and the key is
-            // consumed either way.
+            // Return validates with messages shown. A result of -1 means failure unless the text
+            // is an in-range -1, and the key is consumed either way.
             if (e.KeyData == Keys.Return)
             {
                 int tempCount = ValidateCount(true);
-                // Because -1 is the failure value, an in-range entry of -1 (possible when MinCount
-                // is -1 or lower) is also treated as a failure. The changed flag is cleared only
-                // when a listener is attached.
-                if (-1 != tempCount && null != IntegerValueChanged)
+                // An in-range entry of -1 (possible when MinCount is -1 or lower) is accepted.
+                // The changed flag is cleared only when a listener is attached.
+                if (IsValidResult(tempCount) && null != IntegerValueChanged)
                 {
                     m_textChanged = false;
                     IntegerValueChanged(this, new ValueChangedEventArgs(tempCount));
@@ -201,12 +200,15 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             // After Escape, focus may leave with invalid text and no message is shown.
             if (m_escPressed)
+            {
+                m_escPressed = false;
                 return;
+            }
 
             // A valid value raises IntegerValueChanged and clears the error. An invalid one
             // cancels validation so focus stays in the box.
             int tempCount = ValidateCount(true);
-            if (-1 != tempCount)
+            if (IsValidResult(tempCount))
             {
                 if (null != IntegerValueChanged)
                     IntegerValueChanged(this, new ValueChangedEventArgs(tempCount));
@@ -252,7 +254,22 @@ namespace ElleLix.Visualization.AnimationEditor
             // Any change to Text sets this flag, including changes made by Count or by
             // ValidateCount.
             m_textChanged = true;
+            m_escPressed = false;
             base.OnTextChanged(e);
+        }
+
+        /// <summary>
+        /// Tells whether a ValidateCount result is a valid value. A -1 is valid only when the
+        /// text itself is an in-range -1, so a text clamped to a larger MaxCount is still rejected.
+        /// </summary>
+        /// <param name="count">the result of ValidateCount.</param>
+        /// <returns>bool: true if the result is valid.</returns>
+        private bool IsValidResult(int count)
+        {
+            if (-1 != count)
+                return true;
+            int parsed;
+            return int.TryParse(Text, out parsed) && parsed == -1 && parsed >= m_minCount && parsed <= m_maxCount;
         }
         #endregion
 
