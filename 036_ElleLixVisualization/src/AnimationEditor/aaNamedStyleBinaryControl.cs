@@ -253,7 +253,7 @@ namespace ElleLix.Visualization.AnimationEditor
 					{
 						m_splitContainer.SplitterDistance = (int)splitDistance;
 					}
-					catch (ArgumentNullException ex)
+					catch (Exception ex) when (ex is ArgumentException || ex is InvalidOperationException)
 					{
 						string logMessage = string.Format(
 							CultureInfo.InvariantCulture,
