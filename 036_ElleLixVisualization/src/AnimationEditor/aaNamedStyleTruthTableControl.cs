@@ -597,7 +597,7 @@ namespace ElleLix.Visualization.AnimationEditor
                     {
                         m_splitContainer.SplitterDistance = sessionSplitterDistance;
                     }
-                    catch (ArgumentNullException ex)
+                    catch (Exception ex) when (ex is ArgumentException || ex is InvalidOperationException)
                     {
                         string errMesg = string.Format(CultureInfo.InvariantCulture,
                                 "Error: Element Style Truth Table animation session variable settings failed for the following reason: '{0}'",
