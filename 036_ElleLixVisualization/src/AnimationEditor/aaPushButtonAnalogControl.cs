@@ -586,6 +586,7 @@ namespace ElleLix.Visualization.AnimationEditor
             if (e.KeyCode == Keys.Space)
             {
                 HandleMouseDown();
+                m_isMouseDownProcessed = true; // prevent the click raised on key release from processing the press again
             }
         }
 
@@ -597,7 +598,14 @@ namespace ElleLix.Visualization.AnimationEditor
             // simulate a mouse up event for keyboard navigations
             if (e.KeyCode == Keys.Space)
             {
-                HandleMouseUp();
+                if (!m_isMouseUpProcessed) // if keyup is not preceded by a click
+                {
+                    HandleMouseUp();
+                }
+                else
+                {
+                    m_isMouseUpProcessed = false;
+                }
             }
         }
 
