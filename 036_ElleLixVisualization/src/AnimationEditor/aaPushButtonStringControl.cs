@@ -535,6 +535,8 @@ namespace ElleLix.Visualization.AnimationEditor
          if (e.KeyCode == Keys.Space)
          {
             HandleMouseDown();
+            // The Click raised for this Space press must not repeat it.
+            m_isMouseDownProcessed = true;
          }
       }
 
@@ -542,7 +544,16 @@ namespace ElleLix.Visualization.AnimationEditor
       {
          if (e.KeyCode == Keys.Space)
          {
-            HandleMouseUp();
+            // Click comes before KeyUp for Space and may already have handled the release.
+            if (!m_isMouseUpProcessed)
+            {
+               HandleMouseUp();
+            }
+            else
+            {
+               m_isMouseUpProcessed = false;
+            }
+            m_isMouseDownProcessed = false;
          }
       }
 
@@ -649,11 +660,11 @@ namespace ElleLix.Visualization.AnimationEditor
       /// </summary>
       private bool m_loadingAnimation = false;
       /// <summary>
-      /// Set by MouseDown and cleared by the Click of the same press.
+      /// Set by MouseDown or a Space KeyDown and cleared by the Click of the same press.
       /// </summary>
       private bool m_isMouseDownProcessed = false;
       /// <summary>
-      /// Set by Click and cleared by the MouseUp of the same press.
+      /// Set by Click and cleared by the MouseUp or Space KeyUp of the same press.
       /// </summary>
       private bool m_isMouseUpProcessed = false;
 
