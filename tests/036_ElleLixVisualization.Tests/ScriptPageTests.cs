@@ -47,5 +47,31 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Assert.AreEqual("Level = 10;\nLogMessage(\"Tank full\");", kept[trigger].ScriptText.Replace("\r\n", "\n"));
             }
         }
+
+        [TestMethod]
+        public void ScriptPageKeepsTheEditedDataTimeoutOfADelayedScript()
+        {
+            var graphic = new aaGraphicContainer();
+            var rect = new aaRectangle(10, 10, 100, 50) { Name = "FillButton" };
+            rect.Animations.Add(aaAnimationType.ActionScript);
+            ((aaActionScript)rect.Animations[aaAnimationType.ActionScript]).SetScriptText(aaScriptType.MouseDown, "Level = 10;", 0, 500, null);
+            graphic.Add(rect);
+            using (var editor = new aaGraphicEditorForm(graphic))
+            {
+                editor.Show();
+                Application.DoEvents();
+                EditorHost.ClickAt(EditorHost.Descendants(editor).OfType<aaDesignerPanel>().Single(), 50, 30);
+                EditorHost.RunToEnd(
+                    EditorHost.OpenAnimation(editor, animation => animation.Type == aaAnimationType.ActionScript),
+                    () => { var dialog = EditorHost.AnimationDialog();
+                            if (dialog == null) return false;
+                            EditorHost.Find<TextBox>(dialog.CurrentPage, "triggerPeriodTextBox").Text = "800";
+                            return EditorHost.CloseAnimationDialog(); });
+
+                var kept = ((aaActionScript)rect.Animations[aaAnimationType.ActionScript])[aaScriptType.MouseDown];
+                Assert.AreEqual(800, kept.DataTimeout);
+                Assert.AreEqual(0, kept.TriggerPeriod);
+            }
+        }
     }
 }

@@ -585,8 +585,9 @@ namespace ElleLix.Visualization.AnimationEditor
             // Selecting the type that is already current does nothing.
             if (script != null && script.ScriptType != m_CurrentTriggerType)
             {
-                // save the previous script first
-                this.SaveCurrentScript();
+                // save the previous script first; while initializing, the current type belongs to the old list
+                if (!m_Initializing)
+                    this.SaveCurrentScript();
 
                 // During InitializeTriggerType that method sets the editor text after the
                 // selection, so the text is not reloaded here.
@@ -882,12 +883,13 @@ namespace ElleLix.Visualization.AnimationEditor
                 }
                 if (m_bTriggerPeriodDirty && i == triggerTypeComboBox.SelectedIndex)
                 {
-                    // The box value always goes to TriggerPeriod here, also for delayed binding
-                    // scripts; an empty box saves 0.
-                    if (triggerPeriodTextBox.Text.Length > 0)
-                        script.TriggerPeriod = int.Parse(triggerPeriodTextBox.Text);
+                    // The box value goes to DataTimeout for delayed binding scripts without a
+                    // frequency, otherwise to TriggerPeriod; an empty box saves 0.
+                    int boxValue = triggerPeriodTextBox.Text.Length > 0 ? int.Parse(triggerPeriodTextBox.Text) : 0;
+                    if (!script.isFrequencyEnabled && script.IsDelayedDataBinding)
+                        script.DataTimeout = boxValue;
                     else
-                        script.TriggerPeriod = 0;
+                        script.TriggerPeriod = boxValue;
 
                     m_bTriggerPeriodDirty = false;
                 }
