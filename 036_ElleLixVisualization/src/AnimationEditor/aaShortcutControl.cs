@@ -191,8 +191,8 @@ namespace ElleLix.Visualization.AnimationEditor
                     }
                 }
 
-                // A changed index raises SelectedIndexChanged and so ShortcutChanged, unless the
-                // index is 0. Setting Checked does not raise Click, so the modifier updates below
+                // A changed index raises SelectedIndexChanged and so ShortcutChanged. Setting
+                // Checked does not raise Click, so the modifier updates below
                 // raise no event.
                 m_shortcutComboBox.SelectedIndex = shortcutIndex;
                 m_shiftCheckBox.Checked = ((value & Keys.Shift) == Keys.Shift);
@@ -294,8 +294,8 @@ namespace ElleLix.Visualization.AnimationEditor
         {
             UpdateModifierKeysEnableState();
 
-            // Selecting None raises no event, so clearing the key alone does not notify listeners.
-            if (m_shortcutComboBox.SelectedIndex != 0 && ShortcutChanged != null) 
+            // Every selection, including None, notifies listeners.
+            if (ShortcutChanged != null) 
                 ShortcutChanged(this, EventArgs.Empty);
         }
 
