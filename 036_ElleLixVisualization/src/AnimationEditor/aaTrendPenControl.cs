@@ -544,6 +544,10 @@ namespace ElleLix.Visualization.AnimationEditor
                         string errror = aaGraphicLibraryResource.GetString("TrendPen.TimeRange");
                         m_TimeExpressionEdit.m_expression.ErrorString = errror;
                     }
+                    else
+                    {
+                        m_TimeExpressionEdit.m_expression.ErrorString = string.Empty;
+                    }
                 }
                 else
                 {
