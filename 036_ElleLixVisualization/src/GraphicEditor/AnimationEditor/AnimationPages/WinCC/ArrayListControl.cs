@@ -406,8 +406,9 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         {
             string strFormat = m_textFormat.Text.Trim();
 
-            // Save the custom caption
-            item.CustomCaption = item.Caption;
+            // Save the custom caption, unless one is already saved
+            if (string.IsNullOrEmpty(item.CustomCaption))
+                item.CustomCaption = item.Caption;
 
 
             item.Caption = aaWinCCTypeConverter.FormatValue(item.Value, strFormat);
@@ -423,7 +424,10 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
                 {
                     // Items with no saved custom caption keep their current caption.
                     if (holder.Item.CustomCaption != null && holder.Item.CustomCaption.Length > 0)
+                    {
                         holder.Item.Caption = holder.Item.CustomCaption;
+                        holder.Item.CustomCaption = string.Empty;
+                    }
                 }
             }
 
