@@ -89,7 +89,8 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
         private void m_btnOnTrigger_CheckedChanged(object sender, EventArgs e)
         {
             // Writes straight to the animation, so the submit mode changes before SaveData runs.
-            m_ccAnimation.SubmitOnTrigger = m_btnOnTrigger.Checked;
+            if (m_ccAnimation != null)
+                m_ccAnimation.SubmitOnTrigger = m_btnOnTrigger.Checked;
             m_editExprTrigger.Enabled = m_btnOnTrigger.Checked;
             m_editExprTrigger.ValidateExpression();
         }
