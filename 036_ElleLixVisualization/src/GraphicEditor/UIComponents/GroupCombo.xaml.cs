@@ -287,7 +287,10 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
                     // The flag makes the selection change driven by the binding a move rather than
                     // a choice.
                     this.isKeyBoardMoving = true;
-                    this.StyleSelected = lvUsers.Items[0] as GroupNamedStyle;
+                    if (lvUsers.Items.Count > 0)
+                    {
+                        this.StyleSelected = lvUsers.Items[0] as GroupNamedStyle;
+                    }
                     if (this.includePopUpControl == true)
                     {
                         this.lvUsers.Focus();
