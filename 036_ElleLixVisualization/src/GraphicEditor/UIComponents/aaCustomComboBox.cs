@@ -148,9 +148,9 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             IComboBoxItem item = obj as IComboBoxItem;
 			if (item != null)
 			{
-				return this.Item.Equals(item.Item);
+				return object.Equals(this.Item, item.Item);
 			}
-			return this.Item.Equals(obj);
+			return object.Equals(this.Item, obj);
 		}
 		public override int GetHashCode()
 		{
