@@ -43,7 +43,6 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             this.InitializeComponent();
 
             this.UpdateControls();
-            this.InitializeComponent();
 
             // Key-up is ignored and the text box handles Escape itself, so the control behaves as
             // a grid cell editor.
