@@ -368,6 +368,10 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         {
             set
             {
+                if (m_fontMappingList == value)
+                {
+                    m_fontMappingList = null;
+                }
                 Clear();
                 m_fontMappingList = value;
                 PopulateDataGrid();
@@ -565,6 +569,10 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             if (sXml == "")
             {
                 return sEntireXml;
+            }
+            if (sEntireXml == "")
+            {
+                return sXml;
             }
 
             XmlDocument xmlDoc = new XmlDocument();
