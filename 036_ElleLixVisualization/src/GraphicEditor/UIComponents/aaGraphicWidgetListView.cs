@@ -115,11 +115,12 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 		/// </summary>
 		protected override void OnColumnClick(System.Windows.Forms.ColumnClickEventArgs e)
 		{
-			// With nothing selected, base.OnColumnClick is skipped, so ColumnClick is not raised
-			// and the sort state does not change.
+			// With nothing selected, ColumnClick is still raised and there is no selection
+			// to restore.
 			ListView.SelectedListViewItemCollection selectedItems = SelectedItems;
 			if (selectedItems.Count == 0)
 			{
+				base.OnColumnClick(e);
 				return;
 			}
 			// Only the first selected item's text is remembered. After the ColumnClick handlers
