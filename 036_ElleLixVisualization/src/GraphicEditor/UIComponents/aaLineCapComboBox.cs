@@ -99,9 +99,9 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 			aaLineCapType capType = (aaLineCapType)Items[e.Index];
 			LineCap lineCap = aaLineStyleData.LineCapTypeToLineCap(capType);
 			aaLineEndsButton.DrawLineEnds(e.Graphics, e.Bounds, lineColor, 7, m_startCap ? lineCap : LineCap.NoAnchor, m_startCap ? LineCap.NoAnchor : lineCap);
-			// Without focus, the item area is repainted white and the line ends are drawn again
+			// Without focus or selection, the item area is repainted white and the line ends are drawn again
 			// over it.
-			if ((e.State & DrawItemState.Focus) == 0)
+			if ((e.State & (DrawItemState.Focus | DrawItemState.Selected)) == 0)
 			{
 				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
 				aaLineEndsButton.DrawLineEnds(e.Graphics, e.Bounds, lineColor, 7, m_startCap ? lineCap : LineCap.NoAnchor, m_startCap ? LineCap.NoAnchor : lineCap);
