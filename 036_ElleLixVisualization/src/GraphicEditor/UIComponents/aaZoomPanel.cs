@@ -202,6 +202,10 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 				//Zooming
 				Zoom(newScale, zoomCenter);
 			}
+			else
+			{
+				base.OnMouseWheel(e);
+			}
 		}
 
 		internal virtual PointF GetZoomCenter()
