@@ -50,6 +50,8 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Assert.AreEqual("FillTank", fill.Name);
                 Assert.AreEqual("Level > 90", fill.Expression.ExpressionString);
                 Assert.AreEqual("Valve = 0;", fill.Script.ScriptText);
+                // The new script is the symbol's own, not released with the dialog.
+                Assert.AreEqual(1, fill.Expression.ReferenceDataList.Count);
                 Assert.IsTrue(graphic.IsModified);
             }
         }

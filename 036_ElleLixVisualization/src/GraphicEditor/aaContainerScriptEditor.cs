@@ -1030,6 +1030,8 @@ namespace ElleLix.Visualization.GraphicEditor
                     // used for the local list.
                     script.Compile(m_compiler, this.m_graphicElement, new aaCompiledData(false));
                     this.m_OriginalNamedScripts.Add(script.Name, script);
+                    // The caller's list now owns this script, so the local list lets go of it.
+                    this.m_NamedScripts.Remove(script.Name.ToUpper());
                 }
 
                 // release sorted list
