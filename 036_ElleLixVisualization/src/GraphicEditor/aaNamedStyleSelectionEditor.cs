@@ -46,7 +46,8 @@ namespace ElleLix.Visualization.GraphicEditor
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object objValue)
         {
             // For a single selection this holds the current style id as invariant text, which is
-            // returned if nothing is picked. For a multi-selection it stays null.
+            // returned if nothing is picked. For a multi-selection it stays null, and the original
+            // value is returned instead.
             object value = null;
             //Style Id
             ushort styleId = 0;
@@ -166,7 +167,7 @@ namespace ElleLix.Visualization.GraphicEditor
                     }
                 }
             }
-            return value;
+            return value ?? objValue;
         }
     }
 }
