@@ -449,9 +449,12 @@ namespace ElleLix.Visualization.GraphicEditor
                 int pointIndex = row / 2;
                 // Property change events are suspended while the preview draws the selection, then
                 // resumed.
-                this.m_graphicElement.SuspendPropertyChangeEvents();
-                this.aaPreviewControl.DrawSelection(pointIndex);
-                this.m_graphicElement.ResumePropertyChangeEvents();
+                if (this.m_graphicElement != null)
+                {
+                    this.m_graphicElement.SuspendPropertyChangeEvents();
+                    this.aaPreviewControl.DrawSelection(pointIndex);
+                    this.m_graphicElement.ResumePropertyChangeEvents();
+                }
                 // Tells grid validation to ignore this Tab press.
                 this.m_GridControl.DataGridControl.TabPressed = true; // used to ignore tab key press when validating user input row/col in grid
             }
