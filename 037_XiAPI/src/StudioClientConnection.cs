@@ -177,8 +177,8 @@ namespace XiAPI {
                     ServiceEndpoint sepWrite = GetServiceEndpoint(_endPoints.WriteServiceEndpoints, serverInfo.Protocol, serverInfo.WriteUrl);
 
                     // Read and write endpoints are required at runtime. When they are missing,
-                    // Connect returns false but the context initiated above stays in place.
-                    if (sepRead == null || sepWrite == null) return false;
+                    // the context initiated above is released and Connect returns false.
+                    if (sepRead == null || sepWrite == null) { Clear(); return false; }
 
                     // 1000 ms is the interval passed as the load-balancer check period for every
                     // endpoint opened below.
@@ -214,6 +214,7 @@ namespace XiAPI {
                 }
             }
             catch (Exception e) {
+                Clear();
                 string msg = e.Message;
                 if (runtime) Log.Trace(TraceOption.connection, TraceVerbosity.traceError, msg);
                 else MessageBox.Show(msg, String.Format(Strings.OpcDotNet), MessageBoxButtons.OK, MessageBoxIcon.Error);
