@@ -25,7 +25,7 @@ namespace ElleLix.Visualization.Graphics.MAModel
         /// <summary>
         /// MAEdgeDataClient assembly name.
         /// </summary>
-        private const string MAEdgeDataClientAssemblyName = "ElleLix.Visualization.Graphics.MAEdgeDataClient.dll";
+        private const string MAEdgeDataClientAssemblyName = "ElleLix.Visualization.Graphics.MAEdgeDataClient";
         /// <summary>
         /// MAEdgeDataClient Initialization type name.
         /// </summary>
