@@ -2682,7 +2682,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         ) {
             string returnStr = string.Empty;
 
-            if (listItem != null) {
+            if (listItem != null && listItem.Count > 0) {
                 foreach (CoreTypes.GRMListItem item in listItem) {
                     returnStr += item.Caption + Spliter + item.Value + Spliter;
                 }
