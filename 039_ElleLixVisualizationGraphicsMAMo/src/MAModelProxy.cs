@@ -506,9 +506,12 @@ namespace ElleLix.Visualization.Graphics.MAModel
                 {
                     if (HostConfiguration.DependencyResolver.GetService(typeof(IUserAuthentication)) is IUserAuthentication userAuthentication)
                     {
-                        // Before any lookup, the current user's JwtToken is replaced with the
-                        // string form of a new UserToken.
-                        SetSecurityToken(new UserToken().ToString());
+                        // Before any lookup, a UserToken is created when the current user has
+                        // none, so that an existing token is kept.
+                        if (userAuthentication.CurrentLoggedOnUserToken == null)
+                        {
+                            SetSecurityToken(new UserToken().ToString());
+                        }
 
                         for (int i = 0; i < keyList.Count; i++)
                         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -182,6 +183,18 @@ namespace MAModel.Tests
             Assert.IsFalse(this.host.Proxy.AckAlarm(string.Empty, Guid.NewGuid().ToString(), null, null, null), "no locator");
             Assert.IsFalse(this.host.Proxy.AckAlarm("s:[0],i:[4,0]", Guid.NewGuid().ToString(), null, null, null), "a text has no alarms");
             Assert.IsFalse(this.host.Proxy.AckAlarm("s:[8],i:[4,0]", Guid.NewGuid().ToString(), null, null, null), "no such control");
+        }
+
+        [TestMethod]
+        public void FetchingCredentialsKeepsTheUserToken()
+        {
+            this.StartSession(false);
+            Assert.IsTrue(this.host.Proxy.SetSecurityToken("token of op1"));
+
+            ArrayList credentials = this.host.Proxy.GetCredentials(new ArrayList { "Historian" });
+
+            CollectionAssert.AreEqual(new[] { string.Empty }, credentials, "the host has no such credential");
+            Assert.AreEqual("token of op1", this.host.CurrentLoggedOnUserToken.JwtToken);
         }
 
         private static ExpressionData Data(string locator, string value, IwsDataType type)
