@@ -19,6 +19,7 @@ namespace OMRONTagProvider
 
                 _config = new OMRONConfig(configPath, source);
                 InitializeControls();
+                buttonOK.Enabled = !disableOk;
             }
             catch(Exception e)
             {

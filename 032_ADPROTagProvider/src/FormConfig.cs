@@ -29,6 +29,7 @@ namespace ADPROTagProvider
             // InitializeComponent creates the text boxes, so it must run before they are filled
             // below.
             InitializeComponent();
+            ButtonOk.Enabled = !disableOk;
 
             // Extract the PLC address from the driver station stored in the ini file
             int index = _config.DriverStation.IndexOf(":");

@@ -26,7 +26,7 @@ namespace SITIATagProvider
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         
         /// <summary>
-        /// disableOk is accepted but not read here.
+        /// disableOk disables the OK button.
         /// </summary>
         public FormConfig(string configPath, string source, string language, bool disableOk)
         {
@@ -39,6 +39,7 @@ namespace SITIATagProvider
 
                 //Control Setup   
                 InitializeControls();
+                ButtonOk.Enabled = !disableOk;
             }
             catch (Exception ex)
             {

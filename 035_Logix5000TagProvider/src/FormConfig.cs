@@ -42,6 +42,7 @@ namespace Logix5000TagProvider
 			_config = new Logix5000Config(configPath, source);
 			
 			InitializeComponent();
+			ButtonOk.Enabled = !disableOk;
 
             // All connection fields start hidden; only the SelectedIndexChanged handler shows the
             // set that matches the chosen type.

@@ -32,6 +32,7 @@ namespace SRTPSymbolicTagProvider
                 InitializeComponent();
                 _config = new SRTPSymbolicConfig(configPath, source);
                 InitializeControls(); 
+                ButtonOk.Enabled = !disableOk;
               
             }
 

@@ -18,6 +18,7 @@ namespace BrivoVia
                 InitializeComponent();
                 _config = new ZallanexConfig(configPath, source);
                 InitializeControls();
+                ButtonOk.Enabled = !disableOk;
             }
             catch (Exception ex)
             {
