@@ -178,7 +178,7 @@ namespace BrivoVia
                 }
                 else
                 {
-                    memberDataType.Name = Enum.GetName(typeof(Constants.PrimitiveTypes), memberDataType.Type);
+                    memberDataType.Name = Enum.GetName(typeof(TagType), memberDataType.Type);
                 }
 
                 member.Name = _manager.GetName(variable);
