@@ -60,7 +60,8 @@ namespace ElleLix.Client.Navigation.Internal.Action
             {
                 PaneName = this.PaneName,
                 ScreenName = this.ScreenName,
-                Value = this.Value
+                Value = this.Value,
+                MultiContentNames = this.MultiContentNames?.ToList()
             };
         }
 
