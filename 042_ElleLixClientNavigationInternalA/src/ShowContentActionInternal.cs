@@ -935,7 +935,7 @@ namespace ElleLix.Client.Navigation.Internal.Action
         {
             var info = this.GetPanePath(layoutObject as ElleLix.Visualization.Layout.Model.Layout, string.Empty);
             var navServiceExtn =
-                ((ElleLix.Client.ViewApp.ViewApplication)app).GetService(
+                ((ElleLix.Client.ViewApp.ViewApplication)App).GetService(
                     typeof(INavigationClientExtension)) as INavigationClientExtension;
             if (navServiceExtn != null)
             {
