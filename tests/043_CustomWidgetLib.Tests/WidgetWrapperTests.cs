@@ -55,6 +55,27 @@ namespace Widgets.Tests
         }
 
         [TestMethod]
+        public void WidgetReadySubscribersFindTheWidgetAlreadyRegistered()
+        {
+            using (var browser = new BrowserControl())
+            using (var wrapper = new WidgetWrapper(browser))
+            {
+                object registered = null;
+                var ready = new ManualResetEventSlim();
+                wrapper.WidgetReady += (s, e) =>
+                {
+                    // The last step of the registration is the command information.
+                    registered = browser.EvalScriptAsync("RenmenoCustomWidget.proxy.hostPrepared && !!(window.cef_commands_info && window.cef_commands_info.Start)").Result;
+                    ready.Set();
+                };
+                wrapper.LoadWidget(WidgetPage.WidgetFolder);
+                browser.ExecuteScriptAsync("startWidget()");
+                Assert.IsTrue(ready.Wait(10000));
+                Assert.AreEqual(true, registered);
+            }
+        }
+
+        [TestMethod]
         public void BrowserPluginNavigatesToTheUrlPropertyAndPreparesThePage()
         {
             using (var browser = new BrowserControl())

@@ -770,7 +770,7 @@ namespace CustomWidgetLib
 
 		/// <summary>
 		/// Runs inline when already on the sync thread, which is how the blocking Wait in Init
-		/// avoids dispatch; otherwise the action is posted through Execute.
+		/// avoids dispatch; otherwise the action is dispatched through Execute.
 		/// </summary>
 		internal async Task ExecuteOnUiThreadAsync(Action<object> action, object param = null)
 		{
@@ -810,18 +810,19 @@ namespace CustomWidgetLib
 			return Task.Factory.StartNew(() =>
 			{
 				var syncResult = defaultValue;
-				context.Post((obj) => { syncResult = function(obj); }, param);
+				context.Send((obj) => { syncResult = function(obj); }, param);
 				return syncResult;
 			});
 		}
 
 		/// <summary>
-		/// The base SynchronizationContext runs Send synchronously on the calling thread, so the
-		/// captured thread is the caller itself.
+		/// Captures the calling thread's current context, falling back to the base context. Send
+		/// called from the context's own thread runs synchronously, so the captured thread is the
+		/// caller itself.
 		/// </summary>
 		private static void GetUiContextAndThread(out SynchronizationContext syncContext, out Thread syncThread)
 		{
-			syncContext = new SynchronizationContext();
+			syncContext = SynchronizationContext.Current ?? new SynchronizationContext();
 			Thread syncThreadInternal = null;
 			syncContext.Send((obj) => { syncThreadInternal = Thread.CurrentThread; }, null);
 			syncThread = syncThreadInternal;
