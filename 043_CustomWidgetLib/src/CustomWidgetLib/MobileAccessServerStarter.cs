@@ -100,7 +100,7 @@ namespace CustomWidgetLib
             // A reused server reports the base URL from its own command line, and the baseUrl
             // argument is ignored. A server whose command line yields no URL leaves serverBaseUrl
             // empty, so the next call searches again.
-            if(serverProcess == null || String.IsNullOrEmpty(serverBaseUrl))
+            if(serverProcess == null || serverProcess.HasExited || String.IsNullOrEmpty(serverBaseUrl))
             {
                 serverProcess = GetLaunchedProcess(out launchingBaseUrl);
                 serverBaseUrl = launchingBaseUrl;
@@ -125,7 +125,7 @@ namespace CustomWidgetLib
             {
                 this.isRegisteredDispose = true;
                 AppDomain.CurrentDomain.DomainUnload += OnApplicationClosed;
-                Process.GetCurrentProcess().Exited += OnApplicationClosed;
+                AppDomain.CurrentDomain.ProcessExit += OnApplicationClosed;
             }
 
             return launchingBaseUrl;
@@ -227,7 +227,7 @@ namespace CustomWidgetLib
             }
             this.isUnscribedEvents = true;
             AppDomain.CurrentDomain.DomainUnload -= this.OnApplicationClosed;
-            Process.GetCurrentProcess().Exited -= OnApplicationClosed;
+            AppDomain.CurrentDomain.ProcessExit -= OnApplicationClosed;
         }
 
         /// <summary>
