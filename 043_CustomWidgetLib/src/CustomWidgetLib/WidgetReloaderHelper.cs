@@ -239,7 +239,7 @@ namespace CustomWidgetLib
                             proxyJsContent = "window.RenmenoCustomWidget = window.RenmenoCustomWidget || {};" +
                                 "window.RenmenoCustomWidget.onPremiseHelper = window.RenmenoCustomWidget.onPremiseHelper || {};" +
                                 "window.RenmenoCustomWidget.onPremiseHelper.manualRegSdk = true;" +
-                                "window.RenmenoCustomWidget.onPremiseHelper.cwidgetContent = " + widgetJsonObj + ";" +
+                                "window.RenmenoCustomWidget.onPremiseHelper.cwidgetContent = " + (String.IsNullOrEmpty(widgetJsonObj) ? "null" : widgetJsonObj) + ";" +
                                 "window.RenmenoCustomWidget.onPremiseHelper.autoResize = " + (this.isAutoResize ? "true" : "false") + ";" +
                                 "window.RenmenoCustomWidget.currentPageUrl = '" + EscapeJavaScriptString(url != null ? url.ToLowerInvariant() : String.Empty) + "';";
                             proxyJsContent += File.ReadAllText(proxyJsPath);
