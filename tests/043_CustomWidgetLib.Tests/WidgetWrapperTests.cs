@@ -97,5 +97,40 @@ namespace Widgets.Tests
                 WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.values.Label + ' ' + RenmenoCustomWidget.proxy.values.Speed", "Tank 2 10");
             }
         }
+
+        [TestMethod]
+        public void WidgetWithoutConfigFileLoadsAndItsPluginPreparesThePage()
+        {
+            // The test widget without its .wjson file, beside the shared scripts.
+            string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(root, "Web_Browser");
+            Directory.CreateDirectory(Path.Combine(folder, "build"));
+            Directory.CreateDirectory(Path.Combine(root, "resources", "apis"));
+            File.Copy(Path.Combine(WidgetPage.WidgetFolder, "index.html"), Path.Combine(folder, "index.html"));
+            File.Copy(Path.Combine(WidgetPage.WidgetFolder, "build", "build.min.js"), Path.Combine(folder, "build", "build.min.js"));
+            File.Copy(Path.Combine(WidgetPage.WidgetFolder, "..", "resources", "apis", "Proxy.js"), Path.Combine(root, "resources", "apis", "Proxy.js"));
+            try
+            {
+                using (var browser = new BrowserControl())
+                using (var wrapper = new WidgetWrapper(browser))
+                {
+                    var ready = new ManualResetEventSlim();
+                    wrapper.WidgetReady += (s, e) => ready.Set();
+                    wrapper.LoadWidget(folder);
+                    browser.ExecuteScriptAsync("startWidget()");
+                    Assert.IsTrue(ready.Wait(10000));
+                    wrapper.SetPropertyValueAsync("URL", "http://localhost/plant").Wait();
+
+                    WidgetPage.Assert(() => browser.Address == "http://localhost/plant", "navigation");
+                    WidgetPage.Shows(browser, "window.proxyLoaded && window.builtWidget && RenmenoCustomWidget.currentPageUrl", "http://localhost/plant");
+                    browser.ExecuteScriptAsync("startWidget()");
+                    WidgetPage.Shows(browser, "RenmenoCustomWidget.proxy.hostPrepared", true);
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

@@ -429,7 +429,7 @@ namespace CustomWidgetLib
                 this.widgetPlugin = WidgetPluginsHelper.GetWidgetPlugin(widgetPath, this.widgetConfig);
             }
 
-            if (this.CanExecute)
+            if (this.CanExecute && this.widgetConfig != null)
             {
                 // Must precede Init, which starts navigation.
                 this.view.ProxyModel.SetWidgetUseSdk(this.widgetConfig.UseSDK);
@@ -465,10 +465,11 @@ namespace CustomWidgetLib
                         Dictionary<string, object> latestPropertiesForReload = new Dictionary<string, object>(StringComparer.InvariantCultureIgnoreCase);
                         // The snapshot is taken under statusLock. Only names from the config are
                         // returned, each with its latest value or else its default. For example,
-                        // config {A:"1", B:"2"} with latest A="5" gives {A:"5", B:"2"}.
+                        // config {A:"1", B:"2"} with latest A="5" gives {A:"5", B:"2"}. A widget without a
+                        // config file has no properties, so the snapshot stays empty.
                         lock (this.statusLock)
                         {
-                            foreach (string propertyName in properties.Keys)
+                            foreach (string propertyName in (properties ?? new Dictionary<string, object>()).Keys)
                             {
                                 if (this.latestProperties.ContainsKey(propertyName))
                                 {
@@ -486,7 +487,7 @@ namespace CustomWidgetLib
                     () => { return commands; },
                     () => { return securityLevel; },
                     filePath,
-                    this.widgetConfig.UseSDK);
+                    this.widgetConfig != null && this.widgetConfig.UseSDK);
                 }
             }
             catch (Exception ex)
