@@ -179,6 +179,7 @@ namespace ElleLix.Visualization.AttributeManager
                return;
             }
 
+            var previousValue = this.AttributeValue.ValueInternal.ValueAsString;
             var error = this.IsValidInitialValue(value);
             this.ValueErrorMessage = error;
             var succeeded = string.IsNullOrEmpty(error);
@@ -199,11 +200,11 @@ namespace ElleLix.Visualization.AttributeManager
             // The raw typed text is kept apart from the converted stored value and exposed as
             // InputValue.
             this.tbValue = value;
-            // On the first change, lastValidValue is seeded from the value now stored. After that
-            // it is never null.
+            // On the first change, lastValidValue is seeded from the value stored before this
+            // change. After that it is never null.
             if (this.lastValidValue == null)
             {
-               this.lastValidValue = this.AttributeValue.ValueInternal.ValueAsString;
+               this.lastValidValue = previousValue;
             }
 
             if (succeeded)
@@ -412,13 +413,11 @@ namespace ElleLix.Visualization.AttributeManager
                   try
                   {
                      // A null string converts to 0. Text like "12.5" throws FormatException and
-                     // becomes "0". Only FormatException is caught here, so an out-of-range value
-                     // such as "3000000000" throws OverflowException to the caller of the type
-                     // setter.
+                     // becomes "0". An out-of-range value such as "3000000000" also becomes "0".
                      value = Convert.ToInt32(this.InitialValue, CultureInfo.CurrentCulture);
                      this.InitialValue = value.ToString();
                   }
-                  catch (FormatException)
+                  catch (Exception e) when (e is FormatException || e is OverflowException)
                   {
                      this.InitialValue = "0";
                   }
