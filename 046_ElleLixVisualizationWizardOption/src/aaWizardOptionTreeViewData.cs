@@ -966,14 +966,14 @@ namespace ElleLix.Visualization.WizardOptionsEditor
 
                                     foreach (string key in keyArray)
                                     {
-                                        if ((!string.IsNullOrEmpty(newParentName)) && (key.Contains(newParentName)))
+                                        if ((!string.IsNullOrEmpty(newParentName)) && (key == newParentName || key.StartsWith(newParentName + ".", StringComparison.Ordinal)))
                                         {
                                             TreeNode treeNode = this.GetTreeNodeFromHierarchicalName(key);
 
                                             if (treeNode != null)
                                             {
                                                 this.RemoveFronNodesList(key);
-                                                string newKey = key.Replace(newParentName, oldParentName);
+                                                string newKey = oldParentName + key.Substring(newParentName.Length);
                                                 this.AddToNodesList(newKey, treeNode);
                                             }
                                         }
@@ -1452,7 +1452,7 @@ namespace ElleLix.Visualization.WizardOptionsEditor
                         }
                         else if (this.nodesList != null && this.nodesList.Count > 0)
                         {
-                            // For a group, every key containing the old group name is rebuilt with
+                            // For a group, the group's own key and its choices' keys are rebuilt with
                             // only its first segment renamed. With Group1 renamed to Colors,
                             // "Group1.Choice2" becomes "Colors.Choice2". The key array is copied
                             // because the table is modified inside the loop.
@@ -1460,7 +1460,7 @@ namespace ElleLix.Visualization.WizardOptionsEditor
                             this.nodesList.Keys.CopyTo(keyArray, 0);
                             foreach (string key in keyArray)
                             {
-                                if ((!string.IsNullOrEmpty(oldParentHierarchicalName)) && (key.Contains(oldParentHierarchicalName)))
+                                if ((!string.IsNullOrEmpty(oldParentHierarchicalName)) && (key == oldParentHierarchicalName || key.StartsWith(oldParentHierarchicalName + ".", StringComparison.Ordinal)))
                                 {
                                     TreeNode node = this.GetTreeNodeFromHierarchicalName(key);
                                     if (node != null)

@@ -100,6 +100,21 @@ namespace ElleLix.Visualization.WizardOptionsEditor.Tests
         }
 
         [TestMethod]
+        public void RenamingAGroupLeavesAGroupWhoseNameItBeginsAlone()
+        {
+            Open("<WizardOptions><ChoiceGroup Name='Pump'><Choice Name='On'/><Choice Name='Off'/></ChoiceGroup><ChoiceGroup Name='PumpB'><Choice Name='On'/><Choice Name='Off'/></ChoiceGroup></WizardOptions>");
+            aaWizardOptionTreeViewData data = tree.TreeViewData;
+            TreeNode group = Browser.Nodes[0];
+            Browser.CurrentlySelectedNode = group;
+            Browser.LabelEditingNode = group;
+            data.OnAfterLabelEdit(new NodeLabelEditEventArgs(group, "Main"));
+
+            Assert.IsTrue(data.MoveDownTreeNode("PumpB.On", false));
+            Assert.IsTrue(data.MoveDownTreeNode("Main.On", false));
+            Assert.AreEqual("Main(Off,On) PumpB(Off,On)", Shown());
+        }
+
+        [TestMethod]
         public void DeletingAGroupTakesItsChoicesAndUndoBringsThemBack()
         {
             Open("<WizardOptions><ChoiceGroup Name='Pump' DefaultValue='Off'><Choice Name='On'/><Choice Name='Off'/></ChoiceGroup><Option Name='Manual' Rule='Pump.On'/></WizardOptions>");
