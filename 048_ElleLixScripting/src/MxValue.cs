@@ -30,11 +30,9 @@ namespace ElleLix.Scripting
 			{
 				int releaseRef = 0;
 
-				// Release is repeated until the count reaches zero, so every reference on the
-				// native value is dropped, not only the one this wrapper took.
-				while ((releaseRef = Marshal.Release(RawMxValue)) > 0)
-				{
-				}
+				// Release is called once, so only the reference this wrapper took is dropped and
+				// other holders of the native value keep theirs.
+				releaseRef = Marshal.Release(RawMxValue);
 
 				// Zeroing the pointer makes a second call, from the finalizer or the caller, do
 				// nothing.
