@@ -177,12 +177,12 @@ namespace ElleLix.Visualization.GraphicLibrary.Common
               sortDirection = ListSortDirection.Ascending;
             }
             else {
-              strProperty = strSortOrders[i].Replace(" DESC", "").Trim();
+              strProperty = strSortOrders[i].Remove(strSortOrders[i].ToUpper().IndexOf(" DESC"), " DESC".Length).Trim();
               sortDirection = ListSortDirection.Descending;
             }
           }
           else {
-            strProperty = strSortOrders[i].Replace(" ASC", "").Trim();
+            strProperty = strSortOrders[i].Remove(strSortOrders[i].ToUpper().IndexOf(" ASC"), " ASC".Length).Trim();
             sortDirection = ListSortDirection.Ascending;
           }
 
