@@ -65,6 +65,22 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         }
 
         [TestMethod]
+        public void CheckBoxWithoutControlKeepsAndSavesItsState()
+        {
+            // A UI-less element has no control; its values live in its fields.
+            var saved = new aaCheckBox { Name = "Start" };
+            saved.Checked = true;
+            Assert.IsTrue(saved.Checked);
+            var stream = new System.IO.MemoryStream();
+            saved.Save(new System.IO.BinaryWriter(stream));
+            stream.Position = 0;
+            var loaded = new aaCheckBox();
+            loaded.Load(new System.IO.BinaryReader(stream));
+            Assert.IsTrue(loaded.Checked);
+            Assert.AreEqual("Start", loaded.Name);
+        }
+
+        [TestMethod]
         public void ListAnimationKeepsItsItemsAndTheirOrder()
         {
             var list = new aaComboBox();

@@ -250,6 +250,10 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                   OnPropsChanged();
                }
             }
+            else
+            {
+               m_controlStyle = value;
+            }
          }
       }
 
@@ -295,6 +299,10 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                   m_checked = chkbox.Checked;
                   OnPropsChanged();
                }
+            }
+            else
+            {
+               m_checked = value;
             }
          }
       }
@@ -363,8 +371,8 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
          {
             w.Write(string.Empty);
          }
-         w.Write((m_control as ButtonBase).FlatStyle.ToString());
-         w.Write((m_control as CheckBox).Checked);
+         w.Write(m_control != null ? (m_control as ButtonBase).FlatStyle.ToString() : aaFlatStyleConverter.ToFlatStyle(m_controlStyle).ToString());
+         w.Write(Checked);
       }
 
       protected override void LoadControlProperties(System.IO.BinaryReader r, uint graphicVersion)
