@@ -926,7 +926,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     {
                         ComboBox comboBox = this.m_control as ComboBox;
 
-                        if (comboBox != null)
+                        if (comboBox != null && m_dropDownWidthRatio > 0)
                         {
                             // This runs only at runtime, and only when element 0 or 3 of the
                             // parent transform differs from 1. For example, a ratio of 1.5 on a
