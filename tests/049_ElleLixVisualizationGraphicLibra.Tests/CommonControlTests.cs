@@ -81,6 +81,18 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
         }
 
         [TestMethod]
+        public void EditBoxLoadedWithoutControlKeepsItsSettings()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<EditBox Name=\"Note\" ReadOnly=\"true\" Multiline=\"false\" MaxChars=\"20\"/>");
+            var edit = new aaEditBox();
+            edit.Load(doc.DocumentElement, aaGraphicElement.CurrentGraphicVersion);
+            Assert.IsTrue(edit.ReadOnly);
+            Assert.IsFalse(edit.Multiline);
+            Assert.AreEqual(20, edit.MaxLength);
+        }
+
+        [TestMethod]
         public void ListAnimationKeepsItsItemsAndTheirOrder()
         {
             var list = new aaComboBox();

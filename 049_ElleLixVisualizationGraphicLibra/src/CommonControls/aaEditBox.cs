@@ -676,13 +676,13 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             // malformed value makes XmlConvert throw FormatException.
             XmlNode attr = node.Attributes.GetNamedItem(m_xmlAttr_ReadOnly);
             if (attr != null)
-                ReadOnly = XmlConvert.ToBoolean(attr.Value);
+                ReadOnly = m_readOnly = XmlConvert.ToBoolean(attr.Value);
             attr = node.Attributes.GetNamedItem(m_xmlAttr_Multiline);
             if (attr != null)
-                Multiline = XmlConvert.ToBoolean(attr.Value);
+                Multiline = m_multiline = XmlConvert.ToBoolean(attr.Value);
             attr = node.Attributes.GetNamedItem(m_xmlAttr_MaxChars);
             if (attr != null)
-                MaxLength = XmlConvert.ToInt32(attr.Value);
+                MaxLength = m_maxLength = XmlConvert.ToInt32(attr.Value);
             // Text goes through its property setter, which notifies only when the text really
             // changes. The call to OnPropsChanged below makes sure a notification happens either
             // way.
