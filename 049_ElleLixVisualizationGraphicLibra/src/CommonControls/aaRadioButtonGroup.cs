@@ -410,7 +410,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     m_control.Visible = false;
             // Clear alone would only detach the old buttons. Disposing them releases their
             // handles.
-            foreach (Control control1 in m_control.Controls)
+            foreach (Control control1 in new System.Collections.ArrayList(m_control.Controls))
             {
                 if (control1 != null)
                 {
