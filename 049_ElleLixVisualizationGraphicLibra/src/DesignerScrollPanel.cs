@@ -113,7 +113,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 
                 // must set layed out size after scale, otherwise look bad when zoom <
                 // 100%
-                if (m_DisplayControl.ZoomScale > 1)
+                if (panelSize.Width > theoreticalWidth || panelSize.Height > theoreticalHeight)
                 {
                     this.AutoScrollMinSize = panelSize;
                 }
