@@ -258,8 +258,12 @@ namespace ElleLix.Visualization.GraphicLibrary
                                 }
                             }
 
-                            // A repeated ID makes Add throw ArgumentException, which the
-                            // XmlException handler does not catch, so it reaches the caller.
+                            // A repeated ID rejects the whole document.
+                            if (idNameCollection.ContainsKey(id.Value))
+                            {
+                                return null;
+                            }
+
                             idNameCollection.Add(id.Value, name.Value);
                         }
                         else

@@ -33,6 +33,9 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.IsFalse(FormatStyleXmlValidator.ValidateXmlDataWithPredefinedStyles(
                 "<FormatStyles><FS ID=\"10\" Name=\"Real\"/><X/></FormatStyles>", Defaults));
             Assert.IsFalse(FormatStyleXmlValidator.ValidateXmlDataWithPredefinedStyles("<FormatStyles><FS", Defaults));
+            // an ID given twice
+            Assert.IsFalse(FormatStyleXmlValidator.ValidateXmlDataWithPredefinedStyles(
+                "<FormatStyles><FS ID=\"10\" Name=\"Real\"/><FS ID=\"20\" Name=\"Integer\"/><FS ID=\"110\" Name=\"Custom1\"/><FS ID=\"110\" Name=\"Custom2\"/></FormatStyles>", Defaults));
         }
 
         [TestMethod]
