@@ -339,7 +339,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             set
             {
-                if (value == false)
+                if (value == true)
                 {
                     StopAttributeBlink();
                 }
