@@ -789,7 +789,10 @@ namespace ElleLix.Visualization.GraphicLibrary
                 int count = m_breakpointExpressions.Length;
                 for (int i = 0; i < count; ++i)
                 {
-                    m_breakpointExpressions[i].GetConfiguredReferences(ref ReferenceList, RequiredType.UNKNOWN, OwningElement, this.DisplayName, "", "", "");
+                    if (m_breakpointExpressions[i] != null)
+                    {
+                        m_breakpointExpressions[i].GetConfiguredReferences(ref ReferenceList, RequiredType.UNKNOWN, OwningElement, this.DisplayName, "", "", "");
+                    }
                 }
             }
         }
