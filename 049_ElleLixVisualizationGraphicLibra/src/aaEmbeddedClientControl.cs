@@ -271,6 +271,10 @@ namespace ElleLix.Visualization.GraphicLibrary
             this.m_bPrivateData = null;
             this.m_TypeClientControl = null;
             this.m_dataTreeProperties = null;
+            if (null != m_ComponentChangeService)
+            {
+                m_ComponentChangeService.ComponentChanged -= new ComponentChangedEventHandler(OnComponentChanged);
+            }
             m_ComponentChangeService = null;
             m_arrCustomConfigurations = null;
             m_arrCustomAnimationTypes = null;
