@@ -272,7 +272,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 // Passing false leaves the stored timestamp as it is, so this returns the time of
                 // the last update.
                 GetValueAndQuality(null, out value, out dataQuality, false);
-                return m_dataValue.TimeStamp;
+                return (m_dataValue != null) ? m_dataValue.TimeStamp : default(DateTime);
             }
         }
 

@@ -38,6 +38,10 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             Assert.IsTrue(source.Compile(errors));
             Assert.IsTrue(source.IsReference);
 
+            // A property left unbound has no value yet, and so no time.
+            aaGraphicAttribute unbound = AddProperty(properties, "Spare", aaDataType.Double, aaGraphicAttribute.EMPTY_REFERENCE_STRING);
+            Assert.AreEqual(default(System.DateTime), unbound.TimeStamp);
+
             // An animation on an element of the graphic reads the custom property.
             var visibility = (aaVisibilityAnimation)rect.Animations.Add(aaAnimationType.Visibility);
             visibility.Expression.ExpressionString = "Speed > 100";
