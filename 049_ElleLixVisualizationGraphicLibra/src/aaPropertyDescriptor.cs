@@ -88,7 +88,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             // Without a default value, reset is never offered.
             if (m_defaultValue != null)
-                return !this.GetValue(component).Equals(m_defaultValue);
+                return !object.Equals(this.GetValue(component), m_defaultValue);
             return false;
         }
 
