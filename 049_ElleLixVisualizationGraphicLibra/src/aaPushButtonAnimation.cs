@@ -1493,6 +1493,13 @@ namespace ElleLix.Visualization.GraphicLibrary
 			// Evaluate the expressions to ensure we're processing the most up to date information
 			Evaluate();
 
+			// A release always ends repeating, whether or not the data sources validate.
+			if ((bDown == false) && (m_continuouslyTransmitOnButtonDown == true) && (m_continuouslyTransmitTimerRunning == true))
+			{
+				m_continuouslyTransmitTimer.Stop();
+				m_continuouslyTransmitTimerRunning = false;
+			}
+
 			if ((IsActive == true ) && (m_okToProcess == true))
 			{
 				bSuccess = true;
