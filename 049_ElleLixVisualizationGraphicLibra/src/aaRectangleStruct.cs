@@ -192,10 +192,10 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             // added 2 rounding factor to make this correct mathematically and consistent with 
             // the other API intersects methods
-            return (aaMath.Round((double)this.X, 2) < aaMath.Round((double)rect.X, 2) &&
-                    aaMath.Round((double)(rect.X + rect.Width), 2) < aaMath.Round((double)(this.X + this.Width), 2) &&
-                    aaMath.Round((double)this.Y, 2) < aaMath.Round((double)rect.Y, 2) &&
-                    aaMath.Round((double)(rect.Y + rect.Height), 2) < aaMath.Round((double)(this.Y + this.Height), 2));
+            return (aaMath.Round((double)rect.X, 2) < aaMath.Round((double)this.X, 2) &&
+                    aaMath.Round((double)(this.X + this.Width), 2) < aaMath.Round((double)(rect.X + rect.Width), 2) &&
+                    aaMath.Round((double)rect.Y, 2) < aaMath.Round((double)this.Y, 2) &&
+                    aaMath.Round((double)(this.Y + this.Height), 2) < aaMath.Round((double)(rect.Y + rect.Height), 2));
         }
 
         /// <summary>
