@@ -358,7 +358,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                         dest.ObjectCallingList.Add(source.ObjectCallingList[i]);
                     }
 
-                    newReferenceList.Add(dest.ReferenceName, dest);
+                    newReferenceList.Add(enumerator.Key, dest);
                 }
             }
             list.Referencelist = newReferenceList;
