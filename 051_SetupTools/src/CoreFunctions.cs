@@ -15,7 +15,7 @@ namespace SetupTools
         #region :::::::::::::::::::::::::::::::::::::::::::: DLL Related Methods ::::::::::::::::::::::::::::::::::::::::::::
 
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        private static extern int WritePrivateProfileString(string section, string key, string val, string filePath);
 
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
         private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
