@@ -17,7 +17,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 			// Model ids and property names match case-insensitively under the current culture.
 			models = new Dictionary<string, TModelServer>(StringComparer.CurrentCultureIgnoreCase);
 			modelIdMapping = new Dictionary<int, string>();
-			// This is keyed by property name only, shared across all models of this service.
+			// This is keyed by model id and property name, so each model keeps its own values.
 			latestPropertyValues = new Dictionary<string, object>(StringComparer.CurrentCultureIgnoreCase);
 			changedItems = new List<ModelChangeItem>();
 			this.isSupportCallback = isSupportCallback;
@@ -102,14 +102,15 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 			object instance = null;
 			try
 			{
-				// A failed construction leaves instance null. The existing model under this id is
-				// still disposed and removed, and true is returned.
+				// A failed construction returns false and leaves any existing model under this id
+				// in place.
 				instance = OnCreateModelInstance(parameters);
 			}
 			catch (Exception ex)
 			{
 				// Catch the exception because all exceptions will be thrown to the script side.
 				ex.LogToSmc();
+				return false;
 			}
 
 			lock (modelsLock)
@@ -199,15 +200,16 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 			// is applied, so the model echoing the same value back through OnPushPropertyChange is
 			// not reported as a change.
 			object actualValue = (propertyValue as byte[]).DeserializeBytes();
+			string key = GetPropertyKey(modelId, propertyName);
 			lock (propertyValueLock)
 			{
-				if (!latestPropertyValues.ContainsKey(propertyName))
+				if (!latestPropertyValues.ContainsKey(key))
 				{
-					latestPropertyValues.Add(propertyName, actualValue);
+					latestPropertyValues.Add(key, actualValue);
 				}
 				else
 				{
-					latestPropertyValues[propertyName] = actualValue;
+					latestPropertyValues[key] = actualValue;
 				}
 			}
 
@@ -308,24 +310,34 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 				return;
 			}
 
+			string modelId = null;
+			lock (modelsLock)
+			{
+				if ((model == null) || (modelIdMapping == null) || !modelIdMapping.TryGetValue(model.GetHashCode(), out modelId))
+				{
+					return;
+				}
+			}
+			string key = GetPropertyKey(modelId, name);
+
 			bool isValueChanged = false;
 			lock (propertyValueLock)
 			{
-				if (latestPropertyValues.ContainsKey(name))
+				if (latestPropertyValues.ContainsKey(key))
 				{
 					// Only values that differ from the last known one, whether it was set by the
 					// client or pushed, are queued. The first push of a name always counts as a
 					// change.
-					isValueChanged = !Equals(value, latestPropertyValues[name]);
+					isValueChanged = !Equals(value, latestPropertyValues[key]);
 					if (isValueChanged)
 					{
-						latestPropertyValues[name] = value;
+						latestPropertyValues[key] = value;
 					}
 				}
 				else
 				{
 					isValueChanged = true;
-					latestPropertyValues.Add(name, value);
+					latestPropertyValues.Add(key, value);
 				}
 			}
 			if (isValueChanged)
@@ -509,9 +521,9 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
 		private void SetCallbackTimer()
 		{
-			// A zero-timeout TryEnter drops the request when another thread holds the lock. That
-			// is harmless because whoever holds it is already starting or rescheduling the timer.
-			if (Monitor.TryEnter(callbackTimerLock, 0))
+			// The request waits for the lock, so a timer run that is just stopping cannot miss an
+			// item cached after its last look at the cache.
+			if (Monitor.TryEnter(callbackTimerLock, Timeout.Infinite))
 			{
 				// While the timer is armed, its own callback reschedules itself, so starting it
 				// again here is unnecessary.
@@ -556,6 +568,13 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 						{
 							if (callbackTimer != null)
 							{
+								lock (changeArrayLock)
+								{
+									if (changedItems.Count > 0)
+									{
+										changeTimer = false;
+									}
+								}
 								if (changeTimer)
 								{
 									callbackTimer.Change(Timeout.Infinite, Timeout.Infinite);
@@ -658,6 +677,11 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 				return defaultValue;
 			}
 			return defaultValue;
+		}
+
+		private static string GetPropertyKey(string modelId, string propertyName)
+		{
+			return (modelId ?? String.Empty).Length + ":" + modelId + ":" + propertyName;
 		}
 
 		private TModelServer IsModelCreatedAndGetModel(string modelId)

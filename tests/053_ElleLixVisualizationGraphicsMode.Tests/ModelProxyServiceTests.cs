@@ -94,6 +94,37 @@ namespace ModelProxyLibrary.Tests
             }
         }
 
+        [TestMethod]
+        public void AModelThatFailsToBuildLeavesTheModelUnderItsIdInPlace()
+        {
+            using (var service = new Models())
+            {
+                var model = new Model();
+                Assert.IsTrue(service.CreateInstance("screen", typeof(Model).Name, model));
+
+                Assert.IsFalse(service.CreateInstance("screen", typeof(Model).Name));
+                Assert.IsFalse(model.IsDisposed);
+            }
+        }
+
+        [TestMethod]
+        public void TwoModelsEachReportTheSameValueOfAProperty()
+        {
+            using (var service = new Models())
+            {
+                var first = new Model();
+                var second = new Model();
+                service.CreateInstance("first", typeof(Model).Name, first);
+                service.CreateInstance("second", typeof(Model).Name, second);
+
+                service.Push(first, "Query", "Plant");
+                service.Push(second, "Query", "Plant");
+
+                var items = service.PullingChanges().DeserializeBytes<ModelChangeItem[]>();
+                CollectionAssert.AreEqual(new[] { "first", "second" }, items.Select(i => i.ModelId).ToArray());
+            }
+        }
+
         private static T Invoke<T>(IModelProxy proxy, string method, params object[] parameters)
         {
             return ((byte[])proxy.InvokeMethod("security", method, parameters.SerializeBytes())).DeserializeBytes<T>();
@@ -111,6 +142,42 @@ namespace ModelProxyLibrary.Tests
             var address = new EndpointAddress("net.tcp://127.0.0.1:" + port + "/ModelProxy/" + typeof(T).Name);
             ServiceFactoryImplement.CreateProxyService<T>().ChangeBindingAndAddress(binding, address);
             return address.Uri.ToString();
+        }
+
+        private class Model : IDisposable
+        {
+            public bool IsDisposed { get; private set; }
+
+            public void Dispose()
+            {
+                this.IsDisposed = true;
+            }
+        }
+
+        /// <summary>
+        /// A polling service whose model is the one handed to CreateInstance; without one, building the model fails.
+        /// </summary>
+        private class Models : ModelProxyServiceBase<Model>
+        {
+            public Models()
+                : base(false)
+            {
+            }
+
+            public void Push(Model model, string name, object value)
+            {
+                this.OnPushPropertyChange(model, name, value);
+            }
+
+            protected override Model OnCreateModelInstance(params object[] parameters)
+            {
+                if (parameters.Length == 0)
+                {
+                    throw new InvalidOperationException("No model to build.");
+                }
+
+                return (Model)parameters[0];
+            }
         }
 
         private class NoPushes : IModelProxyCallback
