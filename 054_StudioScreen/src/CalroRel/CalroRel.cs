@@ -140,12 +140,14 @@ namespace CalroRel
             String tagl_path = app_path + "/database/tagl.txt";
             String class_path = app_path + "/database/class.lst";
             String output = app_path  + "/web/" + screen_name + ".msrc";
+            bool init_returned = false;
 
             try
             {
                 // The wrapper must be initialised with the project's tag and class databases
                 // before any ScreenWrapper is created.
                 ScreenTaskWrapper.ScreenTaskWrapper.Init(EngineType.ET_EXECUTION, tagl_path, class_path, 0, false);
+                init_returned = true;
                 screen = new ScreenWrapper(screen_name);
 
                 screen.SetScript(screen_parser.ScreenScript);
@@ -243,12 +245,15 @@ namespace CalroRel
                     screen.Dispose();
                     screen = null;
                 }
-                // Busy-waits until the wrapper reports it is initialised before End is called;
-                // this loops forever if it never does.
-                while (ScreenTaskWrapper.ScreenTaskWrapper.IsInitialized == false)
+                // Once Init has returned, busy-waits until the wrapper reports it is initialised
+                // before End is called.
+                if (init_returned)
                 {
+                    while (ScreenTaskWrapper.ScreenTaskWrapper.IsInitialized == false)
+                    {
+                    }
+                    ScreenTaskWrapper.ScreenTaskWrapper.End();
                 }
-                ScreenTaskWrapper.ScreenTaskWrapper.End();
             }
         }
     }
