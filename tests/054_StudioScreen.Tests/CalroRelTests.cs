@@ -90,6 +90,21 @@ namespace CalroRel.Tests
         }
 
         [TestMethod]
+        public void ACustomWidgetFileAlsoHoldingOtherObjectsIsMerged()
+        {
+            Publish("pump", "pump.screen.xml");
+            File.Copy(Data("mixed.widgets.xml"), Path.Combine(app, "web", "pump.xml"));
+
+            Assert.AreEqual("", Run("app-path#" + app, "screen-name#pump"));
+
+            XmlDocument html = new XmlDocument();
+            html.Load(Path.Combine(app, "web", "pump.hsma"));
+            XmlNodeList widgets = html.DocumentElement.SelectNodes("div");
+            Assert.AreEqual("'Gauge label'", ((XmlElement)widgets[1]).GetAttribute("caption"));
+            Assert.AreEqual("'Gauge'", ((XmlElement)widgets[2]).GetAttribute("name"));
+        }
+
+        [TestMethod]
         public void HelpAndMissingArgumentsShowTheOptions()
         {
             StringAssert.StartsWith(Run("help"), "The options available for the executable are:");

@@ -7,6 +7,7 @@ using System.Text;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml.Schema;
+using System.Globalization;
 
 using StudioScreen;
 using Jayrock.Json.Conversion;
@@ -418,7 +419,10 @@ namespace CalroRel
                     // SchemaInfo is only filled when the custom-widget text was loaded with schema
                     // validation.
                     if (customwidgetList[i].SchemaInfo.SchemaType.Name != "CustomWidgetType")
-                        customwidget_node.Add(customwidgetList[i]);
+                    {
+                        customwidget_node.Add(_screenDoc.ImportNode(customwidgetList[i], true));
+                        continue;
+                    }
 
                     importNode = _screenDoc.ImportNode(customwidgetList[i], true);
                     insertIndex = Convert.ToInt32(importNode["InsertAfter"].InnerText);
@@ -511,9 +515,9 @@ namespace CalroRel
         /// <param name="htmlDivNode"></param>
         private void ParseNodes(XmlNodeList xmlNodeList, XmlNode htmlDivNode)
         {
-            try
+            foreach (XmlNode node in xmlNodeList)
             {
-                foreach (XmlNode node in xmlNodeList)
+                try
                 {
                     if (node.SchemaInfo.SchemaType.Name == "ScreenAttributesType")
                     {
@@ -663,9 +667,9 @@ namespace CalroRel
                         htmlDivNode.Attributes.Append(htmlNodeAttr);
                     }
                 }
-            }
-            catch (Exception)
-            {
+                catch (Exception)
+                {
+                }
             }
         }
         /// <summary>
@@ -1900,7 +1904,7 @@ namespace CalroRel
                             if (convStr.Length >= 3)
                                 duration_seconds += Convert.ToInt32(convStr[2]);
 
-                            tNode["Expression"].InnerText = String.Format("{0:0.###}", ((double)((double)duration_seconds / 3600)));
+                            tNode["Expression"].InnerText = String.Format(CultureInfo.InvariantCulture, "{0:0.###}", ((double)((double)duration_seconds / 3600)));
                         }
                         else
                             tNode["Expression"].InnerText = node[str].InnerText;
