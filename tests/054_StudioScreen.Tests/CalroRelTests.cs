@@ -105,6 +105,28 @@ namespace CalroRel.Tests
         }
 
         [TestMethod]
+        public void ATrendAfterACommentKeepsItsLabelAndDurationUnderADecimalComma()
+        {
+            Publish("trend", "trend.screen.xml");
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.AreEqual("", Run("app-path#" + app, "screen-name#trend"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            XmlDocument task = new XmlDocument();
+            task.Load(Path.Combine(app, "web", "trend.msrc"));
+            XmlElement root = task.DocumentElement;
+            Assert.IsNotNull(root.SelectSingleNode("StringExpression[. = 'Level & Flow']"));
+            Assert.IsNotNull(root.SelectSingleNode("Expression[. = '1.5']"));
+        }
+
+        [TestMethod]
         public void HelpAndMissingArgumentsShowTheOptions()
         {
             StringAssert.StartsWith(Run("help"), "The options available for the executable are:");

@@ -27,7 +27,7 @@ namespace CalroRel.Util
         public override string ToString()
         {
             // bool.ToString gives True or False, so both flags are lowered to true and false.
-            return string.Format(_template, _name, _expression, _writable.ToString().ToLower(), _security, _isStringExpression.ToString().ToLower());
+            return string.Format(_template, System.Security.SecurityElement.Escape(_name), System.Security.SecurityElement.Escape(_expression), _writable.ToString().ToLower(), _security, _isStringExpression.ToString().ToLower());
         }
     }
 }
