@@ -7,6 +7,6 @@ namespace StudioScreen {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class CheckBoxType : CheckRadioBase {
+    public partial class CheckBoxType : CheckRadioBase {
     }
 }
