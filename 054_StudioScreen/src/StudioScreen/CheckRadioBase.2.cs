@@ -9,7 +9,7 @@ namespace StudioScreen {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(RadioButtonType))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CheckBoxType))]
-    public class CheckRadioBase : ObjectBase {
+    public partial class CheckRadioBase : ObjectBase {
         
         private string captionField;
         
