@@ -3,10 +3,9 @@ namespace StudioScreen {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class RadioButtonType : CheckRadioBase {
+    public partial class RadioButtonType : CheckRadioBase {
     }
 }
