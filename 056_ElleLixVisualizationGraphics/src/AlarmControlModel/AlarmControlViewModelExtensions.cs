@@ -108,7 +108,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
 
             foreach (T item in currentCollection)
             {
-                currentUniqueObjects.Add(getItemIdentifierHashCode(item), item);
+                currentUniqueObjects[getItemIdentifierHashCode(item)] = item;
             }
 
             foreach (T item in newCollection)
