@@ -263,10 +263,10 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                     int missingParamIndex = 0;
                     for (; missingParamIndex < paramTypes.Length; missingParamIndex++)
                     {
-                        // IsSubclassOf ignores interfaces. An argument that fits a parameter only
-                        // through an interface does not match here.
+                        // IsAssignableFrom also accepts an argument that fits a parameter only
+                        // through an interface.
                         if(paramTypes[missingParamIndex] != parameters[missingParamIndex].ParameterType &&
-                            !paramTypes[missingParamIndex].IsSubclassOf(parameters[missingParamIndex].ParameterType))
+                            !parameters[missingParamIndex].ParameterType.IsAssignableFrom(paramTypes[missingParamIndex]))
                         {
                             isMatch = false;
                             break;
