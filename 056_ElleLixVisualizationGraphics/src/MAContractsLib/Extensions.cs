@@ -184,7 +184,8 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                 return default(T);
             }
 
-            return (T)DeserializeBytes(bytes, callerName);
+            object result = DeserializeBytes(bytes, callerName);
+            return result == null ? default(T) : (T)result;
         }
     }
 }
