@@ -160,12 +160,10 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
         /// </summary>
         protected void CancelOperations()
         {
-            lock (this.executionLock)
+            CancellationTokenSource source = this.cancelToken;
+            if (source != null && !source.IsCancellationRequested)
             {
-                if (this.cancelToken != null && !this.cancelToken.IsCancellationRequested)
-                {
-                    this.cancelToken.Cancel();
-                }
+                source.Cancel();
             }
         }
 
