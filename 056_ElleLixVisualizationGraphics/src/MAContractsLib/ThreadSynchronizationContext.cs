@@ -48,9 +48,10 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
 
             callbacks = new List<CallbackInfo>();
 
-            // Created with default settings, so this is a foreground thread. It only leaves its
-            // loop when it sees disposal or cancellation.
+            // Marked as a background thread, so it does not keep the process alive. It only leaves
+            // its loop when it sees disposal or cancellation.
             syncThread = new Thread(this.OnThreadExecuting);
+            syncThread.IsBackground = true;
             syncThread.Start();
 
             // Disposing on unload or exit stops the worker loop.
