@@ -52,6 +52,11 @@ namespace FenroRa
             WebProxy.End();
         }
 
+        protected void Application_End()
+        {
+            Application_Stop();
+        }
+
         protected void Application_PostAuthorizeRequest()
         {
             // Web API has no session by default; without this, HttpContext.Current.Session is null
