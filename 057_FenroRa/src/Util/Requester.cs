@@ -144,8 +144,8 @@ namespace FenroRa.Util
                     status = HttpStatusCode.OK;
                     if (_is_probe_health)
                     {
-                        // Throws if data or isLogged is missing; the catch then returns a null
-                        // response.
+                        // Throws if data or isLogged is missing; the catch then returns an
+                        // error response.
                         if (!(bool)jsonObj["data"]["isLogged"])
                         {
                             json_ret_s = "{\"id\":0,\"resultCode\":0,\"message\":\"\",\"data\":{\"probeHealth\":\"Ok!\", \"isLogged\": false} }";
@@ -162,6 +162,7 @@ namespace FenroRa.Util
             }
             catch (Exception)
             {
+                response = _request.CreateResponse(HttpStatusCode.InternalServerError);
             }
             finally
             {
