@@ -26,9 +26,19 @@ namespace ScreenDataContracts.SvgGenerator.Library
         {
             if (AttrPath.Count > 0)
             {
-                // Forces a tiny non-zero start angle on the first instruction before the base
-                // builds the d string; this changes the stored path object itself.
+                // Forces a tiny non-zero start angle on the first instruction while the base
+                // builds the d string, then puts the stored value back.
+                var storedAngle = AttrPath[0].StartAngle;
                 AttrPath[0].StartAngle = 0.00001;
+                try
+                {
+                    base.BuildRendering();
+                }
+                finally
+                {
+                    AttrPath[0].StartAngle = storedAngle;
+                }
+                return;
             }
             base.BuildRendering();
         }
