@@ -304,14 +304,14 @@ namespace ScreenDataContracts.SvgGenerator.Library {
                     case BorderTypeStyle.BorderTypeUltraDash:
                         // These styles are drawn as a CSS border on DomNode instead of an SVG
                         // stroke. SpecialBorder makes ApplyOpacity rewrite the border colour
-                        // later. The width here is read from Object.Border directly, so it throws
-                        // when the border came from the Pen.
+                        // later. The width here is read from the resolved border, which may have
+                        // come from the Pen.
                         this.SpecialBorder = true;
 
                         // rectangle is represent by original div border and some only accepted dotted/dash
                         // so if it has this special case, It will draw the rectangle using good available border show modals.
                         this.GuiHelper.SetBorderStyle(this.DomNode, borderStyle);
-                        this.GuiHelper.SetBorderWidth(this.DomNode, this.Object.Border.Width.ToString());
+                        this.GuiHelper.SetBorderWidth(this.DomNode, resultBorder.Width.ToString());
                         this.GuiHelper.SetBorderColor(this.DomNode, borderColor);
                         break;
                     default:
