@@ -48,7 +48,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
 
         private void GetCenterPoint()
         {
-            if (PathObject != null)
+            if (PathObject != null && Object.Position != null)
             {
                 for (var i = 0; i < PathObject.Path.Count; i++)
                 {
