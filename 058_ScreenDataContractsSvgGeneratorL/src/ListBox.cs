@@ -58,10 +58,11 @@ namespace ScreenDataContracts.SvgGenerator.Library
                 GuiHelper.SetFontWeight(this.XComponent, Object.Font.Font);
                 GuiHelper.SetFontSize(this.XComponent, Object.Font.Font);
                 GuiHelper.SetFontFamily(this.XComponent, Object.Font.Font);
-                // This reads both size values directly, so a font without a known size would throw
-                // here.
-                GuiHelper.SetWidth(this.XComponent, ScreenObjectFactory.ToHtmlString(AttrSizeWidth.Value) + "px");
-                GuiHelper.SetHeight(this.XComponent, ScreenObjectFactory.ToHtmlString(AttrSizeHeight.Value) + "px");
+                // Each size value is applied only when it is known.
+                if (AttrSizeWidth != null)
+                    GuiHelper.SetWidth(this.XComponent, ScreenObjectFactory.ToHtmlString(AttrSizeWidth.Value) + "px");
+                if (AttrSizeHeight != null)
+                    GuiHelper.SetHeight(this.XComponent, ScreenObjectFactory.ToHtmlString(AttrSizeHeight.Value) + "px");
                 GuiHelper.SetOverflow(this.XComponent, "auto");
             }
 
