@@ -123,11 +123,11 @@ namespace ScreenDataContracts.SvgGenerator.Library
                     for (var i = 0; i < points.Count; i++)
                     {
                         var p = points[i];
-                        // Only the second point carries the instruction name after it; every other
+                        // Only the second point is preceded by the instruction letter (L or C); every other
                         // point is written as a bare coordinate pair.
                         if (i == 1)
                         {
-                            d += $"{item.Instruction}{ScreenObjectFactory.ToHtmlString(p.X)},{ScreenObjectFactory.ToHtmlString(p.Y)} ";
+                            d += $"{(item.Instruction == InstructionType.CurveTo ? "C" : "L")}{ScreenObjectFactory.ToHtmlString(p.X)},{ScreenObjectFactory.ToHtmlString(p.Y)} ";
                         }
                         else
                         {
