@@ -125,11 +125,11 @@ namespace ScreenDataContracts.SvgGenerator.Library
 
         /// <summary>
         /// Finds the ellipse centre relative to the pie's box and stores it in percent; it does
-        /// nothing unless the second instruction is an ellipse.
+        /// nothing unless the second instruction is an ellipse and the position is set.
         /// </summary>
         private void GetCenterPoint()
         {
-            if (AttrPath.Count >= 2 && AttrPath[1].Instruction == InstructionType.Ellipse)
+            if (AttrPath.Count >= 2 && AttrPath[1].Instruction == InstructionType.Ellipse && Object.Position != null)
             {
                 var ellipse = AttrPath[1];
 
