@@ -229,7 +229,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
             }
 
             //reload the new templates
-            templates = new XmlDocument();
+            var loadedTemplates = new XmlDocument();
             try
             {
                 // Exact, case-sensitive comparison decides between resource and file, unlike the
@@ -245,7 +245,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
                     {
                         using (Stream sr = assy.GetManifestResourceStream(name))
                         {
-                            templates.Load(sr);
+                            loadedTemplates.Load(sr);
                         }
                     }
                     else
@@ -259,7 +259,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
                 }
                 else if (File.Exists(path))
                 {
-                    templates.Load(path);
+                    loadedTemplates.Load(path);
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
             {
                 // Stripping namespaces lets the /templates/template XPath match without a
                 // namespace manager.
-                RemoveAllNamespaces(templates);
+                RemoveAllNamespaces(loadedTemplates);
             }
 
 
@@ -303,6 +303,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
                         templateMapping.Clear();
                     }
 
+                    templates = loadedTemplates;
                     var templateNodes = templates.SelectNodes("/templates/template");
                     if (templateNodes == null)
                     {
