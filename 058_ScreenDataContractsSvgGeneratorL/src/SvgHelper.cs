@@ -133,11 +133,15 @@ namespace ScreenDataContracts.SvgGenerator.Library
         {
             bool isNew;
             // The id is reserved before the element is built. When creation returns null the
-            // caller gets null, but the key stays recorded as in use.
+            // caller gets null, and the key is released again.
             var colorRef = FindColorStopsId(color, out isNew);
             if (!isNew || (isNew && CreateTwoColorGradientSvgDom(color, colorRef)))
             {
                 return "URL(#" + colorRef + ")";
+            }
+            lock (this.colorIdLock)
+            {
+                this.ColorId.Remove(GetColorKey(color));
             }
             return null;
         }
@@ -1715,7 +1719,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
             {
                 if (!string.IsNullOrEmpty(s))
                 {
-                    string[] kvp = s.Split(':');
+                    string[] kvp = s.Split(new[] { ':' }, 2);
                     if (kvp.Length >= 2)
                     {
                         string key = GetStyleObjectName(kvp[0].Trim());
