@@ -73,7 +73,7 @@ namespace ScreenDataContracts.SvgGenerator.Library
         /// </summary>
         protected override void ParseInflate()
         {
-            if (Object.Border != null && Object.Pen != null)
+            if (Object.Border == null && Object.Pen == null)
                 return;
 
             uint inflateConst = Object.Border != null ? (uint)Object.Border.Width : Object.Pen.Width;
