@@ -42,6 +42,21 @@ namespace ElleLix.Historian.CloudConfigurator.Tests
             return (DiagnosticsScreenViewModel)main.CurrentViewModel;
         }
 
+        /// <summary>Runs the test in a new application domain that reads the named configuration file beside the tests.</summary>
+        private static void WithConfiguration(string configFile, CrossAppDomainDelegate test)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.Combine(Here(), configFile) };
+            AppDomain domain = AppDomain.CreateDomain(configFile, null, setup);
+            try
+            {
+                domain.DoCallBack(test);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         [TestMethod]
         public void ReachableSiteLeadsFromStartupThroughDiagnosticsToRegistration()
         {
@@ -113,6 +128,24 @@ namespace ElleLix.Historian.CloudConfigurator.Tests
         }
 
         [TestMethod]
+        public void MissingRegistrationSiteSettingShowsAnErrorWithRetryAndNext()
+        {
+            WithConfiguration("NoRegistrationSite.config", () =>
+            {
+                var main = new MainWindowViewModel();
+                var diagnostics = StartWizard(main);
+                RunConnectivityCheck(main, diagnostics);
+
+                Assert.AreSame(diagnostics, main.CurrentViewModel);
+                Assert.IsFalse(diagnostics.ProgressControl.IsShown);
+                var error = diagnostics.GenericErrorControl;
+                Assert.IsTrue(error.IsShown);
+                Assert.AreEqual("Diagnostic Error", error.ErrorTitle);
+                CollectionAssert.AreEqual(new[] { "Retry", "Next" }, error.ErrorActions.Select(a => a.Key).ToArray());
+            });
+        }
+
+        [TestMethod]
         public void RegistrationDetailsGoEncryptedToThePublisher()
         {
             string published = Path.GetTempFileName();
@@ -142,6 +175,7 @@ namespace ElleLix.Historian.CloudConfigurator.Tests
                 File.Delete(published);
             }
         }
+
     }
 
     [TestClass]

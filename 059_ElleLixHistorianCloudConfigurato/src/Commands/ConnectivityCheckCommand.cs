@@ -65,6 +65,7 @@ namespace ElleLix.Historian.CloudConfigurator.Commands
             using (BackgroundWorker loadingWorker = new BackgroundWorker())
             {
                 loadingWorker.DoWork += DoConnectivityCheck;
+                loadingWorker.RunWorkerCompleted += OnConnectivityCheckCompleted;
                 loadingWorker.RunWorkerAsync();
             }
         }
@@ -144,6 +145,32 @@ namespace ElleLix.Historian.CloudConfigurator.Commands
                     errorCommands,
                     Resource.DiagnosticAdditionalErrorMessage);
             }
+        }
+
+        /// <summary>
+        /// Hides the progress and offers Retry and Next when the check ended with an exception.
+        /// </summary>
+        /// <param name="sender">Calling worker.</param>
+        /// <param name="e">Event Argumens.</param>
+        private void OnConnectivityCheckCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error == null)
+            {
+                return;
+            }
+
+            diagnosticsVM.ProgressControl.Hide();
+            List<KeyValuePair<string, ICommand>> errorCommands = new List<KeyValuePair<string, ICommand>>()
+            {
+               new KeyValuePair<string, ICommand>("Retry", diagnosticsVM.ConnectivityCheckCommand),
+               new KeyValuePair<string, ICommand>("Next", diagnosticsVM.GoToNextScreenCommand)
+            };
+
+            diagnosticsVM.GenericErrorControl.Show(
+                Resource.DiagnosticErrorTitle,
+                e.Error.Message,
+                errorCommands,
+                Resource.DiagnosticAdditionalErrorMessage);
         }
 
         /// <summary>
