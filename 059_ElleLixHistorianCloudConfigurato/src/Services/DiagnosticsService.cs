@@ -26,9 +26,11 @@ namespace ElleLix.Historian.CloudConfigurator.Services
             {
                 Logger.LogTrace("Checking if Galleto Online can be accessed.");
                 WebRequest request = WebRequest.Create(ConfigurationManager.AppSettings["DataSourceRegistrationUrl"]);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Logger.LogTrace("Finished checking if Galleto Online can be accessed. Status Code: " + response.StatusCode);
-                return response.StatusCode == HttpStatusCode.OK;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Logger.LogTrace("Finished checking if Galleto Online can be accessed. Status Code: " + response.StatusCode);
+                    return response.StatusCode == HttpStatusCode.OK;
+                }
             }
             catch (Exception ex)
             {
