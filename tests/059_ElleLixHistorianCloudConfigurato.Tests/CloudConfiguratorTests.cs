@@ -176,6 +176,14 @@ namespace ElleLix.Historian.CloudConfigurator.Tests
             }
         }
 
+        [TestMethod]
+        [Timeout(60000)]
+        public void PublisherThatWritesMuchOutputIsWaitedForToTheEnd()
+        {
+            // The configuration names no certificate, so the details are protected for this machine.
+            WithConfiguration("ChattyPublisher.config", () =>
+                Assert.AreEqual(0, RegistrationScreenViewModel.PassRegistrationDetailsToPublisher("site=Plant 1;key=abc")));
+        }
     }
 
     [TestClass]

@@ -100,6 +100,8 @@ namespace ElleLix.Historian.CloudConfigurator.ViewModels
                     };
 
                     var processAfterImport = Process.Start(publisherProcessInfo);
+                    processAfterImport.StandardInput.Close();
+                    processAfterImport.StandardOutput.ReadToEnd();
                     // Blocks the calling thread, which is the UI thread when called from
                     // DocumentCompleted, until the publisher exits.
                     processAfterImport.WaitForExit();
