@@ -26,11 +26,11 @@ namespace JaldeMex.Common.Util
         #region Constructors and Destructors
         /// <summary>
         /// Needs Application.Current.MainWindow to exist. Raw input needs a window handle, so
-        /// hooking waits for SourceInitialized when the window is not initialized yet.
+        /// hooking waits for SourceInitialized when the window has no handle yet.
         /// </summary>
         public ApplicationActivityMonitor()
         {
-            if (Application.Current.MainWindow.IsInitialized)
+            if (new WindowInteropHelper(Application.Current.MainWindow).Handle != IntPtr.Zero)
             {
                 HookUpWndProc();
             }
