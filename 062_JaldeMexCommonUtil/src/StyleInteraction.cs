@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Interactivity;
 using System.Windows.Markup;
+using TriggerAction = System.Windows.Interactivity.TriggerAction;
 using TriggerBase = System.Windows.Interactivity.TriggerBase;
 
 namespace JaldeMex.Common.Util
@@ -158,7 +159,7 @@ namespace JaldeMex.Common.Util
             var behaviors = Interaction.GetBehaviors(d);
             foreach (Behavior behavior in (StyleBehaviorCollection)e.NewValue)
             {
-                behaviors.Add(behavior);
+                behaviors.Add((Behavior)behavior.Clone());
             }
         }
 
@@ -180,7 +181,7 @@ namespace JaldeMex.Common.Util
 
             foreach (Behavior behavior in (StyleBehaviorCollection)e.NewValue)
             {
-                behaviors.Add(behavior);
+                behaviors.Add((Behavior)behavior.Clone());
             }
         }
 
@@ -198,7 +199,7 @@ namespace JaldeMex.Common.Util
             var triggers = Interaction.GetTriggers(d);
             foreach (TriggerBase trigger in (StyleTriggerCollection)e.NewValue)
             {
-                triggers.Add(trigger);
+                triggers.Add(CloneWithActions(trigger));
             }
         }
 
@@ -220,8 +221,23 @@ namespace JaldeMex.Common.Util
 
             foreach (TriggerBase trigger in (StyleTriggerCollection)e.NewValue)
             {
-                triggers.Add(trigger);
+                triggers.Add(CloneWithActions(trigger));
             }
+        }
+
+        /// <summary>
+        /// Each element needs its own trigger. Actions is not copied by Clone, so the actions are
+        /// cloned into the copy here.
+        /// </summary>
+        private static TriggerBase CloneWithActions(TriggerBase trigger)
+        {
+            var clone = (TriggerBase)trigger.Clone();
+            foreach (TriggerAction action in trigger.Actions)
+            {
+                clone.Actions.Add((TriggerAction)action.Clone());
+            }
+
+            return clone;
         }
     }
 }
