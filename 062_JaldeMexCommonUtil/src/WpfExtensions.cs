@@ -199,9 +199,10 @@ namespace JaldeMex.Common.Util
                     string.Format("Found more than one read-only property binding for: {0}", viewProperty.Name));
             }
 
-            // Only the binding is cleared; the behavior itself stays attached. With no match
+            // The binding is cleared and the behavior is detached. With no match
             // nothing happens.
             behaviors.ForEach(behavior => BindingOperations.ClearBinding(behavior, ReadOnlyPropertyBindingBehavior.ValueProperty));
+            behaviors.ForEach(behavior => Interaction.GetBehaviors(viewObject).Remove(behavior));
         }
 
         /// <summary>
