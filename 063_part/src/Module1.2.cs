@@ -184,6 +184,10 @@ internal partial class Module1
 
 	internal static unsafe void ManagedServerRetryFailedItems(CStudioManagedServer* r)
 	{
+		if (PeekConnection((fq*)((nint)r + 4)) == null)
+		{
+			return;
+		}
 		GetConnection((fq*)((nint)r + 4)).RetryFailedItems();
 	}
 
@@ -296,9 +300,9 @@ internal partial class Module1
 		bool flag = true;
 		int num;
 		fp* ptr = (fp*)((nint)r + 4);
-		// Returns 0 only when StatusCode is nonzero and IsBad is false. A zero code or a bad
-		// status both give 1.
-		if (GetStatus(ptr).StatusCode != 0 && GetStatus(ptr).IsBad != flag)
+		// Returns 0 only when StatusCode is nonzero and IsBad is true. A zero code or a status
+		// that is not bad both give 1.
+		if (GetStatus(ptr).StatusCode != 0 && GetStatus(ptr).IsBad == flag)
 		{
 			num = 0;
 		}
