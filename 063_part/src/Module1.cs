@@ -1940,11 +1940,11 @@ internal partial class Module1 {
         // The handle at offset 4 must hold a status object; a null target ends in an exception,
         // not in a result.
         System.Runtime.InteropServices.GCHandle statusHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)t + 4));
-        // This returns 0 only when StatusCode is nonzero and IsBad is false. A StatusCode of 0 and
-        // a bad status both give 1.
+        // This returns 0 only when StatusCode is nonzero and IsBad is true. A StatusCode of 0 and
+        // a status that is not bad both give 1.
         if (((StudioOpcManaged.IStudioOpcStatus)statusHandle.Target).StatusCode != 0) {
             statusHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)t + 4));
-            if (!((StudioOpcManaged.IStudioOpcStatus)statusHandle.Target).IsBad) {
+            if (((StudioOpcManaged.IStudioOpcStatus)statusHandle.Target).IsBad) {
                 return 0;
             }
         }
