@@ -468,6 +468,7 @@ namespace ElleLix.Visualization.SWDefinitionMgr
             var status = this.SyntaxStatus;
             if (!status.IsValid)
             {
+                this.needPrepare = true;
                 if (status.UnexpectedToken.Type == TokenType.EndOfText)
                 {
                     throw new ApplicationException("Unexpected end of expression encountered");
