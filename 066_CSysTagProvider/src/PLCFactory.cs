@@ -154,6 +154,11 @@ namespace CSysTagProvider
                     }
                 }
 
+                while (plcAddressList.Count < 4)
+                {
+                    plcAddressList.Add("00");
+                }
+
                 plcAddressV3 = "0000." + plcAddressList[0] + plcAddressList[1] + "." + plcAddressList[2] + plcAddressList[3];
             }
             else if (config.BrowseEnableGatewayIPV3)

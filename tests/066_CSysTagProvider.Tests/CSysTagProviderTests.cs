@@ -27,7 +27,8 @@ namespace CSysTagProvider.Tests
             + "[Source.TCP2]\r\nBrowseCommType=TCPv2\r\nBrowsePLCAddressV2=127.0.0.1\r\nCommMethod=File\r\n"
             + "[Source.TCP3]\r\nBrowseCommType=TCPv3\r\nBrowsePLCAddressV3=127.0.0.1\r\nCommMethod=File\r\n"
             + "[Source.GATEWAY3]\r\nBrowseCommType=TCPv3\r\nBrowseTCPv3PLCID=0\r\nBrowseEnableGatewayIPV3=True\r\nBrowsePLCAddressV3=127.0.0.1\r\nBrowseTCPPortV3=11740\r\nCommMethod=File\r\n"
-            + "[Source.NOPLC]\r\nBrowseCommType=TCPv2\r\nBrowsePLCAddressV2=127.0.0.9\r\nCommMethod=File\r\n";
+            + "[Source.NOPLC]\r\nBrowseCommType=TCPv2\r\nBrowsePLCAddressV2=127.0.0.9\r\nCommMethod=File\r\n"
+            + "[Source.NOADDRESS3]\r\nBrowseCommType=TCPv3\r\nCommMethod=File\r\n";
 
         private string project;
         private string devices;
@@ -127,6 +128,8 @@ namespace CSysTagProvider.Tests
         public void NoPlcAtTheAddressReportsTheHandlerError()
         {
             CollectionAssert.AreEqual(new[] { "state: FailToConnect, last error: 2" }, Host("NOPLC", "browse"));
+            // A V3 source with PLC id 1 and no address yet.
+            CollectionAssert.AreEqual(new[] { "state: FailToConnect, last error: 2" }, Host("NOADDRESS3", "browse"));
         }
 
         [TestMethod]
