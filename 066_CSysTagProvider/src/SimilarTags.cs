@@ -278,8 +278,8 @@ namespace CSysTagProvider
 
         /// <summary>
         /// The first sort by part count is discarded in effect: the final order is a full sort by
-        /// name alone, a culture-aware string comparison, so "." and "[" order relative to letters
-        /// according to the current culture.
+        /// name alone, an ordinal string comparison in which "." and "[" order before every other
+        /// character, so a symbol's members directly follow it.
         /// </summary>
         private void SortSymbols()
         {
@@ -294,7 +294,7 @@ namespace CSysTagProvider
             List<SimpleSymbol> sortSymbols = new List<SimpleSymbol>(inSymbols);
             sortSymbols.Sort(delegate(SimpleSymbol firstPair, SimpleSymbol nextPair)
             {
-                return firstPair.Name.CompareTo(nextPair.Name);
+                return string.CompareOrdinal(firstPair.Name.Replace('.', '\u0001').Replace('[', '\u0002'), nextPair.Name.Replace('.', '\u0001').Replace('[', '\u0002'));
             });
 
             //copy sorted back to original.
