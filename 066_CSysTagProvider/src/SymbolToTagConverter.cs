@@ -255,16 +255,17 @@ namespace CSysTagProvider
                 tagArray.StructureName = SymbolToTagConverter.ConvertStructure(symbol.Type);
 
                 string commName = "";
+                string commPev = tagArray.SourceName;
                 
                 switch (config.ConnectType)
                 { 
                     case PLCConfig.ConnectCommType.BR_WS:
                         if (tagArray.Type == TagType.Structure)
                         {
-                            // Unlike Convert, this BR_WS structure address has no ".%%m%%" member
-                            // part and no separate ".%%mcurl%%" value, and the last argument to
-                            // StringFromParams is always SourceName.
-                            commName = tagArray.SourceName + ".%%mcurl%%";
+                            // As in Convert, this BR_WS structure address has a ".%%m%%" member
+                            // part and a separate ".%%mcurl%%" value.
+                            commName = tagArray.SourceName + ".%%m%%";
+                            commPev = tagArray.SourceName + ".%%mcurl%%";
                         }
                         else if (config.IsCoSysDriver)
                         {
@@ -300,7 +301,7 @@ namespace CSysTagProvider
                 }
 
                 tagArray.CommUrl = TagSourceLibrary.Data.CommURL.StringFromParams(device, commName, 1, 0,
-                                                                        CommURL.Action.Read, CommURL.Scan.Cyclic, tagArray.SourceName);
+                                                                        CommURL.Action.Read, CommURL.Scan.Cyclic, commPev);
 
                 tagArray.CommUrl = tagArray.CommUrl.Replace("?", "%%i%%");
  
