@@ -227,6 +227,10 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
                     variant = Variant.Create(Convert.ToInt64(value, CultureInfo.CurrentCulture));
                     break;
 
+                case IwsDataType.UInt32:
+                    variant = Variant.Create(Convert.ToUInt32(value, CultureInfo.CurrentCulture));
+                    break;
+
                 case IwsDataType.Real:
                     // Real values are parsed with the fixed English culture rather than the
                     // current one, so "1.5" reads as 1.5 whatever the user's locale.
