@@ -164,6 +164,15 @@ public static class ScriptHost
             Console.WriteLine(second.AppDomain == first);
             second.Dispose();
         }
+        else if (args[3] == ""again"")
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                imports.InitializeAndBumpResetCount(galaxy, libraryPath, repositoryPath);
+            }
+            imports.Initialize(galaxy, libraryPath, repositoryPath);
+            Console.WriteLine(imports.AppDomain == first);
+        }
         else
         {
             imports.Dispose();
@@ -240,6 +249,13 @@ public static class ScriptHost
             CollectionAssert.AreEqual(
                 new[] { "Reload", "True", "False", "ssssssssss", "False", "unloaded" },
                 RunHost("Reload", "reload"));
+        }
+
+        [TestMethod, Timeout(120000)]
+        public void InitializingAgainWithoutDisposingReleasesTheFormerHold()
+        {
+            CommonFolder("good", "CommonAssembliesInfo.xml");
+            CollectionAssert.AreEqual(new[] { "Again", "False", "unloaded" }, RunHost("Again", "again"));
         }
     }
 

@@ -35,6 +35,9 @@ namespace ElleLix.Scripting
 		private AppDomainInfo AppDomainInfo;
 
 
+		private AppDomainInfo HeldAppDomainInfo;
+
+
 		public AppDomain AppDomain => this.AppDomainInfo.AppDomain;
 
 
@@ -45,6 +48,7 @@ namespace ElleLix.Scripting
 				// Only releases this instance's hold. Unload waits for the count to reach zero.
 				Interlocked.Decrement(ref this.AppDomainInfo.Count);
 			}
+			this.HeldAppDomainInfo = null;
 
 		}
 
@@ -65,6 +69,11 @@ namespace ElleLix.Scripting
 		{
 			lock (AppDomains.SyncRoot)
 			{
+				if (this.HeldAppDomainInfo != null)
+				{
+					Interlocked.Decrement(ref this.HeldAppDomainInfo.Count);
+					this.HeldAppDomainInfo = null;
+				}
 				this.AppDomainInfo = (AppDomains.ContainsKey(galaxyName) ? ((AppDomainInfo)AppDomains[galaxyName]) : null);
 				if (this.NeedToUnload(libraryPath))
 				{
@@ -82,6 +91,7 @@ namespace ElleLix.Scripting
 				}
 				// Counted under the lock after any rebuild, so Unload sees every holder.
 				Interlocked.Increment(ref this.AppDomainInfo.Count);
+				this.HeldAppDomainInfo = this.AppDomainInfo;
 				this.Internal = this.AppDomainInfo.ScriptImportsInternal;
 			}
 		}
