@@ -1862,6 +1862,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                 ItemRegistration[] registration;
                 // RetainInServer is passed here, whereas AddMonitoredItemsInternal passes 0.
                 ElleLixResult resultCode = this.dataProvider.AddMonitoredItems(out itemStatus, out registration, connectionId, subscriptionId, items, (int)MonitoredItemSaveOptions.RetainInServer);
+                itemStatusAvailable = resultCode.ResultCodeAsError == ElleLixError.ElleLixErrorNone;
 
                 if (resultCode.ResultCodeAsError != ElleLixError.ElleLixErrorNone)
                 {
@@ -2382,6 +2383,10 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                     archResult = this.dataProvider.WriteUser(out status, connectionId, new[] { item }, new[] { value }, ToASBUserToken(this.UserAuthentication.CurrentLoggedOnUserToken), localWriteHandle);
                 }
             }
+            else
+            {
+                archResult = this.dataProvider.Write(out status, connectionId, new[] { item }, new[] { value }, localWriteHandle);
+            }
 
             return archResult;
         }
@@ -2706,7 +2711,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                 Password = VerifierUser.Password
             };
 
-            return this.VerifiedWrite(externalReference, writeValue, elementIndex, operatorToken, verifierToken);
+            return this.VerifiedWrite(externalReference, writeValue, elementIndex, operatorToken, verifierToken, comment);
         }
 
         public WriteOperationStatus SecuredWrite(IExternalDataReference externalReference, VTS writeValue, int elementIndex, UserCredential operatorUser, string comment = null)
@@ -2723,7 +2728,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                 Password = operatorUser.Password
             };
 
-            return this.SecuredWrite(externalReference, writeValue, elementIndex, token);
+            return this.SecuredWrite(externalReference, writeValue, elementIndex, token, comment);
         }
 
         public void SetSecuredWrite(IExternalDataReference externalReference, VTS writeValue, int elementIndex, string userName, string password)
