@@ -142,13 +142,10 @@ namespace StudioToolkitNet
             // Save changed tag
             lock (_object_lock)
             {
-                // Only the first change of a tag since the last GetChangedTags call is kept; later
-                // changes of the same tag before that call are dropped from the dictionary but
+                // Only the latest change of a tag since the last GetChangedTags call is kept; later
+                // changes of the same tag before that call replace the earlier entry and
                 // still raise TagChanged.
-                if (!_changedTags.ContainsKey(changedTag.TagName))
-                {
-                    _changedTags.Add(changedTag.TagName, (TagInfo)changedTag);
-                }
+                _changedTags[changedTag.TagName] = (TagInfo)changedTag;
             }
 
             // Fire 'OnTagChanged' event

@@ -102,6 +102,7 @@ namespace StudioToolkitNet.Tests
                 Thread.Sleep(300);
                 lock (values)
                     CollectionAssert.AreEqual(new[] { "Tag1=1.5", "Tag1=7.25" }, values);
+                Assert.AreEqual("7.25", tags.GetChangedTags()["Tag1"].TagValue.ToString());
             }
             finally { tags.Dispose(); }
         }
