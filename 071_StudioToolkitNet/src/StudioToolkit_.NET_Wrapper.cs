@@ -109,6 +109,11 @@ namespace StudioToolkitNet
         /// it.
         /// </summary>
         IntPtr _connHandle = IntPtr.Zero;
+
+        /// <summary>
+        /// Set once this instance has released its share of the reference count.
+        /// </summary>
+        bool _disposed;
         
         /// <summary>
         /// Shared lock for the reference count. It is static, so Init and Cleanup are serialized
@@ -386,6 +391,10 @@ namespace StudioToolkitNet
                 // while the toolkit is still initialized.
                 this.Disconnect();
 
+                if (this._disposed)
+                    return;
+
+                this._disposed = true;
                 StudioToolkit._refCount--;
 
                 // The last live instance tears down the native toolkit. A later constructor will
