@@ -27,7 +27,7 @@ namespace StudioToolkitNet
         private static extern int DBGetVar(CVar tag, string name);
 
         [DllImport("StudioToolkit.dll", CharSet = CharSet.Unicode)]
-        private static extern string UNReadString(CVar tag, StringBuilder RetValue, int numMaxSize);
+        private static extern IntPtr UNReadString(CVar tag, StringBuilder RetValue, int numMaxSize);
 
         [DllImport("StudioToolkit.dll", CharSet = CharSet.Unicode)]
         private static extern void UNWriteString(CVar tag, string Value, int numTask);

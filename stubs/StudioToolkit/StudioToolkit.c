@@ -520,9 +520,8 @@ wchar16 *UNReadString(CVar *var, wchar16 *value, int max_size)
     const char *args[] = { id };
     char *r = call_current("VARREAD", 1, args);
     if (value) utf8_to_w(r ? r : "", value, max_size);
-    wchar16 *ret = utf8_to_w_alloc(r ? r : "");
     free(r);
-    return ret;
+    return value;
 }
 
 void UNWriteString(CVar *var, const wchar16 *value, int task)
