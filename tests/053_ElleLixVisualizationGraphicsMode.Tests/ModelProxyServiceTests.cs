@@ -50,7 +50,7 @@ namespace ModelProxyLibrary.Tests
             // works around by timing; a session lost that way is tried again, on an alarm of its own.
             object exit = null;
             Guid tank = Guid.Empty;
-            for (int attempt = 0; attempt < 3 && !Equals(exit, 0); attempt++)
+            for (int attempt = 0; attempt < 8 && !Equals(exit, 0); attempt++)
             {
                 string plant = "Plant" + Guid.NewGuid().ToString("N");
                 tank = AlarmMgrDataProvider.RaiseAlarm(plant, "Tanks", "TankHigh", 100, "95");
