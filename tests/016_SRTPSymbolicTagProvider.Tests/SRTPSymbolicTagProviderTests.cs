@@ -25,6 +25,29 @@ namespace SRTPSymbolicTagProvider.Tests
             return "<Variable><Name>" + name + "</Name><ArrayDimension1>" + dim1 + "</ArrayDimension1><ArrayDimension2>0</ArrayDimension2><DataType>" + type + "</DataType><IOAddress>" + address + "</IOAddress></Variable>\n";
         }
 
+        /// <summary>
+        /// Adds the source on cell.xml as the studio does, waits for its first read and runs check on the manager.
+        /// </summary>
+        private void ReadSymbolFile(Action<ITagIntegrationManager> check)
+        {
+            File.WriteAllText(ini, "[Source.GE]\r\nXSYFile=.\\cell.xml\r\n");
+            ITagIntegrationManager manager = new TagIntegrationFactory().CreateManager();
+            manager.SetConfigPath(Path.Combine(project, "Config") + "/");
+            try
+            {
+                Assert.IsTrue(manager.AddSource("GE", "SRTPSymbolicTagProvider"));
+                for (int i = 0; i < 300 && manager.GetState("GE") == ConnectionState.Connecting; i++)
+                    Thread.Sleep(100);
+                Assert.AreEqual(ConnectionState.Connected, manager.GetState("GE"));
+
+                check(manager);
+            }
+            finally
+            {
+                manager.Reset();
+            }
+        }
+
         [TestInitialize]
         public void Init()
         {
@@ -50,16 +73,8 @@ namespace SRTPSymbolicTagProvider.Tests
         [TestMethod]
         public void SymbolFileBecomesAnXsyFileAndTags()
         {
-            File.WriteAllText(ini, "[Source.GE]\r\nXSYFile=.\\cell.xml\r\n");
-            ITagIntegrationManager manager = new TagIntegrationFactory().CreateManager();
-            manager.SetConfigPath(Path.Combine(project, "Config") + "/");
-            try
+            ReadSymbolFile(manager =>
             {
-                Assert.IsTrue(manager.AddSource("GE", "SRTPSymbolicTagProvider"));
-                for (int i = 0; i < 300 && manager.GetState("GE") == ConnectionState.Connecting; i++)
-                    Thread.Sleep(100);
-                Assert.AreEqual(ConnectionState.Connected, manager.GetState("GE"));
-
                 XElement[] variables = XDocument.Load(Path.Combine(project, "cell.xsy")).Root.Element("dataBlock").Elements("variables").ToArray();
                 CollectionAssert.AreEqual(new[] { "Level REAL %R00001", "Run BOOL %M00001", "Counts ARRAY[0..1] OF INT %R00010", "Pump Motor %R00100", "Flags Unsupported %L00001" },
                     variables.Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value + " " + v.Attribute("topologicalAddress").Value).ToArray());
@@ -68,11 +83,7 @@ namespace SRTPSymbolicTagProvider.Tests
                 CollectionAssert.AreEqual(new[] { "Level Real[0]", "Run Boolean[0]", "Counts Integer[2]", "Pump Structure[0]", "Flags Unsupported[0]" },
                     manager.GetBrowseNodes("GE", 0).Select(n => n.Tag.SourceName + " " + n.Tag.Type + "[" + n.Tag.Size + "]").ToArray());
                 CollectionAssert.AreEqual(new[] { "Speed Real", "Running Boolean" }, manager.GetMembers("GE", "Motor").Select(m => m.TargetName + " " + m.Type).ToArray());
-            }
-            finally
-            {
-                manager.Reset();
-            }
+            });
         }
 
         [TestMethod]
@@ -93,26 +104,14 @@ namespace SRTPSymbolicTagProvider.Tests
                 + Variable("Temps", 2, "real64", "%R00320") + Variable("Temps[0]", 0, "real64", "%R00320") + Variable("Temps[1]", 0, "real64", "%R00324")
                 + Variable("Alarm", 0, "BOOL", "%M00002")
                 + "</Variables></Project>\n");
-            File.WriteAllText(ini, "[Source.GE]\r\nXSYFile=.\\cell.xml\r\n");
-            ITagIntegrationManager manager = new TagIntegrationFactory().CreateManager();
-            manager.SetConfigPath(Path.Combine(project, "Config") + "/");
-            try
+            ReadSymbolFile(manager =>
             {
-                Assert.IsTrue(manager.AddSource("GE", "SRTPSymbolicTagProvider"));
-                for (int i = 0; i < 300 && manager.GetState("GE") == ConnectionState.Connecting; i++)
-                    Thread.Sleep(100);
-                Assert.AreEqual(ConnectionState.Connected, manager.GetState("GE"));
-
                 XElement root = XDocument.Load(Path.Combine(project, "cell.xsy")).Root;
                 CollectionAssert.AreEqual(new[] { "Grid ARRAY[0..2,0..3] OF INT", "Cells ARRAY[0..1][0..2] OF Tank", "Gate Valve", "Temps ARRAY[0..1] OF real64", "Alarm BOOL" },
                     root.Element("dataBlock").Elements("variables").Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value).ToArray());
                 CollectionAssert.AreEqual(new[] { "Pos ARRAY[0..2] OF INT", "Hist ARRAY[0..1] OF REAL" },
                     root.Elements("DDTSource").Last().Element("structure").Elements("variables").Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value).ToArray());
-            }
-            finally
-            {
-                manager.Reset();
-            }
+            });
         }
 
         [TestMethod]
