@@ -368,16 +368,22 @@ namespace StudioToolkitNet
 
         private void GenerateADOEvents()
         {
-            if (_completedDataSourceRequests == null || _completedDataSourceRequests.Count == 0)
-                return;
-
-            foreach (string id in _completedDataSourceRequests.Keys)
+            List<DataSourceRequest> completed;
+            // Copied and cleared under the lock that CancelDataSourceRequest removes entries with,
+            // then raised without it.
+            lock (_lock_obj)
             {
-                DataSourceRequest dsr = _completedDataSourceRequests[id];
+                if (_completedDataSourceRequests == null || _completedDataSourceRequests.Count == 0)
+                    return;
+                completed = new List<DataSourceRequest>(_completedDataSourceRequests.Values);
+                _completedDataSourceRequests.Clear();//Clear requests;
+            }
+
+            foreach (DataSourceRequest dsr in completed)
+            {
                 if (dsr != null)
                     (dsr.Context as StudioDataSource)!.CompleteRequest(dsr);
             }
-            _completedDataSourceRequests.Clear();//Clear requests;
         }
 
         /// <summary>

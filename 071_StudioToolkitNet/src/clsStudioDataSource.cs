@@ -42,10 +42,13 @@ namespace StudioToolkitNet
 
                 _completedRequests.Add(req.ID, req);
 
-                if (_pendingRequests.ContainsKey(req.ID))
+                lock (_pendingRequests)
                 {
-                    if (!_pendingRequests.Remove(req.ID))
-                        throw new Exception("Was not possible to remove a data source request from the pending request map.");
+                    if (_pendingRequests.ContainsKey(req.ID))
+                    {
+                        if (!_pendingRequests.Remove(req.ID))
+                            throw new Exception("Was not possible to remove a data source request from the pending request map.");
+                    }
                 }
             }
 
@@ -94,10 +97,13 @@ namespace StudioToolkitNet
             req.Context = this;
             req.ID = id;
             
-            // This map is changed here without the lock that CancelRequest takes on it.
-            if (_pendingRequests.ContainsKey(id))
-                _pendingRequests.Remove(id);
-            _pendingRequests.Add(id, req); 
+            // This map is changed here under the same lock that CancelRequest takes on it.
+            lock (_pendingRequests)
+            {
+                if (_pendingRequests.ContainsKey(id))
+                    _pendingRequests.Remove(id);
+                _pendingRequests.Add(id, req); 
+            }
             
             
             _dispatcher.PerformRequest(req);
@@ -147,11 +153,17 @@ namespace StudioToolkitNet
         /// </summary>
         public DataSourceRequestResult CheckResult(String id)
         {
-            if (_pendingRequests.ContainsKey(id))
-                return _pendingRequests[id].Result;
+            lock (_pendingRequests)
+            {
+                if (_pendingRequests.ContainsKey(id))
+                    return _pendingRequests[id].Result;
+            }
 
-            if (_completedRequests.ContainsKey(id))
-                return _completedRequests[id].Result;
+            lock (_completedRequests)
+            {
+                if (_completedRequests.ContainsKey(id))
+                    return _completedRequests[id].Result;
+            }
 
             return DataSourceRequestResult.RequestNotFound;
         }
