@@ -34,10 +34,9 @@ namespace StudioToolkitNet
         {
             lock (_object_lock)
             {
-                // Only the first change since the last read is kept for an ID, but the event still
+                // Only the latest change since the last read is kept for an ID, but the event still
                 // fires for every change.
-                if (!_changedExpressions.ContainsKey(changedExpression.Id))
-                    _changedExpressions.Add(changedExpression.Id, changedExpression);
+                _changedExpressions[changedExpression.Id] = changedExpression;
             }
 
             if (ExpressionChanged != null)

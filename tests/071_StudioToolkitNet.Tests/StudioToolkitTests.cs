@@ -247,6 +247,10 @@ namespace StudioToolkitNet.Tests
                 Assert.IsTrue(WaitFor(() => { lock (results) return results.ContainsKey(number) && results[number] == "43"; }));
                 Assert.IsTrue(WaitFor(() => { lock (results) return results.ContainsKey(text) && results[text] == "n=21"; }));
                 Assert.AreEqual("21", Value("integrated_integer_tag"));
+
+                expressions.ExecuteExpression("integrated_integer_tag = 30");
+                Assert.IsTrue(WaitFor(() => { lock (results) return results[number] == "61"; }));
+                Assert.AreEqual("61", expressions.GetChangedExpressions().Single(x => x.Id == number).Value, "the latest unread change");
             }
             finally { expressions.Dispose(); }
         }
