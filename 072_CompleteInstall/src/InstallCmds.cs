@@ -224,7 +224,6 @@ namespace CompleteInstall
             string file = null;
             string parameters = null;
 
-            file = Path.Combine(installerPath, "novapk.exe");
             // Each quoted value is built from a '"' char joined to strings. The /DIR value ends
             // "\Bin\" right before the closing quote, e.g. C:\App becomes /DIR="C:\App\Bin\".
             parameters = " /ApplicationName=" + '"' + "Studio" + '"' + " /CompanyName=" +
@@ -234,6 +233,7 @@ namespace CompleteInstall
 
             try
             {
+                file = Path.Combine(installerPath, "novapk.exe");
                 process = Process.Start(file, parameters);
                 // Blocks until the PDF installer exits. Its exit code is never read, so a failed
                 // install that still exits counts as success.
@@ -295,9 +295,9 @@ namespace CompleteInstall
         {
             Process process = null;
             string file = Path.Combine(path, "Bin\\PROTEQ\\REGINI.exe");
-            // Only a file name is passed, so REGINI will look for PROTEQ.ini relative to this
-            // process's working directory, not the PROTEQ folder.
-            string parameters = " PROTEQ.ini";
+            // The full path of PROTEQ.ini in the PROTEQ folder is passed, quoted, so REGINI
+            // finds it whatever this process's working directory is.
+            string parameters = " \"" + Path.Combine(path, "Bin\\PROTEQ\\PROTEQ.ini") + "\"";
 
             try
             {

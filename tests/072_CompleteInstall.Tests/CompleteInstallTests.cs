@@ -96,7 +96,8 @@ namespace CompleteInstall.Tests
             Assert.AreEqual(0, Run("-f", "/installpath=" + inst));
             CollectionAssert.AreEqual(new[]
             {
-                inst + "/Bin\\Studio Manager.exe /install", inst + "/Bin\\PROTEQ\\REGINI.exe PROTEQ.ini",
+                inst + "/Bin\\Studio Manager.exe /install",
+                inst + "/Bin\\PROTEQ\\REGINI.exe " + inst + "/Bin\\PROTEQ\\PROTEQ.ini",
                 inst + "/Redist\\KBDBlock\\kbdblockinstallx86\\KBDBLOCKINSTALL.EXE /install /silent"
             }, Calls());
         }
@@ -107,6 +108,8 @@ namespace CompleteInstall.Tests
             // Mono cannot split the command line, whose /DIR value ends in \" as Windows passes it on, so the PDF
             // installer ends with its error; the hard key is not installed after it.
             Assert.AreEqual(1, Run("-h", "-p", "/parametersPDF=" + Path.Combine(root, "pdf"), "/installpath=" + inst));
+            // Without /parametersPDF there is no installer folder: the same error, not a crash.
+            Assert.AreEqual(1, Run("-p", "/installpath=" + inst));
             StringAssert.Contains(Log(), "Message: Could not install PDF");
             CollectionAssert.AreEqual(new string[0], Calls());
         }
