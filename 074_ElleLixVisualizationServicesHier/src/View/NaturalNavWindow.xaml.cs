@@ -169,6 +169,7 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             if (this.display.FrameworkElement != null)
             {
                 this.display.FrameworkElement.IsVisibleChanged -= this.FrameworkElement_IsVisibleChanged;
+                this.display.FrameworkElement.Loaded -= DisplayElement_Loaded;
             }
 
             if (this.displayHierarchyViewModel != null)
