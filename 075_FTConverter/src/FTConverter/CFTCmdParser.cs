@@ -148,7 +148,7 @@ namespace FTConverter
             {
                 return GenerateCmdDisplayPreviousScreen(cmd);
             }
-            else if (cmd.ToLower().StartsWith("display"))
+            else if (cmd.ToLower().StartsWith("display") && !cmd.ToLower().StartsWith("displayclient"))
             {
                 return GenerateCmdDisplay(cmd);
             }
