@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 namespace FTConverter
 {
 	internal class CFTExpParser
@@ -86,7 +87,7 @@ namespace FTConverter
 						// retried as a single-char token.
 						if (dictionary.TryGetValue(sExpression.Substring(num, 2).ToUpper(), out oper))
 						{
-							if (!char.IsLetter(sExpression[num + 2]))
+							if (!char.IsLetter(oper[0]) || !char.IsLetter(sExpression[num + 2]))
 							{
 								list.Add(new FTToken(FTToken.Type.oper, oper, num));
 								num += 2;
@@ -176,7 +177,10 @@ namespace FTConverter
 											c = sExpression[num3];
 										}
 									}
-									num3++;
+									if (num3 < sExpression.Length)
+									{
+										num3++;
+									}
 								}
 								else
 								{
@@ -198,6 +202,7 @@ namespace FTConverter
 									}
 								}
 								int num4 = 0;
+								double num5 = 0;
 								if (sExpression.Substring(num, num3 - num).ToLower() == "if")
 								{
 									list.Add(new FTToken(FTToken.Type.IF, sExpression.Substring(num, num3 - num), num));
@@ -219,7 +224,7 @@ namespace FTConverter
 									// A run that parses as an int is not emitted here; flag stays
 									// true and control falls to the number scanner below, which
 									// also picks up a decimal part, e.g. "12.5".
-									flag = int.TryParse(sExpression.Substring(num, num3 - num), out num4);
+									flag = int.TryParse(sExpression.Substring(num, num3 - num), out num4) || double.TryParse(sExpression.Substring(num, num3 - num), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out num5);
 									if (!flag)
 									{
 										list.Add(new FTToken(FTToken.Type.tag, sExpression.Substring(num, num3 - num), num));
@@ -1248,9 +1253,9 @@ namespace FTConverter
 				bool flag = false;
 				string value = pExpr.GetValue();
 				string originalTag = pExpr.GetValue();
-				// Unlike the plain-expression path, any tag starting with '{' takes the
-				// parameter/address path here.
-				if (value.StartsWith("{") || value.Contains("#"))
+				// As in the plain-expression path, braced tags with an index, or any tag with
+				// '#', take the parameter/address path here.
+				if (value.StartsWith("{") && value.Contains("[") || value.Contains("#"))
 				{
 					string text4 = this.GetParameterOrTagPLC(pExpr, value, sTagPrefix);
 					result = "$" + text4;
@@ -1604,8 +1609,8 @@ namespace FTConverter
 			string result;
 			if (indTag.Contains("#"))
 			{
-				// Every '#' becomes '_', so "#1" gives "_1", and the leading '_' is stripped
-				// below.
+				// Every '#' becomes '_' behind a new leading '#', so "#1" gives "#_1", the name
+				// that the .mne files written from the PAR files use.
 				indTag = "#" + indTag.Replace("#", "_").Replace(":", "_") + ":" + sTagPrefix + "CustomPropertyPlaceHolder";
 				indTag = indTag.Replace("[", "_").Replace("]", "_");
 				if (indTag.StartsWith("_"))
@@ -1636,7 +1641,8 @@ namespace FTConverter
 						}
 					}
 					indTag = indTag.Replace("::", "").Replace(":", "_").Replace("[", "_").Replace("]", "_");
-					if (!FtGlobal.tagIwsDriverAdreessFT.ContainsKey(sTagPrefix + indTag))
+					string sKey = sTagPrefix + (indTag.StartsWith("_") ? indTag.Remove(0, 1) : indTag);
+					if (!FtGlobal.tagIwsDriverAdreessFT.ContainsKey(sKey))
 					{
 						// A new name is first checked for an existing entry with the same address,
 						// which is reused instead of adding a second tag.
@@ -1659,7 +1665,7 @@ namespace FTConverter
 							result = key;
 						}
 					}
-					else if (FtGlobal.tagIwsDriverAdreessFT[sTagPrefix + indTag].address != pExpr.GetValue())
+					else if (FtGlobal.tagIwsDriverAdreessFT[sKey].address != pExpr.GetValue())
 					{
 						if (indTag.StartsWith("_"))
 						{
