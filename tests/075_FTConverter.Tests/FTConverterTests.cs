@@ -101,6 +101,19 @@ namespace FTConverter.Tests
         }
 
         [TestMethod]
+        public void TagDescriptionWithApostropheKeepsLaterColumns()
+        {
+            // An apostrophe is text, not a quote: the columns after it stay apart.
+            File.WriteAllText(Path.Combine(root, "tags.csv"), TagCsv.Replace("\"Tank level\"", "\"Tank's level\""));
+            Run("-out:%/out", "-tag:%/tags.csv");
+
+            XElement level = Tag(XDocument.Load(Out("Tags/tags.xml")), "Tank_Level");
+            Assert.AreEqual("Tank's level - [FactoryTalk name: Tank\\Level]", (string)level.Element("TagProperties").Element("Description"));
+            Assert.AreEqual("2", (string)level.Element("TagProperties").Element("Type"));
+            Assert.AreEqual("100", (string)level.Element("TagParameters").Element("MaxValue"));
+        }
+
+        [TestMethod]
         public void ScreenFileBecomesScreenWorksheet()
         {
             Run("-out:%/out", "-tag:%/tags.csv", "-screen:%/Main.xml", "-images:%/images");

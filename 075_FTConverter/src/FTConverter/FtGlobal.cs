@@ -109,8 +109,8 @@ namespace FTConverter {
             return newArray;
         }
 		/// <summary>
-		/// Splits a line on commas that lie outside quotes. Double and single quotes are counted
-		/// together and kept in the fields. Example: a,"b,c",d gives a / "b,c" / d.
+		/// Splits a line on commas that lie outside quotes. Double quotes are counted and kept in
+		/// the fields. Example: a,"b,c",d gives a / "b,c" / d.
 		/// </summary>
 		public static List<string> SplitCsvLine (string s) {
 			List<string> fields = new List<string>();
@@ -119,8 +119,7 @@ namespace FTConverter {
 			
 			for (int i = 0; i < s.Length; i++) {
 				switch (s[i]) {
-					case '"':
-					case '\'': ++quoteCount; break;
+					case '"': ++quoteCount; break;
 					
 					case ',':
 						// An even count means every quote opened so far has been closed, so this
