@@ -144,6 +144,34 @@ namespace FTConverter.Tests
         }
 
         [TestMethod]
+        public void ScreenGroupBoundsNumbersAndCommandLines()
+        {
+            File.WriteAllText(Path.Combine(root, "Main.xml"), ScreenXml.Replace(ScreenXml.Substring(ScreenXml.IndexOf("  <rectangle")),
+@"  <group name=""G1"">
+    <rectangle name=""R0"" height=""20"" width=""30"" left=""0"" top=""0"" backStyle=""solid"" backColor=""#0000FF"" foreColor=""#000000"" lineStyle=""solid"" lineWidth=""1""/>
+    <rectangle name=""R1"" height=""20"" width=""30"" left=""50"" top=""40"" backStyle=""solid"" backColor=""#0000FF"" foreColor=""#000000"" lineStyle=""solid"" lineWidth=""1""/>
+    <line name=""L1"" height=""10"" width=""100"" left=""100"" top=""60"" line=""200 70 100 60"" foreColor=""#000000"" lineStyle=""solid"" lineWidth=""1""/>
+  </group>
+  <numericDisplay name=""Num1"" height=""20"" width=""80"" left=""140"" top=""100"" backStyle=""solid"" backColor=""#FFFFFF"" foreColor=""#000000"" fontFamily=""Arial"" decimalPlaces=""1"">
+    <connections><connection name=""Value"" expression=""{Tank\Level} * 2.5""/></connections>
+  </numericDisplay>
+  <button name=""B1"" height=""30"" width=""80"" left=""300"" top=""300"" style=""raised"">
+    <command pressAction=""Display A&#xA;Display B"" repeatAction="""" releaseAction=""""/>
+    <up backColor=""#C0C0C0"" foreColor=""#000000""><caption fontFamily=""Arial"" fontSize=""10"" caption=""Go""/><imageSettings imageReference=""doNotUseImageReference"" imageName="""" scaled=""true""/></up>
+  </button>
+</gfx>"));
+            Run("-out:%/out", "-tag:%/tags.csv", "-screen:%/Main.xml");
+
+            XElement[] objects = XDocument.Load(Out("Screen/screen1.xml")).Root.Element("ObjectsList").Elements("Object").ToArray();
+            // A child at 0,0 and a line drawn right to left both count in the group's bounds.
+            CollectionAssert.AreEqual(new[] { "0", "0", "200", "70" }, objects[0].Element("Position").Elements().Select(e => (string)e).ToArray());
+            Assert.AreEqual("{Format(\"%.1f\",Tank_Level * 2.5)}", (string)objects[1].Element("Caption"));
+            // Commands on separate lines stay separate commands.
+            Assert.AreEqual("$Open(\"A\",, , , , 1, 0, \"\")\n$Open(\"B\",, , , , 1, 0, \"\")\n",
+                (string)objects[2].Descendants("OnDown").Single().Element("VBScript"));
+        }
+
+        [TestMethod]
         public void AlarmFilesBecomeAlarmWorksheet()
         {
             Run("-out:%/out", "-tag:%/tags.csv", "-alarm:%/alarms.xml");

@@ -26,9 +26,10 @@ namespace FTConverter
                 // handler.
                 try
                 {
-                    // Zero in minL and minT means "not set". maxR and maxB grow from zero.
-                    int minL = 0;
-                    int minT = 0;
+                    // minL and minT start at the largest int, so the first child always sets them.
+                    // maxR and maxB grow from zero.
+                    int minL = int.MaxValue;
+                    int minT = int.MaxValue;
                     int maxR = 0;
                     int maxB = 0;
                     bool bHasAnimArray = false;
@@ -107,12 +108,12 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                // Zero is treated as "no value taken yet" for minL and minT. That
-                                // makes the first child always set them. For example, lefts of 30
-                                // and then 10 give 10. maxR and maxB start at zero and only grow.
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                // minL and minT start at the largest int, so the first child
+                                // always sets them. For example, lefts of 30 and then 10 give 10.
+                                // maxR and maxB start at zero and only grow.
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Line":
@@ -120,17 +121,17 @@ namespace FTConverter
                                 GenerateScreenLine(ref ((SymbolType)ObjectsList).ObjectsList[iCnt], facTalkParser, (ScreenFT.Line)group.objects[cnt]);
                                 ((SymbolType)ObjectsList).ObjectsList[iCnt].TabOrder = (iObjIND + 1).ToString();
                                 // The line string is read as four space-separated integers, x1 y1
-                                // x2 y2. The first pair feeds left and top, and the second pair
-                                // feeds right and bottom, without reordering them.
+                                // x2 y2. The smaller coordinate on each axis feeds left and top,
+                                // and the larger feeds right and bottom.
                                 string[] Points = ((ScreenFT.Line)group.objects[cnt]).line.Split(' ');
-                                if (int.Parse(Points[0]) < minL || minL == 0)
-                                    minL = int.Parse(Points[0]);
-                                if (int.Parse(Points[1]) < minT || minT == 0)
-                                    minT = int.Parse(Points[1]);
-                                if (int.Parse(Points[2]) > maxR)
-                                    maxR = int.Parse(Points[2]);
-                                if (int.Parse(Points[3]) > maxB)
-                                    maxB = int.Parse(Points[3]);
+                                if (Math.Min(int.Parse(Points[0]), int.Parse(Points[2])) < minL)
+                                    minL = Math.Min(int.Parse(Points[0]), int.Parse(Points[2]));
+                                if (Math.Min(int.Parse(Points[1]), int.Parse(Points[3])) < minT)
+                                    minT = Math.Min(int.Parse(Points[1]), int.Parse(Points[3]));
+                                if (Math.Max(int.Parse(Points[0]), int.Parse(Points[2])) > maxR)
+                                    maxR = Math.Max(int.Parse(Points[0]), int.Parse(Points[2]));
+                                if (Math.Max(int.Parse(Points[1]), int.Parse(Points[3])) > maxB)
+                                    maxB = Math.Max(int.Parse(Points[1]), int.Parse(Points[3]));
                                 break;
                             case "Ellipse":
                                 // An ellipse only takes the polygon route when all six transform
@@ -146,15 +147,14 @@ namespace FTConverter
 
                                     double startAngle = 0;
                                     double endAngle = 0;
-                                    // These transform values are parsed with the current culture,
-                                    // while the Wedge and Arc fallbacks below use the invariant
-                                    // culture.
-                                    double scaleHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.scaleHeight);
-                                    double scaleWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.scaleWidth);
-                                    double shearHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.shearHeight);
-                                    double shearWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.shearWidth);
-                                    double offsetHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.offsetHeight);
-                                    double offsetWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.offsetWidth);
+                                    // These transform values are parsed with the invariant
+                                    // culture, as in the Wedge and Arc cases below.
+                                    double scaleHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.scaleHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                    double scaleWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.scaleWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                    double shearHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.shearHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                    double shearWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.shearWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                    double offsetHeight = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.offsetHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                    double offsetWidth = double.Parse(((ScreenFT.Ellipse)group.objects[cnt]).transform.offsetWidth, System.Globalization.CultureInfo.InvariantCulture);
 
                                     // The generator is built with null only to use its arc-point
                                     // calculation.
@@ -190,9 +190,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "RoundedRectangle":
@@ -203,9 +203,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Polyline":
@@ -235,9 +235,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Polygon":
@@ -248,9 +248,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Freehand":
@@ -275,15 +275,14 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             // Angles are fed straight to Math.Cos and Math.Sin, so they are taken
-                            // as radians. Any exception in this case, including an absent
-                            // transform in the fallback branch, is logged, the slot is set to
-                            // null, and the null sweep later removes it.
+                            // as radians. Any exception in this case is logged, the slot is set
+                            // to null, and the null sweep later removes it.
                             case "Wedge":
                                 try
                                 {
@@ -299,12 +298,12 @@ namespace FTConverter
                                     && (((ScreenFT.Wedge)group.objects[cnt]).transform.scaleWidth != null) && (((ScreenFT.Wedge)group.objects[cnt]).transform.offsetHeight != null)
                                     && (((ScreenFT.Wedge)group.objects[cnt]).transform.offsetWidth != null))
                                     {
-                                        double scaleHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.scaleHeight);
-                                        double scaleWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.scaleWidth);
-                                        double shearHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.shearHeight);
-                                        double shearWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.shearWidth);
-                                        double offsetHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.offsetHeight);
-                                        double offsetWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.offsetWidth);
+                                        double scaleHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.scaleHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double scaleWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.scaleWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                        double shearHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.shearHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double shearWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.shearWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                        double offsetHeight = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.offsetHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double offsetWidth = double.Parse(((ScreenFT.Wedge)group.objects[cnt]).transform.offsetWidth, System.Globalization.CultureInfo.InvariantCulture);
 
                                         ZalvelioXMLGenerator zalvelioGenerator = new ZalvelioXMLGenerator(null);
 
@@ -457,9 +456,9 @@ namespace FTConverter
                                         maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                     if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                         maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                         minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                         minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
 
                                     // The break is inside the try, so a successful wedge never
@@ -487,12 +486,12 @@ namespace FTConverter
                                     && (((ScreenFT.Arc)group.objects[cnt]).transform.scaleWidth != null) && (((ScreenFT.Arc)group.objects[cnt]).transform.offsetHeight != null)
                                     && (((ScreenFT.Arc)group.objects[cnt]).transform.offsetWidth != null))
                                     {
-                                        double scaleHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.scaleHeight);
-                                        double scaleWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.scaleWidth);
-                                        double shearHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.shearHeight);
-                                        double shearWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.shearWidth);
-                                        double offsetHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.offsetHeight);
-                                        double offsetWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.offsetWidth);
+                                        double scaleHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.scaleHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double scaleWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.scaleWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                        double shearHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.shearHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double shearWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.shearWidth, System.Globalization.CultureInfo.InvariantCulture);
+                                        double offsetHeight = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.offsetHeight, System.Globalization.CultureInfo.InvariantCulture);
+                                        double offsetWidth = double.Parse(((ScreenFT.Arc)group.objects[cnt]).transform.offsetWidth, System.Globalization.CultureInfo.InvariantCulture);
 
                                         ZalvelioXMLGenerator zalvelioGenerator = new ZalvelioXMLGenerator(null);
 
@@ -619,9 +618,9 @@ namespace FTConverter
                                         maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                     if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                         maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                         minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                    if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                         minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                     break;
                                 }
@@ -642,9 +641,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Image":
@@ -655,9 +654,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Text":
@@ -669,9 +668,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "StringDisplay":
@@ -682,9 +681,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "NumericDisplay":
@@ -695,9 +694,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "NumericDisplaySE":
@@ -708,9 +707,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "StringInput":
@@ -721,9 +720,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "StringInputEnable":
@@ -734,9 +733,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "NumericInput":
@@ -747,9 +746,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "NumericInputEnable":
@@ -760,9 +759,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "InterlockedButton":
@@ -773,9 +772,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "RampButton":
@@ -786,9 +785,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "BarGraph":
@@ -799,9 +798,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Gauge":
@@ -812,9 +811,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "TimeAndDateDisplay":
@@ -825,9 +824,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "MomentaryButton":
@@ -838,9 +837,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "MaintainedButton":
@@ -851,9 +850,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "LatchedButton":
@@ -865,9 +864,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "MultistateButton":
@@ -878,9 +877,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "MultistateIndicator":
@@ -891,9 +890,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "ShutdownButton":
@@ -904,9 +903,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "KeyButton":
@@ -917,9 +916,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Button":
@@ -930,9 +929,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "GotoButton":
@@ -943,9 +942,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "CloseButton":
@@ -956,9 +955,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "ReturnToButton":
@@ -969,9 +968,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "PrintButton":
@@ -982,9 +981,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Scale":
@@ -995,9 +994,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
                                 break;
                             case "Group":
@@ -1013,9 +1012,9 @@ namespace FTConverter
                                     maxR = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.right);
                                 if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom) > maxB)
                                     maxB = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.bottom);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL || minL == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left) < minL)
                                     minL = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.left);
-                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT || minT == 0)
+                                if (int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top) < minT)
                                     minT = int.Parse(((SymbolType)ObjectsList).ObjectsList[iCnt].Position.top);
 
                                 break;
@@ -1025,9 +1024,9 @@ namespace FTConverter
                         // the loop is the union of all children seen. The placeholder rectangle is
                         // added after the loop and never widens it.
                         ObjectsList.Position = new PositionType();
-                        ObjectsList.Position.top = minT.ToString();
+                        ObjectsList.Position.top = (minT == int.MaxValue ? 0 : minT).ToString();
                         ObjectsList.Position.right = maxR.ToString();
-                        ObjectsList.Position.left = minL.ToString();
+                        ObjectsList.Position.left = (minL == int.MaxValue ? 0 : minL).ToString();
                         ObjectsList.Position.bottom = maxB.ToString();
                     }
 
