@@ -672,9 +672,9 @@ namespace FTConverter.ObjectsScreen
                     // unchanged, and each macro is replaced by a run of "#".
                     for (int cr = 0; cr < preform.Length; cr++)
                     {
-                        // A macro is identified by its prefix. Because "N:" and "S:" also match
-                        // inside "LN:" and "LS:", this test catches all four forms.
-                        if (preform[cr].Contains("LN:") || preform[cr].Contains("LS:") || preform[cr].Contains("N:") || preform[cr].Contains("S:"))
+                        // A macro is identified by the prefix it starts with: "LN:", "LS:", "N:"
+                        // or "S:".
+                        if (preform[cr].StartsWith("LN:") || preform[cr].StartsWith("LS:") || preform[cr].StartsWith("N:") || preform[cr].StartsWith("S:"))
                         {
                             // Fields are separated by single spaces. The width is field 0, the
                             // expression is field 1 and the decimal places are field 3, so "N:5
