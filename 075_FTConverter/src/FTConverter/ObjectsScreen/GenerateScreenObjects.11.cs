@@ -216,15 +216,15 @@ namespace FTConverter.ObjectsScreen
                                 ((CommandType)animationList).OnUp = new CommandEventType();
                                 ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
                                 ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
+                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag).TrimEnd('\n') + " = 1";
+                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag).TrimEnd('\n') + " = 0";
                                 break;
                             case "setToOneOnPressZeroOnRelease":
                                 ((CommandType)animationList).OnUp = new CommandEventType();
                                 ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
                                 ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
+                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag).TrimEnd('\n') + " = 0";
+                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag).TrimEnd('\n') + " = 1";
                                 break;
                         }
                     }
@@ -715,8 +715,6 @@ namespace FTConverter.ObjectsScreen
                     Dictionary<int, string> ifs = new Dictionary<int, string>();
                     string sCommandConvert = string.Empty;
 
-                    sCommand = sCommand.Replace("\n", "");
-
                     // The match ignores case and needs whole words. An If or EndIf followed
                     // directly by a double quote is not matched.
                     string pattern_If = @"(?i)(\bIf\b)(?!""([^""]*))";
@@ -726,8 +724,8 @@ namespace FTConverter.ObjectsScreen
                     Match Idx_If = Regex.Match(sCommand, pattern_If);
                     Match Idx_EndIf = Regex.Match(sCommand, pattern_EndIf);
 
-                    // Newlines were stripped above, so a block that spans several lines still
-                    // matches as one substring. Each pass pairs the first remaining If with the
+                    // A block that spans several lines matches as one substring, and its
+                    // newlines become spaces. Each pass pairs the first remaining If with the
                     // first remaining EndIf.
                     while (Idx_If.Success && Idx_EndIf.Success)
                     {
@@ -738,13 +736,14 @@ namespace FTConverter.ObjectsScreen
                         // started, so that semicolons inside the block do not split it into
                         // separate commands. The index is taken after the earlier blocks have
                         // already been removed.
-                        ifs.Add(ifIndex, sCommand.Substring(ifIndex, (endifIndex - ifIndex)));
+                        ifs.Add(ifIndex, sCommand.Substring(ifIndex, (endifIndex - ifIndex)).Replace("\n", " "));
                         sCommand = sCommand.Remove(ifIndex, endifIndex - ifIndex);
                         Idx_If = Regex.Match(sCommand, pattern_If);
                         Idx_EndIf = Regex.Match(sCommand, pattern_EndIf);
                     }
 
-                    string[] commands = sCommand.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                    // Outside If blocks, a newline separates commands as a ';' does.
+                    string[] commands = sCommand.Split(new char[] { ';', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     int auxChar = 0;
                     foreach (string s in commands)
                     {
@@ -802,7 +801,7 @@ namespace FTConverter.ObjectsScreen
             }
 
             // A null or empty command comes back unchanged. After an exception, the command comes
-            // back as modified so far, with newlines removed and any extracted If blocks cut out.
+            // back as modified so far, with any extracted If blocks cut out.
             return sCommand;
         }
     }
