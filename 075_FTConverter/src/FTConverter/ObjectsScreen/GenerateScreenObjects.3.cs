@@ -795,15 +795,17 @@ namespace FTConverter.ObjectsScreen
                 // Set font name
                 ObjectsList.Font.Name = text.fontFamily;
 
-                // A text that is both bold and italic gets only Italic. Italic without bold gets
-                // Regular.
+                // A text that is both bold and italic gets Bold and Italic. Italic without bold gets
+                // Italic.
                 if (text.bold == "true")
                 {
                     if (text.italic == "true")
-                        ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = System.Drawing.FontStyle.Bold.ToString();
                 }
+                else if (text.italic == "true")
+                    ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
                 else
                     ObjectsList.Font.Style = System.Drawing.FontStyle.Regular.ToString();
 
@@ -811,7 +813,7 @@ namespace FTConverter.ObjectsScreen
                 ObjectsList.Font.GdiCharSet = 0;
 
                 // Set the font size
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 // Set the font colour
                 if (text.foreColor.StartsWith("#"))

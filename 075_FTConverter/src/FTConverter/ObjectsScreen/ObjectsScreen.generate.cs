@@ -329,13 +329,13 @@ namespace FTConverter.ObjectsScreen
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font = new FontType();
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.FontColor = new ColorType();
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Name = pushButton.states[i].caption.fontFamily;
-                    // Only the bold flag decides whether a non-regular style is written. Italic is
-                    // only looked at when bold is "true".
+                    // Bold and italic are combined: bold with italic keeps both, and italic
+                    // without bold gives Italic.
                     if (pushButton.states[i].caption.bold == "true")
                     {
                         if (pushButton.states[i].caption.italic == "true")
                         {
-                            ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = FontStyle.Italic.ToString();
+                            ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                         }
                         else {
                             ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = FontStyle.Bold.ToString();
@@ -343,7 +343,7 @@ namespace FTConverter.ObjectsScreen
                     }
                     else 
                     {
-                        ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = FontStyle.Regular.ToString();
+                        ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = (pushButton.states[i].caption.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                     }
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.GdiCharSet = 0;
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.SizeInPoints = ((int)Convert.ToDecimal(pushButton.states[i].caption.fontSize)).ToString();
