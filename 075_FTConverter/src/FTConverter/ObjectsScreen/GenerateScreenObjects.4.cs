@@ -86,13 +86,13 @@ namespace FTConverter.ObjectsScreen
                 if (text.bold == "true")
                 {
                     if (text.italic == "true")
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = FontStyle.Bold.ToString();
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (text.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 ObjectsList.Font.GdiCharSetSpecified = true;
                 ObjectsList.Font.GdiCharSet = 0;
@@ -102,7 +102,7 @@ namespace FTConverter.ObjectsScreen
                 if (text.fontSize.Equals(""))
                     ObjectsList.Font.SizeInPoints = "10";
                 else
-                    ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize)).ToString();
+                    ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 Color color;
 
@@ -263,13 +263,13 @@ namespace FTConverter.ObjectsScreen
                 if (text.bold == "true")
                 {
                     if (text.italic == "true")
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = FontStyle.Bold.ToString();
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (text.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 ObjectsList.Font.GdiCharSetSpecified = true;
                 ObjectsList.Font.GdiCharSet = 0;
@@ -277,7 +277,7 @@ namespace FTConverter.ObjectsScreen
                 if (text.fontSize.Equals(""))
                     ObjectsList.Font.SizeInPoints = "10";
                 else
-                    ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize)).ToString();
+                    ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(text.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 Color color;
 
@@ -364,13 +364,13 @@ namespace FTConverter.ObjectsScreen
                 if (stringInput.font.bold == "true")
                 {
                     if (stringInput.font.italic == "true")
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = FontStyle.Bold.ToString();
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (stringInput.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 // Input fields always get black text, regardless of the source colour.
                 ObjectsList.Font.FontColor.r = "0";
@@ -380,7 +380,7 @@ namespace FTConverter.ObjectsScreen
 
                 // Unlike text labels, there is no default here. An empty font size throws and the
                 // whole input field is dropped.
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(stringInput.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(stringInput.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 ((TextBoxType)ObjectsList).InputEnabledSpecified = true;
                 ((TextBoxType)ObjectsList).InputEnabled = true;
@@ -435,20 +435,20 @@ namespace FTConverter.ObjectsScreen
                 if (numericInput.font.bold == "true")
                 {
                     if (numericInput.font.italic == "true")
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = FontStyle.Bold.ToString();
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (numericInput.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 ObjectsList.Font.FontColor.r = "0";
                 ObjectsList.Font.FontColor.g = "0";
                 ObjectsList.Font.FontColor.b = "0";
                 ObjectsList.Font.GdiCharSet = 0;
 
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(numericInput.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(numericInput.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 ((TextBoxType)ObjectsList).InputEnabledSpecified = true;
                 ((TextBoxType)ObjectsList).InputEnabled = true;
@@ -506,7 +506,7 @@ namespace FTConverter.ObjectsScreen
                         // pattern. If no tag was set above, the Equals call throws and the field
                         // is logged and dropped.
                         if (!numericInput.format.Equals("octal") && !((TextBoxType)ObjectsList).Tag.Equals(""))
-                            ((TextBoxType)ObjectsList).Tag = "Format(\"%." + numericInput.decimalPlaces + "f\",-" + ConvertExpression(((TextBoxType)ObjectsList).Tag, false, false) + ")";
+                            ((TextBoxType)ObjectsList).Tag = "Format(\"%." + numericInput.decimalPlaces + "f\"," + ConvertExpression(((TextBoxType)ObjectsList).Tag, false, false) + ")";
                         break;
                 }
             }
@@ -604,13 +604,13 @@ namespace FTConverter.ObjectsScreen
                 if (localMessageDisplay.font.bold == "true")
                 {
                     if (localMessageDisplay.font.italic == "true")
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = FontStyle.Bold.ToString();
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (localMessageDisplay.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 // Message display text is always black.
                 ObjectsList.Font.FontColor.r = "0";
@@ -620,7 +620,7 @@ namespace FTConverter.ObjectsScreen
 
                 // The font size is required here too. An empty or non-numeric value throws and
                 // drops the message display.
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(localMessageDisplay.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(localMessageDisplay.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
             }
             catch
             {
