@@ -42,13 +42,13 @@ namespace FTConverter.ObjectsScreen
                 // with no states throws here and is skipped as invalid.
                 ObjectsList.Font.Name = interLockedButton.states[0].caption.fontFamily;
 
-                // Italic is only checked when bold is true, and bold plus italic maps to Italic
-                // alone. Italic without bold maps to Regular.
+                // Bold and italic are combined, so bold plus italic keeps both and italic alone
+                // maps to Italic.
                 if (interLockedButton.states[0].caption.bold == "true")
                 {
                     if (interLockedButton.states[0].caption.italic == "true")
                     {
-                        ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic).ToString();
                     }
                     else
                     {
@@ -57,7 +57,7 @@ namespace FTConverter.ObjectsScreen
                 }
                 else
                 {
-                    ObjectsList.Font.Style = System.Drawing.FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (interLockedButton.states[0].caption.italic == "true" ? System.Drawing.FontStyle.Italic : System.Drawing.FontStyle.Regular).ToString();
                 }
 
                 ObjectsList.Font.GdiCharSetSpecified = true;
@@ -66,7 +66,7 @@ namespace FTConverter.ObjectsScreen
                 ObjectsList.Font.GdiCharSet = 0;
                 // Parsed as decimal and truncated toward zero, so "8.75" gives 8. A missing or
                 // non-numeric size throws and the whole object is skipped.
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(interLockedButton.states[0].caption.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(interLockedButton.states[0].caption.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 Color _colorTranslator;
                 // Values starting with "#" are read as HTML hex, and anything else as a known
@@ -285,13 +285,13 @@ namespace FTConverter.ObjectsScreen
                 ObjectsList.Font.FontColor = new ColorType();
                 ObjectsList.Font.Name = rampButton.caption.fontFamily;
 
-                // Same style rule as for the interlocked button: bold plus italic gives Italic
-                // only, and italic alone gives Regular.
+                // Same style rule as for the interlocked button: bold plus italic keeps both,
+                // and italic alone gives Italic.
                 if (rampButton.caption.bold == "true")
                 {
                     if (rampButton.caption.italic == "true")
                     {
-                        ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic).ToString();
                     }
                     else
                     {
@@ -300,14 +300,14 @@ namespace FTConverter.ObjectsScreen
                 }
                 else
                 {
-                    ObjectsList.Font.Style = System.Drawing.FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (rampButton.caption.italic == "true" ? System.Drawing.FontStyle.Italic : System.Drawing.FontStyle.Regular).ToString();
                 }
 
                 ObjectsList.Font.GdiCharSetSpecified = true;
                 ObjectsList.Font.GdiCharSet = 0;
                 // The decimal is truncated to an int. A bad or missing value throws and the object
                 // is skipped.
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(rampButton.caption.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(rampButton.caption.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
                 Color _colorTranslator;
 
 
