@@ -269,7 +269,7 @@ namespace FTConverter.ObjectsScreen
                         ((BargraphType)ObjectsList.AnimationsList[0]).Direction = BargraphTypeDirection.Horizontal;
                         ((BargraphType)ObjectsList.AnimationsList[0]).Orientation = BargraphTypeOrientation.Up;
                         break;
-                    case "RightToLeft":
+                    case "rightToLeft":
                         ((BargraphType)ObjectsList.AnimationsList[0]).Direction = BargraphTypeDirection.Horizontal;
                         ((BargraphType)ObjectsList.AnimationsList[0]).Orientation = BargraphTypeOrientation.Down;
                         break;
