@@ -284,7 +284,7 @@ namespace FTConverter.ObjectsScreen
                 {
                     if (shutdownButton.font.italic == "true")
                     {
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     }
                     else
                     {
@@ -293,12 +293,12 @@ namespace FTConverter.ObjectsScreen
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (shutdownButton.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 ObjectsList.Font.GdiCharSet = 0;
                 // Fractional font sizes are cut toward zero, so "10.75" becomes 10. A value that
                 // is not a number throws, and the object is then nulled.
-                ObjectsList.Font.SizeInPoints = ((Int32)Convert.ToDecimal(shutdownButton.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((Int32)Convert.ToDecimal(shutdownButton.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
                 if (shutdownButton.font.color.StartsWith("#"))
                 {
                     color = ColorTranslator.FromHtml(shutdownButton.font.color);
@@ -433,7 +433,7 @@ namespace FTConverter.ObjectsScreen
                 {
                     if (keyButton.font.italic == "true")
                     {
-                        ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                     }
                     else
                     {
@@ -442,11 +442,11 @@ namespace FTConverter.ObjectsScreen
                 }
                 else
                 {
-                    ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                    ObjectsList.Font.Style = (keyButton.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                 }
                 ObjectsList.Font.GdiCharSetSpecified = true;
                 ObjectsList.Font.GdiCharSet = 0;
-                ObjectsList.Font.SizeInPoints = ((Int32)Convert.ToDecimal(keyButton.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((Int32)Convert.ToDecimal(keyButton.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 // Same colour rule as elsewhere: a leading "#" means hex, otherwise the value is
                 // treated as a colour name.
