@@ -40,10 +40,12 @@ namespace FTConverter.ObjectsScreen
                 if (button.up.caption.bold == "true")
                 {
                     if (button.up.caption.italic == "true")
-                        ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = System.Drawing.FontStyle.Bold.ToString();
                 }
+                else if (button.up.caption.italic == "true")
+                    ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
                 else ObjectsList.Font.Style = System.Drawing.FontStyle.Regular.ToString();
 
                 ObjectsList.Font.GdiCharSetSpecified = true;
@@ -51,7 +53,7 @@ namespace FTConverter.ObjectsScreen
                 // Convert.ToDecimal throws on text that is not a number. That exception drops the
                 // whole button through the catch below. A fractional size is truncated toward
                 // zero, so "10.75" becomes "10".
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(button.up.caption.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(button.up.caption.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 System.Drawing.Color findColor;
                 // Colours starting with "#" are parsed as HTML hex. Any other value is looked up
@@ -323,15 +325,17 @@ namespace FTConverter.ObjectsScreen
                 if (navigationButton.font.bold == "true")
                 {
                     if (navigationButton.font.italic == "true")
-                        ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
+                        ObjectsList.Font.Style = (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic).ToString();
                     else
                         ObjectsList.Font.Style = System.Drawing.FontStyle.Bold.ToString();
                 }
+                else if (navigationButton.font.italic == "true")
+                    ObjectsList.Font.Style = System.Drawing.FontStyle.Italic.ToString();
                 else ObjectsList.Font.Style = System.Drawing.FontStyle.Regular.ToString();
 
                 ObjectsList.Font.GdiCharSetSpecified = true;
                 ObjectsList.Font.GdiCharSet = 0;
-                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(navigationButton.font.fontSize)).ToString();
+                ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(navigationButton.font.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
 
                 System.Drawing.Color findColor;
                 if (navigationButton.font.color.StartsWith("#"))
