@@ -439,13 +439,13 @@ namespace FTConverter.ObjectsScreen
                     ObjectsList.Font.FontColor = new ColorType();
                     ObjectsList.Font.Name = rectangles.font.fontFamily;
 
-                    // Style holds a single value. Bold together with italic gives Italic alone,
-                    // and italic without bold gives Regular.
+                    // Bold and italic are combined: bold with italic keeps both, and italic
+                    // without bold gives Italic.
                     if (rectangles.font.bold == "true")
                     {
                         if (rectangles.font.italic == "true")
                         {
-                            ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                            ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                         }
                         else
                         {
@@ -454,13 +454,13 @@ namespace FTConverter.ObjectsScreen
                     }
                     else
                     {
-                        ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                        ObjectsList.Font.Style = (rectangles.font.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                     }
 
                     ObjectsList.Font.GdiCharSet = 0;
-                    // The size is converted with the current culture and then truncated toward
+                    // The size is converted with the invariant culture and then truncated toward
                     // zero. For example, "10.75" becomes 10.
-                    ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.font.fontSize)).ToString();
+                    ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.font.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                     if (rectangles.font.foreColor.StartsWith("#"))
                         oColor = ColorTranslator.FromHtml(rectangles.font.foreColor);
@@ -494,7 +494,7 @@ namespace FTConverter.ObjectsScreen
                         {
                             if (rectangles.numericInputEnable.captionText.italic == "true")
                             {
-                                ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                                ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                             }
                             else
                             {
@@ -503,11 +503,11 @@ namespace FTConverter.ObjectsScreen
                         }
                         else
                         {
-                            ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                            ObjectsList.Font.Style = (rectangles.numericInputEnable.captionText.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                         }
 
                         ObjectsList.Font.GdiCharSet = 0;
-                        ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.numericInputEnable.captionText.fontSize)).ToString();
+                        ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.numericInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                         if (rectangles.numericInputEnable.captionText.foreColor.StartsWith("#"))
                             oColor = ColorTranslator.FromHtml(rectangles.numericInputEnable.captionText.foreColor);
@@ -538,7 +538,7 @@ namespace FTConverter.ObjectsScreen
                             {
                                 if (rectangles.stringInputEnable.captionText.italic == "true")
                                 {
-                                    ObjectsList.Font.Style = FontStyle.Italic.ToString();
+                                    ObjectsList.Font.Style = (FontStyle.Bold | FontStyle.Italic).ToString();
                                 }
                                 else
                                 {
@@ -547,11 +547,11 @@ namespace FTConverter.ObjectsScreen
                             }
                             else
                             {
-                                ObjectsList.Font.Style = FontStyle.Regular.ToString();
+                                ObjectsList.Font.Style = (rectangles.stringInputEnable.captionText.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                             }
 
                             ObjectsList.Font.GdiCharSet = 0;
-                            ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.stringInputEnable.captionText.fontSize)).ToString();
+                            ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.stringInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                             if (rectangles.stringInputEnable.captionText.foreColor.StartsWith("#"))
                                 oColor = ColorTranslator.FromHtml(rectangles.stringInputEnable.captionText.foreColor);

@@ -346,7 +346,7 @@ namespace FTConverter.ObjectsScreen
                         ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.Style = (pushButton.states[i].caption.italic == "true" ? FontStyle.Italic : FontStyle.Regular).ToString();
                     }
                     ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.GdiCharSet = 0;
-                    ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.SizeInPoints = ((int)Convert.ToDecimal(pushButton.states[i].caption.fontSize)).ToString();
+                    ((RectangleType)((GroupType)ObjectsList).ObjectsList[i]).Font.SizeInPoints = ((int)Convert.ToDecimal(pushButton.states[i].caption.fontSize, System.Globalization.CultureInfo.InvariantCulture)).ToString();
                     if (pushButton.states[i].caption.color.StartsWith("#"))
                         customColor = System.Drawing.ColorTranslator.FromHtml(pushButton.states[i].caption.color);
                     else
