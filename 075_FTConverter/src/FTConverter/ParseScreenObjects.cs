@@ -1986,7 +1986,7 @@ namespace FTConverter
                             tempButton.command.pressAction = xmlCommand.GetAttribute("pressAction");
                             tempButton.command.repeatAction = xmlCommand.GetAttribute("repeatAction");
                             tempButton.command.releaseAction = xmlCommand.GetAttribute("releaseAction");
-                            tempButton.command.repeatRate = xmlCommand.GetAttribute("releaseAction");
+                            tempButton.command.repeatRate = xmlCommand.GetAttribute("repeatRate");
                         }
                     }
                     catch { }
