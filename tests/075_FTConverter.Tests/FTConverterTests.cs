@@ -203,6 +203,27 @@ namespace FTConverter.Tests
         }
 
         [TestMethod]
+        public void CsvAlarmThresholdsOfOneDirectionOrEqualSeverity()
+        {
+            // Each threshold is direction:value:severity; the columns are as in the test above.
+            string Row(string tag, params string[] thresholds) => "\"A\",\"" + tag + "\"" + string.Concat(Enumerable.Repeat(",\"\"", 14)) +
+                string.Concat(thresholds.Select(t => t.Split(':')).Select(t => $",\"{t[0]}\",\"{t[1]}\",\"L{t[1]}\",\"\",\"\",\"\",\"{t[0]}\",\"{t[2]}\"")) +
+                string.Concat(Enumerable.Repeat(",\"\"", 8 * (8 - thresholds.Length))) + "\n";
+            File.AppendAllText(Path.Combine(root, "tags.csv"), TagCsv.Split('\n')[2].Replace("Level", "Temp") + "\n");
+            File.WriteAllText(Path.Combine(root, "alarms.csv"), ";alarms\n" + Row("Tank\\Level", "I:95:1", "D:5:2", "D:10:3") + Row("Tank\\Temp", "I:70:2", "I:80:2"));
+            Run("-out:%/out", "-tag:%/tags.csv", "-alarm:%/alarms.csv");
+
+            // Low thresholds beside one high threshold give LoLo and Lo; of two equal severities the higher is HiHi.
+            CollectionAssert.AreEqual(new[] { "HiHi:95:L95", "LoLo:5:L5", "Lo:10:L10", "HiHi:80:L80", "Hi:70:L70" },
+                XDocument.Load(Out("Alarms/alarm.xml")).Root.Elements("Line").Select(l => (string)l.Element("Type").Element("AlarmTypeValues") + ":" +
+                    (string)l.Element("Limit") + ":" + (string)l.Element("Selection")).ToArray());
+            string Alarms(string tag) => string.Join(" ", Tag(XDocument.Load(Out("Tags/tags.xml")), tag).Element("AlarmProperties")
+                .Elements("Alarm").Select(a => (string)a.Element("AlarmType") + ":" + (string)a.Element("Limit")));
+            Assert.AreEqual("HiHi:95 LoLo:5 Lo/Off:10", Alarms("Tank_Level"));
+            Assert.AreEqual("HiHi:80 Hi/On:70", Alarms("Tank_Temp"));
+        }
+
+        [TestMethod]
         public void DevicesFileBecomesDriverWorksheets()
         {
             Directory.CreateDirectory(Out("Drivers"));

@@ -136,9 +136,9 @@ namespace FTConverter
                     tagRoot.Tag[countPosition].TagProperties.Description = item.Value.description;
                     // A value that fails to parse is written as 0 for the minimum, maximum and
                     // dead band.
-                    Decimal.TryParse(item.Value.minAnalog, out tagRoot.Tag[countPosition].TagParameters.MinValue);
-                    Decimal.TryParse(item.Value.maxAnalog, out tagRoot.Tag[countPosition].TagParameters.MaxValue);
-                    Decimal.TryParse(item.Value.deadBand, out tagRoot.Tag[countPosition].TagParameters.DeadBandValue);
+                    Decimal.TryParse(item.Value.minAnalog, NumberStyles.Number, CultureInfo.InvariantCulture, out tagRoot.Tag[countPosition].TagParameters.MinValue);
+                    Decimal.TryParse(item.Value.maxAnalog, NumberStyles.Number, CultureInfo.InvariantCulture, out tagRoot.Tag[countPosition].TagParameters.MaxValue);
+                    Decimal.TryParse(item.Value.deadBand, NumberStyles.Number, CultureInfo.InvariantCulture, out tagRoot.Tag[countPosition].TagParameters.DeadBandValue);
                     // Only "0" turns retention off; any other value, including an empty one,
                     // enables it.
                     tagRoot.Tag[countPosition].TagParameters.RetentiveValue = (TagParametersTypeRetentiveValue)(item.Value.retentive == "0" ? 0 : 1);
@@ -301,6 +301,11 @@ namespace FTConverter
                                             indexHi = Convert.ToInt32(thresholdsListIncreasing[k + 1].threshold);
                                             positionHi = k;
                                         }
+                                        // The value judged here moves to k, where its position names it, and the other one to
+                                        // k + 1, which the next step judges, as in the branch above.
+                                        Threshold judged = thresholdsListIncreasing[k + 1];
+                                        thresholdsListIncreasing[k + 1] = thresholdsListIncreasing[k];
+                                        thresholdsListIncreasing[k] = judged;
                                     }
                                 }
                                 else
@@ -326,61 +331,66 @@ namespace FTConverter
                             int? positionLo = null;
                             for (int k = 0; k < thresholdsListDecreasing.Count; k++)
                             {
-                                Threshold thresholdLolo = thresholdsListIncreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLolo.ToString()));
-                                Threshold thresholdLo = thresholdsListIncreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLo.ToString()));
+                                Threshold thresholdLolo = thresholdsListDecreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLolo.ToString()));
+                                Threshold thresholdLo = thresholdsListDecreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLo.ToString()));
                                 if (k == thresholdsListDecreasing.Count - 1)
                                 {
-                                    if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                    if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                     {
-                                        indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLolo = k;
                                     }
-                                    else if ((Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexLo == null)
+                                    else if ((Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity)) || indexLo == null)
                                     {
-                                        indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLo = k;
                                     }
                                     break;
                                 }
                                 if (thresholdsListDecreasing[k].severity == thresholdsListDecreasing[k + 1].severity)
                                 {
-                                    if (Convert.ToInt32(thresholdsList[k].threshold) < Convert.ToInt32(thresholdsList[k + 1].threshold))
+                                    if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold))
                                     {
-                                        if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                        if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                         {
-                                            indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                            indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                             positionLolo = k;
                                         }
-                                        else if (Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                        else if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLo == null)
                                         {
-                                            indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                            indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                             positionLo = k;
                                         }
                                     }
                                     else
                                     {
-                                        if (Convert.ToInt32(thresholdsList[k + 1].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                        if (Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k + 1].severity) || indexLolo == null)
                                         {
-                                            indexLolo = Convert.ToInt32(thresholdsList[k + 1].threshold);
+                                            indexLolo = Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold);
                                             positionLolo = k;
                                         }
-                                        else if (Convert.ToInt32(thresholdsList[k + 1].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                        else if (Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k + 1].severity) || indexLo == null)
                                         {
-                                            indexLo = Convert.ToInt32(thresholdsList[k + 1].threshold);
+                                            indexLo = Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold);
                                             positionLo = k;
                                         }
+                                        // The value judged here moves to k, where its position names it, and the other one to
+                                        // k + 1, which the next step judges, as in the branch above.
+                                        Threshold judged = thresholdsListDecreasing[k + 1];
+                                        thresholdsListDecreasing[k + 1] = thresholdsListDecreasing[k];
+                                        thresholdsListDecreasing[k] = judged;
                                     }
                                 }
                                 else
                                 {
-                                    if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                    if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                     {
-                                        indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLolo = k;
                                     }
-                                    else if (Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                    else if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLo == null)
                                     {
-                                        indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLo = k;
                                     }
                                 }
@@ -813,15 +823,14 @@ End Sub";
                                         List<Point> ellipse = new List<Point>();
                                         double start = 0;
                                         double end = 2 * Math.PI;
-                                        // These values are parsed with the current culture,
-                                        // whereas the angles and box values for arcs and wedges
-                                        // use the invariant culture.
-                                        double scaleHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight);
-                                        double scaleWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth);
-                                        double shearHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight);
-                                        double shearWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth);
-                                        double offsetWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth);
-                                        double offsetHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight);
+                                        // These values are parsed with the invariant culture,
+                                        // like the angles and box values for arcs and wedges.
+                                        double scaleHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight, CultureInfo.InvariantCulture);
+                                        double scaleWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth, CultureInfo.InvariantCulture);
+                                        double shearHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight, CultureInfo.InvariantCulture);
+                                        double shearWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth, CultureInfo.InvariantCulture);
+                                        double offsetWidth = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth, CultureInfo.InvariantCulture);
+                                        double offsetHeight = Double.Parse(((ScreenFT.Ellipse)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight, CultureInfo.InvariantCulture);
                                         ellipse = CalculateArcPoints(start, end, scaleWidth, scaleHeight, shearWidth, shearHeight, offsetWidth, offsetHeight, false);
 
                                         // The points are appended to the object's existing path
@@ -912,12 +921,12 @@ End Sub";
                                                 && (((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth != null)
                                             )
                                         {
-                                            double scaleHeight = double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight);
-                                            double scaleWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth);
-                                            double shearHeight = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight);
-                                            double shearWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth);
-                                            double offsetWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth);
-                                            double offsetHeight = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight);
+                                            double scaleHeight = double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight, CultureInfo.InvariantCulture);
+                                            double scaleWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth, CultureInfo.InvariantCulture);
+                                            double shearHeight = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight, CultureInfo.InvariantCulture);
+                                            double shearWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth, CultureInfo.InvariantCulture);
+                                            double offsetWidth = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth, CultureInfo.InvariantCulture);
+                                            double offsetHeight = Double.Parse(((ScreenFT.Arc)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight, CultureInfo.InvariantCulture);
 
                                             curve = CalculateArcPoints(startArc, endArc, scaleWidth, scaleHeight, shearWidth, shearHeight, offsetWidth, offsetHeight, false);
                                         }
@@ -1089,12 +1098,12 @@ End Sub";
                                             && (((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth != null)
                                             )
                                         {
-                                            double scaleHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight);
-                                            double scaleWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth);
-                                            double shearHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight);
-                                            double shearWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth);
-                                            double offsetWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth);
-                                            double offsetHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight);
+                                            double scaleHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleHeight, CultureInfo.InvariantCulture);
+                                            double scaleWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.scaleWidth, CultureInfo.InvariantCulture);
+                                            double shearHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearHeight, CultureInfo.InvariantCulture);
+                                            double shearWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.shearWidth, CultureInfo.InvariantCulture);
+                                            double offsetWidth = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetWidth, CultureInfo.InvariantCulture);
+                                            double offsetHeight = Double.Parse(((ScreenFT.Wedge)facTalkParser.factTalkApp.screenListFT[i].objects[j]).transform.offsetHeight, CultureInfo.InvariantCulture);
 
                                             wedge = CalculateArcPoints(startArc, endArc, scaleWidth, scaleHeight, shearWidth, shearHeight, offsetWidth, offsetHeight, true);
 
@@ -1583,6 +1592,11 @@ End Sub";
                                         indexHi = Convert.ToInt32(thresholdsListIncreasing[k + 1].threshold);
                                         positionHi = k;
                                     }
+                                    // The value judged here moves to k, where its position names it, and the other one to
+                                    // k + 1, which the next step judges, as in the branch above.
+                                    Threshold judged = thresholdsListIncreasing[k + 1];
+                                    thresholdsListIncreasing[k + 1] = thresholdsListIncreasing[k];
+                                    thresholdsListIncreasing[k] = judged;
                                 }
                             }
                             else
@@ -1608,18 +1622,18 @@ End Sub";
                         int? positionLo = null;
                         for (int k = 0; k < thresholdsListDecreasing.Count; k++)
                         {
-                            Threshold thresholdLolo = thresholdsListIncreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLolo.ToString()));
-                            Threshold thresholdLo = thresholdsListIncreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLo.ToString()));
+                            Threshold thresholdLolo = thresholdsListDecreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLolo.ToString()));
+                            Threshold thresholdLo = thresholdsListDecreasing.Find(thresholdsListAux => thresholdsListAux.threshold.Equals(indexLo.ToString()));
                             if (k == thresholdsListDecreasing.Count - 1)
                             {
-                                if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                 {
-                                    indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                    indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                     positionLolo = k;
                                 }
-                                else if ((Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexLo == null)
+                                else if ((Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity)) || indexLo == null)
                                 {
-                                    indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                    indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                     positionLo = k;
                                 }
                                 break;
@@ -1627,44 +1641,49 @@ End Sub";
                             if (thresholdsListDecreasing[k].severity == thresholdsListDecreasing[k + 1].severity)
                             {
 
-                                if (Convert.ToInt32(thresholdsList[k].threshold) < Convert.ToInt32(thresholdsList[k + 1].threshold))
+                                if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold))
                                 {
-                                    if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                    if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                     {
-                                        indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLolo = k;
                                     }
-                                    else if (Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                    else if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLo == null)
                                     {
-                                        indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                        indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                         positionLo = k;
                                     }
                                 }
                                 else
                                 {
-                                    if (Convert.ToInt32(thresholdsList[k + 1].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                    if (Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k + 1].severity) || indexLolo == null)
                                     {
-                                        indexLolo = Convert.ToInt32(thresholdsList[k + 1].threshold);
+                                        indexLolo = Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold);
                                         positionLolo = k;
                                     }
-                                    else if (Convert.ToInt32(thresholdsList[k + 1].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                    else if (Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k + 1].severity) || indexLo == null)
                                     {
-                                        indexLo = Convert.ToInt32(thresholdsList[k + 1].threshold);
+                                        indexLo = Convert.ToInt32(thresholdsListDecreasing[k + 1].threshold);
                                         positionLo = k;
                                     }
+                                    // The value judged here moves to k, where its position names it, and the other one to
+                                    // k + 1, which the next step judges, as in the branch above.
+                                    Threshold judged = thresholdsListDecreasing[k + 1];
+                                    thresholdsListDecreasing[k + 1] = thresholdsListDecreasing[k];
+                                    thresholdsListDecreasing[k] = judged;
                                 }
                             }
                             else
                             {
 
-                                if (Convert.ToInt32(thresholdsList[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLolo == null)
+                                if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLolo && indexLolo != null && Convert.ToInt32(thresholdLolo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLolo == null)
                                 {
-                                    indexLolo = Convert.ToInt32(thresholdsList[k].threshold);
+                                    indexLolo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                     positionLolo = k;
                                 }
-                                else if (Convert.ToInt32(thresholdsList[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexLo == null)
+                                else if (Convert.ToInt32(thresholdsListDecreasing[k].threshold) < indexLo && indexLo != null && Convert.ToInt32(thresholdLo.severity) > Convert.ToInt32(thresholdsListDecreasing[k].severity) || indexLo == null)
                                 {
-                                    indexLo = Convert.ToInt32(thresholdsList[k].threshold);
+                                    indexLo = Convert.ToInt32(thresholdsListDecreasing[k].threshold);
                                     positionLo = k;
                                 }
                             }
