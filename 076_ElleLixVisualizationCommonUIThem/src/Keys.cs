@@ -46,8 +46,8 @@ namespace ElleLix.Visualization.CommonUI.Themes
             BrushPrimaryHueLightForeground = "PrimaryHueLightForegroundBrush";
             BrushPrimaryHueMid = "PrimaryHueMidBrush";
             BrushPrimaryHueMidForeground = "PrimaryHueMidForegroundBrush";
-            BrushPrimaryHueDark = "PrimaryHueMidBrush";
-            BrushPrimaryHueDarkForeground = "PrimaryHueMidForegroundBrush";
+            BrushPrimaryHueDark = "PrimaryHueDarkBrush";
+            BrushPrimaryHueDarkForeground = "PrimaryHueDarkForegroundBrush";
             // The accent brushes use the "Secondary" prefix in their key names, while the property
             // names here say "Accent".
             BrushSecondaryAccent = "SecondaryAccentBrush";
