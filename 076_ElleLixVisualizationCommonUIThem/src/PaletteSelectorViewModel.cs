@@ -1,6 +1,7 @@
 using ElleLix.Visualization.Client.Common.Helper;
 using MaterialDesignColors;
 using Microsoft.Expression.Interactivity.Core;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -21,17 +22,26 @@ namespace ElleLix.Visualization.CommonUI.Themes
         /// </summary>
         public PaletteSelectorViewModel()
         {
-            // subscribe to the IsDarkChanged event
-            ThemeHelper.IsDarkChanged += (sender, e) =>
+            // subscribe to the IsDarkChanged event; the handler holds this view model weakly and
+            // leaves the event once the view model is gone.
+            var weakSelf = new WeakReference<PaletteSelectorViewModel>(this);
+            EventHandler isDarkChanged = null;
+            isDarkChanged = (sender, e) =>
             {
                 // With no control, only events raised with a null sender match, which ties this
                 // view model to app-wide changes. With a control, only that element's changes
                 // count.
-                if (sender == control)
+                PaletteSelectorViewModel self;
+                if (!weakSelf.TryGetTarget(out self))
                 {
-                    this.RaisePropertyChanged(nameof(this.IsDark));
+                    ThemeHelper.IsDarkChanged -= isDarkChanged;
+                }
+                else if (sender == self.control)
+                {
+                    self.RaisePropertyChanged(nameof(self.IsDark));
                 }
             };
+            ThemeHelper.IsDarkChanged += isDarkChanged;
 
             // set the default themed control.
             this.control = null;

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO.Packaging;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using ElleLix.Visualization.Client.Common.Helper;
 using ElleLix.Visualization.CommonUI.Themes;
@@ -71,6 +73,27 @@ namespace ElleLix.Visualization.CommonUI.Themes.Tests
             viewModel.Control = control;
             Assert.IsFalse(viewModel.IsDark);
             Assert.IsNull(ThemeHelper.GetIsDark(control));
+        }
+
+        [TestMethod]
+        public void AViewModelLetGoIsCollectedWhileOthersStillFollowTheTheme()
+        {
+            // A selector made and discarded on a thread that has ended, so no stack slot still points at it.
+            WeakReference dropped = null;
+            var thread = new Thread(() => dropped = new WeakReference(new PaletteSelectorViewModel { Control = new FrameworkElement() }));
+            thread.Start();
+            thread.Join();
+            var viewModel = new PaletteSelectorViewModel();
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.IsFalse(dropped.IsAlive);
+            ThemeHelper.ChangeLightDark(true, null);
+            ThemeHelper.ChangeLightDark(false, null);
+            CollectionAssert.AreEqual(new[] { "IsDark", "IsDark" }, changed);
         }
 
         [TestMethod]
