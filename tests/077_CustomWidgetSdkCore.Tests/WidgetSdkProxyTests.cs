@@ -42,7 +42,14 @@ namespace CustomWidgetSdkCore.Tests
                 proxy.SdkExecuteMethod("securitycategory", "SdkLib", "GetNamedCredentials", "\"Plant\""));
             Assert.AreEqual("\"\"", proxy.SdkExecuteMethod("SecurityCategory", "SdkLib", "Unknown", "{}"));
             Assert.AreEqual(string.Empty, proxy.SdkExecuteMethod("Other", "SdkLib", "GetNamedCredentials", "\"Plant\""));
-            StringAssert.StartsWith(proxy.SdkExecuteMethod("SecurityCategory", "sdklib", "GetNamedCredentials", "\"Plant\""), "[ERROR]");
+            StringAssert.Contains(proxy.SdkExecuteMethod("SecurityCategory", "SDKLib", "GetNamedCredentials", "\"Plant\""), "Plant.user");
+        }
+
+        [TestMethod]
+        public void EachWidgetGetsItsOwnId()
+        {
+            var host = new HostSdk();
+            Assert.AreNotEqual(new WidgetSdkProxy(host, null, host).SdkGetWidgetId(), new WidgetSdkProxy(host, null, host).SdkGetWidgetId());
         }
 
         [TestMethod]

@@ -112,7 +112,7 @@ namespace CustomWidgetSdkCore
         /// <returns></returns>
         public string SdkGetWidgetId()
         {
-            var guid = new Guid();
+            var guid = Guid.NewGuid();
             string id = guid.GetHashCode().ToString(CultureInfo.CurrentCulture);
             return id;
         }
@@ -402,9 +402,8 @@ namespace CustomWidgetSdkCore
         /// <returns>Value that returns from execution.</returns>
         protected virtual string ProcessorExecuteMethod(string category, string component, string action, string parametersJson)
         {
-            // This comparison is ordinal and case-sensitive, unlike the routing check in
-            // SdkExecuteMethod. "sdklib" passes that check but is rejected here.
-            if (!string.Equals(ComponentNameSdkLib, component))
+            // This comparison ignores case, like the routing check in SdkExecuteMethod.
+            if (!StringEquals(ComponentNameSdkLib, component))
             {
                 return "[ERROR] Component name is not \"SdkLib\", will ignore this method.";
             }
