@@ -48,8 +48,12 @@ namespace ScreenDataContracts
 		[OnDeserialized]
 		private void OnDeserialized(StreamingContext c)
 		{
-			// Runs after every load, so Name must be present; the size is in points to match how
-			// it was saved.
+			// Runs after every load; with no size the Font stays null (a missing Name gets the
+			// default family). The size is in points to match how it was saved.
+			if (SizeInPoints <= 0)
+			{
+				return;
+			}
 			Font = new Font(Name, (float) SizeInPoints, Style, GraphicsUnit.Point, GdiCharSet);
 		}
 	}

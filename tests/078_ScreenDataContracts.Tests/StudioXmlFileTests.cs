@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using ScreenDataContracts;
@@ -28,6 +29,31 @@ namespace ScreenDataContracts.Tests
                 Assert.AreEqual(640u, back.Attributes.SizeWidth);
                 Assert.AreEqual(40, ((RectangleType)back.ObjectsList[0]).Position.bottom);
                 Assert.AreEqual("Start", ((ButtonType)back.ObjectsList[1]).Caption);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [TestMethod]
+        public void FontsWithoutSizeOrNameLoadBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            var scr = new Screen();
+            scr.ObjectsList.Add(new ButtonType { Caption = "Blank", Font = new FontType() });
+            scr.ObjectsList.Add(new ButtonType { Caption = "Sized", Font = new FontType { SizeInPoints = 9 } });
+            scr.ObjectsList.Add(new ButtonType { Caption = "Live", Font = new FontType { Font = new Font("Tahoma", 10f, FontStyle.Bold) } });
+            try
+            {
+                Assert.IsTrue(StudioXmlFile.Save(scr, file));
+                Screen back = StudioXmlFile.Load(file);
+                Assert.IsNotNull(back);
+                Assert.IsNull(((ButtonType)back.ObjectsList[0]).Font.Font);
+                Assert.AreEqual(9f, ((ButtonType)back.ObjectsList[1]).Font.Font.SizeInPoints);
+                Font live = ((ButtonType)back.ObjectsList[2]).Font.Font;
+                Assert.AreEqual(10f, live.SizeInPoints);
+                Assert.IsTrue(live.Bold);
             }
             finally
             {
