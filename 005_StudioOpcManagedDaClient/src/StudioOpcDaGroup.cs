@@ -760,16 +760,16 @@ namespace StudioOpcManaged.DaClient
                 for (int i = 0; i < iNumReads; i++)
                 {
                     int startIndex = i * ReadRequestPending.MaxItemsPerRead;
-                    // "count" is the exclusive end index, not a length. Example: batch 2 of 25
+                    // "endIndex" is exclusive, not a length. Example: batch 2 of 25
                     // items at 10 per read gives startIndex 20 and end 30, clamped below to 25.
-                    int count = startIndex + ReadRequestPending.MaxItemsPerRead;
+                    int endIndex = startIndex + ReadRequestPending.MaxItemsPerRead;
 
-                    if (count > _opcXMLItems.Length)
-                        count = _opcXMLItems.Length;
+                    if (endIndex > _opcXMLItems.Length)
+                        endIndex = _opcXMLItems.Length;
 
                     // Each batch is issued with the same MaxAging and Async flag taken from the
                     // pending request.
-                    Read((Opc.Da.Server)server, startIndex, count, ReadRequestPending.MaxAging, ReadRequestPending.Async);
+                    Read((Opc.Da.Server)server, startIndex, endIndex, ReadRequestPending.MaxAging, ReadRequestPending.Async);
                 }
             }
             catch (Exception e)
@@ -814,15 +814,15 @@ namespace StudioOpcManaged.DaClient
         }
         
         /// <summary>
-        /// Reads the items from "startIndex" till "count"
+        /// Reads the items from "startIndex" till "endIndex"
         /// </summary>
         /// <param name="server">Opc Server object</param>
         /// <param name="startIndex">Starting item for OPC read operation</param>
-        /// <param name="count">Ending item (exclusive) for OPC read operation</param>
+        /// <param name="endIndex">Ending item (exclusive) for OPC read operation</param>
         /// <param name="nMaxAging">Maximum age of the values read</param>
         /// <param name="bAsync">Asynchronous (true) or synchronous (false) read operation</param>
         /// <returns>True if there are items to be read</returns>
-        private bool Read(Opc.Da.Server server, int startIndex, int count, int nMaxAging, bool bAsync)
+        private bool Read(Opc.Da.Server server, int startIndex, int endIndex, int nMaxAging, bool bAsync)
         {
             try
             {
@@ -831,7 +831,7 @@ namespace StudioOpcManaged.DaClient
 
                 //Get all items in the list to be read
                 List<Item> items = new List<Item>();
-                for (int i = startIndex; i < count; i++)
+                for (int i = startIndex; i < endIndex; i++)
                 { 
                     if(this._opcXMLItems[i] != null && !this._opcXMLItems[i].AddFailed)
                     {
@@ -1230,14 +1230,14 @@ namespace StudioOpcManaged.DaClient
                 for (int i = 0; i < iNumWrites; i++)
                 {
                     int startIndex = i * WriteRequestPending.MaxItemsPerWrite;
-                    int count = startIndex + WriteRequestPending.MaxItemsPerWrite;
+                    int endIndex = startIndex + WriteRequestPending.MaxItemsPerWrite;
 
                     // The end index is clamped to the value count, so the last batch may be
                     // shorter than MaxItemsPerWrite.
-                    if (count > WriteRequestPending.values.Length)
-                        count = WriteRequestPending.values.Length;
+                    if (endIndex > WriteRequestPending.values.Length)
+                        endIndex = WriteRequestPending.values.Length;
 
-                    Write((Opc.Da.Server)server, startIndex, count, WriteRequestPending.values, WriteRequestPending.items, WriteRequestPending.Async);
+                    Write((Opc.Da.Server)server, startIndex, endIndex, WriteRequestPending.values, WriteRequestPending.items, WriteRequestPending.Async);
                 }
             }
             catch (Exception e)
@@ -1332,7 +1332,7 @@ namespace StudioOpcManaged.DaClient
 
         public string PingRate { get; set; }
 
-        private bool Write(Opc.Da.Server server, int startIndex, int count, OpcValue[] values, int[] items, bool bAsync)
+        private bool Write(Opc.Da.Server server, int startIndex, int endIndex, OpcValue[] values, int[] items, bool bAsync)
         {
             try
             {
@@ -1346,7 +1346,7 @@ namespace StudioOpcManaged.DaClient
 
 
                 // Selecting the items to refresh for array operations
-                for (int j = startIndex; j < count; j++)
+                for (int j = startIndex; j < endIndex; j++)
                 {
                     // First pass: gather array paths and untyped items whose current values must
                     // be read before conversion is possible.
@@ -1384,7 +1384,7 @@ namespace StudioOpcManaged.DaClient
                 // Refreshing data types for the items list (invalid items handled in RefreshItems)
                 RefreshItems(itemsToRefresh);
 
-                for (int j = startIndex; j < count; j++)
+                for (int j = startIndex; j < endIndex; j++)
                 {
                     StudioOpcDaItem opcDAItem = _opcXMLItems[items[j]];
                     if (opcDAItem.IsArray)
