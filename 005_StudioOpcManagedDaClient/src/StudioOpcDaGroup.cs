@@ -532,11 +532,11 @@ namespace StudioOpcManaged.DaClient
                                 // The lowest-index row becomes the monitored item. ArraySize is
                                 // set to the number of worksheet rows for that path, not to the
                                 // server's array length.
-                                StudioOpcDaItem msc = itemArray.OrderBy(n => n.ArrayIndex).First();
-                                msc.ArraySize = itemArray.Count();
+                                StudioOpcDaItem monitoredItem = itemArray.OrderBy(n => n.ArrayIndex).First();
+                                monitoredItem.ArraySize = itemArray.Count();
 
-                                msc.ServerHandle = serverHandle++;
-                                item = msc.ToItem(0);
+                                monitoredItem.ServerHandle = serverHandle++;
+                                item = monitoredItem.ToItem(0);
                                 //Add only once: non-partial updates, active items
                                 item.ActiveSpecified = true;
                                 opcDAItemsToAdd.Add(item);
@@ -1292,9 +1292,9 @@ namespace StudioOpcManaged.DaClient
 
                 // A non-bool value counts as true when it converts to a non-zero Int32. A value
                 // that cannot be converted yields false rather than throwing.
-                int num = Convert.ToInt32(value);
+                int number = Convert.ToInt32(value);
 
-                return (num != 0);
+                return (number != 0);
             }
             catch
             {
@@ -1619,10 +1619,10 @@ namespace StudioOpcManaged.DaClient
                         if (_opcXMLItems[itemIndex].IsArray)
                         {
                             string s;
-                            System.Array a = this._opcXMLItems[itemIndex].Value as System.Array;
-                            for (int ai = 0; ai < a.Length; ai++)
+                            System.Array arrayValue = this._opcXMLItems[itemIndex].Value as System.Array;
+                            for (int ai = 0; ai < arrayValue.Length; ai++)
                             {
-                                s = String.Format(Strings.WriteItem, (Number + 1), a.GetValue(ai), ((Opc.ItemIdentifier)res).ItemName + "[" + ai + "]", (_subscription.Server).GetErrorText(null, res.ResultID));
+                                s = String.Format(Strings.WriteItem, (Number + 1), arrayValue.GetValue(ai), ((Opc.ItemIdentifier)res).ItemName + "[" + ai + "]", (_subscription.Server).GetErrorText(null, res.ResultID));
                                 Trace(TraceOption.DO_TO_FILE_AND_DEBUG, TraceVerbosity.MAX_VERBOSITY, s);
                             }
                         }
