@@ -158,13 +158,13 @@ namespace StudioOpcManaged.DaClient
                     {
                         //Looks for the array item from array index 0, but there might be items in the worksheet that 
                         //do not appear next to each other
-                        StudioOpcDaItem[] firstArrayItems = _opcXMLItems.Where(m => m.ItemPath == _opcXMLItems[nItem].ItemPath && !_opcXMLItems[nItem].AddFailed).ToArray();
+                        StudioOpcDaItem[] arrayRows = _opcXMLItems.Where(m => m.ItemPath == _opcXMLItems[nItem].ItemPath && !_opcXMLItems[nItem].AddFailed).ToArray();
 
-                        if (firstArrayItems.Length > 0)
+                        if (arrayRows.Length > 0)
                         {
                             //Updated active state of first array item with same name
-                            firstArrayItems.First().Active = bActive;
-                            firstArrayItems.First().ActiveSpecified = true;
+                            arrayRows.First().Active = bActive;
+                            arrayRows.First().ActiveSpecified = true;
                         }
                     }
                     else
@@ -1134,11 +1134,11 @@ namespace StudioOpcManaged.DaClient
                     //Block containing the array
                     //If more than one array index being monitored, client must setup each array object individually
                     //AND handle them internally
-                    StudioOpcDaItem[] firstArrayItems = _opcXMLItems.Where(m => m.ItemPath == _opcXMLItems[itemIndex].ItemPath).ToArray().OrderBy(n => n.ArrayIndex).ToArray();
-                    for (int iArr = 0; iArr < firstArrayItems.Length; iArr++)
+                    StudioOpcDaItem[] arrayRows = _opcXMLItems.Where(m => m.ItemPath == _opcXMLItems[itemIndex].ItemPath).ToArray().OrderBy(n => n.ArrayIndex).ToArray();
+                    for (int iArr = 0; iArr < arrayRows.Length; iArr++)
                     {
-                        value.Value = arrayValue.GetValue(firstArrayItems[iArr].ArrayIndex);
-                        _callBacks.OnDataChange(Number, firstArrayItems[iArr].ItemIndex, value, isDataChangeCallback, (firstArrayItems[iArr]).ItemPath);
+                        value.Value = arrayValue.GetValue(arrayRows[iArr].ArrayIndex);
+                        _callBacks.OnDataChange(Number, arrayRows[iArr].ItemIndex, value, isDataChangeCallback, (arrayRows[iArr]).ItemPath);
                     }
 
                     return;
