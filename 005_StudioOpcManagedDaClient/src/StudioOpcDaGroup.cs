@@ -686,7 +686,7 @@ namespace StudioOpcManaged.DaClient
             try
             {
                 // Dispose subscription
-                if ( ((Opc.Server)_subscription.Server).IsConnected )
+                if ( _subscription.Server.IsConnected )
                     _subscription.Dispose();
                 
             }
@@ -1622,13 +1622,13 @@ namespace StudioOpcManaged.DaClient
                             System.Array arrayValue = this._opcXMLItems[itemIndex].Value as System.Array;
                             for (int ai = 0; ai < arrayValue.Length; ai++)
                             {
-                                s = String.Format(Strings.WriteItem, (Number + 1), arrayValue.GetValue(ai), ((Opc.ItemIdentifier)res).ItemName + "[" + ai + "]", (_subscription.Server).GetErrorText(null, res.ResultID));
+                                s = String.Format(Strings.WriteItem, (Number + 1), arrayValue.GetValue(ai), res.ItemName + "[" + ai + "]", (_subscription.Server).GetErrorText(null, res.ResultID));
                                 Trace(TraceOption.DO_TO_FILE_AND_DEBUG, TraceVerbosity.MAX_VERBOSITY, s);
                             }
                         }
                         else
                         {
-                            string s = String.Format(Strings.WriteItem, (Number + 1), this._opcXMLItems[itemIndex].Value, ((Opc.ItemIdentifier)res).ItemName, GetErrorMsg(res.ResultID));
+                            string s = String.Format(Strings.WriteItem, (Number + 1), this._opcXMLItems[itemIndex].Value, res.ItemName, GetErrorMsg(res.ResultID));
                             Trace(TraceOption.DO_TO_FILE_AND_DEBUG, TraceVerbosity.MAX_VERBOSITY, s);
                         }
                     }
