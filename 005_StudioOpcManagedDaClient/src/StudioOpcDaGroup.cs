@@ -491,7 +491,7 @@ namespace StudioOpcManaged.DaClient
                         _opcXMLItems[index].AddFailed = true;
 
                         OpcValue emptyValue = new OpcValue();
-                        emptyValue.StatusCode = 0;
+                        emptyValue.StatusCode = (uint)qualityBits.bad;
                         emptyValue.TimeStamp = DateTime.Now;
                         _callBacks.OnDataChange(Number, index, emptyValue, false, "");
                     }
@@ -565,7 +565,7 @@ namespace StudioOpcManaged.DaClient
                         if (results[i].ResultID != Opc.ResultID.S_OK)
                         {
                             OpcValue value = new OpcValue();
-                            value.StatusCode = 0;
+                            value.StatusCode = (uint)qualityBits.bad;
                             value.TimeStamp = DateTime.Now;
                             _callBacks.OnDataChange(Number, itemIndex, value, false, _opcXMLItems[itemIndex].ItemPath);
 
