@@ -101,9 +101,9 @@ namespace OpcDaHostExample
             object[] values = Array.ConvertAll(text.Split(','), element =>
             {
                 double number;
-                bool flag;
+                bool truth;
                 return double.TryParse(element, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number
-                    : bool.TryParse(element, out flag) ? (object)flag : element;
+                    : bool.TryParse(element, out truth) ? (object)truth : element;
             });
             server.Write(new[] { new Opc.Da.ItemValue { ItemName = item, Value = values.Length > 1 ? values : values[0] } });
         }
