@@ -67,7 +67,7 @@ namespace opcxml
         iVal.ResultID = null;
       }
       else
-        iVal.ResultID = OpcErrorCode.GetErrorID((int)OpcErr);
+        iVal.ResultID = OpcErrorCode.GetErrorID(OpcErr);
     }
 
     internal static void HndQuality (short OpcQuality,

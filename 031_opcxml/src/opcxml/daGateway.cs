@@ -126,7 +126,7 @@
           }
 
           if (HRESULTS.Failed(hr)) {
-            string msg = OpcErrorCode.GetText(hr, (string)null);
+            string msg = OpcErrorCode.GetText(hr, null);
             throw new Exception(msg);
           }
         } catch (Exception ex) {

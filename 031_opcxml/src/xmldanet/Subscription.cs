@@ -120,7 +120,7 @@ namespace xmldanet
          {
             // Any failure, including a missing reply list, is reported as E_FAIL carrying the
             // exception text instead of being thrown.
-            err = OpcErrorCode.GetOPCError((int)OpcErrorCode.E_FAIL, null);
+            err = OpcErrorCode.GetOPCError(OpcErrorCode.E_FAIL, null);
             err.Text = ex.Message;
          }
          return err;
@@ -169,7 +169,7 @@ namespace xmldanet
          }
          catch (Exception ex)
          {
-            err = OpcErrorCode.GetOPCError((int)OpcErrorCode.E_FAIL, null);
+            err = OpcErrorCode.GetOPCError(OpcErrorCode.E_FAIL, null);
             err.Text = ex.Message;
          }
          return err;
