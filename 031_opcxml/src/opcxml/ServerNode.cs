@@ -116,7 +116,7 @@ namespace opcxml
                 OPCItemDef[] newItems = (OPCItemDef[])newItemDefs.ToArray(typeof(OPCItemDef));
                 // Stays E_FAIL when AddItems throws and its message holds no hex code, so every
                 // new item then reports that generic failure.
-                int result = unchecked((int)0x80004005);
+                int result = OpcErrorCode.E_FAIL;
                 OPCItemResult[] opcResults = null;
                 try
                 {

@@ -71,7 +71,7 @@ namespace opcxml
 							catch 
 							{
 								// E_FAIL
-								hr = unchecked ((int)0x80004005);
+								hr = OpcErrorCode.E_FAIL;
 							}
 							if ( OPC.HRESULTS.Succeeded(hr) )
 							{

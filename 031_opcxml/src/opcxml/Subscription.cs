@@ -826,7 +826,7 @@ namespace opcxml
                                                         // value without one.
                                                         if (bVal.Value == null)
                                                         {
-                                                            bVal.ResultID = OpcErrorCode.GetErrorID(unchecked((int)0x80004005));	//E_FAIL
+                                                            bVal.ResultID = OpcErrorCode.GetErrorID(OpcErrorCode.E_FAIL);
                                                         }
                                                         else
                                                             if (OpcXmlDa.OpcType.DetectType(bVal.Value) == null)
@@ -865,7 +865,7 @@ namespace opcxml
                                                         // if no value is available
                                                         // mark the item as E_FAIL
                                                         // because the OPC specification allows no NULL value
-                                                        iVal.ResultID = OpcErrorCode.GetErrorID(unchecked((int)0x80004005));	//E_FAIL
+                                                        iVal.ResultID = OpcErrorCode.GetErrorID(OpcErrorCode.E_FAIL);
                                                     }
                                                     else
                                                     {

@@ -153,7 +153,7 @@ namespace xmldanet
                         {
                             // Any XML-DA subscribe failure is reported under one generic error
                             // code, not the exception's own.
-                            bind.ResultID = opcxml.OpcErrorCode.AddErrorID (-2147467259, ref Errors, localeID);
+                            bind.ResultID = opcxml.OpcErrorCode.AddErrorID (opcxml.OpcErrorCode.E_FAIL, ref Errors, localeID);
                         }
                     }
                 }                
