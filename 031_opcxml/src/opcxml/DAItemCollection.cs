@@ -126,8 +126,7 @@ namespace opcxml
     {
       // The enumerator holds the current array, so after the collection grows it keeps walking the
       // old array.
-      UpdItemListEnumerator myEnumerator = new UpdItemListEnumerator (data);
-      return myEnumerator;
+      return new UpdItemListEnumerator (data);
     }
   }
 

@@ -150,8 +150,7 @@ namespace opcxml
 				case (short)OPCACCESSRIGHTS.OPC_READABLE:  qstr = "readable"; break;
 				default: qstr = "unknown"; break;
 			}
-			XmlQualifiedName	qname = new XmlQualifiedName(qstr, OpcErrorCode.GetNamespace(0));
-			return qname;
+			return new XmlQualifiedName(qstr, OpcErrorCode.GetNamespace(0));
 		}
 
 		internal static qualityBits CvtQualityStatus(OPC_QUALITY_STATUS qs)

@@ -150,8 +150,7 @@ namespace opcxml
     /// </summary>
     public System.Collections.IEnumerator GetEnumerator ()
     {
-      SubsOpcGroupEnumerator myEnumerator = new SubsOpcGroupEnumerator (data);
-      return myEnumerator;
+      return new SubsOpcGroupEnumerator (data);
     }
 
     // KEeps multi user calls apart.

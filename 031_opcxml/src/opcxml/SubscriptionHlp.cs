@@ -115,8 +115,7 @@ namespace opcxml
       try
       {
         Lock();
-        SubsItemListArr r = (SubsItemListArr)this.List[Index];
-        return r;
+        return (SubsItemListArr)this.List[Index];
       }
       finally { UnLock(); }
     }
@@ -126,8 +125,7 @@ namespace opcxml
       try
       {
         Lock();
-        int j = List.IndexOf(item);
-        return j;
+        return List.IndexOf(item);
       }
       finally { UnLock(); }
     }
