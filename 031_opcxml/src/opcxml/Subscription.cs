@@ -312,13 +312,13 @@ namespace opcxml
             {
                 // The count works because a null ResultID marks a successful item. Every failure
                 // path sets one.
-                int i2 = 0;
+                int addedCount = 0;
                 foreach (SubscribeItemValue siv in RItemList.Items)
                 {
                     if (siv.ItemValue.ResultID == null)
-                        i2++;
+                        addedCount++;
                 }
-                if (i2 == 0)
+                if (addedCount == 0)
                 {
                     // no item to subscribe
                     ServerSubHandle = "";
@@ -701,27 +701,27 @@ namespace opcxml
             }
 
             // count invalid ServerSubHandles
-            int c1 = 0, c2 = 0;
+            int invalidCount = 0, validCount = 0;
             {
                 foreach (SubsItemListArr cil in ItemList)
                 {
                     if (cil == null)
-                        c1++;
+                        invalidCount++;
                     else
-                        c2++;
+                        validCount++;
                 }
             }
             // find all invalid ServerSubHandles
-            if (c1 == 0)
+            if (invalidCount == 0)
                 InvalidServerSubHandles = null;
             else
             {
-                InvalidServerSubHandles = new string[c1];
+                InvalidServerSubHandles = new string[invalidCount];
 
                 int k = 0, m = 0;
                 // Takes the positions of the null entries in order, so InvalidServerSubHandles
                 // keeps the order of the request.
-                while (m < c1)
+                while (m < invalidCount)
                 {
                     while (ItemList[k] != null)
                         k++;
@@ -733,7 +733,7 @@ namespace opcxml
 
             // Sized for every valid handle. Handles with nothing to report leave trailing null
             // slots, and if all are empty the whole array becomes null.
-            RItemList = new SubscribePolledRefreshReplyItemList[c2];
+            RItemList = new SubscribePolledRefreshReplyItemList[validCount];
 
             // find items to poll
             {
