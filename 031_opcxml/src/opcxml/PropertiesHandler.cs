@@ -57,10 +57,10 @@ namespace opcxml
           }
 
           int[] propIDsF = new int[ipd.Length];
-          int k1 = 0;
-          foreach (OPCItemProperty ipd1 in ipd)
+          int hitCount = 0;
+          foreach (OPCItemProperty prop in ipd)
           {
-            XmlQualifiedName pqn = GetPropertyQName(ipd1.PropertyID, Options.LocaleID);
+            XmlQualifiedName pqn = GetPropertyQName(prop.PropertyID, Options.LocaleID);
             bool hit = false;
             if (ReturnAllProperties) hit = true;
             else
@@ -76,18 +76,18 @@ namespace opcxml
             }
             if (hit)
             {
-              propIDsF[k1] = ipd1.PropertyID;
-              k1++;
+              propIDsF[hitCount] = prop.PropertyID;
+              hitCount++;
             }
           }
 
           string itemname = ii_in.ItemName;
-          if (k1 > 0)
+          if (hitCount > 0)
           {
             // resize and collect properties qualified for the item
-            int[] iID = new int[k1];
-            PropertyList[i].Properties = new ItemProperty[k1];
-            for (int j = 0; j < k1; j++)
+            int[] iID = new int[hitCount];
+            PropertyList[i].Properties = new ItemProperty[hitCount];
+            for (int j = 0; j < hitCount; j++)
             {
               iID[j] = propIDsF[j];
               // fill available properties
@@ -110,31 +110,31 @@ namespace opcxml
                     ref Errors, Options.LocaleID);
                 else
                 {
-                  for (int j = 0; j < k1; j++)
+                  for (int j = 0; j < hitCount; j++)
                   {
                     if (ipData[j].Error == 0)
                     {
                       if (ipData[j].PropertyID == (int)OpcErrorCode.OPC_DA_Values.OPC_PROPERTY_DATATYPE)
                       {
                         // OPC data type to XmlQualifier
-                        XmlQualifiedName type1 = OXConvert.CvtDataType(Convert.ToInt16(ipData[j].Data));
-                        PropertyList[i].Properties[j].Value = type1;
+                        XmlQualifiedName dataType = OXConvert.CvtDataType(Convert.ToInt16(ipData[j].Data));
+                        PropertyList[i].Properties[j].Value = dataType;
                       }
                       else if (ipData[j].PropertyID == (int)OpcErrorCode.OPC_DA_Values.OPC_PROPERTY_QUALITY)
                       {
-                        xmldanet.xmlda.OPCQuality q1 = OpcQualityConv.newQualityLimitStatus((short)ipData[j].Data);
-                        PropertyList[i].Properties[j].Value = q1;
+                        xmldanet.xmlda.OPCQuality quality = OpcQualityConv.newQualityLimitStatus((short)ipData[j].Data);
+                        PropertyList[i].Properties[j].Value = quality;
                       }
                       else if (ipData[j].PropertyID == (int)OpcErrorCode.OPC_DA_Values.OPC_PROPERTY_ACCESS_RIGHTS)
                       {
                         // Access domain
-                        XmlQualifiedName type1 = OXConvert.CvtAccRights(Convert.ToInt16(ipData[j].Data));
-                        PropertyList[i].Properties[j].Value = type1.Name;
+                        XmlQualifiedName accessRights = OXConvert.CvtAccRights(Convert.ToInt16(ipData[j].Data));
+                        PropertyList[i].Properties[j].Value = accessRights.Name;
                       }
                       else if (ipData[j].PropertyID == (int)OpcErrorCode.OPC_DA_Values.OPC_PROPERTY_EU_TYPE)
                       {
-                        string type1 = ConvertEuType(Convert.ToInt16(ipData[j].Data));
-                        PropertyList[i].Properties[j].Value = type1;
+                        string euType = ConvertEuType(Convert.ToInt16(ipData[j].Data));
+                        PropertyList[i].Properties[j].Value = euType;
                       }
 
                       else
