@@ -77,10 +77,10 @@ namespace opcxml
       if (ItemHitCount != rlt)
       {
         // resize arrays
-        ReadRequestItem[] ri0 = new ReadRequestItem[ItemHitCount];
+        ReadRequestItem[] resized = new ReadRequestItem[ItemHitCount];
         for (j = 0; j < ItemHitCount; j++)
-          ri0[j] = OpcItemListR[j];
-        OpcItemListR = ri0;
+          resized[j] = OpcItemListR[j];
+        OpcItemListR = resized;
       }
 
       return ItemHitCount;
@@ -138,10 +138,10 @@ namespace opcxml
       if (ItemHitCount != rlt)
       {
         // resize arrays
-        ItemValue[] ri0 = new ItemValue[ItemHitCount];
+        ItemValue[] resized = new ItemValue[ItemHitCount];
         for (j = 0; j < ItemHitCount; j++)
-          ri0[j] = OpcItemListW[j];
-        OpcItemListW = ri0;
+          resized[j] = OpcItemListW[j];
+        OpcItemListW = resized;
       }
 
       return ItemHitCount;
@@ -184,10 +184,10 @@ namespace opcxml
       if (ItemHitCount != rlt)
       {
         // resize arrays
-        SubscribeRequestItem[] ri0 = new SubscribeRequestItem[ItemHitCount];
+        SubscribeRequestItem[] resized = new SubscribeRequestItem[ItemHitCount];
         for (j = 0; j < ItemHitCount; j++)
-          ri0[j] = OpcItemListS[j];
-        OpcItemListS = ri0;
+          resized[j] = OpcItemListS[j];
+        OpcItemListS = resized;
       }
 
       return ItemHitCount;
