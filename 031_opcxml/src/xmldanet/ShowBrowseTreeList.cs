@@ -251,25 +251,25 @@ namespace xmldanet
 
 				while (moreElem)
 				{
-						BrowseElement[] bElements_1;
-						OPCError[] err_1;
+						BrowseElement[] nextElements;
+						OPCError[] nextErr;
 						this.Srv.Browse
 							(propertyNames, btProperties.LocaleID,
 							"BrowseAll", parBE.ItemPath, parBE.ItemName, ref CP, 0, 
 							browseFilter.all, 
 							btProperties.ElementNameFilter, btProperties.VendorFilter, 
-							allProperties, propertyValues, true, out bElements_1, out err_1, out moreElem);
+							allProperties, propertyValues, true, out nextElements, out nextErr, out moreElem);
 					// Each extra page is appended to the running array. If the first call returned
 					// null, bPrev is null and this throws into the catch below.
-					if (bElements_1 != null)
+					if (nextElements != null)
 					{
 						int cnt;
 						BrowseElement[] bPrev = bElements;
-						bElements = new BrowseElement [bPrev.Length + bElements_1.Length];
+						bElements = new BrowseElement [bPrev.Length + nextElements.Length];
 						for (cnt = 0; cnt < bPrev.Length; cnt++)
 							bElements [cnt] = bPrev [cnt];
-						for (int cnt_1 = 0; cnt_1 < bElements_1.Length; cnt_1++)
-							bElements [bPrev.Length + cnt_1] = bElements_1 [cnt_1];
+						for (int nextCnt = 0; nextCnt < nextElements.Length; nextCnt++)
+							bElements [bPrev.Length + nextCnt] = nextElements [nextCnt];
 					}
 				}
 				this.branchesTV.Cursor = Cursors.Arrow;
