@@ -1069,7 +1069,7 @@ namespace xmldanet
           // error handler.
           propInfo = userObjectType.GetProperty(userSubscription.PropertyName);
 
-          object val1 = null;
+          object targetValue = null;
           
           Type sourceType = cVal[i].Value.GetType();
           Type targetType = propInfo.PropertyType;
@@ -1088,45 +1088,45 @@ namespace xmldanet
               ArrayList newArr = new ArrayList();
               foreach (object o in (Array)cVal[i].Value)
               {
-                object o1;
+                object converted;
                 if (userSubscription.Format != null)
                 {
                   if (targetElementType == typeof(string))
                   {
-                    o1 = ValueToString(sub, o);
+                    converted = ValueToString(sub, o);
                   }
                   else
                   {
-                    o1 = Convert.ChangeType(o, targetElementType);
-                    Transform(sub, ref o1);
+                    converted = Convert.ChangeType(o, targetElementType);
+                    Transform(sub, ref converted);
                   }
                 }
                 else
                 {
-                  o1 = Convert.ChangeType(o, targetElementType);
+                  converted = Convert.ChangeType(o, targetElementType);
                 }
-                newArr.Add(o1);
+                newArr.Add(converted);
               }
-              val1 = newArr.ToArray(targetElementType);
+              targetValue = newArr.ToArray(targetElementType);
             }
             else
             {
               // Array into a scalar target: only the first element is used.
               object o = null;
-              foreach (object o1 in (Array)cVal[i].Value)
+              foreach (object element in (Array)cVal[i].Value)
               {
-                o = o1;
+                o = element;
                 break;
               }
               if (targetType == typeof(string))
               {
-                val1 = ValueToString(sub, o);
+                targetValue = ValueToString(sub, o);
               }
               else
               {
-                val1 = Convert.ChangeType(o, targetType);
+                targetValue = Convert.ChangeType(o, targetType);
                 if (userSubscription.Format != null)
-                  Transform(sub, ref val1);
+                  Transform(sub, ref targetValue);
               }
             }
           }
@@ -1148,24 +1148,24 @@ namespace xmldanet
               }
               ArrayList newArr = new ArrayList();
               newArr.Add(o);
-              val1 = newArr.ToArray(targetElementType);
+              targetValue = newArr.ToArray(targetElementType);
             }
             else if (propInfo.PropertyType == typeof(string))
             {
-              val1 = ValueToString(sub, cVal[i].Value);
+              targetValue = ValueToString(sub, cVal[i].Value);
             }
             else
             {
-              val1 = Convert.ChangeType(cVal[i].Value, targetType);
+              targetValue = Convert.ChangeType(cVal[i].Value, targetType);
               if (userSubscription.Format != null)
-                Transform(sub, ref val1);
+                Transform(sub, ref targetValue);
             }
           }
           if (propInfo.PropertyType == typeof(DataBindInfo))
           {
             DataBindInfo info = new DataBindInfo();
             info.Item = sub.UserSubscription;
-            info.Value = val1;
+            info.Value = targetValue;
             if (cVal[i].ResultID != null)
             {
               info.Error = opcxml.OpcErrorCode.GetOPCError(cVal[i].ResultID.Name, null);
@@ -1176,7 +1176,7 @@ namespace xmldanet
           }
           else
           {
-            propInfo.SetValue(userSubscription.Object, val1, null);
+            propInfo.SetValue(userSubscription.Object, targetValue, null);
           }
         }
         catch (Exception ae)
