@@ -23,13 +23,13 @@ namespace opcxml
 					if (path.Length > 0)
 					{
 						// Drops the final character, e.g. "Area1." becomes "Area1".
-						string path2 = path.Remove(path.Length - 1, 1);
-						hr = Srv.ChangeBrowsePosition(OPCDA.OPCBROWSEDIRECTION.OPC_BROWSE_TO, path2);
+						string trimmedPath = path.Remove(path.Length - 1, 1);
+						hr = Srv.ChangeBrowsePosition(OPCDA.OPCBROWSEDIRECTION.OPC_BROWSE_TO, trimmedPath);
 						if (OPC.HRESULTS.Succeeded(hr))
 						{
 							try
 							{
-								itemName = Srv.GetItemID(path2, name);
+								itemName = Srv.GetItemID(trimmedPath, name);
 							}
 							catch {;}	//do nothing
 						}
