@@ -101,10 +101,10 @@ namespace Studio.ADOServer
 			try
 			{
 				int nPos = 0;
-				foreach (Object aobj in clientList)
+				foreach (Object item in clientList)
 				{
-					StTcpSocket aco = (StTcpSocket)aobj;
-					listInfoTcpClient[nPos] = aco.GetInfo();
+					StTcpSocket client = (StTcpSocket)item;
+					listInfoTcpClient[nPos] = client.GetInfo();
 					nPos++;
 				}
 				return listInfoTcpClient;
@@ -136,10 +136,10 @@ namespace Studio.ADOServer
 							Thread.Sleep(10);
 							if (server.Pending()) //A sanity check.
 							{
-								Socket sokk = server.AcceptSocket(); // get the socket which's is connected
+								Socket clientSocket = server.AcceptSocket(); // get the socket which's is connected
 								// The instance registers itself in clientList from its
 								// constructor.
-								new StTcpSocket(sokk, m_nextID++); 
+								new StTcpSocket(clientSocket, m_nextID++); 
 								try
 								{
 									// Cleanup is only attempted when a client connects; the
@@ -172,8 +172,8 @@ namespace Studio.ADOServer
 				// trace file is closed.
 				for (int n = 0; n < clientList.Count; n++)
 				{
-					StTcpSocket o = (StTcpSocket)clientList[n];
-					o.Close();
+					StTcpSocket client = (StTcpSocket)clientList[n];
+					client.Close();
 				}
 				clientList.Clear();
 				StTracer.End();
@@ -246,18 +246,18 @@ namespace Studio.ADOServer
 						ArrayList listToDelete = new ArrayList();
 						try
 						{
-							foreach (Object aobj in clientList)
+							foreach (Object item in clientList)
 							{
 								try
 								{
-									StTcpSocket aco = (StTcpSocket)aobj;
-									InfoTcpClient aitc = aco.GetInfo();
+									StTcpSocket client = (StTcpSocket)item;
+									InfoTcpClient clientInfo = client.GetInfo();
 									// Only idle StudioADO sockets with no DB connection and a
 									// Closed protocol qualify; last activity at 10:00 makes one
 									// eligible after 10:15.
-									if (aitc.Type == StConnectionType.StudioADO && dtDoNow > aitc.TimeLast.AddMinutes(15) && aitc.DBConnection <= 0 && aitc.Status == StProtocolStatus.Closed)
+									if (clientInfo.Type == StConnectionType.StudioADO && dtDoNow > clientInfo.TimeLast.AddMinutes(15) && clientInfo.DBConnection <= 0 && clientInfo.Status == StProtocolStatus.Closed)
 									{
-										listToDelete.Add(aco);
+										listToDelete.Add(client);
 									}
 								}
 								catch
@@ -270,11 +270,11 @@ namespace Studio.ADOServer
 							System.Threading.Monitor.Exit(clientList);
 						}
 
-						foreach (Object aobj in listToDelete)
+						foreach (Object item in listToDelete)
 						{
 							try
 							{
-								RemoveSocket((StTcpSocket)aobj);
+								RemoveSocket((StTcpSocket)item);
 								nRemoved++;
 							}
 							catch (Exception e)
