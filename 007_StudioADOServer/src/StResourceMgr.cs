@@ -19,7 +19,7 @@ namespace Studio.ADOServer
 		private static bool m_loadResource = true;
 
 		//--------------------------------------------------------------------
-		static public String GetString(String str)
+		static public String GetString(String key)
 		{
 			if (m_ResMan == null)
 			{
@@ -39,14 +39,14 @@ namespace Studio.ADOServer
 			try
 			{
 				if (m_ResMan != null)
-					return m_ResMan.GetString(str);
+					return m_ResMan.GetString(key);
 				else
-					return str;
+					return key;
 			}
 			catch
 			{
 				// Any lookup failure yields the key itself as the displayed text.
-				return str;
+				return key;
 			}
 		}
 
