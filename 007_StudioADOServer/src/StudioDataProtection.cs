@@ -64,10 +64,10 @@ namespace Studio.ADOServer
 			lock (mutex)
 			{
 				String decrypted = encrypted;
-				StringBuilder someBuffer = new StringBuilder(encrypted.Length + 32);
-				someBuffer.Append("Error to remove obfuscation");
-				DPDeobfuscate(encrypted, someBuffer, encrypted.Length + 31);
-				decrypted = someBuffer.ToString();
+				StringBuilder decryptedBuffer = new StringBuilder(encrypted.Length + 32);
+				decryptedBuffer.Append("Error to remove obfuscation");
+				DPDeobfuscate(encrypted, decryptedBuffer, encrypted.Length + 31);
+				decrypted = decryptedBuffer.ToString();
 				if (decrypted.CompareTo("Error to remove obfuscation") == 0)
 				{
 					StDB.Log(LogType.error, "Error to remove obfuscation");
@@ -76,9 +76,9 @@ namespace Studio.ADOServer
 				Init(false);//will not do for multiple connections #with future change to static for perfomance too
 				if (Enabled && DPIsEnabled())
 				{
-					someBuffer = new StringBuilder(encrypted.Length + 32); //Data Protection Large
-					DPUnprotect(decrypted, someBuffer, decrypted.Length + 31); //#length
-					decrypted = someBuffer.ToString();
+					decryptedBuffer = new StringBuilder(encrypted.Length + 32); //Data Protection Large
+					DPUnprotect(decrypted, decryptedBuffer, decrypted.Length + 31); //#length
+					decrypted = decryptedBuffer.ToString();
 					// An empty result is logged as an unprotect failure.
 					if (decrypted.Length == 0)
 					{
