@@ -133,7 +133,7 @@ namespace Studio.ADOServer
 				// starts empty.
 				if (protocol.ProcessReceived(buffer, size))
 				{
-					socket.Send(protocol.SendBuffer, 0, protocol.SendSize, 0);
+					socket.Send(protocol.SendBuffer, 0, protocol.SendSize, SocketFlags.None);
 					protocol.Reset();
 				}
 				try
