@@ -107,7 +107,7 @@ namespace Studio.ADOServer
 				}
 				finally
 				{
-					((IDisposable)socket).Dispose();
+					socket.Dispose();
 					socket = null;
 				}
 			}
