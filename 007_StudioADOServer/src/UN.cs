@@ -7,13 +7,13 @@ using Studio.ADOServer.Miscellaneous;
 class UN : ILogger
 {
 	[DllImport("EvreNia.dll", EntryPoint = "UNTrace", CharSet = CharSet.Unicode)]
-	private static extern void MyTrace(String text);
+	private static extern void UNTrace(String text);
 
 	public void Log(LogType type, long clientID, int connID, string msg, string detail)
 	{
 		if ( m_enabled )
 		{
-		    MyTrace(msg);
+		    UNTrace(msg);
 		}
 	}
 	/// <summary>
