@@ -33,48 +33,48 @@ namespace FTConverter
 		/// </summary>
 		public List<FTToken> GetTokens(string sExpression, ref string sError)
 		{
-			int num = 0;
+			int pos = 0;
 			sError = string.Empty;
-			List<FTToken> list = new List<FTToken>();
+			List<FTToken> tokens = new List<FTToken>();
 			// Single-char operators. '?' is in this set but becomes its own token type; '(' and
 			// ')' are handled before this set is consulted.
-			string text = "()~*/%&+-|^<>=?";
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("NOT", "NOT");
-			dictionary.Add("MOD", "MOD");
-			dictionary.Add("**", "**");
-			dictionary.Add("AND", "AND");
-			dictionary.Add("&&", "&&");
-			dictionary.Add(">>", ">>");
-			dictionary.Add("<<", "<<");
-			dictionary.Add("OR", "OR");
-			dictionary.Add("||", "||");
-			dictionary.Add("EQ", "EQ");
-			dictionary.Add("==", "==");
-			dictionary.Add("NE", "NE");
-			dictionary.Add("<>", "<>");
-			dictionary.Add("LT", "LT");
-			dictionary.Add("GT", "GT");
-			dictionary.Add("LE", "LE");
-			dictionary.Add("<=", "<=");
-			dictionary.Add("GE", "GE");
-			dictionary.Add(">=", ">=");
-			while (num < sExpression.Length)
+			string singleCharOperators = "()~*/%&+-|^<>=?";
+			Dictionary<string, string> operators = new Dictionary<string, string>();
+			operators.Add("NOT", "NOT");
+			operators.Add("MOD", "MOD");
+			operators.Add("**", "**");
+			operators.Add("AND", "AND");
+			operators.Add("&&", "&&");
+			operators.Add(">>", ">>");
+			operators.Add("<<", "<<");
+			operators.Add("OR", "OR");
+			operators.Add("||", "||");
+			operators.Add("EQ", "EQ");
+			operators.Add("==", "==");
+			operators.Add("NE", "NE");
+			operators.Add("<>", "<>");
+			operators.Add("LT", "LT");
+			operators.Add("GT", "GT");
+			operators.Add("LE", "LE");
+			operators.Add("<=", "<=");
+			operators.Add("GE", "GE");
+			operators.Add(">=", ">=");
+			while (pos < sExpression.Length)
 			{
-				char c = sExpression[num];
+				char c = sExpression[pos];
 				// A '!' starts a comment that runs to the next newline or the end of the text; the
 				// newline itself is consumed and no token is produced.
 				if (c.Equals('!'))
 				{
-					while (num <= sExpression.Length - 1)
+					while (pos <= sExpression.Length - 1)
 					{
-						char c2 = sExpression[num];
+						char c2 = sExpression[pos];
 						if (c2.Equals('\n'))
 						{
-							num++;
+							pos++;
 							break;
 						}
-						num++;
+						pos++;
 					}
 				}
 				else
@@ -85,21 +85,21 @@ namespace FTConverter
 						// Two-char operators are tried before three-char ones; Substring throws
 						// near the end of the text, which the catch swallows so the char is
 						// retried as a single-char token.
-						if (dictionary.TryGetValue(sExpression.Substring(num, 2).ToUpper(), out oper))
+						if (operators.TryGetValue(sExpression.Substring(pos, 2).ToUpper(), out oper))
 						{
-							if (!char.IsLetter(oper[0]) || !char.IsLetter(sExpression[num + 2]))
+							if (!char.IsLetter(oper[0]) || !char.IsLetter(sExpression[pos + 2]))
 							{
-								list.Add(new FTToken(FTToken.Type.oper, oper, num));
-								num += 2;
+								tokens.Add(new FTToken(FTToken.Type.oper, oper, pos));
+								pos += 2;
 								continue;
 							}
 						}
-						if (dictionary.TryGetValue(sExpression.Substring(num, 3).ToUpper(), out oper))
+						if (operators.TryGetValue(sExpression.Substring(pos, 3).ToUpper(), out oper))
 						{
-							if (!char.IsLetter(sExpression[num + 3]))
+							if (!char.IsLetter(sExpression[pos + 3]))
 							{
-								list.Add(new FTToken(FTToken.Type.oper, oper, num));
-								num += 3;
+								tokens.Add(new FTToken(FTToken.Type.oper, oper, pos));
+								pos += 3;
 								continue;
 							}
 						}
@@ -107,197 +107,197 @@ namespace FTConverter
 					catch
 					{
 					}
-					if (sExpression.Substring(num, 1) == "(" || sExpression.Substring(num, 1) == ")")
+					if (sExpression.Substring(pos, 1) == "(" || sExpression.Substring(pos, 1) == ")")
 					{
-						if (sExpression.Substring(num, 1) == "(")
+						if (sExpression.Substring(pos, 1) == "(")
 						{
-							list.Add(new FTToken(FTToken.Type.l_par, sExpression.Substring(num, 1), num));
+							tokens.Add(new FTToken(FTToken.Type.l_par, sExpression.Substring(pos, 1), pos));
 						}
 						else
 						{
-							list.Add(new FTToken(FTToken.Type.r_par, sExpression.Substring(num, 1), num));
+							tokens.Add(new FTToken(FTToken.Type.r_par, sExpression.Substring(pos, 1), pos));
 						}
-						num++;
+						pos++;
 					}
-					else if (text.Contains(sExpression[num]))
+					else if (singleCharOperators.Contains(sExpression[pos]))
 					{
-						char c3 = sExpression[num];
+						char c3 = sExpression[pos];
 						if (c3.Equals('?'))
 						{
-							list.Add(new FTToken(FTToken.Type.questionMark, sExpression[num].ToString(), num));
+							tokens.Add(new FTToken(FTToken.Type.questionMark, sExpression[pos].ToString(), pos));
 						}
 						else
 						{
-							list.Add(new FTToken(FTToken.Type.oper, sExpression[num].ToString(), num));
+							tokens.Add(new FTToken(FTToken.Type.oper, sExpression[pos].ToString(), pos));
 						}
-						num++;
+						pos++;
 					}
 					else
 					{
-						c = sExpression[num];
+						c = sExpression[pos];
 						if (c.Equals('"'))
 						{
 							// String literal scan: the token keeps both quotes. An unterminated
 							// string runs to the end of the text without error, so "abc yields the
 							// token "abc.
-							int num2 = num;
-							while (num2 < sExpression.Length)
+							int tokenEnd = pos;
+							while (tokenEnd < sExpression.Length)
 							{
-								num2++;
-								if (num2 < sExpression.Length)
+								tokenEnd++;
+								if (tokenEnd < sExpression.Length)
 								{
-									c = sExpression[num2];
+									c = sExpression[tokenEnd];
 								}
 								if (c.Equals('"'))
 								{
-									num2++;
+									tokenEnd++;
 									break;
 								}
 							}
-							list.Add(new FTToken(FTToken.Type.STRING, sExpression.Substring(num, num2 - num), num));
-							num = num2;
+							tokens.Add(new FTToken(FTToken.Type.STRING, sExpression.Substring(pos, tokenEnd - pos), pos));
+							pos = tokenEnd;
 						}
 						else
 						{
-							bool flag = false;
-							c = sExpression[num];
+							bool isNumber = false;
+							c = sExpression[pos];
 							// Names, numbers and bracketed tags share one scan. A '{' start reads
 							// through the matching '}' first, so "{Area\Tag}" is one token even
 							// with spaces inside.
 							if (char.IsLetter(c) || char.IsNumber(c) || c.Equals('{') || c.Equals('[') || c.Equals(':') || c.Equals('#'))
 							{
-								int num3 = num;
+								int tokenEnd = pos;
 								if (c.Equals('{'))
 								{
-									while (num3 < sExpression.Length && !c.Equals('}'))
+									while (tokenEnd < sExpression.Length && !c.Equals('}'))
 									{
-										num3++;
-										if (num3 < sExpression.Length)
+										tokenEnd++;
+										if (tokenEnd < sExpression.Length)
 										{
-											c = sExpression[num3];
+											c = sExpression[tokenEnd];
 										}
 									}
-									if (num3 < sExpression.Length)
+									if (tokenEnd < sExpression.Length)
 									{
-										num3++;
+										tokenEnd++;
 									}
 								}
 								else
 								{
-									num3++;
-									if (num3 < sExpression.Length)
+									tokenEnd++;
+									if (tokenEnd < sExpression.Length)
 									{
-										c = sExpression[num3];
+										c = sExpression[tokenEnd];
 									}
 								}
 								// After the first char, letters, digits, '\', ':', '_', '.', '[',
 								// ']' and '#' continue the name, so "[PLC]N7:0.1" stays one tag
 								// token.
-								while (num3 < sExpression.Length && (char.IsLetter(c) || char.IsNumber(c) || (c == '\\' || c == ':' || c == '_' || c == '.' || c.Equals('[') || c.Equals(']') || c.Equals('#'))))
+								while (tokenEnd < sExpression.Length && (char.IsLetter(c) || char.IsNumber(c) || (c == '\\' || c == ':' || c == '_' || c == '.' || c.Equals('[') || c.Equals(']') || c.Equals('#'))))
 								{
-									num3++;
-									if (num3 < sExpression.Length)
+									tokenEnd++;
+									if (tokenEnd < sExpression.Length)
 									{
-										c = sExpression[num3];
+										c = sExpression[tokenEnd];
 									}
 								}
-								int num4 = 0;
-								double num5 = 0;
-								if (sExpression.Substring(num, num3 - num).ToLower() == "if")
+								int intValue = 0;
+								double doubleValue = 0;
+								if (sExpression.Substring(pos, tokenEnd - pos).ToLower() == "if")
 								{
-									list.Add(new FTToken(FTToken.Type.IF, sExpression.Substring(num, num3 - num), num));
+									tokens.Add(new FTToken(FTToken.Type.IF, sExpression.Substring(pos, tokenEnd - pos), pos));
 								}
-								else if (sExpression.Substring(num, num3 - num).ToLower() == "then")
+								else if (sExpression.Substring(pos, tokenEnd - pos).ToLower() == "then")
 								{
-									list.Add(new FTToken(FTToken.Type.THEN, sExpression.Substring(num, num3 - num), num));
+									tokens.Add(new FTToken(FTToken.Type.THEN, sExpression.Substring(pos, tokenEnd - pos), pos));
 								}
-								else if (sExpression.Substring(num, num3 - num).ToLower() == "else")
+								else if (sExpression.Substring(pos, tokenEnd - pos).ToLower() == "else")
 								{
-									list.Add(new FTToken(FTToken.Type.ELSE, sExpression.Substring(num, num3 - num), num));
+									tokens.Add(new FTToken(FTToken.Type.ELSE, sExpression.Substring(pos, tokenEnd - pos), pos));
 								}
-								else if (sExpression.Substring(num, num3 - num).ToLower().Equals("arccos") || sExpression.Substring(num, num3 - num).ToLower().Equals("arccosd") || sExpression.Substring(num, num3 - num).ToLower().Equals("arcsin") || sExpression.Substring(num, num3 - num).ToLower().Equals("arcsind") || sExpression.Substring(num, num3 - num).ToLower().Equals("arctan") || sExpression.Substring(num, num3 - num).ToLower().Equals("arctand") || sExpression.Substring(num, num3 - num).ToLower().Equals("cos") || sExpression.Substring(num, num3 - num).ToLower().Equals("cosd") || sExpression.Substring(num, num3 - num).ToLower().Equals("log") || sExpression.Substring(num, num3 - num).ToLower().Equals("log10") || sExpression.Substring(num, num3 - num).ToLower().Equals("sin") || sExpression.Substring(num, num3 - num).ToLower().Equals("sind") || sExpression.Substring(num, num3 - num).ToLower().Equals("sqrt") || sExpression.Substring(num, num3 - num).ToLower().Equals("tan") || sExpression.Substring(num, num3 - num).ToLower().Equals("tand") || sExpression.Substring(num, num3 - num).ToLower().Equals("currentusername") || sExpression.Substring(num, num3 - num).ToLower().Equals("currentuserhascode"))
+								else if (sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arccos") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arccosd") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arcsin") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arcsind") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arctan") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("arctand") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("cos") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("cosd") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("log") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("log10") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("sin") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("sind") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("sqrt") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("tan") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("tand") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("currentusername") || sExpression.Substring(pos, tokenEnd - pos).ToLower().Equals("currentuserhascode"))
 								{
-									list.Add(new FTToken(FTToken.Type.func, sExpression.Substring(num, num3 - num), num));
+									tokens.Add(new FTToken(FTToken.Type.func, sExpression.Substring(pos, tokenEnd - pos), pos));
 								}
 								else
 								{
-									// A run that parses as an int is not emitted here; flag stays
+									// A run that parses as an int is not emitted here; isNumber stays
 									// true and control falls to the number scanner below, which
 									// also picks up a decimal part, e.g. "12.5".
-									flag = int.TryParse(sExpression.Substring(num, num3 - num), out num4) || double.TryParse(sExpression.Substring(num, num3 - num), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out num5);
-									if (!flag)
+									isNumber = int.TryParse(sExpression.Substring(pos, tokenEnd - pos), out intValue) || double.TryParse(sExpression.Substring(pos, tokenEnd - pos), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out doubleValue);
+									if (!isNumber)
 									{
-										list.Add(new FTToken(FTToken.Type.tag, sExpression.Substring(num, num3 - num), num));
+										tokens.Add(new FTToken(FTToken.Type.tag, sExpression.Substring(pos, tokenEnd - pos), pos));
 									}
 								}
-								if (!flag)
+								if (!isNumber)
 								{
-									num = num3;
+									pos = tokenEnd;
 									continue;
 								}
 							}
-							if (flag)
+							if (isNumber)
 							{
-								c = sExpression[num];
+								c = sExpression[pos];
 							}
 							if (c == '.' || char.IsNumber(c))
 							{
 								// A lone '.' not followed by a digit is a tokenizer error reported
 								// at its 1-based position.
-								if (c == '.' && (num == sExpression.Length - 1 || sExpression[num + 1] < '0' || sExpression[num + 1] > '9'))
+								if (c == '.' && (pos == sExpression.Length - 1 || sExpression[pos + 1] < '0' || sExpression[pos + 1] > '9'))
 								{
-									sError = string.Format("Error on position {0}. Unexpected char.", num + 1);
+									sError = string.Format("Error on position {0}. Unexpected char.", pos + 1);
 									break;
 								}
 								else
 								{
-									bool flag2 = false;
-									int num3 = num;
-									while (num3 < sExpression.Length && (c == '.' || char.IsNumber(c)))
+									bool seenDecimalPoint = false;
+									int tokenEnd = pos;
+									while (tokenEnd < sExpression.Length && (c == '.' || char.IsNumber(c)))
 									{
 										if (c == '.')
 										{
-											if (flag2)
+											if (seenDecimalPoint)
 											{
-												sError = string.Format("Error on position {0}. Unexpected char.", num3 + 1);
+												sError = string.Format("Error on position {0}. Unexpected char.", tokenEnd + 1);
 												// A second '.' inside a number sets the error but
 												// only leaves the inner loop; the partial number is
 												// still added, and the outer loop keeps scanning
 												// with the error set.
 												break;
 											}
-											flag2 = true;
+											seenDecimalPoint = true;
 										}
-										num3++;
-										if (num3 < sExpression.Length)
+										tokenEnd++;
+										if (tokenEnd < sExpression.Length)
 										{
-											c = sExpression[num3];
+											c = sExpression[tokenEnd];
 										}
 									}
-									list.Add(new FTToken(FTToken.Type.number, sExpression.Substring(num, num3 - num), num));
-									num = num3;
+									tokens.Add(new FTToken(FTToken.Type.number, sExpression.Substring(pos, tokenEnd - pos), pos));
+									pos = tokenEnd;
 								}
 							}
-							else if (sExpression[num] == ' ' || sExpression[num] == '\n')
+							else if (sExpression[pos] == ' ' || sExpression[pos] == '\n')
 							{
-								num++;
+								pos++;
 							}
 							else
 							{
-								sError = string.Format("Error on position {0}. Unexpected char.", num + 1);
+								sError = string.Format("Error on position {0}. Unexpected char.", pos + 1);
 								break;
 							}
 						}
 					}
 				}
 			}
-			dictionary.Clear();
+			operators.Clear();
 			// Any error discards all tokens, so callers see either a full token list or null.
 			if (sError.Length != 0)
 			{
 				return null;
 			}
-			return list;
+			return tokens;
 		}
 		/// <summary>
 		/// Tokenizes and parses a whole expression. An empty or comment-only input gives an empty
@@ -306,13 +306,13 @@ namespace FTConverter
 		/// </summary>
 		public FTExprNode Parse(string sExpression, ref string sError, int nPosition)
 		{
-			string text = null;
-			int num = 0;
+			string subError = null;
+			int subPosition = 0;
 			FTExprNode fTExprNode = null;
 			this.ClearTokens();
-			if ((this.m_pTokens = this.GetTokens(sExpression, ref text)) == null)
+			if ((this.m_pTokens = this.GetTokens(sExpression, ref subError)) == null)
 			{
-				sError = text;
+				sError = subError;
 				return null;
 			}
 			if (this.m_pTokens.Count == 0)
@@ -322,11 +322,11 @@ namespace FTConverter
 				return new FTExprNode(FTExprNode.ExprType.empty, "");
 			}
 			this.m_nNextToken = 0;
-			fTExprNode = this.GetT6(ref text, ref num);
+			fTExprNode = this.GetT6(ref subError, ref subPosition);
 			if (fTExprNode == null)
 			{
-				sError = text;
-				nPosition = num;
+				sError = subError;
+				nPosition = subPosition;
 				return null;
 			}
 			if (this.m_nNextToken < this.m_pTokens.Count)
@@ -355,61 +355,61 @@ namespace FTConverter
 		/// </summary>
 		private FTExprNode GetT6(ref string sError, ref int nPosition)
 		{
-			List<string> list = new List<string>();
-			list.Add("EQ");
-			list.Add("==");
-			list.Add("NE");
-			list.Add("<>");
-			list.Add("LT");
-			list.Add("<");
-			list.Add("GT");
-			list.Add(">");
-			list.Add("LE");
-			list.Add("<=");
-			list.Add("GE");
-			list.Add(">=");
-			list.Add("=");
-			return this.GetInfix(FTExprNode.ExprType.T6, list, list.Count, FTExprNode.ExprType.T5, ref sError, ref nPosition);
+			List<string> operators = new List<string>();
+			operators.Add("EQ");
+			operators.Add("==");
+			operators.Add("NE");
+			operators.Add("<>");
+			operators.Add("LT");
+			operators.Add("<");
+			operators.Add("GT");
+			operators.Add(">");
+			operators.Add("LE");
+			operators.Add("<=");
+			operators.Add("GE");
+			operators.Add(">=");
+			operators.Add("=");
+			return this.GetInfix(FTExprNode.ExprType.T6, operators, operators.Count, FTExprNode.ExprType.T5, ref sError, ref nPosition);
 		}
 		/// <summary>
 		/// Additive level; OR, || and bitwise | and ^ share precedence with + and -.
 		/// </summary>
 		private FTExprNode GetT5(ref string sError, ref int nPosition)
 		{
-			List<string> list = new List<string>();
-			list.Add("+");
-			list.Add("-");
-			list.Add("OR");
-			list.Add("||");
-			list.Add("|");
-			list.Add("^");
-			return this.GetInfix(FTExprNode.ExprType.T5, list, list.Count, FTExprNode.ExprType.T4, ref sError, ref nPosition);
+			List<string> operators = new List<string>();
+			operators.Add("+");
+			operators.Add("-");
+			operators.Add("OR");
+			operators.Add("||");
+			operators.Add("|");
+			operators.Add("^");
+			return this.GetInfix(FTExprNode.ExprType.T5, operators, operators.Count, FTExprNode.ExprType.T4, ref sError, ref nPosition);
 		}
 		/// <summary>
 		/// ** is grouped with AND, shifts and &amp; here, above + but below * and /.
 		/// </summary>
 		private FTExprNode GetT4(ref string sError, ref int nPosition)
 		{
-			List<string> list = new List<string>();
-			list.Add("**");
-			list.Add("AND");
-			list.Add("&&");
-			list.Add("&");
-			list.Add(">>");
-			list.Add("<<");
-			return this.GetInfix(FTExprNode.ExprType.T4, list, list.Count, FTExprNode.ExprType.T3, ref sError, ref nPosition);
+			List<string> operators = new List<string>();
+			operators.Add("**");
+			operators.Add("AND");
+			operators.Add("&&");
+			operators.Add("&");
+			operators.Add(">>");
+			operators.Add("<<");
+			return this.GetInfix(FTExprNode.ExprType.T4, operators, operators.Count, FTExprNode.ExprType.T3, ref sError, ref nPosition);
 		}
 		/// <summary>
 		/// Multiplicative level, the highest binary precedence.
 		/// </summary>
 		private FTExprNode GetT3(ref string sError, ref int nPosition)
 		{
-			List<string> list = new List<string>();
-			list.Add("*");
-			list.Add("/");
-			list.Add("MOD");
-			list.Add("%");
-			return this.GetInfix(FTExprNode.ExprType.T3, list, list.Count, FTExprNode.ExprType.T2, ref sError, ref nPosition);
+			List<string> operators = new List<string>();
+			operators.Add("*");
+			operators.Add("/");
+			operators.Add("MOD");
+			operators.Add("%");
+			return this.GetInfix(FTExprNode.ExprType.T3, operators, operators.Count, FTExprNode.ExprType.T2, ref sError, ref nPosition);
 		}
 		/// <summary>
 		/// Unary NOT or ~ applied to one T1 operand; any other token rewinds the cursor and parses
@@ -417,8 +417,8 @@ namespace FTConverter
 		/// </summary>
 		private FTExprNode GetT2(ref string sError, ref int nPosition)
 		{
-			string str = string.Empty;
-			int num = 0;
+			string subError = string.Empty;
+			int subPosition = 0;
 			FTToken fTToken = null;
 			int nNextToken = this.m_nNextToken;
 			fTToken = this.NextToken();
@@ -427,25 +427,25 @@ namespace FTConverter
 				this.m_nNextToken = nNextToken;
 				return this.GetT1(ref sError, ref nPosition);
 			}
-			FTExprNode fTExprNode = this.GetT1(ref str, ref num);
-			if (fTExprNode == null)
+			FTExprNode operand = this.GetT1(ref subError, ref subPosition);
+			if (operand == null)
 			{
 				this.m_nNextToken = nNextToken;
-				sError = str;
-				nPosition = num;
+				sError = subError;
+				nPosition = subPosition;
 				return null;
 			}
-			FTExprNode fTExprNode2 = null;
+			FTExprNode notNode = null;
 			if (fTToken.m_sText.ToUpper().Equals("NOT"))
 			{
-				fTExprNode2 = new FTExprNode(FTExprNode.ExprType.T2, "NOT");
+				notNode = new FTExprNode(FTExprNode.ExprType.T2, "NOT");
 			}
 			else
 			{
-				fTExprNode2 = new FTExprNode(FTExprNode.ExprType.T2, "~");
+				notNode = new FTExprNode(FTExprNode.ExprType.T2, "~");
 			}
-			fTExprNode2.SetSubNode(ref fTExprNode);
-			return fTExprNode2;
+			notNode.SetSubNode(ref operand);
+			return notNode;
 		}
 		/// <summary>
 		/// Parses a function call, a parenthesised group, or if-then-else; anything else rewinds
@@ -454,20 +454,20 @@ namespace FTConverter
 		/// </summary>
 		private FTExprNode GetT1(ref string sError, ref int nPosition)
 		{
-			string str = string.Empty;
-			int num = 0;
+			string subError = string.Empty;
+			int subPosition = 0;
 			FTToken fTToken = null;
 			int nNextToken = this.m_nNextToken;
 			fTToken = this.NextToken();
-			FTToken fTToken2 = null;
+			FTToken lastToken = null;
 			if (fTToken == null)
 			{
-				fTToken2 = null;
+				lastToken = null;
 				if (nNextToken <= this.m_pTokens.Count)
 				{
 					// At end of input the error position points just past the last token.
-					fTToken2 = this.m_pTokens[nNextToken - 1];
-					nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+					lastToken = this.m_pTokens[nNextToken - 1];
+					nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 				}
 				else
 				{
@@ -483,11 +483,11 @@ namespace FTConverter
 				fTToken = this.NextToken();
 				if (fTToken == null || fTToken.m_sText != "(")
 				{
-					fTToken2 = null;
+					lastToken = null;
 					if (nNextToken <= this.m_pTokens.Count)
 					{
-						fTToken2 = this.m_pTokens[nNextToken];
-						nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+						lastToken = this.m_pTokens[nNextToken];
+						nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 					}
 					else
 					{
@@ -499,22 +499,22 @@ namespace FTConverter
 				}
 				// A function takes exactly one argument expression; commas are not tokens, so
 				// multi-argument calls fail.
-				FTExprNode fTExprNode = this.GetT6(ref str, ref num);
-				if (fTExprNode == null)
+				FTExprNode subNode = this.GetT6(ref subError, ref subPosition);
+				if (subNode == null)
 				{
-					nPosition = num;
-					sError = str;
+					nPosition = subPosition;
+					sError = subError;
 					this.m_nNextToken = nNextToken;
 					return null;
 				}
 				fTToken = this.NextToken();
 				if (fTToken == null || fTToken.m_sText != ")")
 				{
-					fTToken2 = null;
+					lastToken = null;
 					if (this.m_nNextToken < this.m_pTokens.Count)
 					{
-						fTToken2 = this.m_pTokens[this.m_nNextToken - 1];
-						nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+						lastToken = this.m_pTokens[this.m_nNextToken - 1];
+						nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 					}
 					else
 					{
@@ -524,28 +524,28 @@ namespace FTConverter
 					this.m_nNextToken = nNextToken;
 					return null;
 				}
-				FTExprNode fTExprNode2 = new FTExprNode(FTExprNode.ExprType.func, sText);
-				fTExprNode2.SetSubNode(ref fTExprNode);
-				return fTExprNode2;
+				FTExprNode node = new FTExprNode(FTExprNode.ExprType.func, sText);
+				node.SetSubNode(ref subNode);
+				return node;
 			}
 			else if (fTToken.m_sText == "(")
 			{
-				FTExprNode fTExprNode = this.GetT6(ref str, ref num);
-				if (fTExprNode == null)
+				FTExprNode subNode = this.GetT6(ref subError, ref subPosition);
+				if (subNode == null)
 				{
-					nPosition = num;
-					sError = str;
+					nPosition = subPosition;
+					sError = subError;
 					this.m_nNextToken = nNextToken;
 					return null;
 				}
 				fTToken = this.NextToken();
 				if (fTToken == null || fTToken.m_sText != ")")
 				{
-					fTToken2 = null;
+					lastToken = null;
 					if (this.m_nNextToken < this.m_pTokens.Count)
 					{
-						fTToken2 = this.m_pTokens[this.m_nNextToken - 1];
-						nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+						lastToken = this.m_pTokens[this.m_nNextToken - 1];
+						nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 					}
 					else
 					{
@@ -555,9 +555,9 @@ namespace FTConverter
 					sError = "Unclosed parenthesis";
 					return null;
 				}
-				FTExprNode fTExprNode2 = new FTExprNode(FTExprNode.ExprType.T1, "()");
-				fTExprNode2.SetSubNode(ref fTExprNode);
-				return fTExprNode2;
+				FTExprNode node = new FTExprNode(FTExprNode.ExprType.T1, "()");
+				node.SetSubNode(ref subNode);
+				return node;
 			}
 			else
 			{
@@ -565,24 +565,24 @@ namespace FTConverter
 				{
 					// The if node collects condition, then-branch and else-branch as sub nodes 0,
 					// 1 and 2, which the generators read by index.
-					FTExprNode fTExprNode2 = new FTExprNode(FTExprNode.ExprType.T1, "if");
-					FTExprNode fTExprNode = this.GetT6(ref str, ref num);
-					fTExprNode2.SetSubNode(ref fTExprNode);
-					if (fTExprNode == null)
+					FTExprNode node = new FTExprNode(FTExprNode.ExprType.T1, "if");
+					FTExprNode subNode = this.GetT6(ref subError, ref subPosition);
+					node.SetSubNode(ref subNode);
+					if (subNode == null)
 					{
-						nPosition = num;
-						sError = str;
+						nPosition = subPosition;
+						sError = subError;
 						this.m_nNextToken = nNextToken;
 						return null;
 					}
 					fTToken = this.NextToken();
 					if (fTToken == null || fTToken.m_sText.ToUpper() != "THEN")
 					{
-						fTToken2 = null;
+						lastToken = null;
 						if (nNextToken <= this.m_pTokens.Count)
 						{
-							fTToken2 = this.m_pTokens[nNextToken];
-							nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+							lastToken = this.m_pTokens[nNextToken];
+							nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 						}
 						else
 						{
@@ -592,23 +592,23 @@ namespace FTConverter
 						this.m_nNextToken = nNextToken;
 						return null;
 					}
-					fTExprNode = this.GetT6(ref str, ref num);
-					if (fTExprNode == null)
+					subNode = this.GetT6(ref subError, ref subPosition);
+					if (subNode == null)
 					{
-						nPosition = num;
-						sError = str;
+						nPosition = subPosition;
+						sError = subError;
 						this.m_nNextToken = nNextToken;
 						return null;
 					}
-					fTExprNode2.SetSubNode(ref fTExprNode);
+					node.SetSubNode(ref subNode);
 					fTToken = this.NextToken();
 					if (fTToken == null || fTToken.m_sText.ToUpper() != "ELSE")
 					{
-						fTToken2 = null;
+						lastToken = null;
 						if (nNextToken <= this.m_pTokens.Count)
 						{
-							fTToken2 = this.m_pTokens[nNextToken];
-							nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+							lastToken = this.m_pTokens[nNextToken];
+							nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 						}
 						else
 						{
@@ -620,9 +620,9 @@ namespace FTConverter
 					}
 					// The else branch is not checked for null here, so a failed else branch still
 					// returns the if node.
-					fTExprNode = this.GetT6(ref str, ref num);
-					fTExprNode2.SetSubNode(ref fTExprNode);
-					return fTExprNode2;
+					subNode = this.GetT6(ref subError, ref subPosition);
+					node.SetSubNode(ref subNode);
+					return node;
 				}
 				this.m_nNextToken = nNextToken;
 				return this.GetT0(ref sError, ref nPosition);
@@ -636,14 +636,14 @@ namespace FTConverter
 			FTToken fTToken = null;
 			int nNextToken = this.m_nNextToken;
 			fTToken = this.NextToken();
-			FTToken fTToken2 = null;
+			FTToken lastToken = null;
 			if (fTToken == null)
 			{
-				fTToken2 = null;
+				lastToken = null;
 				if (nNextToken <= this.m_pTokens.Count)
 				{
-					fTToken2 = this.m_pTokens[nNextToken - 1];
-					nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+					lastToken = this.m_pTokens[nNextToken - 1];
+					nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 				}
 				else
 				{
@@ -675,8 +675,8 @@ namespace FTConverter
 			}
 			if (this.m_nNextToken < this.m_pTokens.Count)
 			{
-				fTToken2 = this.m_pTokens[this.m_nNextToken - 1];
-				nPosition = fTToken2.m_nPos + fTToken2.m_sText.Length;
+				lastToken = this.m_pTokens[this.m_nNextToken - 1];
+				nPosition = lastToken.m_nPos + lastToken.m_sText.Length;
 			}
 			else
 			{
@@ -725,23 +725,23 @@ namespace FTConverter
 		/// </summary>
 		private FTExprNode GetInfix(FTExprNode.ExprType nType, List<string> pOpers, int nOpers, FTExprNode.ExprType nSubType, ref string sError, ref int nPosition)
 		{
-			string text = string.Empty;
-			int num = 0;
+			string subError = string.Empty;
+			int subPosition = 0;
 			int nNextToken = this.m_nNextToken;
-			FTExprNode fTExprNode = this.GetExpr(nSubType, ref text, ref num);
-			if (fTExprNode == null)
+			FTExprNode chain = this.GetExpr(nSubType, ref subError, ref subPosition);
+			if (chain == null)
 			{
 				this.m_nNextToken = nNextToken;
-				sError = text;
-				nPosition = num;
+				sError = subError;
+				nPosition = subPosition;
 				return null;
 			}
-			bool flag = false;
-			int num2 = this.m_nNextToken;
+			bool failed = false;
+			int operatorStart = this.m_nNextToken;
 			while (true)
 			{
-				string text2 = string.Empty;
-				num2 = this.m_nNextToken;
+				string oper = string.Empty;
+				operatorStart = this.m_nNextToken;
 				FTToken fTToken = this.NextToken();
 				if (fTToken != null && pOpers != null)
 				{
@@ -749,40 +749,40 @@ namespace FTConverter
 					{
 						if (pOpers[i].Equals(fTToken.m_sText))
 						{
-							text2 = fTToken.m_sText;
+							oper = fTToken.m_sText;
 							break;
 						}
 					}
 				}
 				// A token that is not an operator of this level is pushed back and ends the chain.
-				if (text2.Length == 0)
+				if (oper.Length == 0)
 				{
-					this.m_nNextToken = num2;
+					this.m_nNextToken = operatorStart;
 					break;
 				}
 				// A missing right operand fails the whole chain and rewinds to its start, even if
 				// earlier pairs parsed.
-				FTExprNode fTExprNode2 = this.GetExpr(nSubType, ref text, ref num);
-				if (fTExprNode2 == null)
+				FTExprNode right = this.GetExpr(nSubType, ref subError, ref subPosition);
+				if (right == null)
 				{
-					flag = true;
+					failed = true;
 					this.m_nNextToken = nNextToken;
 					break;
 				}
-				FTExprNode fTExprNode3 = fTExprNode;
-				fTExprNode = new FTExprNode(nType, text2);
-				fTExprNode.SetSubNode(ref fTExprNode3);
-				fTExprNode.SetSubNode(ref fTExprNode2);
+				FTExprNode left = chain;
+				chain = new FTExprNode(nType, oper);
+				chain.SetSubNode(ref left);
+				chain.SetSubNode(ref right);
 			}
-			if (flag)
+			if (failed)
 			{
 				this.m_nNextToken = nNextToken;
-				sError = text;
-				nPosition = num;
+				sError = subError;
+				nPosition = subPosition;
 				return null;
 			}
 			sError = string.Empty;
-			return fTExprNode;
+			return chain;
 		}
 		/// <summary>
 		/// Renders a parse tree as a plain expression for the target product; tag names get
@@ -790,9 +790,9 @@ namespace FTConverter
 		/// </summary>
 		public string GetIWSExpression(FTExprNode pExpr, string sTagPrefix)
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
+			string nodeText = string.Empty;
+			string firstText = string.Empty;
+			string secondText = string.Empty;
 			string result;
 			if (pExpr == null)
 			{
@@ -810,45 +810,45 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.tag:
 			{
-				bool flag = false;
+				bool replaced = false;
 				string value = pExpr.GetValue();
 				string originalTag = pExpr.GetValue();
-				string text4;
+				string tagName;
 				// Braced tags with an index, or any tag with '#', go through the parameter/address
 				// path; && binds tighter than ||, so a '#' alone is enough.
 				if (value.StartsWith("{") && value.Contains("[") || value.Contains("#"))
 				{
-					text4 = this.GetParameterOrTagPLC(pExpr, value, sTagPrefix);
-					result = text4;
+					tagName = this.GetParameterOrTagPLC(pExpr, value, sTagPrefix);
+					result = tagName;
 				}
 				else
 				{
-					text4 = value;
+					tagName = value;
 					// A tag listed in the replacement map takes the mapped name and skips the
 					// character rewrite below; if several keys match, the last one wins.
 					for (int i = 0; i < FtGlobal.lReplacedTags.Count; i++)
 					{
-						if (text4.Replace("{", "").Replace("}", "") == FtGlobal.lReplacedTags.Keys.ElementAt(i))
+						if (tagName.Replace("{", "").Replace("}", "") == FtGlobal.lReplacedTags.Keys.ElementAt(i))
 						{
 							value = FtGlobal.lReplacedTags.Values.ElementAt(i);
-							flag = true;
+							replaced = true;
 						}
 					}
-					if (!flag)
+					if (!replaced)
 					{
 						while (true)
 						{
 							// A '.' right after ']' is dropped, any other becomes '_'. Each pass
 							// replaces every '.', so the first dot decides for all: "a.b" becomes
-							// "a_b", "x].y" becomes "x]y". A leading '.' throws, since num - 1 is
+							// "a_b", "x].y" becomes "x]y". A leading '.' throws, since dotIndex - 1 is
 							// -1.
-							int num = -1;
-							num = value.IndexOf(".", StringComparison.Ordinal);
-							if (num == -1)
+							int dotIndex = -1;
+							dotIndex = value.IndexOf(".", StringComparison.Ordinal);
+							if (dotIndex == -1)
 							{
 								break;
 							}
-							if (value.Substring(num - 1, 1) == "]")
+							if (value.Substring(dotIndex - 1, 1) == "]")
 							{
 								value = value.Replace(".", "");
 							}
@@ -980,136 +980,136 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.func:
 			{
-				text = pExpr.GetValue().ToUpper();
+				nodeText = pExpr.GetValue().ToUpper();
 				// The argument is rendered first; the degree variants then append the
 				// degree-to-radian factor to it, e.g. "30" becomes "30*Pi()/180".
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				string funcName = text;
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				string funcName = nodeText;
 				switch (funcName)
 				{
 				case "ARCCOS":
-					text = "ACos";
+					nodeText = "ACos";
 					break;
 				case "ARCCOSD":
-					text = "ACos";
-					text2 += "*Pi()/180";
+					nodeText = "ACos";
+					firstText += "*Pi()/180";
 					break;
 				case "ARCSIN":
-					text = "ASin";
+					nodeText = "ASin";
 					break;
 				case "ARCSIND":
-					text = "ASin";
-					text2 += "*Pi()/180";
+					nodeText = "ASin";
+					firstText += "*Pi()/180";
 					break;
 				case "ARCTAN":
-					text = "ATan";
+					nodeText = "ATan";
 					break;
 				case "ARCTAND":
-					text = "ATan";
-					text2 += "*Pi()/180";
+					nodeText = "ATan";
+					firstText += "*Pi()/180";
 					break;
 				case "COS":
-					text = "Cos";
+					nodeText = "Cos";
 					break;
 				case "COSD":
-					text = "Cos";
-					text2 += "*Pi()/180";
+					nodeText = "Cos";
+					firstText += "*Pi()/180";
 					break;
 				case "LOG":
-					text = "Log";
+					nodeText = "Log";
 					break;
 				case "LOG10":
-					text = "Log10";
+					nodeText = "Log10";
 					break;
 				case "SIN":
-					text = "Sin";
+					nodeText = "Sin";
 					break;
 				case "SIND":
-					text = "Sin";
-					text2 += "*Pi()/180";
+					nodeText = "Sin";
+					firstText += "*Pi()/180";
 					break;
 				case "SQRT":
-					text = "Sqrt";
+					nodeText = "Sqrt";
 					break;
 				case "TAN":
-					text = "Tan";
+					nodeText = "Tan";
 					break;
 				case "TAND":
-					text = "Tan";
-					text2 += "*Pi()/180";
+					nodeText = "Tan";
+					firstText += "*Pi()/180";
 					break;
 				case "CURRENTUSERNAME":
-					result = "//EXPRESSION_NOT_SUPPORTED: " + text + "(" + text2 + ")";
+					result = "//EXPRESSION_NOT_SUPPORTED: " + nodeText + "(" + firstText + ")";
 					return result;
 				case "CURRENTUSERHASCODE":
-					result = "//EXPRESSION_NOT_SUPPORTED: " + text + "(" + text2 + ")";
+					result = "//EXPRESSION_NOT_SUPPORTED: " + nodeText + "(" + firstText + ")";
 					return result;
 				case "CURRENTLANGUAGE":
-					result = "//EXPRESSION_NOT_SUPPORTED: " + text + "(" + text2 + ")";
+					result = "//EXPRESSION_NOT_SUPPORTED: " + nodeText + "(" + firstText + ")";
 					return result;
 				}
-				result = text + "(" + text2 + ")";
+				result = nodeText + "(" + firstText + ")";
 				break;
 			}
 			case FTExprNode.ExprType.T0:
 				result = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
 				break;
 			case FTExprNode.ExprType.T1:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				if (text.ToUpper().Equals("IF"))
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				if (nodeText.ToUpper().Equals("IF"))
 				{
-					text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-					string text5 = this.GetIWSExpression(pExpr.GetSubNode(2), sTagPrefix);
+					secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+					string thirdText = this.GetIWSExpression(pExpr.GetSubNode(2), sTagPrefix);
 					result = string.Concat(new string[]
 					{
 						"if(",
-						text2,
+						firstText,
 						", ",
-						text3,
+						secondText,
 						", ",
-						text5,
+						thirdText,
 						")"
 					});
 				}
-				else if (text.Equals("()"))
+				else if (nodeText.Equals("()"))
 				{
-					result = "(" + text2 + ")";
+					result = "(" + firstText + ")";
 				}
 				else
 				{
-					result = text2;
+					result = firstText;
 				}
 				break;
 			case FTExprNode.ExprType.T2:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				if (text.ToUpper().Equals("NOT"))
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				if (nodeText.ToUpper().Equals("NOT"))
 				{
-					result = "(Not " + text2 + ")";
+					result = "(Not " + firstText + ")";
 				}
-				else if (text.Equals("~"))
+				else if (nodeText.Equals("~"))
 				{
-					result = "(~" + text2 + ")";
+					result = "(~" + firstText + ")";
 				}
 				else
 				{
-					result = text2;
+					result = firstText;
 				}
 				break;
 			case FTExprNode.ExprType.T3:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
 				// MOD and % both become a mod(a,b) call.
-				if (text.ToUpper().Equals("MOD") || text.ToUpper().Equals("%"))
+				if (nodeText.ToUpper().Equals("MOD") || nodeText.ToUpper().Equals("%"))
 				{
 					result = string.Concat(new string[]
 					{
 						"mod(",
-						text2,
+						firstText,
 						",",
-						text3,
+						secondText,
 						")"
 					});
 				}
@@ -1117,103 +1117,103 @@ namespace FTConverter
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T4:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
 				// ** becomes pow(a,b).
-				if (text.Equals("**"))
+				if (nodeText.Equals("**"))
 				{
 					result = string.Concat(new string[]
 					{
 						"pow(",
-						text2,
+						firstText,
 						",",
-						text3,
+						secondText,
 						")"
 					});
 				}
-				else if (text.Equals("&&") || text.ToUpper().Equals("AND"))
+				else if (nodeText.Equals("&&") || nodeText.ToUpper().Equals("AND"))
 				{
-					result = text2 + " AND " + text3;
+					result = firstText + " AND " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T5:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.Equals("||") || text.ToUpper().Equals("OR"))
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.Equals("||") || nodeText.ToUpper().Equals("OR"))
 				{
-					result = text2 + " OR " + text3;
+					result = firstText + " OR " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T6:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.Equals("==") || text.ToUpper().Equals("EQ") || text.Equals("="))
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.Equals("==") || nodeText.ToUpper().Equals("EQ") || nodeText.Equals("="))
 				{
-					result = text2 + " = " + text3;
+					result = firstText + " = " + secondText;
 				}
-				else if (text.Equals("<>") || text.ToUpper().Equals("NE"))
+				else if (nodeText.Equals("<>") || nodeText.ToUpper().Equals("NE"))
 				{
-					result = text2 + " <> " + text3;
+					result = firstText + " <> " + secondText;
 				}
-				else if (text.Equals("<") || text.ToUpper().Equals("LT"))
+				else if (nodeText.Equals("<") || nodeText.ToUpper().Equals("LT"))
 				{
-					result = text2 + " < " + text3;
+					result = firstText + " < " + secondText;
 				}
-				else if (text.Equals(">") || text.ToUpper().Equals("GT"))
+				else if (nodeText.Equals(">") || nodeText.ToUpper().Equals("GT"))
 				{
-					result = text2 + " > " + text3;
+					result = firstText + " > " + secondText;
 				}
-				else if (text.Equals("<=") || text.ToUpper().Equals("LE"))
+				else if (nodeText.Equals("<=") || nodeText.ToUpper().Equals("LE"))
 				{
-					result = text2 + " <= " + text3;
+					result = firstText + " <= " + secondText;
 				}
-				else if (text.Equals(">=") || text.ToUpper().Equals("GE"))
+				else if (nodeText.Equals(">=") || nodeText.ToUpper().Equals("GE"))
 				{
-					result = text2 + " >= " + text3;
+					result = firstText + " >= " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
@@ -1230,9 +1230,9 @@ namespace FTConverter
 		/// </summary>
 		public string GetVBScriptExpression(FTExprNode pExpr, string sTagPrefix)
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
+			string nodeText = string.Empty;
+			string firstText = string.Empty;
+			string secondText = string.Empty;
 			string result;
 			if (pExpr == null)
 			{
@@ -1250,28 +1250,28 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.tag:
 			{
-				bool flag = false;
+				bool replaced = false;
 				string value = pExpr.GetValue();
 				string originalTag = pExpr.GetValue();
 				// As in the plain-expression path, braced tags with an index, or any tag with
 				// '#', take the parameter/address path here.
 				if (value.StartsWith("{") && value.Contains("[") || value.Contains("#"))
 				{
-					string text4 = this.GetParameterOrTagPLC(pExpr, value, sTagPrefix);
-					result = "$" + text4;
+					string tagName = this.GetParameterOrTagPLC(pExpr, value, sTagPrefix);
+					result = "$" + tagName;
 				}
 				else
 				{
-					string text5 = value;
+					string tagName = value;
 					for (int i = 0; i < FtGlobal.lReplacedTags.Count; i++)
 					{
-						if (text5.Replace("{", "").Replace("}", "") == FtGlobal.lReplacedTags.Keys.ElementAt(i))
+						if (tagName.Replace("{", "").Replace("}", "") == FtGlobal.lReplacedTags.Keys.ElementAt(i))
 						{
 							value = FtGlobal.lReplacedTags.Values.ElementAt(i);
-							flag = true;
+							replaced = true;
 						}
 					}
-					if (!flag)
+					if (!replaced)
 					{
 						// Here every '.' and ':' is simply removed, unlike the plain-expression
 						// rewrite.
@@ -1376,219 +1376,219 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.func:
 			{
-				text = pExpr.GetValue().ToUpper();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				switch (text)
+				nodeText = pExpr.GetValue().ToUpper();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				switch (nodeText)
 				{
 				case "ARCCOS":
-					text = "$ACos";
+					nodeText = "$ACos";
 					break;
 				case "ARCCOSD":
-					text = "$ACos";
-					text2 += "*$Pi()/180";
+					nodeText = "$ACos";
+					firstText += "*$Pi()/180";
 					break;
 				case "ARCSIN":
-					text = "$ASin";
+					nodeText = "$ASin";
 					break;
 				case "ARCSIND":
-					text = "$ASin";
-					text2 += "*$Pi()/180";
+					nodeText = "$ASin";
+					firstText += "*$Pi()/180";
 					break;
 				case "ARCTAN":
-					text = "$ATan";
+					nodeText = "$ATan";
 					break;
 				case "ARCTAND":
-					text = "$ATan";
-					text2 += "*$Pi()/180";
+					nodeText = "$ATan";
+					firstText += "*$Pi()/180";
 					break;
 				case "COS":
-					text = "$Cos";
+					nodeText = "$Cos";
 					break;
 				case "COSD":
-					text = "$Cos";
-					text2 += "*$Pi()/180";
+					nodeText = "$Cos";
+					firstText += "*$Pi()/180";
 					break;
 				case "LOG":
-					text = "$Log";
+					nodeText = "$Log";
 					break;
 				case "LOG10":
-					text = "$Log10";
+					nodeText = "$Log10";
 					break;
 				case "SIN":
-					text = "$Sin";
+					nodeText = "$Sin";
 					break;
 				case "SIND":
-					text = "$Sin";
-					text2 += "*$Pi()/180";
+					nodeText = "$Sin";
+					firstText += "*$Pi()/180";
 					break;
 				case "SQRT":
-					text = "$Sqrt";
+					nodeText = "$Sqrt";
 					break;
 				case "TAN":
-					text = "$Tan";
+					nodeText = "$Tan";
 					break;
 				case "TAND":
-					text = "$Tan";
-					text2 += "*$Pi()/180";
+					nodeText = "$Tan";
+					firstText += "*$Pi()/180";
 					break;
 				}
-				result = text + "(" + text2 + ")";
+				result = nodeText + "(" + firstText + ")";
 				break;
 			}
 			case FTExprNode.ExprType.T0:
 				result = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
 				break;
 			case FTExprNode.ExprType.T1:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				if (text.ToUpper().Equals("IF"))
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				if (nodeText.ToUpper().Equals("IF"))
 				{
-					text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-					string text5 = this.GetIWSExpression(pExpr.GetSubNode(2), sTagPrefix);
+					secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+					string thirdText = this.GetIWSExpression(pExpr.GetSubNode(2), sTagPrefix);
 					result = string.Concat(new string[]
 					{
 						"If ",
-						text2,
+						firstText,
 						" Then\n    ",
-						text3,
+						secondText,
 						"\nElse\n    ",
-						text5,
+						thirdText,
 						"\nEnd If"
 					});
 				}
-				else if (text.Equals("()"))
+				else if (nodeText.Equals("()"))
 				{
-					result = "(" + text2 + ")";
+					result = "(" + firstText + ")";
 				}
 				else
 				{
-					result = text2;
+					result = firstText;
 				}
 				break;
 			case FTExprNode.ExprType.T2:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				if (text.ToUpper().Equals("NOT"))
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				if (nodeText.ToUpper().Equals("NOT"))
 				{
-					result = "(Not " + text2 + ")";
+					result = "(Not " + firstText + ")";
 				}
-				else if (text.Equals("~"))
+				else if (nodeText.Equals("~"))
 				{
-					result = "(~" + text2 + ")";
+					result = "(~" + firstText + ")";
 				}
 				else
 				{
-					result = text2;
+					result = firstText;
 				}
 				break;
 			case FTExprNode.ExprType.T3:
-				text = pExpr.GetValue().ToLower();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.ToUpper().Equals("MOD") || text.ToUpper().Equals("%"))
+				nodeText = pExpr.GetValue().ToLower();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.ToUpper().Equals("MOD") || nodeText.ToUpper().Equals("%"))
 				{
-					result = text2 + " Mod " + text3;
+					result = firstText + " Mod " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T4:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.Equals("**"))
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.Equals("**"))
 				{
 					result = string.Concat(new string[]
 					{
 						"$Pow(",
-						text2,
+						firstText,
 						",",
-						text3,
+						secondText,
 						")"
 					});
 				}
-				else if (text.Equals("&&") || text.ToUpper().Equals("AND"))
+				else if (nodeText.Equals("&&") || nodeText.ToUpper().Equals("AND"))
 				{
-					result = text2 + " And " + text3;
+					result = firstText + " And " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T5:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.Equals("||") || text.ToUpper().Equals("OR"))
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.Equals("||") || nodeText.ToUpper().Equals("OR"))
 				{
-					result = text2 + " Or " + text3;
+					result = firstText + " Or " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
 			case FTExprNode.ExprType.T6:
-				text = pExpr.GetValue();
-				text2 = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				text3 = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-				if (text.Equals("==") || text.ToUpper().Equals("EQ") || text.Equals("="))
+				nodeText = pExpr.GetValue();
+				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				if (nodeText.Equals("==") || nodeText.ToUpper().Equals("EQ") || nodeText.Equals("="))
 				{
-					result = text2 + " = " + text3;
+					result = firstText + " = " + secondText;
 				}
-				else if (text.Equals("<>") || text.ToUpper().Equals("NE"))
+				else if (nodeText.Equals("<>") || nodeText.ToUpper().Equals("NE"))
 				{
-					result = text2 + " <> " + text3;
+					result = firstText + " <> " + secondText;
 				}
-				else if (text.Equals("<") || text.ToUpper().Equals("LT"))
+				else if (nodeText.Equals("<") || nodeText.ToUpper().Equals("LT"))
 				{
-					result = text2 + " < " + text3;
+					result = firstText + " < " + secondText;
 				}
-				else if (text.Equals(">") || text.ToUpper().Equals("GT"))
+				else if (nodeText.Equals(">") || nodeText.ToUpper().Equals("GT"))
 				{
-					result = text2 + " > " + text3;
+					result = firstText + " > " + secondText;
 				}
-				else if (text.Equals("<=") || text.ToUpper().Equals("LE"))
+				else if (nodeText.Equals("<=") || nodeText.ToUpper().Equals("LE"))
 				{
-					result = text2 + " <= " + text3;
+					result = firstText + " <= " + secondText;
 				}
-				else if (text.Equals(">=") || text.ToUpper().Equals("GE"))
+				else if (nodeText.Equals(">=") || nodeText.ToUpper().Equals("GE"))
 				{
-					result = text2 + " >= " + text3;
+					result = firstText + " >= " + secondText;
 				}
 				else
 				{
 					result = string.Concat(new string[]
 					{
-						text2,
+						firstText,
 						" ",
-						text,
+						nodeText,
 						" ",
-						text3
+						secondText
 					});
 				}
 				break;
@@ -1625,13 +1625,13 @@ namespace FTConverter
 				{
 					while (true)
 					{
-						int num = -1;
-						num = indTag.IndexOf(".", StringComparison.Ordinal);
-						if (num == -1)
+						int dotIndex = -1;
+						dotIndex = indTag.IndexOf(".", StringComparison.Ordinal);
+						if (dotIndex == -1)
 						{
 							break;
 						}
-						if (indTag.Substring(num - 1, 1) == "]")
+						if (indTag.Substring(dotIndex - 1, 1) == "]")
 						{
 							indTag = indTag.Replace(".", "");
 						}
