@@ -655,23 +655,19 @@ namespace FTConverter
 			}
 			if (fTToken.m_nType == FTToken.Type.number)
 			{
-				FTExprNode result = new FTExprNode(FTExprNode.ExprType.number, fTToken.m_sText);
-				return result;
+				return new FTExprNode(FTExprNode.ExprType.number, fTToken.m_sText);
 			}
 			if (fTToken.m_nType == FTToken.Type.tag)
 			{
-				FTExprNode result = new FTExprNode(FTExprNode.ExprType.tag, fTToken.m_sText);
-				return result;
+				return new FTExprNode(FTExprNode.ExprType.tag, fTToken.m_sText);
 			}
 			if (fTToken.m_nType == FTToken.Type.questionMark)
 			{
-				FTExprNode result = new FTExprNode(FTExprNode.ExprType.questionMark, fTToken.m_sText);
-				return result;
+				return new FTExprNode(FTExprNode.ExprType.questionMark, fTToken.m_sText);
 			}
 			if (fTToken.m_nType == FTToken.Type.STRING)
 			{
-				FTExprNode result = new FTExprNode(FTExprNode.ExprType.STRING, fTToken.m_sText);
-				return result;
+				return new FTExprNode(FTExprNode.ExprType.STRING, fTToken.m_sText);
 			}
 			if (this.m_nNextToken < this.m_pTokens.Count)
 			{
@@ -692,8 +688,7 @@ namespace FTConverter
 		/// </summary>
 		private FTExprNode GetExpr(FTExprNode.ExprType nType, ref string sError, ref int nPosition)
 		{
-			FTExprNode.ExprType exprType = nType;
-			switch (exprType)
+			switch (nType)
 			{
 			case FTExprNode.ExprType.number:
 			case FTExprNode.ExprType.tag:
@@ -984,8 +979,7 @@ namespace FTConverter
 				// The argument is rendered first; the degree variants then append the
 				// degree-to-radian factor to it, e.g. "30" becomes "30*Pi()/180".
 				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				string funcName = nodeText;
-				switch (funcName)
+				switch (nodeText)
 				{
 				case "ARCCOS":
 					nodeText = "ACos";
