@@ -3,12 +3,6 @@ using System.Globalization;
 using FTConverter;
 using System.Drawing;
 
-using sSystem = global::System;
-using sIo = global::System.IO;
-using sDiagnostics = global::System.Diagnostics;
-using sTrace = global::System.Diagnostics.Trace;
-using cConvert = global::System.Convert;
-
 using FTConverter.ObjectsScreen;
 
 namespace FTConverter.ObjectsScreen
@@ -460,7 +454,7 @@ namespace FTConverter.ObjectsScreen
                     ObjectsList.Font.GdiCharSet = 0;
                     // The size is converted with the invariant culture and then truncated toward
                     // zero. For example, "10.75" becomes 10.
-                    ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.font.fontSize, CultureInfo.InvariantCulture)).ToString();
+                    ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(rectangles.font.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                     if (rectangles.font.foreColor.StartsWith("#"))
                         oColor = ColorTranslator.FromHtml(rectangles.font.foreColor);
@@ -507,7 +501,7 @@ namespace FTConverter.ObjectsScreen
                         }
 
                         ObjectsList.Font.GdiCharSet = 0;
-                        ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.numericInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
+                        ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(rectangles.numericInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                         if (rectangles.numericInputEnable.captionText.foreColor.StartsWith("#"))
                             oColor = ColorTranslator.FromHtml(rectangles.numericInputEnable.captionText.foreColor);
@@ -551,7 +545,7 @@ namespace FTConverter.ObjectsScreen
                             }
 
                             ObjectsList.Font.GdiCharSet = 0;
-                            ObjectsList.Font.SizeInPoints = ((int)cConvert.ToDecimal(rectangles.stringInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
+                            ObjectsList.Font.SizeInPoints = ((int)Convert.ToDecimal(rectangles.stringInputEnable.captionText.fontSize, CultureInfo.InvariantCulture)).ToString();
 
                             if (rectangles.stringInputEnable.captionText.foreColor.StartsWith("#"))
                                 oColor = ColorTranslator.FromHtml(rectangles.stringInputEnable.captionText.foreColor);
