@@ -364,19 +364,19 @@ namespace FTConverter.ObjectsScreen
             {
                 ObjectsList.Position = new PositionType();
 
-                int polylinex_top;
-                int.TryParse(polygon.top, out polylinex_top);
-                int polylinex_height;
-                int.TryParse(polygon.height, out polylinex_height);
-                int polylinex_left;
-                int.TryParse(polygon.left, out polylinex_left);
-                int polylinex_width;
-                int.TryParse(polygon.width, out polylinex_width);
+                int polygon_top;
+                int.TryParse(polygon.top, out polygon_top);
+                int polygon_height;
+                int.TryParse(polygon.height, out polygon_height);
+                int polygon_left;
+                int.TryParse(polygon.left, out polygon_left);
+                int polygon_width;
+                int.TryParse(polygon.width, out polygon_width);
 
-                ObjectsList.Position.top = polylinex_top.ToString();
-                ObjectsList.Position.left = polylinex_left.ToString();
-                ObjectsList.Position.bottom = (polylinex_top + polylinex_height).ToString();
-                ObjectsList.Position.right = (polylinex_left + polylinex_width).ToString();
+                ObjectsList.Position.top = polygon_top.ToString();
+                ObjectsList.Position.left = polygon_left.ToString();
+                ObjectsList.Position.bottom = (polygon_top + polygon_height).ToString();
+                ObjectsList.Position.right = (polygon_left + polygon_width).ToString();
 
                 ObjectsList.Item = new PenType();
                 (ObjectsList.Item as PenType).Width = polygon.lineWidth;
@@ -677,21 +677,21 @@ namespace FTConverter.ObjectsScreen
                 FtGlobal.currentObjectGenerating = text.name;
 
                 ObjectsList.Position = new PositionType();
-                int polyline_top;
-                int.TryParse(text.top, out polyline_top);
-                int polyline_height;
-                int.TryParse(text.height, out polyline_height);
-                int polyline_left;
-                int.TryParse(text.left, out polyline_left);
-                int polyline_width;
-                int.TryParse(text.width, out polyline_width);
+                int text_top;
+                int.TryParse(text.top, out text_top);
+                int text_height;
+                int.TryParse(text.height, out text_height);
+                int text_left;
+                int.TryParse(text.left, out text_left);
+                int text_width;
+                int.TryParse(text.width, out text_width);
 
-                ObjectsList.Position.top = polyline_top.ToString();
-                ObjectsList.Position.left = polyline_left.ToString();
+                ObjectsList.Position.top = text_top.ToString();
+                ObjectsList.Position.left = text_left.ToString();
                 // The text box is enlarged by 4 units on the bottom and right compared with the
                 // source size. For example, left 10 with width 100 gives right 114.
-                ObjectsList.Position.bottom = (polyline_top + polyline_height + 4).ToString();
-                ObjectsList.Position.right = (polyline_left + polyline_width + 4).ToString();
+                ObjectsList.Position.bottom = (text_top + text_height + 4).ToString();
+                ObjectsList.Position.right = (text_left + text_width + 4).ToString();
 
                 Color colourValue;
 
