@@ -11,23 +11,23 @@ namespace FTConverter.ObjectsScreen
         /// order. Any exception, such as a null animateColor or an unparsable colour, is logged and
         /// leaves animationList as a partly filled AnimationColorType.
         /// </summary>
-        public void GenerateScreenAnimationColors(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser, ObjectBase ObjectsList)
+        public void GenerateScreenAnimationColors(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser, ObjectBase ObjectsList)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 // This always replaces any animation passed in, so other animations built earlier
                 // for this object do not survive this call.
                 animationList = new AnimationColorType();
 
                 //Insert Tag Expression into the Animation -------------------------
-                (animationList as AnimationColorType).LimitExpr = this.ConvertExpression(facTalkParserList.animations.animateColor.expression, false, false);
+                (animationList as AnimationColorType).LimitExpr = this.ConvertExpression(ftObject.animations.animateColor.expression, false, false);
                 (animationList as AnimationColorType).Type = AnimationColorTypeType.ByLimit;
 
                 // If there are no colour entries, Limits ends up as an empty array and no limit is
                 // written.
-                int colorSize = facTalkParserList.animations.animateColor.color.Count;
+                int colorSize = ftObject.animations.animateColor.color.Count;
 
                 (animationList as AnimationColorType).Limits = new ColorLimitType[colorSize];
 
@@ -39,7 +39,7 @@ namespace FTConverter.ObjectsScreen
                     (animationList as AnimationColorType).Limits[ct].BlinkSpecified = true;
                     // Only the literal "blink" turns blinking on. Any other value, including null,
                     // keeps the None set just above.
-                    if (facTalkParserList.animations.animateColor.color[ct].backBehavior != "blink") 
+                    if (ftObject.animations.animateColor.color[ct].backBehavior != "blink") 
                     { 
                         (animationList as AnimationColorType).Limits[ct].Blink = BlinkType.None; 
                     }
@@ -47,10 +47,10 @@ namespace FTConverter.ObjectsScreen
                     {
                         // The rate is forced to "0" before parsing, so with the current code this
                         // branch always yields Slow. Fast is chosen only for a rate above 1.0.
-                        facTalkParserList.animations.animateColor.blinkRate = "0"; //no definition
+                        ftObject.animations.animateColor.blinkRate = "0"; //no definition
                         // float.Parse uses the current culture, which matters as soon as the rate
                         // is not "0".
-                        float blinkRate = float.Parse(facTalkParserList.animations.animateColor.blinkRate);
+                        float blinkRate = float.Parse(ftObject.animations.animateColor.blinkRate);
 
                         if (blinkRate > 1.0f)
                             (animationList as AnimationColorType).Limits[ct].Blink = BlinkType.Fast;
@@ -58,7 +58,7 @@ namespace FTConverter.ObjectsScreen
                             (animationList as AnimationColorType).Limits[ct].Blink = BlinkType.Slow;
                     }
 
-                    (animationList as AnimationColorType).Limits[ct].ChangeLimit = facTalkParserList.animations.animateColor.color[ct].value;
+                    (animationList as AnimationColorType).Limits[ct].ChangeLimit = ftObject.animations.animateColor.color[ct].value;
 
                     (animationList as AnimationColorType).Limits[ct].Color = new ColorExType();
                     (animationList as AnimationColorType).Limits[ct].Color.Color = new ColorType();
@@ -69,7 +69,7 @@ namespace FTConverter.ObjectsScreen
 
                     // The mode is compared as a string. "1" and "3" get special handling, and
                     // every other value, including null, falls to the solid default.
-                    switch (facTalkParserList.animations.animateColor.color[ct].fillColorMode)
+                    switch (ftObject.animations.animateColor.color[ct].fillColorMode)
                     {
                         // Interior fill: for any object that is not a group and has a background,
                         // the limit copies the object's own background colour instead of
@@ -95,9 +95,9 @@ namespace FTConverter.ObjectsScreen
                             // A leading "#" means an HTML-style value such as "#FF0000", which
                             // gives r=255, g=0, b=0. Anything else is looked up as a known colour
                             // name.
-                            if (facTalkParserList.animations.animateColor.color[ct].backColor1.StartsWith("#"))
+                            if (ftObject.animations.animateColor.color[ct].backColor1.StartsWith("#"))
                             {
-                                color = System.Drawing.ColorTranslator.FromHtml(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.ColorTranslator.FromHtml(ftObject.animations.animateColor.color[ct].backColor1);
                             }
                             else
                             {
@@ -105,7 +105,7 @@ namespace FTConverter.ObjectsScreen
                                 // colour whose R, G and B are all 0, so a misspelt name comes out
                                 // black here. A null backColor1 throws at StartsWith instead, and
                                 // the outer catch logs it.
-                                color = System.Drawing.Color.FromName(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.Color.FromName(ftObject.animations.animateColor.color[ct].backColor1);
                             }
 
                             (animationList as AnimationColorType).Limits[ct].Color.Color.r = color.R.ToString();
@@ -118,13 +118,13 @@ namespace FTConverter.ObjectsScreen
                         // fixed to white (255, 255, 255) and runs top to bottom.
                         case "3": //Surface (Gradient)
 
-                            if (facTalkParserList.animations.animateColor.color[ct].backColor1.StartsWith("#"))
+                            if (ftObject.animations.animateColor.color[ct].backColor1.StartsWith("#"))
                             {
-                                color = System.Drawing.ColorTranslator.FromHtml(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.ColorTranslator.FromHtml(ftObject.animations.animateColor.color[ct].backColor1);
                             }
                             else
                             {
-                                color = System.Drawing.Color.FromName(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.Color.FromName(ftObject.animations.animateColor.color[ct].backColor1);
                             }
 
                             (animationList as AnimationColorType).Limits[ct].Color.Color.r = color.R.ToString();
@@ -141,13 +141,13 @@ namespace FTConverter.ObjectsScreen
                         // Any other mode is written as a solid backColor1, with the same "#" or
                         // name parsing as above.
                         default:
-                            if (facTalkParserList.animations.animateColor.color[ct].backColor1.StartsWith("#"))
+                            if (ftObject.animations.animateColor.color[ct].backColor1.StartsWith("#"))
                             {
-                                color = System.Drawing.ColorTranslator.FromHtml(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.ColorTranslator.FromHtml(ftObject.animations.animateColor.color[ct].backColor1);
                             }
                             else
                             {
-                                color = System.Drawing.Color.FromName(facTalkParserList.animations.animateColor.color[ct].backColor1);
+                                color = System.Drawing.Color.FromName(ftObject.animations.animateColor.color[ct].backColor1);
                             }
 
                             (animationList as AnimationColorType).Limits[ct].Color.Color.r = color.R.ToString();
@@ -159,7 +159,7 @@ namespace FTConverter.ObjectsScreen
                     }
                 }//for (int ct = 0; ct < colorSize; ct++)
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Color", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Color", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
@@ -167,53 +167,53 @@ namespace FTConverter.ObjectsScreen
         /// position, and sliders. Nothing is created unless at least one of those five source
         /// animations exists; in that case animationList is left as it was passed in.
         /// </summary>
-        public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
 
                 // Each of these checks is also needed below, because any subset of the five may be
                 // present.
-                if (facTalkParserList.animations.animateVisibility != null || facTalkParserList.animations.animateHorizontalPosition != null || facTalkParserList.animations.animateVerticalPosition != null || facTalkParserList.animations.animateHorizontalSlider != null || facTalkParserList.animations.animateVerticalSlider != null)
+                if (ftObject.animations.animateVisibility != null || ftObject.animations.animateHorizontalPosition != null || ftObject.animations.animateVerticalPosition != null || ftObject.animations.animateHorizontalSlider != null || ftObject.animations.animateVerticalSlider != null)
                 {
                     // This replaces whatever was passed in, so it must run before the branches
                     // below fill in its fields.
                     animationList = new AnimationPositionType();
 
                     //---Visibility-----------------------------------------
-                    if (facTalkParserList.animations.animateVisibility != null)
+                    if (ftObject.animations.animateVisibility != null)
                     {
                         // The target shows the object when the expression is true. When the
                         // source's true state is anything other than "visible", the expression is
                         // wrapped in Toggle(...) to invert it.
-                        if (facTalkParserList.animations.animateVisibility.expressionTrueState != "visible")
+                        if (ftObject.animations.animateVisibility.expressionTrueState != "visible")
                         {
-                            (animationList as AnimationPositionType).Visibility = string.Format("Toggle( {0} )", this.ConvertExpression(facTalkParserList.animations.animateVisibility.expression, false, false));
+                            (animationList as AnimationPositionType).Visibility = string.Format("Toggle( {0} )", this.ConvertExpression(ftObject.animations.animateVisibility.expression, false, false));
                         }
                         else
                         {
-                            (animationList as AnimationPositionType).Visibility = this.ConvertExpression(facTalkParserList.animations.animateVisibility.expression, false, false);
+                            (animationList as AnimationPositionType).Visibility = this.ConvertExpression(ftObject.animations.animateVisibility.expression, false, false);
                         }
                     }
 
                     //---Horizontal Position------------------------
-                    if (facTalkParserList.animations.animateHorizontalPosition != null)
+                    if (ftObject.animations.animateHorizontalPosition != null)
                     {
-                        (animationList as ResizeType).HorizontalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateHorizontalPosition.expression, false, false);
-                        (animationList as ResizeType).HorizontalFrom = facTalkParserList.animations.animateHorizontalPosition.horizontalOffsetMin;
-                        (animationList as ResizeType).HorizontalTo = facTalkParserList.animations.animateHorizontalPosition.horizontalOffsetMax;
+                        (animationList as ResizeType).HorizontalTagExpression = this.ConvertExpression(ftObject.animations.animateHorizontalPosition.expression, false, false);
+                        (animationList as ResizeType).HorizontalFrom = ftObject.animations.animateHorizontalPosition.horizontalOffsetMin;
+                        (animationList as ResizeType).HorizontalTo = ftObject.animations.animateHorizontalPosition.horizontalOffsetMax;
 
                         // The value range comes from the tag's analog limits or from fixed
                         // constants. With any other range type, the value range stays unset.
-                        switch (facTalkParserList.animations.animateHorizontalPosition.typeExpressionRange)
+                        switch (ftObject.animations.animateHorizontalPosition.typeExpressionRange)
                         {
                             case "defaultExpressionRange":
                                 // The raw, unconverted expression is used as the dictionary key,
                                 // so the lookup only matches when the expression is a bare tag
                                 // name.
-                                string tag = facTalkParserList.animations.animateHorizontalPosition.expression;
+                                string tag = ftObject.animations.animateHorizontalPosition.expression;
 
                                 // A missing tag, a non-tag expression or a null dictionary throws
                                 // here. The empty catch then leaves the range unset, and the rest
@@ -228,26 +228,26 @@ namespace FTConverter.ObjectsScreen
                                 break;
 
                             case "constantExpressionRange":
-                                (animationList as ResizeType).HorizontalValueRangeFrom = facTalkParserList.animations.animateHorizontalPosition.constantExpressionRangeMin;
-                                (animationList as ResizeType).HorizontalValueRangeTo = facTalkParserList.animations.animateHorizontalPosition.constantExpressionRangeMax;
+                                (animationList as ResizeType).HorizontalValueRangeFrom = ftObject.animations.animateHorizontalPosition.constantExpressionRangeMin;
+                                (animationList as ResizeType).HorizontalValueRangeTo = ftObject.animations.animateHorizontalPosition.constantExpressionRangeMax;
                                 break;
                         }
                     }
 
                     //---Vertical Position--------------------------
-                    if (facTalkParserList.animations.animateVerticalPosition != null)
+                    if (ftObject.animations.animateVerticalPosition != null)
                     {
-                        (animationList as ResizeType).VerticalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateVerticalPosition.expression, false, false);
-                        (animationList as ResizeType).VerticalFrom = facTalkParserList.animations.animateVerticalPosition.horizontalOffsetMin;
-                        (animationList as ResizeType).VerticalTo = facTalkParserList.animations.animateVerticalPosition.horizontalOffsetMax;
+                        (animationList as ResizeType).VerticalTagExpression = this.ConvertExpression(ftObject.animations.animateVerticalPosition.expression, false, false);
+                        (animationList as ResizeType).VerticalFrom = ftObject.animations.animateVerticalPosition.horizontalOffsetMin;
+                        (animationList as ResizeType).VerticalTo = ftObject.animations.animateVerticalPosition.horizontalOffsetMax;
 
                         // The same range rules as for the horizontal position apply to the
                         // vertical axis.
-                        switch (facTalkParserList.animations.animateVerticalPosition.typeExpressionRange)
+                        switch (ftObject.animations.animateVerticalPosition.typeExpressionRange)
                         {
                             case "defaultExpressionRange":
                                 // As above, this lookup only finds a match for a bare tag name.
-                                string tag = facTalkParserList.animations.animateVerticalPosition.expression;
+                                string tag = ftObject.animations.animateVerticalPosition.expression;
 
                                 try
                                 {
@@ -259,56 +259,56 @@ namespace FTConverter.ObjectsScreen
                                 break;
 
                             case "constantExpressionRange":
-                                (animationList as ResizeType).VerticalValueRangeFrom = facTalkParserList.animations.animateVerticalPosition.constantExpressionRangeMin;
-                                (animationList as ResizeType).VerticalValueRangeTo = facTalkParserList.animations.animateVerticalPosition.constantExpressionRangeMax;
+                                (animationList as ResizeType).VerticalValueRangeFrom = ftObject.animations.animateVerticalPosition.constantExpressionRangeMin;
+                                (animationList as ResizeType).VerticalValueRangeTo = ftObject.animations.animateVerticalPosition.constantExpressionRangeMax;
                                 break;
                         }
                     }
 
                     //---Horizontal Slider--------------------------
-                    if (facTalkParserList.animations.animateHorizontalSlider != null && facTalkParserList.animations.animateHorizontalPosition == null && facTalkParserList.animations.animateVerticalPosition == null)
+                    if (ftObject.animations.animateHorizontalSlider != null && ftObject.animations.animateHorizontalPosition == null && ftObject.animations.animateVerticalPosition == null)
                     {
                         // A slider is converted only when there is no position animation on either
                         // axis. The animationList object already created is reused, because the
                         // slider method only creates a new one when it receives null.
-                        GenerateScreenAnimationHorizontalSlider(ref animationList, facTalkParserList, facTalkParser);
+                        GenerateScreenAnimationHorizontalSlider(ref animationList, ftObject, facTalkParser);
                     }
 
                     //---Vertical Slider----------------------------
-                    if (facTalkParserList.animations.animateVerticalSlider != null && facTalkParserList.animations.animateHorizontalPosition == null && facTalkParserList.animations.animateVerticalPosition == null)
+                    if (ftObject.animations.animateVerticalSlider != null && ftObject.animations.animateHorizontalPosition == null && ftObject.animations.animateVerticalPosition == null)
                     {
                         // The same rule applies here: a vertical slider is skipped whenever either
                         // position animation is present.
-                        GenerateScreenAnimationVerticalSlider(ref animationList, facTalkParserList, facTalkParser);
+                        GenerateScreenAnimationVerticalSlider(ref animationList, ftObject, facTalkParser);
                     }
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Visibility/Position", "Invalid attribute", facTalkParserList.name);}
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Visibility/Position", "Invalid attribute", ftObject.name);}
         }
 
         /// <summary>
         /// Adds width resizing. It reuses the animation passed in and creates a ResizeType only
         /// when that is null, so height resizing can share the same object.
         /// </summary>
-        public void GenerateScreenAnimationWidth(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationWidth(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 // When a non-null animation that is not a ResizeType is passed in, the casts below
                 // give null. The resulting exception is caught and logged, and the animation is
                 // left unchanged.
                 if (animationList == null) { animationList = new ResizeType(); }
 
-                (animationList as ResizeType).HorizontalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateWidth.expression, false, false);
-                (animationList as ResizeType).HorizontalFrom = facTalkParserList.animations.animateWidth.horizontalChangeMin;
-                (animationList as ResizeType).HorizontalTo = facTalkParserList.animations.animateWidth.horizontalChangeMax;
+                (animationList as ResizeType).HorizontalTagExpression = this.ConvertExpression(ftObject.animations.animateWidth.expression, false, false);
+                (animationList as ResizeType).HorizontalFrom = ftObject.animations.animateWidth.horizontalChangeMin;
+                (animationList as ResizeType).HorizontalTo = ftObject.animations.animateWidth.horizontalChangeMax;
                 (animationList as ResizeType).HorizontalReferenceSpecified = true;
 
                 // With an anchor other than center, left or right, HorizontalReference keeps its
                 // default value even though it is marked as specified.
-                switch (facTalkParserList.animations.animateWidth.anchor)
+                switch (ftObject.animations.animateWidth.anchor)
                 {
                     case "center":
                         (animationList as ResizeType).HorizontalReference = AlignHorizontalType.Center;
@@ -325,10 +325,10 @@ namespace FTConverter.ObjectsScreen
 
                 // The range source follows the same rules as for position: tag analog limits,
                 // constants, or unset for any other value.
-                switch (facTalkParserList.animations.animateWidth.typeExpressionRange)
+                switch (ftObject.animations.animateWidth.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateWidth.expression;
+                        string tag = ftObject.animations.animateWidth.expression;
 
                         // A failed lookup leaves the value range unset without logging anything.
                         try
@@ -341,33 +341,33 @@ namespace FTConverter.ObjectsScreen
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as ResizeType).HorizontalValueRangeFrom = facTalkParserList.animations.animateWidth.constantExpressionRangeMin;
-                        (animationList as ResizeType).HorizontalValueRangeTo = facTalkParserList.animations.animateWidth.constantExpressionRangeMax;
+                        (animationList as ResizeType).HorizontalValueRangeFrom = ftObject.animations.animateWidth.constantExpressionRangeMin;
+                        (animationList as ResizeType).HorizontalValueRangeTo = ftObject.animations.animateWidth.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Width", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Width", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// Adds height resizing onto the same ResizeType that width resizing uses when both exist.
         /// </summary>
-        public void GenerateScreenAnimationHeight(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationHeight(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 if (animationList == null) { animationList = new ResizeType(); }
 
-                (animationList as ResizeType).VerticalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateHeight.expression, false, false);
-                (animationList as ResizeType).VerticalFrom = facTalkParserList.animations.animateHeight.verticalChangeMin;
-                (animationList as ResizeType).VerticalTo = facTalkParserList.animations.animateHeight.verticalChangeMax;
+                (animationList as ResizeType).VerticalTagExpression = this.ConvertExpression(ftObject.animations.animateHeight.expression, false, false);
+                (animationList as ResizeType).VerticalFrom = ftObject.animations.animateHeight.verticalChangeMin;
+                (animationList as ResizeType).VerticalTo = ftObject.animations.animateHeight.verticalChangeMax;
                 (animationList as ResizeType).VerticalReferenceSpecified = true;
 
                 // The source's "middle" anchor maps to Center. Any other value leaves the default
                 // VerticalReference while it is still marked as specified.
-                switch (facTalkParserList.animations.animateHeight.anchor)
+                switch (ftObject.animations.animateHeight.anchor)
                 {
                     case "top":
                         (animationList as ResizeType).VerticalReference = AlignVerticalType.Top;
@@ -384,10 +384,10 @@ namespace FTConverter.ObjectsScreen
 
                 // The range is taken from tag analog limits or from constants. Any other type
                 // leaves it unset.
-                switch (facTalkParserList.animations.animateHeight.typeExpressionRange)
+                switch (ftObject.animations.animateHeight.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateHeight.expression;
+                        string tag = ftObject.animations.animateHeight.expression;
 
                         try
                         {
@@ -399,33 +399,33 @@ namespace FTConverter.ObjectsScreen
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as ResizeType).VerticalValueRangeFrom = facTalkParserList.animations.animateHeight.constantExpressionRangeMin;
-                        (animationList as ResizeType).VerticalValueRangeTo = facTalkParserList.animations.animateHeight.constantExpressionRangeMax;
+                        (animationList as ResizeType).VerticalValueRangeFrom = ftObject.animations.animateHeight.constantExpressionRangeMin;
+                        (animationList as ResizeType).VerticalValueRangeTo = ftObject.animations.animateHeight.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Height", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Height", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// Adds a bar-graph fill animation, creating a BargraphType only when none was passed in.
         /// </summary>
-        public void GenerateScreenAnimationFill(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationFill(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 if (animationList == null) { animationList = new BargraphType(); }
 
-                (animationList as BargraphType).TagExpression = this.ConvertExpression(facTalkParserList.animations.animateFill.expression, false, false);
+                (animationList as BargraphType).TagExpression = this.ConvertExpression(ftObject.animations.animateFill.expression, false, false);
                 (animationList as BargraphType).DirectionSpecified = true;
                 (animationList as BargraphType).OrientationSpecified = true;
 
                 // Direction sets the axis and Orientation sets the sense. So "right" becomes
                 // Horizontal with Up, and "left" becomes Horizontal with Down. Any other value
                 // leaves both at their defaults while they are marked as specified.
-                switch (facTalkParserList.animations.animateFill.fillDirection)
+                switch (ftObject.animations.animateFill.fillDirection)
                 {
                     case "up":
                         (animationList as BargraphType).Direction = BargraphTypeDirection.Vertical;
@@ -450,10 +450,10 @@ namespace FTConverter.ObjectsScreen
 
                 // MinimumValue and MaximumValue come from the tag's analog limits or from the
                 // constants. Any other range type leaves them unset.
-                switch (facTalkParserList.animations.animateFill.typeExpressionRange)
+                switch (ftObject.animations.animateFill.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateFill.expression;
+                        string tag = ftObject.animations.animateFill.expression;
 
                         // A failed tag lookup leaves the fill range unset.
                         try
@@ -466,33 +466,33 @@ namespace FTConverter.ObjectsScreen
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as BargraphType).MinimumValue = facTalkParserList.animations.animateFill.constantExpressionRangeMin;
-                        (animationList as BargraphType).MaximumValue = facTalkParserList.animations.animateFill.constantExpressionRangeMax;
+                        (animationList as BargraphType).MinimumValue = ftObject.animations.animateFill.constantExpressionRangeMin;
+                        (animationList as BargraphType).MaximumValue = ftObject.animations.animateFill.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Fill", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Fill", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// Adds a rotation animation, creating a RotationType only when none was passed in.
         /// </summary>
-        public void GenerateScreenAnimationRotation(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationRotation(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 if (animationList == null) { animationList = new RotationType(); }
 
-                (animationList as RotationType).TagExpression = this.ConvertExpression(facTalkParserList.animations.animateRotation.expression, false, false);
-                (animationList as RotationType).Start = facTalkParserList.animations.animateRotation.rotationMin;
-                (animationList as RotationType).End = facTalkParserList.animations.animateRotation.rotationMax;
+                (animationList as RotationType).TagExpression = this.ConvertExpression(ftObject.animations.animateRotation.expression, false, false);
+                (animationList as RotationType).Start = ftObject.animations.animateRotation.rotationMin;
+                (animationList as RotationType).End = ftObject.animations.animateRotation.rotationMax;
                 (animationList as RotationType).ReferenceSpecified = true;
 
                 // A named centre sets Reference. A "(x,y)" centre matches none of these names and
                 // is handled by the offset step below, with Reference left at its default.
-                switch (facTalkParserList.animations.animateRotation.centerOfRotation)
+                switch (ftObject.animations.animateRotation.centerOfRotation)
                 {
                     case "topLeft":
                         (animationList as RotationType).Reference = RotationTypeReference.LeftTop;
@@ -519,18 +519,18 @@ namespace FTConverter.ObjectsScreen
                 // "20)", which become OffSetXAxis "10" and OffSetYAxis "20". A value without a
                 // comma throws, and the outer catch logs it. A null centre throws at StartsWith in
                 // the same way.
-                if (facTalkParserList.animations.animateRotation.centerOfRotation.StartsWith("("))
+                if (ftObject.animations.animateRotation.centerOfRotation.StartsWith("("))
                 {
-                    string[] xyAxis = facTalkParserList.animations.animateRotation.centerOfRotation.Split(',');
+                    string[] xyAxis = ftObject.animations.animateRotation.centerOfRotation.Split(',');
                     (animationList as RotationType).OffSetXAxis = xyAxis[0].Remove(0, 1);
                     (animationList as RotationType).OffSetYAxis = xyAxis[1].Remove(xyAxis[1].Length - 1);
                 }
 
                 // The value range maps onto the Start..End angles.
-                switch (facTalkParserList.animations.animateRotation.typeExpressionRange)
+                switch (ftObject.animations.animateRotation.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateRotation.expression;
+                        string tag = ftObject.animations.animateRotation.expression;
 
                         // Unlike the other animations, a failed tag lookup here falls back to the
                         // rotation angles themselves. With rotationMin 0 and rotationMax 360, the
@@ -541,48 +541,48 @@ namespace FTConverter.ObjectsScreen
                             (animationList as RotationType).RangeMaximum = facTalkParser.factTalkApp.tagDictionaryFT[tag].maxAnalog;
                         }
                         catch {
-                            (animationList as RotationType).RangeMinimum = facTalkParserList.animations.animateRotation.rotationMin;
-                            (animationList as RotationType).RangeMaximum = facTalkParserList.animations.animateRotation.rotationMax;
+                            (animationList as RotationType).RangeMinimum = ftObject.animations.animateRotation.rotationMin;
+                            (animationList as RotationType).RangeMaximum = ftObject.animations.animateRotation.rotationMax;
                         }
 
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as RotationType).RangeMinimum = facTalkParserList.animations.animateRotation.constantExpressionRangeMin;
-                        (animationList as RotationType).RangeMaximum = facTalkParserList.animations.animateRotation.constantExpressionRangeMax;
+                        (animationList as RotationType).RangeMinimum = ftObject.animations.animateRotation.constantExpressionRangeMin;
+                        (animationList as RotationType).RangeMaximum = ftObject.animations.animateRotation.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Rotation", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Rotation", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// Adds a draggable horizontal slider. It reuses the position animation passed in, or
         /// creates one when null.
         /// </summary>
-        public void GenerateScreenAnimationHorizontalSlider(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationHorizontalSlider(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 // The ResizeType casts below only give a non-null object if the created
                 // AnimationPositionType is a ResizeType. Otherwise the exception is caught and
                 // logged.
                 if (animationList == null) { animationList = new AnimationPositionType(); }
 
-                (animationList as AnimationPositionType).HorizontalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateHorizontalSlider.expression, false, false);
-                (animationList as ResizeType).HorizontalFrom = facTalkParserList.animations.animateHorizontalSlider.horizontalOffsetMin;
-                (animationList as ResizeType).HorizontalTo = facTalkParserList.animations.animateHorizontalSlider.horizontalOffsetMax;
+                (animationList as AnimationPositionType).HorizontalTagExpression = this.ConvertExpression(ftObject.animations.animateHorizontalSlider.expression, false, false);
+                (animationList as ResizeType).HorizontalFrom = ftObject.animations.animateHorizontalSlider.horizontalOffsetMin;
+                (animationList as ResizeType).HorizontalTo = ftObject.animations.animateHorizontalSlider.horizontalOffsetMax;
                 (animationList as ResizeType).GestureEnable = true;
                 (animationList as ResizeType).GestureEnableSpecified = true;
 
                 // The range rules are the same as for position: tag analog limits, constants, or
                 // unset.
-                switch (facTalkParserList.animations.animateHorizontalSlider.typeExpressionRange)
+                switch (ftObject.animations.animateHorizontalSlider.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateHorizontalSlider.expression;
+                        string tag = ftObject.animations.animateHorizontalSlider.expression;
 
                         try
                         {
@@ -594,37 +594,37 @@ namespace FTConverter.ObjectsScreen
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as ResizeType).HorizontalValueRangeFrom = facTalkParserList.animations.animateHorizontalSlider.constantExpressionRangeMin;
-                        (animationList as ResizeType).HorizontalValueRangeTo = facTalkParserList.animations.animateHorizontalSlider.constantExpressionRangeMax;
+                        (animationList as ResizeType).HorizontalValueRangeFrom = ftObject.animations.animateHorizontalSlider.constantExpressionRangeMin;
+                        (animationList as ResizeType).HorizontalValueRangeTo = ftObject.animations.animateHorizontalSlider.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Horizontal Slider", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Horizontal Slider", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// This is the vertical counterpart of the horizontal slider, using the vertical offsets
         /// from the source.
         /// </summary>
-        public void GenerateScreenAnimationVerticalSlider(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationVerticalSlider(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
                 if (animationList == null) { animationList = new AnimationPositionType(); }
 
-                (animationList as AnimationPositionType).VerticalTagExpression = this.ConvertExpression(facTalkParserList.animations.animateVerticalSlider.expression, false, false);
-                (animationList as ResizeType).VerticalFrom = facTalkParserList.animations.animateVerticalSlider.verticalOffsetMin;
-                (animationList as ResizeType).VerticalTo = facTalkParserList.animations.animateVerticalSlider.verticalOffsetMax;
+                (animationList as AnimationPositionType).VerticalTagExpression = this.ConvertExpression(ftObject.animations.animateVerticalSlider.expression, false, false);
+                (animationList as ResizeType).VerticalFrom = ftObject.animations.animateVerticalSlider.verticalOffsetMin;
+                (animationList as ResizeType).VerticalTo = ftObject.animations.animateVerticalSlider.verticalOffsetMax;
                 (animationList as ResizeType).GestureEnable = true;
                 (animationList as ResizeType).GestureEnableSpecified = true;
 
                 // A failed tag lookup below leaves the vertical value range unset.
-                switch (facTalkParserList.animations.animateVerticalSlider.typeExpressionRange)
+                switch (ftObject.animations.animateVerticalSlider.typeExpressionRange)
                 {
                     case "defaultExpressionRange":
-                        string tag = facTalkParserList.animations.animateVerticalSlider.expression;
+                        string tag = ftObject.animations.animateVerticalSlider.expression;
 
                         try
                         {
@@ -636,37 +636,37 @@ namespace FTConverter.ObjectsScreen
                         break;
 
                     case "constantExpressionRange":
-                        (animationList as ResizeType).VerticalValueRangeFrom = facTalkParserList.animations.animateVerticalSlider.constantExpressionRangeMin;
-                        (animationList as ResizeType).VerticalValueRangeTo = facTalkParserList.animations.animateVerticalSlider.constantExpressionRangeMax;
+                        (animationList as ResizeType).VerticalValueRangeFrom = ftObject.animations.animateVerticalSlider.constantExpressionRangeMin;
+                        (animationList as ResizeType).VerticalValueRangeTo = ftObject.animations.animateVerticalSlider.constantExpressionRangeMax;
                         break;
                 }
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Vertical Slider", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Vertical Slider", "Invalid attribute", ftObject.name); }
         }
 
         /// <summary>
         /// Converts a text object's caption into a display pattern plus a linked expression.
         /// Embedded macros are handled first, then the numeric-display connections.
         /// </summary>
-        public void GenerateScreenAnimationTextDataLink(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationTextDataLink(ref AnimationBase animationList, ScreenFT.Base ftObject, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
+                FtGlobal.currentObjectGenerating = ftObject.name;
 
-                // This always replaces the animation passed in. If facTalkParserList is not a
+                // This always replaces the animation passed in. If ftObject is not a
                 // ScreenFT.Text, the cast below gives null, and the outer catch logs the
                 // exception.
                 animationList = new TextDataLinkType();
 
                 //Verify macros in aphanumeric object - if not have input enabled
-                if ((facTalkParserList as ScreenFT.Text).caption.Contains("/*") && (facTalkParserList as ScreenFT.Text).caption.Contains("*/")
-                    && !facTalkParserList.typeObject.Equals("StringInputEnable")
+                if ((ftObject as ScreenFT.Text).caption.Contains("/*") && (ftObject as ScreenFT.Text).caption.Contains("*/")
+                    && !ftObject.typeObject.Equals("StringInputEnable")
                     )
                 {
-                    string[] preform = (facTalkParserList as ScreenFT.Text).caption.Split(new string[] { "/*", "*/" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] preform = (ftObject as ScreenFT.Text).caption.Split(new string[] { "/*", "*/" }, StringSplitOptions.RemoveEmptyEntries);
 
-                    (facTalkParserList as ScreenFT.Text).caption = string.Empty;
+                    (ftObject as ScreenFT.Text).caption = string.Empty;
                 
                     // The caption is rebuilt piece by piece from empty. Literal text goes back in
                     // unchanged, and each macro is replaced by a run of "#".
@@ -702,7 +702,7 @@ namespace FTConverter.ObjectsScreen
                             // catch logs it. With width 5, five "#" characters are appended.
                             for (ct = 0; ct < int.Parse(macroPref[0]); ct++)
                             {
-                                (facTalkParserList as ScreenFT.Text).caption += "#";
+                                (ftObject as ScreenFT.Text).caption += "#";
                             }
 
 
@@ -710,7 +710,7 @@ namespace FTConverter.ObjectsScreen
                             // as a placeholder and the field is set to auto-size.
                             if (ct == 0)
                             {
-                                (facTalkParserList as ScreenFT.Text).caption += "####";
+                                (ftObject as ScreenFT.Text).caption += "####";
                                 (animationList as TextDataLinkType).AutoSizeSpecified = true;
                                 (animationList as TextDataLinkType).AutoSize = true;
                             }
@@ -751,13 +751,13 @@ namespace FTConverter.ObjectsScreen
                         else if (preform[cr].Equals("SD") || preform[cr].Equals("LD") || preform[cr].Equals("SDT") || preform[cr].Equals("LDT") || preform[cr].Equals("T") || preform[cr].Equals("TLD"))
                         {
                             (animationList as TextDataLinkType).TagExpression = "Date + \" \" + Time";
-                            (facTalkParserList as ScreenFT.Text).caption += "####";
+                            (ftObject as ScreenFT.Text).caption += "####";
                             (animationList as TextDataLinkType).AutoSizeSpecified = true;
                             (animationList as TextDataLinkType).AutoSize = true;
                         }
                         else
                         {
-                            (facTalkParserList as ScreenFT.Text).caption += preform[cr];
+                            (ftObject as ScreenFT.Text).caption += preform[cr];
                         }
                     }
                 
@@ -765,30 +765,30 @@ namespace FTConverter.ObjectsScreen
 
 
                 //Verify numeric display
-                if (facTalkParserList.typeObject.Equals("NumericDisplaySE"))
+                if (ftObject.typeObject.Equals("NumericDisplaySE"))
                 {
                     // A missing or null connection list throws here, and the outer catch logs it.
                     // Errors on a single connection are caught per entry, so the other entries are
                     // still read.
-                    for (int cr = 0; cr < (facTalkParserList as ScreenFT.Text).connections.connection.Count; cr++)
+                    for (int cr = 0; cr < (ftObject as ScreenFT.Text).connections.connection.Count; cr++)
                     {
                         try
                         {
                             // Value sets the linked expression, replacing any expression from a
                             // caption macro. Minimum and Maximum are copied raw, without
                             // conversion. Other connection names are ignored.
-                            switch ((facTalkParserList as ScreenFT.Text).connections.connection[cr].name)
+                            switch ((ftObject as ScreenFT.Text).connections.connection[cr].name)
                             {
                                 case "Value":
-                                    (animationList as TextDataLinkType).TagExpression = this.ConvertExpression((facTalkParserList as ScreenFT.Text).connections.connection[cr].expression, false, false);
+                                    (animationList as TextDataLinkType).TagExpression = this.ConvertExpression((ftObject as ScreenFT.Text).connections.connection[cr].expression, false, false);
                                     break;
 
                                 case "Minimum":
-                                    (animationList as TextDataLinkType).Min = (facTalkParserList as ScreenFT.Text).connections.connection[cr].expression;
+                                    (animationList as TextDataLinkType).Min = (ftObject as ScreenFT.Text).connections.connection[cr].expression;
                                     break;
 
                                 case "Maximum":
-                                    (animationList as TextDataLinkType).Max = (facTalkParserList as ScreenFT.Text).connections.connection[cr].expression;
+                                    (animationList as TextDataLinkType).Max = (ftObject as ScreenFT.Text).connections.connection[cr].expression;
                                     break;
                             }
                         }
@@ -800,7 +800,7 @@ namespace FTConverter.ObjectsScreen
                     (animationList as TextDataLinkType).FormatSpecified = true;
 
                     // Any format other than the three named ones, including null, becomes Auto.
-                    switch ((facTalkParserList as ScreenFT.Text).numericDisplaySE.format)
+                    switch ((ftObject as ScreenFT.Text).numericDisplaySE.format)
                     {
                         case "decimal":
                             (animationList as TextDataLinkType).Format = OutputFormatType.Decimal;
@@ -825,15 +825,15 @@ namespace FTConverter.ObjectsScreen
                     // The field length must be a whole number, or int.Parse throws and the outer
                     // catch logs it. The "#" run is appended to whatever caption is already there,
                     // so a length of 6 adds "######".
-                    int maxLength = int.Parse((facTalkParserList as ScreenFT.Text).numericDisplaySE.fieldLength);
+                    int maxLength = int.Parse((ftObject as ScreenFT.Text).numericDisplaySE.fieldLength);
 
                     for (int ct = 0; ct < maxLength; ct++)
                     {
-                        (facTalkParserList as ScreenFT.Text).caption += "#";
+                        (ftObject as ScreenFT.Text).caption += "#";
                     }
-                }//if (facTalkParserList.typeObject.Equals("NumericDisplaySE"))
+                }//if (ftObject.typeObject.Equals("NumericDisplaySE"))
             }
-            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name); }
+            catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", ftObject.name); }
         }
     }
 }
