@@ -613,8 +613,8 @@ namespace ElleLix.Visualization.GraphicEditor
             int numElements = m_listViewAttributes.SelectedItems.Count;
             for (int i = 1; i < numElements; i++) // 0 handled above
             {
-               string format2 = GetSelectedItemAsScopedString(i);
-               tempResult.Add(format2);
+               string scopedString = GetSelectedItemAsScopedString(i);
+               tempResult.Add(scopedString);
             }
 
             results = tempResult.ToArray();

@@ -580,12 +580,12 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             string sUnsupportedFontsPath = "//UnsupportedFonts";
             System.Xml.XmlNode unsupportedFontList = xmlDoc.SelectSingleNode(sUnsupportedFontsPath);
 
-            XmlDocument xmlDoc2 = new XmlDocument();
-            xmlDoc2.XmlResolver = null;
-            xmlDoc2.LoadXml(sXml);
+            XmlDocument appendedXmlDoc = new XmlDocument();
+            appendedXmlDoc.XmlResolver = null;
+            appendedXmlDoc.LoadXml(sXml);
             //Get the list
             string sUnsupportedFontPath = "//UnsupportedFont";
-            XmlNodeList nodeFontMappingList = xmlDoc2.SelectNodes(sUnsupportedFontPath);
+            XmlNodeList nodeFontMappingList = appendedXmlDoc.SelectNodes(sUnsupportedFontPath);
 
             if (nodeFontMappingList != null && unsupportedFontList != null)
             {

@@ -443,13 +443,13 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
                             aaData itms = aaListAnimation.GetEnumStrings(this.m_galaxyConfiguration, hoststr, attrib, element, out color, out patternColor);
                             if (itms != null)
                             {
-                                int length1 = itms.ArraySize;
-                                for (int i = 0; i < length1; i++)
+                                int enumCount = itms.ArraySize;
+                                for (int i = 0; i < enumCount; i++)
                                 {
-                                    string str2 = (string)itms.GetArrayElement(i);
+                                    string enumStr = (string)itms.GetArrayElement(i);
                                     // Same numbering as the ASB path: value from 1, id from 0.
-                                    aaCustomEnum enumVal = new aaCustomEnum((short)(i + 1), str2, color, patternColor);
-                                    aaListItem itm = new aaListItem(str2, enumVal, i);
+                                    aaCustomEnum enumVal = new aaCustomEnum((short)(i + 1), enumStr, color, patternColor);
+                                    aaListItem itm = new aaListItem(enumStr, enumVal, i);
                                     this.m_lstItems.Add(new aaListItemHolder(this.m_animationEditor, itm));
                                 }
                                 itms.Dispose();
