@@ -251,7 +251,7 @@ namespace ElleLix.Visualization.AnimationEditor
 				{
 					try
 					{
-						m_splitContainer.SplitterDistance = (int)splitDistance;
+						m_splitContainer.SplitterDistance = splitDistance;
 					}
 					catch (Exception ex) when (ex is ArgumentException || ex is InvalidOperationException)
 					{
