@@ -331,8 +331,7 @@ namespace ElleLix.Visualization.AnimationEditor
 			float pct = (float)Percent / 100f;
 			int w1 = (int)(width * pct);
 			int h1 = (int)(height * pct);
-			Size sz = new Size(w1, h1);
-			return sz;
+			return new Size(w1, h1);
 		}
 
 		private Size GetNewDimension(int sourceWidth, int sourceHeight, bool bAngle)
