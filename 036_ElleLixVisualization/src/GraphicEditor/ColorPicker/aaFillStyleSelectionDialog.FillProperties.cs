@@ -101,7 +101,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                             // indices used here: 0 solid, 1 gradient, 2 pattern, 3 texture, 4 no
                             // fill.
                             m_suspendTabUpdate = true;
-                            m_tabControl1.SelectedIndex = 0;
+                            m_tabControl1.SelectedIndex = StyleSelectionTabIndexForSolid;
                             m_suspendTabUpdate = false;
                             // The slider and the numeric box are set to the same value to keep
                             // them in step.
@@ -190,7 +190,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                             panelVariant.UpdateVariantSquares();
 
                             m_suspendTabUpdate = true;
-                            m_tabControl1.SelectedIndex = 1;
+                            m_tabControl1.SelectedIndex = StyleSelectionTabIndexForGradient;
                             m_suspendTabUpdate = false;
 
                             m_uiUpdate = true;
@@ -213,7 +213,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                             {
 
                                 m_suspendTabUpdate = true;
-                                m_tabControl1.SelectedIndex = 3;
+                                m_tabControl1.SelectedIndex = StyleSelectionTabIndexForTexture;
                                 m_suspendTabUpdate = false;
                                 m_trackBarTransparency.Value = m_textureFill.Transparency;
                                 m_nudTransparency.Value = m_textureFill.Transparency;
@@ -246,7 +246,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                             if (m_patternFill != null)
                             {
                                 m_suspendTabUpdate = true;
-                                m_tabControl1.SelectedIndex = 2;
+                                m_tabControl1.SelectedIndex = StyleSelectionTabIndexForPattern;
                                 m_suspendTabUpdate = false;
                                 PatternBackColor = m_patternFill.BackColor.RGBAColor;
                                 PatternForeColor = m_patternFill.ForeColor.RGBAColor;
@@ -266,7 +266,7 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
 
                     case aaFillType.NoFill:
 
-                        m_tabControl1.SelectedIndex = 4;
+                        m_tabControl1.SelectedIndex = StyleSelectionTabIndexForNoFill;
                         break;
                 }
 

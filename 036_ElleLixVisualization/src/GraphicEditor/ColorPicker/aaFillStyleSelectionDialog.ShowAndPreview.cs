@@ -218,19 +218,19 @@ namespace ElleLix.Visualization.GraphicEditor.ColorPicker
                             switch (accessibleStyleProperties.FillType)
                             {
                                 case aaFillType.Solid:
-                                    m_tabControl1.SelectedIndex = 0;
+                                    m_tabControl1.SelectedIndex = StyleSelectionTabIndexForSolid;
                                     break;
                                 case aaFillType.Gradient:
-                                    m_tabControl1.SelectedIndex = 1;
+                                    m_tabControl1.SelectedIndex = StyleSelectionTabIndexForGradient;
                                     break;
                                 case aaFillType.Pattern:
-                                    m_tabControl1.SelectedIndex = 2;
+                                    m_tabControl1.SelectedIndex = StyleSelectionTabIndexForPattern;
                                     break;
                                 case aaFillType.Picture:
-                                    m_tabControl1.SelectedIndex = 3;
+                                    m_tabControl1.SelectedIndex = StyleSelectionTabIndexForTexture;
                                     break;
                                 case aaFillType.None:
-                                    m_tabControl1.SelectedIndex = 4;
+                                    m_tabControl1.SelectedIndex = StyleSelectionTabIndexForNoFill;
                                     break;
                                 default:
                                     break;
