@@ -170,7 +170,6 @@ namespace ElleLix.Visualization.GraphicEditor
         /// some keys like space, what are all used to select strings 
         /// in linkup substitution option in GE. 
         /// So, if we dont do this, the language switch does not occur
-        /// Reference bug #23988
         /// </summary>
         /// <param name="msg"></param>
         /// <param name="keyData"></param>
