@@ -462,9 +462,8 @@ namespace ElleLix.Visualization.GraphicEditor.AnimationEditor.AnimationPages.Win
 							 // order.
 							 foreach (string objValue in arrayRefValues)
 							 {
-								 object obj = objValue;
-								 string strValue = (obj != null ? obj.ToString() : string.Empty);
-								 aaListItem item = new aaListItem(strValue, obj, i);
+								 string strValue = (objValue != null ? objValue.ToString() : string.Empty);
+								 aaListItem item = new aaListItem(strValue, objValue, i);
 								 m_lstItems.Add(new aaListItemHolder(m_animationEditor, item));
 
 								 // Fix up the captions
