@@ -354,9 +354,9 @@ namespace ElleLix.Visualization.GraphicLibrary
                 string text = value as string;
                 if (text != null)
                 {
-                    bool flag;
-                    if (bool.TryParse(text, out flag))
-                        return flag;
+                    bool parsed;
+                    if (bool.TryParse(text, out parsed))
+                        return parsed;
                 }
                 return ToDouble(value) != 0;
             }

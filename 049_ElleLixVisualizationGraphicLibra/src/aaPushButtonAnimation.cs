@@ -2351,13 +2351,13 @@ namespace ElleLix.Visualization.GraphicLibrary
 
 				// On a failed conversion, every data source of the attribute is marked bad quality
 				// with BadInvalidAction.
-				int i, num;
+				int i, count;
 
 				// Go through attribute's dataSources and set status to false.
 				if (m_attribute.DataSourceValueStatus != null)
 				{
-					num = m_attribute.DataSourceValueStatus.Length;
-					for(i=0; i<num; i++) 
+					count = m_attribute.DataSourceValueStatus.Length;
+					for(i=0; i<count; i++) 
 					{
                         if (m_attribute.DataSourceValueStatus[i] != null)
                         {

@@ -364,10 +364,10 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             // The base data comes first in the stream, so it must be read before this element's
             // boolean.
             base.LoadControlVersion99(r, graphicVersion);
-            bool flag = r.ReadBoolean();
+            bool integralHeight = r.ReadBoolean();
             if (this.m_control != null)
             {
-                ((System.Windows.Forms.ListBox)this.m_control).IntegralHeight = flag;
+                ((System.Windows.Forms.ListBox)this.m_control).IntegralHeight = integralHeight;
                 this.OnPropsChanged();
             }
         }
@@ -377,12 +377,12 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             base.LoadControlVersion99(r, graphicVersion);
             // Reads IntegralHeight, then HorizontalScrollbar. Both are consumed even without a
             // control, so the stream stays aligned.
-            bool flag = r.ReadBoolean();
-            bool flag2 = r.ReadBoolean();
+            bool integralHeight = r.ReadBoolean();
+            bool horizontalScrollbar = r.ReadBoolean();
             if (this.m_control != null)
             {
-                ((System.Windows.Forms.ListBox)this.m_control).IntegralHeight = flag;
-                ((System.Windows.Forms.ListBox)this.m_control).HorizontalScrollbar = flag2;
+                ((System.Windows.Forms.ListBox)this.m_control).IntegralHeight = integralHeight;
+                ((System.Windows.Forms.ListBox)this.m_control).HorizontalScrollbar = horizontalScrollbar;
                 this.OnPropsChanged();
             }
         }
@@ -712,24 +712,24 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     System.Windows.Forms.ListBox control = this.m_control as System.Windows.Forms.ListBox;
                     if (control != null)
                     {
-                        aaListItem item2 = null;
+                        aaListItem selectedItem = null;
                         int selectedIndex = control.SelectedIndex;
                         if (selectedIndex > -1)
                         {
-                            item2 = control.Items[selectedIndex] as aaListItem;
+                            selectedItem = control.Items[selectedIndex] as aaListItem;
                         }
                         // With duplicate values, the first matching item wins. With no match, the
                         // selection is left as it is, not cleared.
-                        foreach (aaListItem item3 in control.Items)
+                        foreach (aaListItem listItem in control.Items)
                         {
-                            if (aaWinCCTypeConverter.CompareDotNetValues(item3.Value, value))
+                            if (aaWinCCTypeConverter.CompareDotNetValues(listItem.Value, value))
                             {
-                                item = item3;
+                                item = listItem;
                                 break;
                             }
                         }
                         // The item is not assigned again when it is already selected.
-                        if ((item != null) && (item != item2))
+                        if ((item != null) && (item != selectedItem))
                         {
                             control.SelectedItem = item;
                         }
