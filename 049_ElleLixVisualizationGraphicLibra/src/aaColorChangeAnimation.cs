@@ -70,7 +70,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         {
             m_colorChangeType = aaColorChangeType.Discrete;
             m_expression.ExpectedExpressionOrReference = true;
-            m_breakpointCount = (byte)1;
+            m_breakpointCount = 1;
             m_breakpointExpressions = new aaExpression[m_breakpointCount];
             for (int i = 0; i < m_breakpointCount; i++)
             {

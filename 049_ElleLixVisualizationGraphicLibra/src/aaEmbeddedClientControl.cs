@@ -610,13 +610,13 @@ namespace ElleLix.Visualization.GraphicLibrary
             if (null != this.m_controlOuter)
             {
                 Size oldsize = this.m_controlOuter.Bounds.Size;
-                Size newsize = new Size((int)aaMath.Round(m_baseRect.Width), (int)aaMath.Round(m_baseRect.Height));
+                Size newsize = new Size(aaMath.Round(m_baseRect.Width), aaMath.Round(m_baseRect.Height));
                 isModified = AdjustControlSize(p_recalculateBounds, oldsize, newsize);
             }
             else if (!IsRecreateControl)
             {
                 //Size set before control is attached to Graphic Editor
-                m_baseRectSize = new Size((int)aaMath.Round(m_baseRect.Width), (int)aaMath.Round(m_baseRect.Height));
+                m_baseRectSize = new Size(aaMath.Round(m_baseRect.Width), aaMath.Round(m_baseRect.Height));
             }
             //Update Anchor Distance
             if (!m_supressAnchorDistanceUpdate)

@@ -71,7 +71,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     aaGraphicData element = de.Value as aaGraphicData;
                     if (element is aaGraphicData)
                     {
-                        aaGraphicData graphic = (aaGraphicData)element;
+                        aaGraphicData graphic = element;
                         if (graphic != null && graphic.GraphicStream != null)
                         {
                             graphic.GraphicStream.Close();

@@ -117,7 +117,7 @@ namespace ElleLix.Visualization.GraphicLibrary
         public override bool IsReadOnly
         {
             get { return (this.Attributes.Matches(
-                (Attribute)ReadOnlyAttribute.Yes)); }
+                ReadOnlyAttribute.Yes)); }
         }
 
         #region Reset and Serialization

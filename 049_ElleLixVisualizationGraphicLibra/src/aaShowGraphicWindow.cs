@@ -424,7 +424,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 string sEventName;
                 aaScript script = GetInvokedShowGraphicScript(ge, out sEventName);
 
-                if (script != (aaScript)null)
+                if (script != null)
                 {
 
                     if (script.IsClientScript) //ActionScript, ObjectDisplay, HistoricalGraph, etc
@@ -782,7 +782,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 foreach (DictionaryEntry scriptBase in scriptList)
                 {
                     aaScript script = scriptBase.Value as aaScript;
-                    if (script == (aaScript)null)
+                    if (script == null)
                     {
                         aaNamedScript namedScript = scriptBase.Value as aaNamedScript;
                         if (namedScript != null)
@@ -791,7 +791,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                         }
                     }
 
-                    if (script != (aaScript)null)
+                    if (script != null)
                     {
                         IResetScriptTimer scriptTimer = script.m_ClientScript as IResetScriptTimer;
                         if (scriptTimer != null && script.m_scriptRunning)
@@ -825,7 +825,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                         if (actionScript != null)
                         {
                             script = GetGraphicScript(actionScript.Scripts);
-                            if (script != (aaScript)null)
+                            if (script != null)
                             {
                                 return script;
                             }
@@ -840,7 +840,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                             {
                                 // An event match needs only a client script, not a running one.
                                 // The first such event is used.
-                                if (obEvent != null && obEvent.Script != (aaScript)null && obEvent.Script.m_ClientScript != null)
+                                if (obEvent != null && obEvent.Script != null && obEvent.Script.m_ClientScript != null)
                                 {
                                     script = obEvent.Script;
                                     sEventName = obEvent.Name;
@@ -856,12 +856,12 @@ namespace ElleLix.Visualization.GraphicLibrary
                 if (embeddedSymbol != null)
                 {
                     //2.a.
-                    if ((script = GetGraphicScript(embeddedSymbol.Scripts)) != (aaScript)null)
+                    if ((script = GetGraphicScript(embeddedSymbol.Scripts)) != null)
                     {
                         return script;
                     }
                     //2.b.
-                    if ((script = GetGraphicScript(embeddedSymbol.NamedScripts)) != (aaScript)null)
+                    if ((script = GetGraphicScript(embeddedSymbol.NamedScripts)) != null)
                     {
                         return script;
                     }
@@ -880,7 +880,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             string sEventName;
             aaScript script = GetInvokedShowGraphicScript(ge, out sEventName);
 
-            if (script != (aaScript)null)
+            if (script != null)
             {
                 IResetScriptTimer scriptTimer = script.m_ClientScript as IResetScriptTimer;
                 if (scriptTimer != null)
@@ -1227,7 +1227,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                 // create an engine instance
                 m_displayContainer = new aaDisplayGraphicContainer(
                     m_runtimeGraphicContainerHost,
-                    (Control)this,
+                    this,
                     aaDesignMode.Design,
                     aaInitializationMode.Partial,
                     this.sharedAmbientData);
@@ -1548,7 +1548,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     Shutdown(subMgr, m_displayContainer);
                 }
 
-                if (m_displayContainer != null && m_displayContainer.GraphicAttributeMgr != (aaGraphicAttributeManager)null)
+                if (m_displayContainer != null && m_displayContainer.GraphicAttributeMgr != null)
                 {
                     m_displayContainer.GraphicAttributeMgr.UnregisterGraphicAttributes();
                 }

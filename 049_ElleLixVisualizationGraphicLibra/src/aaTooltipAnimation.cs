@@ -192,7 +192,7 @@ namespace ElleLix.Visualization.GraphicLibrary
 			// now update internal tooltip expression
 			if (stringValue != null)
 			{
-				String tagString = (String)stringValue.Value;
+				String tagString = stringValue.Value;
 				if (m_expression == null )
 				{
 					m_expression = new aaExpression();

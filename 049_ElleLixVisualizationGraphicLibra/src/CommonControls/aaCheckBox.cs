@@ -25,7 +25,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
             m_controlStyle = aaFlatStyleConverter.ToaaFlatStyle(chkbox.FlatStyle);
             m_checked = chkbox.Checked;
          }
-         return chkbox as Control;
+         return chkbox;
       }
 
       #endregion

@@ -393,7 +393,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                 {
                     // On a failed conversion the current value is kept and only a warning is
                     // logged.
-                    ElleLix.Diagnostics.Logger.LogWarning(String.Format("Unable to convert {0} to DateTime in {1}", value, (Object)this.Name));
+                    ElleLix.Diagnostics.Logger.LogWarning(String.Format("Unable to convert {0} to DateTime in {1}", value, this.Name));
                     return;
                 }
 
@@ -440,7 +440,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                         {
                             // Raised before the assignment, so picker.Value still holds the old
                             // value that undo needs.
-                            m_container.OnGraphicElementPropertyValueChanged((Object)this, aaPropertyName.DefaultValue, (Object)value, (Object)picker.Value);
+                            m_container.OnGraphicElementPropertyValueChanged(this, aaPropertyName.DefaultValue, value, picker.Value);
                         }
                         picker.Value = value;
                         // The field is read back from the picker so it matches what the control
@@ -450,7 +450,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     }
                     else
                     {
-                        ElleLix.Diagnostics.Logger.LogWarning(String.Format("Attempt to set out of range value for {0}", (Object)this.Name));
+                        ElleLix.Diagnostics.Logger.LogWarning(String.Format("Attempt to set out of range value for {0}", this.Name));
                     }
                 }
             }
@@ -488,7 +488,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     if (m_container.DesignMode == aaDesignMode.Design)
                     {
                         m_container.OnGraphicElementPropertyValueChanged(
-                            (Object)this, aaPropertyName.Format, (Object)value, (Object)picker.Format);
+                            this, aaPropertyName.Format, value, picker.Format);
                     }
                     
                     //Format is custom 
@@ -548,7 +548,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                     if (m_container.DesignMode == aaDesignMode.Design)
                     {
                         m_container.OnGraphicElementPropertyValueChanged(
-                            (Object)this, aaPropertyName.CustomFormat, (Object)value, (Object)picker.CustomFormat);
+                            this, aaPropertyName.CustomFormat, value, picker.CustomFormat);
                     }
                     ThisControl.CustomFormat = value;
                     m_CustomFormat = ThisControl.CustomFormat;
@@ -601,7 +601,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                 {
                     if (m_container != null && m_container.DesignMode == aaDesignMode.Design)
                     {
-                        m_container.OnGraphicElementPropertyValueChanged((Object)this, aaPropertyName.MonthBackColor, (Object)value, (Object)picker.CalendarMonthBackground);
+                        m_container.OnGraphicElementPropertyValueChanged(this, aaPropertyName.MonthBackColor, value, picker.CalendarMonthBackground);
                     }
                     picker.CalendarMonthBackground = value;
                     // As with the other colour setters, undo is raised before the assignment and
@@ -639,7 +639,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                 {
                     if (m_container != null && m_container.DesignMode == aaDesignMode.Design)
                     {
-                        m_container.OnGraphicElementPropertyValueChanged((Object)this, aaPropertyName.TrailingForeColor, (Object)value, (Object)picker.CalendarTrailingForeColor);
+                        m_container.OnGraphicElementPropertyValueChanged(this, aaPropertyName.TrailingForeColor, value, picker.CalendarTrailingForeColor);
                     }
                     picker.CalendarTrailingForeColor = value;
                     m_MonthTrailingForeColor = picker.CalendarTrailingForeColor;
@@ -675,7 +675,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                 {
                     if (m_container != null && m_container.DesignMode == aaDesignMode.Design)
                     {
-                        m_container.OnGraphicElementPropertyValueChanged((Object)this, aaPropertyName.TitleBackColor, (Object)value, (Object)picker.CalendarTitleBackColor);
+                        m_container.OnGraphicElementPropertyValueChanged(this, aaPropertyName.TitleBackColor, value, picker.CalendarTitleBackColor);
                     }
                     picker.CalendarTitleBackColor = value;
                     m_TitleBackground = picker.CalendarTitleBackColor;
@@ -711,7 +711,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
                 {
                     if (m_container != null && m_container.DesignMode == aaDesignMode.Design)
                     {
-                        m_container.OnGraphicElementPropertyValueChanged((Object)this, aaPropertyName.TitleForeColor, (Object)value, (Object)picker.CalendarTitleForeColor);
+                        m_container.OnGraphicElementPropertyValueChanged(this, aaPropertyName.TitleForeColor, value, picker.CalendarTitleForeColor);
                     }
                     picker.CalendarTitleForeColor = value;
                     m_TitleForegroundColor = picker.CalendarTitleForeColor;

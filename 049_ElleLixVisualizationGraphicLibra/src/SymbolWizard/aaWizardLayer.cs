@@ -845,7 +845,7 @@ namespace ElleLix.Visualization.GraphicLibrary.SymbolWizard
 
       private void LoadLatestVersion(XmlNode node, uint graphicVersion)
       {
-         XmlNode wizLayNode = node as XmlNode;
+         XmlNode wizLayNode = node;
          if (wizLayNode != null && wizLayNode.Attributes != null)
          {
             // Get the layer name
