@@ -124,8 +124,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             get
             {
                 // Always a one-item array. After Dispose the item is null.
-                aaExpression[] expressions = new aaExpression[1] { m_expression };
-                return expressions;
+                return new aaExpression[1] { m_expression };
             }
         }
 

@@ -1078,9 +1078,8 @@ namespace ElleLix.Visualization.GraphicLibrary
             {
                 return null;
             }
-            var retVal = graphicElement.GraphicAttributeMgr.GetBaseAttribute(
+            return graphicElement.GraphicAttributeMgr.GetBaseAttribute(
                 m_guidID, m_hierachicalID, ref affectedByDuplicateID, ref symbolNotFound);
-            return retVal;
         }
 
         /// <summary>

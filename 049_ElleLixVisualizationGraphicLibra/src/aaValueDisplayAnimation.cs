@@ -420,8 +420,7 @@ namespace ElleLix.Visualization.GraphicLibrary
             }
          }
 
-         bool bSuccess = base.Compile(compiler, hostingElement, ignoreConstants, compiledData);
-         return bSuccess;
+         return base.Compile(compiler, hostingElement, ignoreConstants, compiledData);
       }
       #endregion
 

@@ -93,11 +93,10 @@ namespace ElleLix.Visualization.GraphicLibrary.Common
       // descriptor.
       if (instance != null)
       {
-        ICustomTypeDescriptor newDescriptor = new ExpandoTypeDescriptor(instance as ExpandoObject2, 
+        return new ExpandoTypeDescriptor(instance as ExpandoObject2, 
           m_category,
           m_propertyTypes,
           m_propertyDescriptions);
-        return newDescriptor;
       }
 
       return defaultDescriptor;

@@ -215,8 +215,7 @@ namespace ElleLix.Visualization.GraphicLibrary.Common
     }
 
     public int Add(object value) {
-      int i = this.InnerList.Add(value);
-      return i;
+      return this.InnerList.Add(value);
     }
 
     public bool IsFixedSize {

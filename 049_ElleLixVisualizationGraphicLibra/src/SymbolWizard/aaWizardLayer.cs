@@ -684,8 +684,7 @@ namespace ElleLix.Visualization.GraphicLibrary.SymbolWizard
       /// </summary>
       public aaWizardLayer Clone()
       {
-         aaWizardLayer copyWizldref = new aaWizardLayer(Name, wizardExpressionId, wizardManager);
-         return copyWizldref;
+         return new aaWizardLayer(Name, wizardExpressionId, wizardManager);
       }
 
       /// <summary>
