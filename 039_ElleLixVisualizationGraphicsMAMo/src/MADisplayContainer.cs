@@ -2485,7 +2485,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
 
                 Model.SymbolElement symbol = ele as Model.SymbolElement;
 
-                // For #171174
                 if (symbol != null) {
                     // The remaining indexes continue in the nested symbol's own element table.
                     Model.GraphicElementsTable eleTable =

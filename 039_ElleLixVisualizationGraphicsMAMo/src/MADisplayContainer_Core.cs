@@ -495,7 +495,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                         ele.AddElementRender(eleRender);
                         renders.Add(eleRender);
 
-                        // For #175897 We need add element render for it's children also
+                        // We need add element render for it's children also
                         GroupElement group = ele as GroupElement;
                         if (group != null) {
                             AddElementRender(
@@ -503,7 +503,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                             );
                         }
 
-                        // For #171174
                         SymbolElement symbol = ele as SymbolElement;
                         if (symbol != null) {
                             AddElementRender(
@@ -537,7 +536,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     ele.AddElementRender(eleRender);
                     renders.Add(eleRender);
 
-                    // For #175897 We need add element render for it's children also
+                    // We need add element render for it's children also
                     GroupElement group = ele as GroupElement;
                     if (group != null) {
                         AddElementRender(
@@ -545,7 +544,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                         );
                     }
 
-                    // For #171174
                     SymbolElement symbol = elements[i] as SymbolElement;
                     if (symbol != null) {
                         AddElementRender(
@@ -870,7 +868,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 i++) {
                 SymbolElement symbolEle = eleTable.GetTableItem(i)
                                               as SymbolElement;
-                // For #171174 Resolve references in child symbols
+                // Resolve references in child symbols
                 if (symbolEle != null) {
                     AttachNotificationToProperty(symbolEle.SymbolContainer);
                 }
@@ -1372,7 +1370,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 }
 
 
-                // For #171174
                 SymbolElement symbol = ele as SymbolElement;
 
                 if (symbol != null) {
@@ -1427,7 +1424,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     );
                 }
 
-                // For #171174
                 SymbolElement symbol = ele as SymbolElement;
 
                 if (symbol != null) {
@@ -1585,7 +1581,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     );
                 }
 
-                // For #171174
                 SymbolElement symbolEle = eleTable.GetTableItem(elementIndex)
                                               as SymbolElement;
 
@@ -1675,7 +1670,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     );
                 }
 
-                // For #171174
                 SymbolElement symbolEle = elements[elementIndex]
                                               as SymbolElement;
 
@@ -1815,7 +1809,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     );
                 }
 
-                // For #171174
                 SymbolElement symbol = ele as SymbolElement;
 
                 if (symbol != null) {
@@ -1871,7 +1864,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     );
                 }
 
-                // For #171174
                 SymbolElement symbol = ele as SymbolElement;
 
                 if (symbol != null) {
