@@ -577,16 +577,16 @@ namespace ElleLix.Visualization.Graphics.MAModel
         /// Output error log if it isn't created. Error log output level is from verbose to trace.
         /// Error log needn't be output to info level, to avoid log file too huge.
         /// </summary>
-        /// <param name="logIfError">flag indicating whether to lof if the container is not created</param>
+        /// <param name="silent">true to return without a log entry if the container is not created</param>
         /// <param name="caller">The caller name.</param>
         /// <returns>True if container has been created. False if not.</returns>
-        private bool CheckContainerCreated(bool logIfError = false, [CallerMemberName] string caller = "")
+        private bool CheckContainerCreated(bool silent = false, [CallerMemberName] string caller = "")
         {
-            // The warning is written only when logIfError is false. Start, Stop and SetLogonInfo
+            // The warning is written only when silent is false. Start, Stop and SetLogonInfo
             // pass true and so return silently.
             if (container == null)
             {
-                if (!logIfError)
+                if (!silent)
                 {
                     MADiagnostics.LogWarning(DiagnosticsResources.Error_ModelNotCreated + " From: " + caller);
                 }
