@@ -2677,12 +2677,12 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         /// (B,2) give A, 1, B and 2 separated by Spliter. A null list gives String.Empty.
         /// </summary>
         private static string GetFormatedCaptionsFromListItem(
-            ObservableCollection<CoreTypes.GRMListItem> listItem
+            ObservableCollection<CoreTypes.GRMListItem> listItems
         ) {
             string returnStr = string.Empty;
 
-            if (listItem != null && listItem.Count > 0) {
-                foreach (CoreTypes.GRMListItem item in listItem) {
+            if (listItems != null && listItems.Count > 0) {
+                foreach (CoreTypes.GRMListItem item in listItems) {
                     returnStr += item.Caption + Spliter + item.Value + Spliter;
                 }
 

@@ -39,7 +39,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         /// Held while the managed part of OnDispose runs; isDisposingManaged makes that part run
         /// once.
         /// </summary>
-        private readonly object loadTaskLock = new object();
+        private readonly object managedDisposeLock = new object();
         /// <summary>
         /// Taken by Load, subscription, finishing the load and OnDispose, so these do not overlap.
         /// </summary>
@@ -70,7 +70,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         /// Element indexes on the path that AttachNotification is walking. Reversed, they give the
         /// s:[...] part of a locator.
         /// </summary>
-        private Stack<int> elementIdxQueue;
+        private Stack<int> elementIdxStack;
         /// <summary>
         /// As used here, group 1 is the comma-separated element path and group 3 is the expression
         /// index.
@@ -365,7 +365,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 }
 
                 try {
-                    lock (loadTaskLock) {
+                    lock (managedDisposeLock) {
                         if (isDisposingManaged)
                             return;
 
@@ -881,7 +881,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
         public void SubscribeAll() {
             // A fresh index stack on each call, so locators start from the root.
             try {
-                elementIdxQueue = new Stack<int>();
+                elementIdxStack = new Stack<int>();
                 AttachNotification(this);
             } catch (Exception e) {
                 HandleException(e);
@@ -1525,7 +1525,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 GraphicElement ge = eleTable.Items[elementIndex];
                 // Pushed before and popped after the children, so nested calls extend the same
                 // path. A Stack enumerates top first, hence the Reverse when joining.
-                elementIdxQueue.Push(elementIndex);
+                elementIdxStack.Push(elementIndex);
 
                 IEnumerable<Animator.Animation> animationItems
                     = from x in animations.Items
@@ -1542,7 +1542,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
 
                     var eleIdx = string.Join(
                         ",",
-                        elementIdxQueue.Reverse().ToArray()
+                        elementIdxStack.Reverse().ToArray()
                     );
 
                     for (
@@ -1588,7 +1588,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     AttachNotification(symbolEle.SymbolContainer);
                 }
 
-                elementIdxQueue.Pop();
+                elementIdxStack.Pop();
             }
         }
 
@@ -1603,7 +1603,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 GraphicElement[] elements
             ) {
             // Same wiring for a group's child elements, continuing the path already on
-            // elementIdxQueue.
+            // elementIdxStack.
             AnimationTable animations
                 = container.GetTable(TableType.AnimationsTable)
                       as AnimationTable;
@@ -1618,7 +1618,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 elementIndex < elementCount;
                 elementIndex++) {
                 GraphicElement ge = elements[elementIndex];
-                elementIdxQueue.Push(elementIndex);
+                elementIdxStack.Push(elementIndex);
                 IEnumerable<Animator.Animation> animationItems
                     = from x in animations.Items
                       where x.ElementID == ge.ElementID
@@ -1634,7 +1634,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
 
                     var eleIdx = string.Join(
                         ",",
-                        elementIdxQueue.Reverse().ToArray()
+                        elementIdxStack.Reverse().ToArray()
                     );
 
                     for (
@@ -1677,7 +1677,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                     AttachNotification(symbolEle.SymbolContainer);
                 }
 
-                elementIdxQueue.Pop();
+                elementIdxStack.Pop();
             }
         }
 
@@ -1822,12 +1822,12 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 return null;
             }
 
-            int exIdx = 0;
-            if (!int.TryParse(animationIndex, out exIdx) ||
-                exIdx >= animTable.Count)
+            int animIdx = 0;
+            if (!int.TryParse(animationIndex, out animIdx) ||
+                animIdx >= animTable.Count)
                 return null;
 
-            return animTable.GetItem(exIdx);
+            return animTable.GetItem(animIdx);
         }
 
         private
@@ -1877,12 +1877,12 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 return null;
             }
 
-            int exIdx = 0;
-            if (!int.TryParse(animationIndex, out exIdx) ||
-                exIdx >= animTable.Count)
+            int animIdx = 0;
+            if (!int.TryParse(animationIndex, out animIdx) ||
+                animIdx >= animTable.Count)
                 return null;
 
-            return animTable.GetItem(exIdx);
+            return animTable.GetItem(animIdx);
         }
 
         #endregion
