@@ -14,7 +14,7 @@ namespace ElleLix.Visualization.Graphics.MAModel
         private IwsDataType dataType;
 
         private bool isStatusGood;
-        private string loctor;
+        private string locator;
         private int status;
         private DateTime timestamp;
 
@@ -53,7 +53,7 @@ namespace ElleLix.Visualization.Graphics.MAModel
         public ExpressionData(string locator, string value,
             bool isStatusGood, int status, DateTime timestamp, IwsDataType dataType)
         {
-            this.loctor = locator;
+            this.locator = locator;
             this.value = value;
             this.isStatusGood = isStatusGood;
             this.status = status;
@@ -65,8 +65,8 @@ namespace ElleLix.Visualization.Graphics.MAModel
         #region Properties
         public string Locator
         {
-            get { return this.loctor; }
-            set { this.loctor = value; }
+            get { return this.locator; }
+            set { this.locator = value; }
         }
 
         public string Value

@@ -48,12 +48,12 @@ namespace ElleLix.Visualization.Graphics.MAModel
                 // this problem will allow us to load the file with a wrong timestamp but the data source will continue to read
                 for (int i = 0; i < files.Length; i++)
                 {
-                    string tempStr = files[i];
+                    string filePath = files[i];
                     // Keeps the 8 characters before ".lgh", so "C:\h\12345678.lgh" becomes
                     // "12345678". A path shorter than 12 characters throws. Two files whose last 8
                     // characters match collide in SortedList.Add and throw. Either case ends in a
                     // null result.
-                    files[i] = tempStr.Substring(tempStr.Length - 12, 8);
+                    files[i] = filePath.Substring(filePath.Length - 12, 8);
                     sortedValues.Add(files[i], files[i]);
                 }
 

@@ -313,24 +313,24 @@ namespace ElleLix.Visualization.Graphics.MAModel
             const double FIT_TO_AN_INTEGER = 1;
             var rectChanged = true;
             newRect = this.graphicElement.GetRenderRect();
-            var rectChanged2 = false;
+            var changed = false;
             if (Math.Abs(newRect.X - lastSavedRect.X) >= FIT_TO_AN_INTEGER)
             {
-                rectChanged2 = true;
+                changed = true;
             }
             if (Math.Abs(newRect.Y - lastSavedRect.Y) >= FIT_TO_AN_INTEGER)
             {
-                rectChanged2 = true;
+                changed = true;
             }
             if (Math.Abs(newRect.Width - lastSavedRect.Width) >= FIT_TO_AN_INTEGER)
             {
-                rectChanged2 = true;
+                changed = true;
             }
             if (Math.Abs(newRect.Height - lastSavedRect.Height) >= FIT_TO_AN_INTEGER)
             {
-                rectChanged2 = rectChanged;
+                changed = rectChanged;
             }
-            return rectChanged2;
+            return changed;
         }
 
         protected virtual bool IsMatrixChanged(bool? isGeometryChanged, Matrix lastSavedMatrix, out Matrix newMatrix, RenderFrequency renderFrequency = RenderFrequency.OnInit,

@@ -250,15 +250,15 @@ namespace ElleLix.Visualization.Graphics.Model
         {
             int integer;
             double number;
-            bool flag;
+            bool boolean;
             if (text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"')
             {
                 return new DataValue(text.Substring(1, text.Length - 2));
             }
 
-            if (bool.TryParse(text, out flag))
+            if (bool.TryParse(text, out boolean))
             {
-                return new DataValue(flag);
+                return new DataValue(boolean);
             }
 
             if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out integer))
