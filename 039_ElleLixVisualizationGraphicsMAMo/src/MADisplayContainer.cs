@@ -2433,8 +2433,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 } else {
                     // A matched element that is not a group continues the search among its owning
                     // container's elements.
-                    Model.GraphicElement g = graphicElement as
-                        Model.GraphicElement;
+                    Model.GraphicElement g = graphicElement;
                     if (g != null) {
                         graphicElements = g.OwningContainer.ElementsManager
                                               != null &&

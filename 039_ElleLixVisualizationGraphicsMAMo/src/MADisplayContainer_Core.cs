@@ -1274,8 +1274,6 @@ namespace ElleLix.Visualization.Graphics.MAModel {
             string exprIndex,
             string locator
         ) {
-            bool ret = true;
-
             // Get target expression and Attach notification.
             RuntimeDataSupport.Expression expr = GetExpression(
                 container,
@@ -1320,7 +1318,7 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                 dirtyExpressions.Add(locator, expr);
             }
 
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -1740,18 +1738,17 @@ namespace ElleLix.Visualization.Graphics.MAModel {
                             Reference = externalRef,
                             ExpressionVTS = externalRef.ReferenceVTS
                         };
-                    var referenceExp = referenceExpression;
-                    externalRef.RuntimeAddNotification(referenceExp);
-                    referenceExp.Notification
+                    externalRef.RuntimeAddNotification(referenceExpression);
+                    referenceExpression.Notification
                         = new MAExpressionDataChange(
                             locator,
-                            referenceExp,
+                            referenceExpression,
                             this
                         );
 
                     // Pushes the current value to the client right away, without waiting for the
                     // next change.
-                    referenceExp.NotifyExpressionChange();
+                    referenceExpression.NotifyExpressionChange();
                 } else {
                     return true;
                 }
