@@ -601,7 +601,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                     // when that read value was modal.
                     ret = container.ShowGraphicPopup(showPopupInfo, this);
                     
-                    // Restore focus to main window. Bug 585405
+                    // Restore focus to main window.
                     if (oldModal && (container.Host != null))
                         container.Host.Focus();
                 }

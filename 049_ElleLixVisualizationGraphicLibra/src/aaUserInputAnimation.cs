@@ -889,7 +889,7 @@ namespace ElleLix.Visualization.GraphicLibrary
          // never to true.
          bool bRC = base.Compile(compiler, hostingElement, ignoreConstants, compiledData);
 
-         //Bug 82808: When you select only 'Hide Input' and do not check 'Use Replacement Form', the graphic opens without compiling.
+         //When you select only 'Hide Input' and do not check 'Use Replacement Form', the graphic opens without compiling.
          // Ensure that the character is not null for password-type of echo.
          if (m_animationDataType == aaAnimationDataType.String && m_echoCharacterType == eEchoCharacterType.Password &&
              m_replacementCharacter == '\0')
@@ -1980,7 +1980,7 @@ namespace ElleLix.Visualization.GraphicLibrary
                }
             case aaAnimationDataType.String:
                {
-                  //NOTE: Space key is not included because of the issue:102452-Alarm Viewer does not respond to Space key, during filter editing, there is a problem in filtering the alarms.
+                  //NOTE: Space key is not included because the Alarm Viewer does not respond to Space key, during filter editing, there is a problem in filtering the alarms.
                   if (((e.KeyCode >= Keys.A) && (e.KeyCode <= Keys.Z))
                      ||
                      ((e.KeyCode >= Keys.D0) && (e.KeyCode <= Keys.D9))

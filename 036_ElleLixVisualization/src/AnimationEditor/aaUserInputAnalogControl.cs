@@ -187,7 +187,7 @@ namespace ElleLix.Visualization.AnimationEditor
                 animation.InputOnly = m_inputOnlyCheckBox.Checked;
                 animation.ShortcutKey = m_shortcutControl.ShortcutKey;
                 animation.UseKeypad = m_keypadCheckBox.Checked;
-                // MAR #306093 Make sure Analog animation.
+                // Make sure Analog animation.
                 animation.AnimationDataType = aaAnimationDataType.Analog;
             }
         }
@@ -235,7 +235,6 @@ namespace ElleLix.Visualization.AnimationEditor
             // Following controls are hidden in the UserInput animation.
             // m_usePercentCheckBox, m_trueExpressionEdit, m_falseExpressionEdit
             // Other controls are explicity set to be hidden during a validation mode, 
-            // See: MAR #300012 
             m_expressionEdit.UpdateErrorStatus();
             m_messageExpressionEdit.UpdateErrorStatus();
 

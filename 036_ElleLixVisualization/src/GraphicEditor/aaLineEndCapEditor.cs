@@ -103,7 +103,7 @@ namespace ElleLix.Visualization.GraphicEditor
                         if (acceptValue)
                         {
                             //Change value to array.
-                            //Support Multi Select- Bug:922351
+                            //Support Multi Select
                             if (context.Instance is Array)
                             {
                                 // The element is the last selected one from above, and its host

@@ -99,7 +99,7 @@ namespace ElleLix.Visualization.GraphicEditor
                         if (acceptValue)
                         {
                             //Change value to array.
-                            //Support Multi Select- Bug:922351
+                            //Support Multi Select
                             if (context.Instance is Array)
                             {
                                 // The last selected element from above gives the designer panel

@@ -114,7 +114,7 @@ namespace ElleLix.Visualization.GraphicEditor
                                 if (selectedStyle != null)
                                 {
                                     //Change value to array.
-                                    //Support Multi Select- Bug:922351
+                                    //Support Multi Select
                                     if (context.Instance is Array)
                                     {
                                         EditorServiceProvider serviceProvider = mainForm.ServiceProvider;

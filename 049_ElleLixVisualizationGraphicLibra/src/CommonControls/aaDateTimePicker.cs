@@ -91,7 +91,7 @@ namespace ElleLix.Visualization.GraphicLibrary.CommonControls
         {
             DateTimePicker picker = new DateTimePicker();
             /* 
-             *Bug#586 The aaDateTimePicker graphic element does not
+             *The aaDateTimePicker graphic element does not
              * maintain the Date/Time information consistently.
              * All @ values are the same. Setting the format and showupdown
              * will reset the value to current date/time. So set the format 
