@@ -164,7 +164,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
 
             if (Thread.CurrentThread == this.syncThread)
             {
-                ((SendOrPostCallback)d).Invoke(state);
+                d.Invoke(state);
             }
             else
             {
@@ -179,7 +179,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                             {
                                 try
                                 {
-                                    ((SendOrPostCallback)d).Invoke(stateInput);
+                                    d.Invoke(stateInput);
                                 }
                                 catch (Exception exc)
                                 {

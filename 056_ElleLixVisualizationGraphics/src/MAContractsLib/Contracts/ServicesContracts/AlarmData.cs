@@ -481,7 +481,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib.Contracts.ServicesContra
             AlarmData ad = obj as AlarmData;
             if (ad == null) return false;
 
-            AlarmData data = this as AlarmData;
+            AlarmData data = this;
             // Compares every public value except AlarmHandle, then the base ids. DataValue and
             // ArLimit go through IsObjectEqual because == on object compares references. String !=
             // compares by value. DateTime != compares ticks only. Float != treats NaN as unequal,
