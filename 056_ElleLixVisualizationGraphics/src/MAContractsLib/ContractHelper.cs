@@ -29,13 +29,13 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
             // part is skipped.
             for (int i = 0; i <= NameConstants.TypeMapping.GetUpperBound(0); i++)
             {
-                var contractName = NameConstants.TypeMapping[i, 0] as Type;
+                var contractType = NameConstants.TypeMapping[i, 0] as Type;
                 var assemblyName = NameConstants.TypeMapping[i, 1] as string;
                 var typeName = NameConstants.TypeMapping[i, 2] as string;
 
-                if (contractName != null && !string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
+                if (contractType != null && !string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
                 {
-                    var key = contractName.FullName;
+                    var key = contractType.FullName;
                     // If a contract appears in more than one row, the first row wins and later
                     // rows are ignored.
                     if (!defaultImplementationInfo.ContainsKey(key))
@@ -61,10 +61,10 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                     {
                         try
                         {
-                            var contractType = staticContractMapping[key] as IDisposable;
-                            if (contractType != null)
+                            var disposable = staticContractMapping[key] as IDisposable;
+                            if (disposable != null)
                             {
-                                contractType.Dispose();
+                                disposable.Dispose();
                             }
                         }
                         catch
@@ -250,9 +250,9 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
             }
             else
             {
-                foreach(var constructorInfo1 in type.GetConstructors())
+                foreach(var candidateConstructor in type.GetConstructors())
                 {
-                    var parameters = constructorInfo1.GetParameters();
+                    var parameters = candidateConstructor.GetParameters();
 
                     if(parameters.Length < paramTypes.Length)
                     {
@@ -298,7 +298,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
 
                     if (isMatch)
                     {
-                        return (T)constructorInfo1.Invoke(list.ToArray());
+                        return (T)candidateConstructor.Invoke(list.ToArray());
                     }                    
                 }
             }
