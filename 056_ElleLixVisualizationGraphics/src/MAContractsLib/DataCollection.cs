@@ -54,10 +54,10 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                 Assembly wpfAssembly = null;
                 try
                 {
-                    var entryAssembly = Assembly.GetEntryAssembly().GetReferencedAssemblies();
+                    var referencedAssemblies = Assembly.GetEntryAssembly().GetReferencedAssemblies();
                     var targetAssemblies =
 #pragma warning disable SA1129
-                        from name in entryAssembly
+                        from name in referencedAssemblies
 #pragma warning restore SA1129
                         where string.Equals(name.Name, PresentationFrameworkAssemblyName, StringComparison.CurrentCultureIgnoreCase)
                         select name;
