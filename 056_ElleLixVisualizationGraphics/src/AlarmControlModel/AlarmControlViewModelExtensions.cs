@@ -11,7 +11,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
     public static class AlarmControlViewModelExtensions
     {
         /// <summary>
-        /// Gets the IndexOfKey<TKey, TValue>(this Dictionary<TKey, TValue> dir, TKey key).
+        /// Gets the IndexOfKey<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key).
         /// </summary>
         /// <typeparam name="TKey">
         /// Type of the key.
@@ -19,7 +19,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         /// <typeparam name="TValue">
         /// Type of the value.
         /// </typeparam>
-        /// <param name="dir">
+        /// <param name="dictionary">
         /// Type: Dictionary<TKey, TValue>.
         /// The input dictionary.
         /// </param>
@@ -31,13 +31,13 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         /// Type: System.Int32.
         /// The index of the specified key or -1 if cannot find.
         /// </returns>
-        public static int IndexOfKey<TKey, TValue>(this Dictionary<TKey, TValue> dir, TKey key)
+        public static int IndexOfKey<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key)
         {
             int result = -1;
             int index = 0;
-            foreach (TKey kk in dir.Keys)
+            foreach (TKey candidateKey in dictionary.Keys)
             {
-                if (kk.Equals(key))
+                if (candidateKey.Equals(key))
                 {
                     result = index;
                     break;
@@ -196,7 +196,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 i++;
             }
 
-            CollectionChangedItem<T>[] rt = changes.ToArray();
+            CollectionChangedItem<T>[] changedItems = changes.ToArray();
 
             changes.Clear();
             changes = null;
@@ -209,7 +209,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
             movedItemList.Clear();
             movedItemList = null;
 
-            return rt;
+            return changedItems;
         }
 
         /// <summary>
@@ -320,19 +320,19 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 ?? new Action<IList<T>, int, T>(
                     (arr, index, item) =>
                     {
-                        int oilIndex = -1;
+                        int oldIndex = -1;
                         for (int j = 0; item != null && j < arr.Count; j++)
                         {
                             if (arr[j].GetHashCode() == item.GetHashCode())
                             {
-                                oilIndex = j;
+                                oldIndex = j;
                                 break;
                             }
                         }
 
-                        if (oilIndex > 0 && index < arr.Count && index != oilIndex)
+                        if (oldIndex > 0 && index < arr.Count && index != oldIndex)
                         {
-                            onDelete(arr, oilIndex, item);
+                            onDelete(arr, oldIndex, item);
                             onInsert(arr, index, item);
                         }
                     });
