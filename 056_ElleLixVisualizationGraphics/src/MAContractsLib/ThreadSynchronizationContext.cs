@@ -25,7 +25,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
         /// Ids start at 1. PushCallback returns -1 once disposal has begun.
         /// </summary>
         private long callbackId = 1;
-        private CancellationTokenSource cancellationToken;
+        private CancellationTokenSource cancellationTokenSource;
         private Thread syncThread;
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
         {
             this.onException = onException;
 
-            cancellationToken = new CancellationTokenSource();
+            cancellationTokenSource = new CancellationTokenSource();
 
             callbacks = new List<CallbackInfo>();
 
@@ -77,8 +77,8 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                 {
                     try
                     {
-                        cancellationToken.Cancel();
-                        cancellationToken.Dispose();
+                        cancellationTokenSource.Cancel();
+                        cancellationTokenSource.Dispose();
                     }
                     catch { }
 
@@ -172,7 +172,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
 
                 try
                 {
-                    using (var mev = new ManualResetEventSlim(false))
+                    using (var callbackDone = new ManualResetEventSlim(false))
                     {
                         this.PushCallback(true,
                             (stateInput) =>
@@ -187,14 +187,14 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
                                 }
                                 finally
                                 {
-                                    mev.Set();
+                                    callbackDone.Set();
                                 }
                             },
                             state);
 
                         // Cancellation makes Wait throw OperationCanceledException. The empty
                         // catch below swallows it, and SendEx returns.
-                        if (!mev.Wait(timeoutMilliseconds, this.cancellationToken.Token))
+                        if (!callbackDone.Wait(timeoutMilliseconds, this.cancellationTokenSource.Token))
                         {
                             Logger.LogTrace(() => { return "[ThreadSynchronizationContext] Wait for Sent method done timeout " + timeoutMilliseconds + " milliseconds. Method name: " + d.Method.Name + ". Caller Name: " + callerName; }, null);
                         }
@@ -306,7 +306,7 @@ namespace ElleLix.Visualization.Graphics.MAContractsLib
             {
                 try
                 {
-                    return this.cancellationToken.IsCancellationRequested;
+                    return this.cancellationTokenSource.IsCancellationRequested;
                 }
                 catch
                 {
