@@ -28,7 +28,7 @@ namespace ElleLix.Visualization.AttributeManager
       /// <summary>
       /// Holds the attribute groups by name for quick retrieval and iteration.
       /// </summary>
-      private Dictionary<string, AttributeGroupCollection> attributeGroupCollection;
+      private Dictionary<string, AttributeGroupCollection> attributeGroups;
 
       /// <summary>
       /// Initializes a new instance of the <see cref="AttributeManagerConfigTime"/> class.
@@ -37,13 +37,13 @@ namespace ElleLix.Visualization.AttributeManager
       {
          // Group names are matched ignoring case, so "Main" and "main" are the same group. Adding
          // a second group whose name differs only in case throws.
-         attributeGroupCollection = new Dictionary<string, AttributeGroupCollection>(StringComparer.OrdinalIgnoreCase);
+         attributeGroups = new Dictionary<string, AttributeGroupCollection>(StringComparer.OrdinalIgnoreCase);
       }
 
       /// <summary>
       /// Gets a collection of attribute groups indexed by name.
       /// </summary>
-      public IReadOnlyDictionary<string, AttributeGroupCollection> AttributeGroups => attributeGroupCollection;
+      public IReadOnlyDictionary<string, AttributeGroupCollection> AttributeGroups => attributeGroups;
 
       /// <summary>
       /// Gets a default attribute group.  This is the group for attributes
@@ -57,15 +57,15 @@ namespace ElleLix.Visualization.AttributeManager
          {
             AttributeGroupCollection attributeGroup = null;
 
-            if (attributeGroupCollection != null)
+            if (attributeGroups != null)
             {
                // TryGetValue leaves attributeGroup null when the key is absent, which the check
                // below relies on.
-               attributeGroupCollection.TryGetValue(DefaultGroupName, out attributeGroup);
+               attributeGroups.TryGetValue(DefaultGroupName, out attributeGroup);
                if (attributeGroup == null)
                {
                   attributeGroup = new AttributeGroupCollection(DefaultGroupName);
-                  attributeGroupCollection.Add(DefaultGroupName, attributeGroup);
+                  attributeGroups.Add(DefaultGroupName, attributeGroup);
                }
             }
 
@@ -81,17 +81,17 @@ namespace ElleLix.Visualization.AttributeManager
       {
          if (disposing)
          {
-            if (attributeGroupCollection != null)
+            if (attributeGroups != null)
             {
                // Each group is disposed before the dictionary is cleared. Setting the field to
                // null afterwards makes DefaultGroup return null from then on.
-               foreach (var entry in attributeGroupCollection)
+               foreach (var entry in attributeGroups)
                {
                   entry.Value.Dispose();
                }
 
-               attributeGroupCollection.Clear();
-               attributeGroupCollection = null;
+               attributeGroups.Clear();
+               attributeGroups = null;
             }
          }
 
@@ -183,7 +183,7 @@ namespace ElleLix.Visualization.AttributeManager
       {
          // Throws if a group with the same name, ignoring case, is already present. This includes
          // the default group once it has been created.
-         attributeGroupCollection.Add(attributeGroup.Name, attributeGroup);
+         attributeGroups.Add(attributeGroup.Name, attributeGroup);
       }
 
       /// <summary>
