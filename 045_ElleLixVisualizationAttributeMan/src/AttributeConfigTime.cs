@@ -33,7 +33,7 @@ namespace ElleLix.Visualization.AttributeManager
       /// <summary>
       /// Gets the input value that got typed in.
       /// </summary>
-      public string InputValue => this.tbValue;
+      public string InputValue => this.inputValue;
 
       /// <summary>
       /// Initializes a new instance of the <see cref="AttributeConfigTime"/> class with a name.
@@ -199,7 +199,7 @@ namespace ElleLix.Visualization.AttributeManager
 
             // The raw typed text is kept apart from the converted stored value and exposed as
             // InputValue.
-            this.tbValue = value;
+            this.inputValue = value;
             // On the first change, lastValidValue is seeded from the value stored before this
             // change. After that it is never null.
             if (this.lastValidValue == null)
@@ -590,7 +590,7 @@ namespace ElleLix.Visualization.AttributeManager
       private bool isDirty;
       private string nameErrorMessage;
       private string valueErrorMessage;
-      private string tbValue;
+      private string inputValue;
 
       /// <summary>
       /// Gets or sets a value indicating whether the attribute has an invalid name
