@@ -180,7 +180,7 @@ namespace ElleLix.Visualization.AttributeManager
             }
 
             var previousValue = this.AttributeValue.ValueInternal.ValueAsString;
-            var error = this.IsValidInitialValue(value);
+            var error = this.ValidateInitialValue(value);
             this.ValueErrorMessage = error;
             var succeeded = string.IsNullOrEmpty(error);
             this.HasInvalidInitialValue = !succeeded;
@@ -689,7 +689,7 @@ namespace ElleLix.Visualization.AttributeManager
       /// <returns>An error message, or an empty string.</returns>
       [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "boolResult")]
       [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "time")]
-      private string IsValidInitialValue(object newValue)
+      private string ValidateInitialValue(object newValue)
       {
          string errorMessage = string.Empty;
 
