@@ -438,9 +438,9 @@ namespace ElleLix.Visualization.AttributeManager
                   }
                   catch (FormatException)
                   {
-                     int value1 = 0;
+                     int zero = 0;
 
-                     this.InitialValue = value1.ToString(CultureInfo.CurrentCulture);
+                     this.InitialValue = zero.ToString(CultureInfo.CurrentCulture);
                   }
                }
 
@@ -457,8 +457,8 @@ namespace ElleLix.Visualization.AttributeManager
                   }
                   catch (FormatException)
                   {
-                     int value1 = 0;
-                     this.InitialValue = value1.ToString(CultureInfo.CurrentCulture);
+                     int zero = 0;
+                     this.InitialValue = zero.ToString(CultureInfo.CurrentCulture);
                   }
                }
 

@@ -155,8 +155,8 @@ namespace ElleLix.Visualization.AttributeManager
          if (version >= 0)
          {
             this.Serializer.Load(stream);
-            var parameterStream = this.Serializer.GetAttributeStreams()[0];
-            this.LoadAttributesTable(parameterStream);
+            var attributesTable = this.Serializer.GetAttributeStreams()[0];
+            this.LoadAttributesTable(attributesTable);
          }
       }
 
