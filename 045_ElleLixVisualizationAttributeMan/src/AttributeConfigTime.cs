@@ -539,7 +539,7 @@ namespace ElleLix.Visualization.AttributeManager
          }
          else
          {
-            if (((double)value - intPart) > .500)
+            if ((value - intPart) > .500)
             {
                return intPart + 1;
             }
