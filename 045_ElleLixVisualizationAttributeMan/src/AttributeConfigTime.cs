@@ -490,7 +490,7 @@ namespace ElleLix.Visualization.AttributeManager
                      {
                         // A plain number counts as seconds at 10,000,000 ticks per second. For
                         // example, 1.5 becomes "00:00:01.5000000" and 119000 becomes "1.09:03:20".
-                        elapsedtime = new TimeSpan(Round(10000000 * time));
+                        elapsedtime = new TimeSpan(Round(TimeSpan.TicksPerSecond * time));
                         convert = elapsedtime.ToString();
                      }
                      else
@@ -836,7 +836,7 @@ namespace ElleLix.Visualization.AttributeManager
                      }
                     else
                     {
-                        elapsedtime = new TimeSpan(Round(10000000 * time));
+                        elapsedtime = new TimeSpan(Round(TimeSpan.TicksPerSecond * time));
                         convert = elapsedtime.ToString();
                      }
                  }
