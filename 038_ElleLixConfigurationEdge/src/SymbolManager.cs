@@ -202,8 +202,8 @@ namespace ElleLix.Configuration.Edge
                 return false;
             }
             // The marker file is looked for only at the top of the folder.
-            string[] folders = Directory.GetFiles(_symbolFolder, "GraphicRepository.meta");
-            if (folders.Length == 0)
+            string[] markerFiles = Directory.GetFiles(_symbolFolder, "GraphicRepository.meta");
+            if (markerFiles.Length == 0)
             {
                 return false;
             }
@@ -322,10 +322,10 @@ namespace ElleLix.Configuration.Edge
                 List<TreeElement> lstSymbols = new List<TreeElement>();
                 foreach (int symbolId in symbolIds)
                 {
-                    IGObjectItem symbol0;
-                    _configurationManager.GObjectDB.GetItemDataFromId(symbolId, out symbol0);
+                    IGObjectItem symbol;
+                    _configurationManager.GObjectDB.GetItemDataFromId(symbolId, out symbol);
 
-                    TreeElement el = new TreeElement { ParentId = symbol0.FolderId, Id = symbol0.Id, Name = symbol0.Name, Type = "Symbol" };
+                    TreeElement el = new TreeElement { ParentId = symbol.FolderId, Id = symbol.Id, Name = symbol.Name, Type = "Symbol" };
                     // Path and ImagePath are set to null when their file is missing.
                     // EmitDefaultValue=false then leaves them out of the serialized element.
                     el.Path = Path.Combine(_symbolFolder, el.Name + ".aaDisp");
@@ -385,17 +385,17 @@ namespace ElleLix.Configuration.Edge
                 ElleLix.IDE.Extensibility.IaaServices servicesNow = sp.Services;
 
                 // Removes the object from the service provider
-                object obj1 = servicesNow[typeof(IGalaxyConfiguration)];
-                IGalaxyConfiguration igc1 = obj1 as IGalaxyConfiguration;
-                if (igc1 != null)
+                object galaxyConfigurationService = servicesNow[typeof(IGalaxyConfiguration)];
+                IGalaxyConfiguration galaxyConfiguration = galaxyConfigurationService as IGalaxyConfiguration;
+                if (galaxyConfiguration != null)
                 {
                     sp.UnregisterService(typeof(IGalaxyConfiguration));
                 }
 
                 // Removes the object from the service provider
-                object obj2 = servicesNow[typeof(IPackageManager)];
-                IPackageManager pm = obj2 as IPackageManager;
-                if (pm != null)
+                object packageManagerService = servicesNow[typeof(IPackageManager)];
+                IPackageManager packageManager = packageManagerService as IPackageManager;
+                if (packageManager != null)
                 {
                     sp.UnregisterService(typeof(IPackageManager));
                 }
@@ -559,14 +559,14 @@ namespace ElleLix.Configuration.Edge
             try
             {
                 // Workaround to force IGO to export symbols to file system     
-                GraphicToolboxWrapper rportoryWrap = new GraphicToolboxWrapper(_symbolFolder,
+                GraphicToolboxWrapper repositoryWrapper = new GraphicToolboxWrapper(_symbolFolder,
                     "user",
                     _configurationManager, null /* ActionCallback = null */,
                     true, /* bCheckOutCollaboratively = true */
                     true  /* isStandAlone = true */);
                 // success reflects AddItem alone. Save runs either way, and symbolID stays -1
                 // unless AddItem sets it.
-                ElleLixResult result = rportoryWrap.AddItem(folder.FolderId, symbolName, "$Symbol", out symbolID);
+                ElleLixResult result = repositoryWrapper.AddItem(folder.FolderId, symbolName, "$Symbol", out symbolID);
                 success = result.Success;
                 _configurationManager.GObjectDB.Save();
             }
@@ -580,7 +580,7 @@ namespace ElleLix.Configuration.Edge
 
         }
 
-        public bool RenameSymbol(string symbolName, int symbolsID, out string errorMessage)
+        public bool RenameSymbol(string symbolName, int symbolID, out string errorMessage)
         {
             errorMessage = "";
             if (!PrepareRepository(out errorMessage))
@@ -590,9 +590,9 @@ namespace ElleLix.Configuration.Edge
 
             // Check if symbolID exists 
             IGObjectItem iGObjectItem;
-            bool setSymData = _configurationManager.GObjectDB.GetItemDataFromId(symbolsID, out iGObjectItem);
+            bool symbolExists = _configurationManager.GObjectDB.GetItemDataFromId(symbolID, out iGObjectItem);
 
-            if (!setSymData)
+            if (!symbolExists)
             {
                 errorMessage = "Symbol does not exist";
                 return false;
@@ -600,10 +600,10 @@ namespace ElleLix.Configuration.Edge
 
             try
             {
-                bool success = _configurationManager.GObjectDB.RenameRepositoryItem(symbolsID, symbolName);
+                bool success = _configurationManager.GObjectDB.RenameRepositoryItem(symbolID, symbolName);
                 if (!success)
                 {
-                    errorMessage = String.Format("Symbol {0} could not be renamed", symbolsID);
+                    errorMessage = String.Format("Symbol {0} could not be renamed", symbolID);
                     return false;
                 }
             }
@@ -704,13 +704,13 @@ namespace ElleLix.Configuration.Edge
 
             try
             {
-                GraphicToolboxWrapper rportoryWrap = new GraphicToolboxWrapper(_symbolFolder,
+                GraphicToolboxWrapper repositoryWrapper = new GraphicToolboxWrapper(_symbolFolder,
                     "user",
                     _configurationManager, null /* ActionCallback = null */,
                     true, /* bCheckOutCollaboratively = true */
                     true  /* isStandAlone = true */);
                 ItemData itemData;
-                ElleLixResult duplicateResult = rportoryWrap.DuplicateItem(symbolId, "$Symbol", out itemData);
+                ElleLixResult duplicateResult = repositoryWrapper.DuplicateItem(symbolId, "$Symbol", out itemData);
                 if (!duplicateResult.Success)
                 {
                     errorMessage = String.Format("Duplicate Symbol id: {0} could not be created", symbolId);
