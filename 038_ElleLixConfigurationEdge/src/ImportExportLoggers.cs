@@ -30,7 +30,7 @@ namespace ElleLix.Configuration.Edge
             if (cb != null)
             {
                 // Stage code 2 marks export completion, after the stage 1 per-object reports.
-                cb(2, (int)100, "");
+                cb(2, 100, "");
             }
         }
 
