@@ -358,8 +358,7 @@ namespace ElleLix.Configuration.Edge
                                              int result = el1.Type.CompareTo(el2.Type);
                                              if (result != 0)
                                                  return result;
-                                             result = (el1.Name ?? "").CompareTo(el2.Name ?? "");
-                                             return result;
+                                             return (el1.Name ?? "").CompareTo(el2.Name ?? "");
                                          }
                             );
                     }
