@@ -119,7 +119,7 @@ namespace ElleLix.Toolkit.FENNOVEX
         {
             this.CurrentStatusDescription = status_description;
             // Status text is limited to 70 characters.
-            labelStatusDescription.Text = TruncateMessage(this.CurrentStatusDescription.ToString(), 70);
+            labelStatusDescription.Text = TruncateMessage(this.CurrentStatusDescription, 70);
             // An extra status beyond the configured count turns this bar red, as with steps.
             if (progressBarStatus.Value >= progressBarStatus.Maximum) progressBarStatus.ForeColor = System.Drawing.Color.Red;
             progressBarStatus.PerformStep();
