@@ -281,10 +281,10 @@ namespace XiAPI {
             if (_callback == null) return;
             while (e.MoveNext()) {
                 string sId = e.Current.InstanceIdAsString();
-                Object item = e.Current.DataValue.Value;
+                Object receivedValue = e.Current.DataValue.Value;
                 int index;
                 if (_idIndexList.TryGetValue(sId, out index))
-                    if (item != null)
+                    if (receivedValue != null)
                         if (e.Current.DataValue.TimeStamp != _xiItems[index].LastUpdate) {
                             _xiItems[index].LastUpdate = e.Current.DataValue.TimeStamp;
                             XiValue value = new XiValue();
