@@ -444,8 +444,8 @@ namespace XiAPI {
 
             try {
                 valuesAdded = _xiDataList.CommitAddValuesToServerList();
-                List<Xi.Client.Base.API.IXiValueBase> tmp = new List<Xi.Client.Base.API.IXiValueBase>(valuesAdded);
-                foreach (Xi.Client.Base.API.IXiValueBase value in tmp) {
+                List<Xi.Client.Base.API.IXiValueBase> valuesAddedList = new List<Xi.Client.Base.API.IXiValueBase>(valuesAdded);
+                foreach (Xi.Client.Base.API.IXiValueBase value in valuesAddedList) {
                     string strInstanceId = value.InstanceIdAsString();
                     // Only values whose instance id is already in _idIndexList can be looked up
                     // here. An id missing from it throws KeyNotFoundException, which the catch
@@ -491,9 +491,9 @@ namespace XiAPI {
             string strId = _xiItems[item].GetStringInstanceId();
             // The old id's index is copied under the new id, but the old id key is never removed.
             // Notifications for the old id therefore still map to this item.
-            int ItemNoStrId = _idIndexList[strId];
+            int itemIndex = _idIndexList[strId];
             _idIndexList.Remove(instanceid);
-            _idIndexList[instanceid] = ItemNoStrId;
+            _idIndexList[instanceid] = itemIndex;
 
             _xiItems[item].SetInstanceId(instanceid);
 
@@ -579,7 +579,7 @@ namespace XiAPI {
             int i = 0;
             XiError Result = XiError.XiSuccess;
             int writes = 0;
-            List<string> lstTemp = new List<string>();
+            List<string> writeTraces = new List<string>();
             System.Resources.ResourceManager resMan = new System.Resources.ResourceManager("XiAPI.Properties.Resources", typeof(XiAPI.Properties.Resources).Assembly);
             if (itemsIndexes.Count == 0)
                 return XiError.XiSuccess;
@@ -604,7 +604,7 @@ namespace XiAPI {
                                         // group number as _group + 1, so traces count from 1. The
                                         // write timestamp is the local time.
                                         strVal = String.Format(resMan.GetString("writeitemvalue"), index + 1, values[i].ToString());
-                                        lstTemp.Add(strVal);
+                                        writeTraces.Add(strVal);
                                         Xi.Client.Base.API.XiDataValue val = new Xi.Client.Base.API.XiDataValue(_xiItems[index].DataVal.DataTypeId, 0, DateTime.Now, values[i]);
                                         _xiItems[index].DataVal.PrepWriteValue(val);
                                     }
@@ -628,7 +628,7 @@ namespace XiAPI {
 
             string strMsg = String.Format(resMan.GetString("writemessage"), _group + 1);
             Log.Trace(TraceOption.write, TraceVerbosity.traceInfo, strMsg);
-            foreach (string s in lstTemp)
+            foreach (string s in writeTraces)
                 Log.Trace(TraceOption.write, TraceVerbosity.traceInfo, s);
 
             try {

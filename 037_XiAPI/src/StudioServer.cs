@@ -449,10 +449,10 @@ namespace XiAPI
 			}
 
 			// set the remaining items
-			bool b1 = _groups[group].SetEnableItems(false, inactiveMonitoreableItems);
-			bool b2 = _groups[group].SetEnableItems(true, activeMonitoreableItems);
+			bool inactiveSet = _groups[group].SetEnableItems(false, inactiveMonitoreableItems);
+			bool activeSet = _groups[group].SetEnableItems(true, activeMonitoreableItems);
 
-			return (b1 & b2);
+			return (inactiveSet & activeSet);
 		}
 
 		/// <summary>
