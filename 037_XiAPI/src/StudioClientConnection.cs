@@ -92,9 +92,7 @@ namespace XiAPI {
             return "";
         }
         private bool IsBasic(string url) {
-            string s = url;
-            s = s.ToUpper();
-            return s.Contains("BASIC");
+            return url.ToUpper().Contains("BASIC");
         }
         private ServiceEndpoint GetSEP(IEnumerable<ServiceEndpoint> endpoits, StudioXiProtocol Protocol, string url) {
             IEnumerator<ServiceEndpoint> e = endpoits.GetEnumerator();
