@@ -23,9 +23,9 @@ namespace ElleLix.Visualization.CommonUI.Themes
                         // Changes are forwarded only while the DataContext is a
                         // PaletteSelectorViewModel. If the DataContext is replaced with another
                         // type, ThemedControl stops reaching the view model.
-                        if (e.NewValue != e.OldValue && obj is PaletteSelectorControl obj_ && obj_.DataContext != null)
+                        if (e.NewValue != e.OldValue && obj is PaletteSelectorControl control && control.DataContext != null)
                         {
-                            if (obj_.DataContext is PaletteSelectorViewModel vm)
+                            if (control.DataContext is PaletteSelectorViewModel vm)
                             {
                                 vm.Control = e.NewValue as FrameworkElement;
                             }
