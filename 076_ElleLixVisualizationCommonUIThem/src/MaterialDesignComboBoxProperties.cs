@@ -147,14 +147,14 @@ namespace ElleLix.Visualization.CommonUI.Themes {
         /// binding on Width, so repeated calls do not stack.
         /// </summary>
         private static void SetWidthBindingToPopUp(ComboBoxPopup popup, ComboBox combobox) {
-            var popUpBindingToMinWidth = new Binding {
+            var widthBinding = new Binding {
                 Source = combobox,
                 Converter = new MathConverter(),
                 ConverterParameter = 45,
                 Path = new PropertyPath(nameof(ComboBox.ActualWidth)),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
             };
-            BindingOperations.SetBinding(popup, ComboBoxPopup.WidthProperty, popUpBindingToMinWidth);
+            BindingOperations.SetBinding(popup, ComboBoxPopup.WidthProperty, widthBinding);
         }
 
         /// <summary>
