@@ -21,22 +21,22 @@ namespace ElleLix.Visualization.CommonUI.Themes
                     null, 
                     (obj, e) =>
                     {
-                        SolidColorBrush brush;
-                        SolidColorBrush subBrush = obj as SolidColorBrush;
+                        SolidColorBrush sourceBrush;
+                        SolidColorBrush targetBrush = obj as SolidColorBrush;
                         // The callback acts only on a SolidColorBrush with a non-empty key.
                         // Clearing the property leaves the brush's current color untouched.
-                        if (subBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
+                        if (targetBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
                         {
                             // The lookup runs once, when the key changes. The color is copied as a
                             // value, so later changes to the source resource do not reach this
                             // brush until a different key is set.
-                            brush = TryFindBrush((string)e.NewValue);
-                            if (brush != null)
+                            sourceBrush = TryFindBrush((string)e.NewValue);
+                            if (sourceBrush != null)
                             {
                                 // Only Color is copied and the target's own Opacity is kept. The
                                 // target must not be frozen, because setting a property on a
                                 // frozen Freezable throws InvalidOperationException.
-                                subBrush.Color = brush.Color;
+                                targetBrush.Color = sourceBrush.Color;
                             }
                         }
                     }));
@@ -73,16 +73,16 @@ namespace ElleLix.Visualization.CommonUI.Themes
                     null, 
                     (obj, e) =>
                     {
-                        SolidColorBrush brush;
-                        SolidColorBrush subBrush = obj as SolidColorBrush;
-                        if (subBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
+                        SolidColorBrush sourceBrush;
+                        SolidColorBrush targetBrush = obj as SolidColorBrush;
+                        if (targetBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
                         {
-                            brush = TryFindBrush((string)e.NewValue);
-                            if (brush != null)
+                            sourceBrush = TryFindBrush((string)e.NewValue);
+                            if (sourceBrush != null)
                             {
                                 // Only Opacity is copied. The target's Color, including its alpha
                                 // channel, is left as it was.
-                                subBrush.Opacity = brush.Opacity;
+                                targetBrush.Opacity = sourceBrush.Opacity;
                             }
                         }
                     }));
@@ -119,17 +119,17 @@ namespace ElleLix.Visualization.CommonUI.Themes
                     null, 
                     (obj, e) =>
                     {
-                        SolidColorBrush brush;
-                        SolidColorBrush subBrush = obj as SolidColorBrush;
-                        if (subBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
+                        SolidColorBrush sourceBrush;
+                        SolidColorBrush targetBrush = obj as SolidColorBrush;
+                        if (targetBrush != null && !string.IsNullOrEmpty(e.NewValue as string))
                         {
-                            brush = TryFindBrush((string)e.NewValue);
-                            if (brush != null)
+                            sourceBrush = TryFindBrush((string)e.NewValue);
+                            if (sourceBrush != null)
                             {
                                 // Color and Opacity are both copied, so the target matches the
                                 // source brush's appearance at lookup time.
-                                subBrush.Color = brush.Color;
-                                subBrush.Opacity = brush.Opacity;
+                                targetBrush.Color = sourceBrush.Color;
+                                targetBrush.Opacity = sourceBrush.Opacity;
                             }
                         }
                     }));
