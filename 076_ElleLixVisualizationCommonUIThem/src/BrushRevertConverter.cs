@@ -37,7 +37,7 @@ namespace ElleLix.Visualization.CommonUI.Themes
         {
             // true means the input is dark, which selects White; false selects Black; null means
             // no decision.
-            bool? res = null;
+            bool? isDark = null;
 
             SolidColorBrush brush = value as SolidColorBrush;
             if (brush != null)
@@ -48,23 +48,23 @@ namespace ElleLix.Visualization.CommonUI.Themes
                 double lightness = (0.3 * color.R) + (0.59 * color.G) + (0.11 * color.B);
 
                 // set a judge boolean.
-                res = lightness < 123;
+                isDark = lightness < 123;
             }
 
             // if the value is a bool, will use the value directly.
-            if (!res.HasValue && value is bool)
+            if (!isDark.HasValue && value is bool)
             {
                 // A bool is used directly: true gives White and false gives Black. Non-solid
                 // brushes, such as gradients, and other types fall through to DoNothing.
-                res = (bool)value;
+                isDark = (bool)value;
             }
 
-            if (!res.HasValue)
+            if (!isDark.HasValue)
             {
                 return Binding.DoNothing;
             }
 
-            if (!res.Value)
+            if (!isDark.Value)
             {
                 return this.lowValue;
             }

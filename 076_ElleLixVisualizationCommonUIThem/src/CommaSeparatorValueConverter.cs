@@ -31,8 +31,8 @@ namespace ElleLix.Visualization.CommonUI.Themes
             // values[0] must be the combined string such as "(Blue,Cyan)"; a null, empty or
             // non-string value returns Binding.DoNothing, so the target keeps its current value.
             // At least two values are required, since values[1] is read without a length check.
-            string v = values[0] as string;
-            if (string.IsNullOrEmpty(v))
+            string text = values[0] as string;
+            if (string.IsNullOrEmpty(text))
             {
                 return Binding.DoNothing;
             }
@@ -44,10 +44,10 @@ namespace ElleLix.Visualization.CommonUI.Themes
                 // Example: "(Blue,Cyan)" loses everything from the last comma, giving "(Blue",
                 // then the leading '(' is trimmed, giving "Blue". The string must contain a comma,
                 // because Remove(-1) throws ArgumentOutOfRangeException.
-                return v.Remove(v.LastIndexOf(ContentSpliter)).TrimStart(LeftBraceChar);
+                return text.Remove(text.LastIndexOf(ContentSpliter)).TrimStart(LeftBraceChar);
             }
 
-            return v;
+            return text;
         }
 
         /// <summary>
