@@ -11,8 +11,8 @@ namespace FenroRa.Controllers
         {
             // Passing true makes Do ignore any request body and send the fixed isLogged health
             // query instead.
-            FenroRa.Util.Requester WebRequest = new FenroRa.Util.Requester(Request, true);
-            return WebRequest.Do();
+            FenroRa.Util.Requester requester = new FenroRa.Util.Requester(Request, true);
+            return requester.Do();
         }
     }
 }

@@ -18,10 +18,10 @@ namespace FenroRa.Controllers
         public HttpResponseMessage Service()
         {
             // Each call gets its own Requester, built from the incoming request message.
-            Requester rqstr = new Requester(base.Request, false);
+            Requester requester = new Requester(base.Request, false);
 
             // Whatever Do returns goes back to the caller unchanged.
-            return rqstr.Do();
+            return requester.Do();
         }
     }
 }
