@@ -74,19 +74,19 @@ namespace ElleLix.Visualization.WizardOptions
             // included. Joining the tokens rebuilds the text with only the matching names
             // replaced.
             aaWizardExpressionCompiler compiler = new aaWizardExpressionCompiler(null);
-            System.Collections.ArrayList array = compiler.TranslateToIds(wizardExpressionString, null);
+            System.Collections.ArrayList tokens = compiler.TranslateToIds(wizardExpressionString, null);
 
-            string expressionw = string.Empty;
+            string outputToken = string.Empty;
             StringBuilder textBuilder = new StringBuilder();
 
-            foreach (string str in array)
+            foreach (string token in tokens)
             {
-                expressionw = str;
-                if (oldHeirarchalName.Equals(expressionw, System.StringComparison.CurrentCultureIgnoreCase))
+                outputToken = token;
+                if (oldHeirarchalName.Equals(outputToken, System.StringComparison.CurrentCultureIgnoreCase))
                 {
-                    expressionw = newHeirarchalName;
+                    outputToken = newHeirarchalName;
                 }
-                textBuilder.Append(expressionw);
+                textBuilder.Append(outputToken);
             }
             wizardExpressionString = textBuilder.ToString();
         }
