@@ -578,37 +578,37 @@ namespace ElleLix.Visualization.WizardOptions
                 string exceptionMessage = string.Empty;
                 if (wizardOptionManager.WizardOptionMap.ContainsKey(key))
                 {
-                    aaWizardOption text = wizardOptionManager.WizardOptionMap[key];
-                    if (text.Type == NodeType.ChoiceGroup)
+                    aaWizardOption referencedOption = wizardOptionManager.WizardOptionMap[key];
+                    if (referencedOption.Type == NodeType.ChoiceGroup)
                     {
-                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_CHOICEGROUP, text.Name);
+                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_CHOICEGROUP, referencedOption.Name);
                         if (aaWizardOption.InvalidExpressionMessage.Length == 0)
                             aaWizardOption.InvalidExpressionMessage = exceptionMessage;
                         else
                             aaWizardOption.InvalidExpressionMessage = InvalidExpressionMessage + "\r\n" + exceptionMessage;
                         return false;
                     }                   
-                    if (text.HierarchicalName.Equals(this.HierarchicalName, StringComparison.CurrentCultureIgnoreCase))
+                    if (referencedOption.HierarchicalName.Equals(this.HierarchicalName, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_OWNOPTION, text.HierarchicalName);
+                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_OWNOPTION, referencedOption.HierarchicalName);
                         if (aaWizardOption.InvalidExpressionMessage.Length == 0)
                             aaWizardOption.InvalidExpressionMessage = exceptionMessage;
                         else
                             aaWizardOption.InvalidExpressionMessage = InvalidExpressionMessage + "\r\n" + exceptionMessage;
                         return false;
                     }
-                    else if (text.Type == NodeType.Choice && this.Parent != null && text.Parent != null && text.Parent.Name.Equals(this.Parent.Name,StringComparison.CurrentCultureIgnoreCase))
+                    else if (referencedOption.Type == NodeType.Choice && this.Parent != null && referencedOption.Parent != null && referencedOption.Parent.Name.Equals(this.Parent.Name,StringComparison.CurrentCultureIgnoreCase))
                     {
-                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_SIBLING_CHOICE, text.HierarchicalName);
+                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_SIBLING_CHOICE, referencedOption.HierarchicalName);
                         if (aaWizardOption.InvalidExpressionMessage.Length == 0)
                             aaWizardOption.InvalidExpressionMessage = exceptionMessage;
                         else
                             aaWizardOption.InvalidExpressionMessage = InvalidExpressionMessage + "\r\n" + exceptionMessage;
                         return false;
                     }
-                    else if (this.Type == NodeType.ChoiceGroup && text.Parent != null && text.Parent.Name.Equals(Name, StringComparison.CurrentCultureIgnoreCase))
+                    else if (this.Type == NodeType.ChoiceGroup && referencedOption.Parent != null && referencedOption.Parent.Name.Equals(Name, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_CHILD, text.HierarchicalName);
+                        exceptionMessage = String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALIDRULE_CONFIG_CHILD, referencedOption.HierarchicalName);
                         if (aaWizardOption.InvalidExpressionMessage.Length == 0)
                             aaWizardOption.InvalidExpressionMessage = exceptionMessage;
                         else
@@ -642,16 +642,16 @@ namespace ElleLix.Visualization.WizardOptions
         public string ConvertToken(string key, InternalNameConverter nameConverter)
         {
             string result = "true";
-            aaWizardOption text;
-            if (null != wizardOptionManager && wizardOptionManager.WizardOptionMap.TryGetValue(key, out text) && null != nameConverter)
+            aaWizardOption referencedOption;
+            if (null != wizardOptionManager && wizardOptionManager.WizardOptionMap.TryGetValue(key, out referencedOption) && null != nameConverter)
             {
-                if (text.Type == NodeType.Choice)
+                if (referencedOption.Type == NodeType.Choice)
                 {
-                    result = String.Format(CultureInfo.InvariantCulture, "(_{0} == Enum{0}.{1})", nameConverter.GetInternalName(text.Parent.HierarchicalName), nameConverter.GetInternalName(text.HierarchicalName));
+                    result = String.Format(CultureInfo.InvariantCulture, "(_{0} == Enum{0}.{1})", nameConverter.GetInternalName(referencedOption.Parent.HierarchicalName), nameConverter.GetInternalName(referencedOption.HierarchicalName));
                 }
-                else if (text.Type == NodeType.Option)
+                else if (referencedOption.Type == NodeType.Option)
                 {
-                    result = String.Format(CultureInfo.InvariantCulture, "_{0}", nameConverter.GetInternalName(text.HierarchicalName));
+                    result = String.Format(CultureInfo.InvariantCulture, "_{0}", nameConverter.GetInternalName(referencedOption.HierarchicalName));
                 }
             }
             return result;
