@@ -678,12 +678,12 @@ namespace ElleLix.Visualization.WizardOptions
 
                 if (HasChildNodes)
                 {
-                    for (int x = childNodes.Count, count = 0; count < x; count++)
+                    for (int childCount = childNodes.Count, index = 0; index < childCount; index++)
                     {
-                        aaWizardOption child = childNodes[count];
+                        aaWizardOption child = childNodes[index];
                         if (null != child)
                             child.Dispose();
-                        childNodes[count] = null;
+                        childNodes[index] = null;
                     }
                     childNodes.Clear();
                 }
@@ -845,9 +845,9 @@ namespace ElleLix.Visualization.WizardOptions
             if (null == wizardOptionList)
                 return;
 
-            for (int x = wizardOptionList.Count, count = 0; count < x; count++)
+            for (int optionCount = wizardOptionList.Count, index = 0; index < optionCount; index++)
             {
-                aaWizardOption tempwizardOption = wizardOptionList[count];
+                aaWizardOption tempwizardOption = wizardOptionList[index];
                 if (tempwizardOption != null)
                 {
                     // Cleared for each option so messages from one rule do not leak into the next.
@@ -1141,10 +1141,10 @@ namespace ElleLix.Visualization.WizardOptions
 
             if (ChildNodes != null)
             {
-                for (int X = childNodes.Count, count = 0; count < X; count++)
+                for (int childCount = childNodes.Count, index = 0; index < childCount; index++)
                 {
 
-                    aaWizardOption child = ChildNodes[count];
+                    aaWizardOption child = ChildNodes[index];
                     child.RenameOptionsWithRuleKeyWords();
                 }
             }
@@ -1462,10 +1462,10 @@ namespace ElleLix.Visualization.WizardOptions
             {
                 if (this.HasChildNodes)
                 {
-                    for (int x = this.childNodes.Count, count = 0; count < x; count++)
+                    for (int childCount = this.childNodes.Count, index = 0; index < childCount; index++)
                     {
-                        string previousString = previousHeirarchalName + splitter + this.childNodes[count].Name;
-                        string newString = newHeirarchalName + splitter + this.childNodes[count].Name;
+                        string previousString = previousHeirarchalName + splitter + this.childNodes[index].Name;
+                        string newString = newHeirarchalName + splitter + this.childNodes[index].Name;
                         this.WizardExpressionManager[expressionId].UpdateExpression(previousString, newString);
                     }
                 }
@@ -1500,9 +1500,9 @@ namespace ElleLix.Visualization.WizardOptions
         {
             if (this.HasChildNodes)
             {
-                for (int i = ChildNodes.Count, count = 0; count < i; count++)
+                for (int childCount = ChildNodes.Count, index = 0; index < childCount; index++)
                 {
-                    aaWizardOption oneWizardOption = ChildNodes[count];
+                    aaWizardOption oneWizardOption = ChildNodes[index];
                     string childHierachialName = localHeiraricalName + "." + oneWizardOption.Name;
                     WizardOptionManager.WizardOptionMap.Remove(oneWizardOption.HierarchicalName);
                     WizardOptionManager.WizardOptionMap.Add(childHierachialName, oneWizardOption);
