@@ -715,7 +715,7 @@ namespace ElleLix.Visualization.WizardOptions
             if (wizardOptionType == NodeType.ChoiceGroup)
             {
                 int childCount = node.ChildNodes != null ? node.ChildNodes.Count : -1;
-                XmlNode defaultValueString = node.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
+                XmlNode defaultValueAttribute = node.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
                 string childMessage = string.Empty;
                 if (childCount > 0)
                 {
@@ -743,7 +743,7 @@ namespace ElleLix.Visualization.WizardOptions
                         childNodes.Add(childOption);
                         // The default is matched to a choice name ignoring case; if several match,
                         // the last one wins.
-                        if (null != defaultValueString && String.Compare(childOption.Name, defaultValueString.Value, StringComparison.CurrentCultureIgnoreCase) == 0)
+                        if (null != defaultValueAttribute && String.Compare(childOption.Name, defaultValueAttribute.Value, StringComparison.CurrentCultureIgnoreCase) == 0)
                         {
                             this.selectedChoiceId = childOption.optionId;
                             found = true;
@@ -754,14 +754,14 @@ namespace ElleLix.Visualization.WizardOptions
                     }
                     // An unmatched default only logs a warning. The stored id is left as is, and
                     // the getter falls back to the first child.
-                    if (null != defaultValueString && !string.IsNullOrEmpty(defaultValueString.Value) && !found)
+                    if (null != defaultValueAttribute && !string.IsNullOrEmpty(defaultValueAttribute.Value) && !found)
                     {
-                        childMessage = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARD_CHOICEGROUP_DEFAULTVALUE, defaultValueString.Value);
+                        childMessage = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARD_CHOICEGROUP_DEFAULTVALUE, defaultValueAttribute.Value);
                     }
                 }
-                else if (null != defaultValueString && !string.IsNullOrEmpty(defaultValueString.Value))
+                else if (null != defaultValueAttribute && !string.IsNullOrEmpty(defaultValueAttribute.Value))
                 {
-                    childMessage = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARD_CHOICEGROUP_DEFAULTVALUE, defaultValueString.Value);
+                    childMessage = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARD_CHOICEGROUP_DEFAULTVALUE, defaultValueAttribute.Value);
                 }
                 if (!string.IsNullOrEmpty(childMessage))
                     Logger.LogWarning(String.Format(CultureInfo.CurrentCulture, "[{0}] [{1}]: {2}", wizardOptionManager.SymbolName, this.HierarchicalName, childMessage));
@@ -803,35 +803,35 @@ namespace ElleLix.Visualization.WizardOptions
 
             XmlElement element = node as XmlElement;
 
-            XmlAttribute titleNode = doc.CreateAttribute(XMLWizardOptionName);
-            titleNode.Value = wizardOption.Name;
-            element.Attributes.SetNamedItem(titleNode);
+            XmlAttribute attribute = doc.CreateAttribute(XMLWizardOptionName);
+            attribute.Value = wizardOption.Name;
+            element.Attributes.SetNamedItem(attribute);
 
-            titleNode = doc.CreateAttribute(XMLWizardOptionRule);
-            titleNode.Value = wizardOption.WizardExpressionString;
-            element.Attributes.SetNamedItem(titleNode);
+            attribute = doc.CreateAttribute(XMLWizardOptionRule);
+            attribute.Value = wizardOption.WizardExpressionString;
+            element.Attributes.SetNamedItem(attribute);
 
             if (wizardOption.wizardOptionType == NodeType.ChoiceGroup || wizardOption.wizardOptionType == NodeType.Option)
             {
-                titleNode = doc.CreateAttribute(XMLWizardOptionDescription);
-                titleNode.Value = wizardOption.wizardDescription;
-                element.Attributes.SetNamedItem(titleNode);
+                attribute = doc.CreateAttribute(XMLWizardOptionDescription);
+                attribute.Value = wizardOption.wizardDescription;
+                element.Attributes.SetNamedItem(attribute);
 
-                titleNode = doc.CreateAttribute(XMLWizardOptionDefaultValue);
+                attribute = doc.CreateAttribute(XMLWizardOptionDefaultValue);
                 if (wizardOption.wizardOptionType == NodeType.ChoiceGroup)
                 {
                     if (wizardOption.HasChildNodes)
                     {
                         // Reading the default may select and store the first child.
-                        titleNode.Value = wizardOption.DefaultValueForChoiceGroup.Name;
+                        attribute.Value = wizardOption.DefaultValueForChoiceGroup.Name;
                     }
                 }
                 else
                 {
                     // Written as "True"/"False", which the loader's bool.TryParse reads back.
-                    titleNode.Value = wizardOption.DefaultValueForOption.ToString();
+                    attribute.Value = wizardOption.DefaultValueForOption.ToString();
                 }
-                element.Attributes.SetNamedItem(titleNode);
+                element.Attributes.SetNamedItem(attribute);
             }
         }
 
@@ -883,36 +883,36 @@ namespace ElleLix.Visualization.WizardOptions
 
             XmlNode TagNode = node;
 
-            XmlNode typenode = TagNode.Attributes.GetNamedItem(XMLWizardOptionName);
-            if (null != typenode)
+            XmlNode attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionName);
+            if (null != attributeNode)
             {
                 wizardOption.suspendPropertyChangeEvents = true;
-                wizardOption.Name = typenode.Value;
+                wizardOption.Name = attributeNode.Value;
                 wizardOption.suspendPropertyChangeEvents = false;
             }
 
-            typenode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDescription);
-            if (null != typenode)
+            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDescription);
+            if (null != attributeNode)
             {
-                wizardOption.wizardDescription = typenode.Value;
+                wizardOption.wizardDescription = attributeNode.Value;
             }
 
-            typenode = TagNode.Attributes.GetNamedItem(XMLWizardOptionRule);
-            if (null != typenode)
+            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionRule);
+            if (null != attributeNode)
             {
-                wizardOption.TempExpressionString = typenode.Value;
+                wizardOption.TempExpressionString = attributeNode.Value;
             }
 
-            typenode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
-            if (null != typenode && wizardOption.wizardOptionType == NodeType.Option)
+            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
+            if (null != attributeNode && wizardOption.wizardOptionType == NodeType.Option)
             {
                 bool tempValue = false;
                 // Only an Option reads DefaultValue, and bool.TryParse accepts "True" or "false"
                 // in any case. An unparsable value is logged and the earlier default is kept.
-                bool successfullyParsed = bool.TryParse(typenode.Value, out tempValue);
+                bool successfullyParsed = bool.TryParse(attributeNode.Value, out tempValue);
                 if (!successfullyParsed)
                 {
-                    string strError = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARDOPTION_DEFAULTVALUE, typenode.Value);
+                    string strError = String.Format(CultureInfo.CurrentCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.INVALID_WIZARDOPTION_DEFAULTVALUE, attributeNode.Value);
                     Logger.LogWarning(String.Format(CultureInfo.CurrentCulture, "[{0}] [{1}]: {2}", wizardOption.wizardOptionManager.SymbolName, wizardOption.HierarchicalName, strError));
                     return;
                 }
