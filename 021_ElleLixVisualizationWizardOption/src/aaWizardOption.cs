@@ -881,9 +881,7 @@ namespace ElleLix.Visualization.WizardOptions
             if (null == node || null == wizardOption)
                 return;
 
-            XmlNode TagNode = node;
-
-            XmlNode attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionName);
+            XmlNode attributeNode = node.Attributes.GetNamedItem(XMLWizardOptionName);
             if (null != attributeNode)
             {
                 wizardOption.suspendPropertyChangeEvents = true;
@@ -891,19 +889,19 @@ namespace ElleLix.Visualization.WizardOptions
                 wizardOption.suspendPropertyChangeEvents = false;
             }
 
-            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDescription);
+            attributeNode = node.Attributes.GetNamedItem(XMLWizardOptionDescription);
             if (null != attributeNode)
             {
                 wizardOption.wizardDescription = attributeNode.Value;
             }
 
-            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionRule);
+            attributeNode = node.Attributes.GetNamedItem(XMLWizardOptionRule);
             if (null != attributeNode)
             {
                 wizardOption.TempExpressionString = attributeNode.Value;
             }
 
-            attributeNode = TagNode.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
+            attributeNode = node.Attributes.GetNamedItem(XMLWizardOptionDefaultValue);
             if (null != attributeNode && wizardOption.wizardOptionType == NodeType.Option)
             {
                 bool tempValue = false;
