@@ -41,9 +41,9 @@ namespace ElleLix.Visualization.WizardOptions
         /// Called from the finalizer, this does nothing. When disposing, the map is dropped, after
         /// which Add silently adds nothing until ExpressionMap recreates the map.
         /// </summary>
-        protected virtual void Dispose(bool disposable)
+        protected virtual void Dispose(bool disposing)
         {
-            if (disposable)
+            if (disposing)
             {
                 Clear();
                 if (expressionMap != null)

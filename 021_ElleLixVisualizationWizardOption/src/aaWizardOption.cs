@@ -669,9 +669,9 @@ namespace ElleLix.Visualization.WizardOptions
         /// Only the disposing path does work: it removes this option from the manager, then
         /// disposes each child, which removes that child too. Finalization releases nothing.
         /// </summary>
-        protected virtual void Dispose(bool disposable)
+        protected virtual void Dispose(bool disposing)
         {
-            if (disposable)
+            if (disposing)
             {
                 if (wizardOptionManager != null)
                     wizardOptionManager.Remove(this);
