@@ -14,11 +14,11 @@ namespace ElleLix.Visualization.WizardOptions
         #endregion
 
         #region Constructors
-        public WizardPropertyDescriptor(PropertyDescriptor parent, bool m_readOnly)
+        public WizardPropertyDescriptor(PropertyDescriptor parent, bool readOnly)
             : base(parent)
         {
             this.parent = parent;
-            this.readOnly = m_readOnly;                
+            this.readOnly = readOnly;                
         }
         #endregion
 
