@@ -1199,18 +1199,18 @@ namespace ElleLix.Visualization.WizardOptions
                 return;
             aaWizardExpressionCompiler compiler = new aaWizardExpressionCompiler(tokenvalidator);
             compiler.GetCompiledString(oldExpressionString, null);
-            List<string> referenceString = compiler.OptionNamesList;
-            foreach (string reference in referenceString)
+            List<string> referenceNames = compiler.OptionNamesList;
+            foreach (string reference in referenceNames)
             {
                 ClearWizardOptionReferenceList(wizardOptionExpressionId, wizardExpressionManager, wizardOptionManager, reference);
                 int dotIndex = reference.IndexOf('.');
                 if (dotIndex >= 0)
                 {
-                    string modifiedString = string.Empty;
-                    modifiedString = reference.Substring(0, dotIndex);
-                    if (!string.IsNullOrEmpty(modifiedString))
+                    string groupName = string.Empty;
+                    groupName = reference.Substring(0, dotIndex);
+                    if (!string.IsNullOrEmpty(groupName))
                     {
-                        ClearWizardOptionReferenceList(wizardOptionExpressionId, wizardExpressionManager, wizardOptionManager, modifiedString);
+                        ClearWizardOptionReferenceList(wizardOptionExpressionId, wizardExpressionManager, wizardOptionManager, groupName);
                     }
                 }
             }
@@ -1289,19 +1289,19 @@ namespace ElleLix.Visualization.WizardOptions
         /// once to each choice and twice to Pump. The list keeps duplicates, so
         /// ClearNotificationList must split names the same way to remove them one for one.
         /// </summary>
-        internal static void UpdateNotificationList(List<string> referenceString, int wizardOptionExpressionID, aaWizardExpressionList wizardExpressionList, aaWizardOptionList wizardOptionList)
+        internal static void UpdateNotificationList(List<string> referenceNames, int wizardOptionExpressionID, aaWizardExpressionList wizardExpressionList, aaWizardOptionList wizardOptionList)
         {
-            foreach (string reference in referenceString)
+            foreach (string reference in referenceNames)
             {
                 UpdateWizardOptionReferenceList(wizardOptionExpressionID, wizardExpressionList, wizardOptionList, reference);
                 int dotIndex = reference.IndexOf('.');
                 if (dotIndex >= 0)
                 {
-                    string modifiedString = string.Empty;
-                    modifiedString = reference.Substring(0, dotIndex);
-                    if (!string.IsNullOrEmpty(modifiedString))
+                    string groupName = string.Empty;
+                    groupName = reference.Substring(0, dotIndex);
+                    if (!string.IsNullOrEmpty(groupName))
                     {
-                        UpdateWizardOptionReferenceList(wizardOptionExpressionID, wizardExpressionList, wizardOptionList, modifiedString);
+                        UpdateWizardOptionReferenceList(wizardOptionExpressionID, wizardExpressionList, wizardOptionList, groupName);
                     }
                 }
 
