@@ -1128,13 +1128,13 @@ namespace ElleLix.Visualization.WizardOptions
         /// </summary>
         public void RenameOptionsWithRuleKeyWords()
         {
-            string childNodeName = this.Name;
-            string childNodeHierarchicalstring = this.HierarchicalName;
-            if (ExpressionReservedKeys.ReservedKeys.ContainsKey(childNodeName.ToUpper(CultureInfo.InvariantCulture)))
+            string optionName = this.Name;
+            string oldHierarchicalName = this.HierarchicalName;
+            if (ExpressionReservedKeys.ReservedKeys.ContainsKey(optionName.ToUpper(CultureInfo.InvariantCulture)))
             {
-                childNodeName = childNodeName + ElleLix.Visualization.WizardOptions.Properties.Resources.WizardOption_Name_Invalid;
-                this.Name = childNodeName;
-                Logger.LogWarning(String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.WizardOption_InvalidName_RuleKeyword, childNodeHierarchicalstring, this.HierarchicalName));
+                optionName = optionName + ElleLix.Visualization.WizardOptions.Properties.Resources.WizardOption_Name_Invalid;
+                this.Name = optionName;
+                Logger.LogWarning(String.Format(CultureInfo.InvariantCulture, ElleLix.Visualization.WizardOptions.Properties.Resources.WizardOption_InvalidName_RuleKeyword, oldHierarchicalName, this.HierarchicalName));
             }
 
             if (ChildNodes != null)
