@@ -1164,16 +1164,16 @@ namespace ElleLix.Visualization.WizardOptions
                 try
                 {
                     aaWizardExpressionCompiler compiler = new aaWizardExpressionCompiler(tokenValidator);
-                    string tempString = compiler.GetCompiledString(expressionString, null);
+                    string compiledExpression = compiler.GetCompiledString(expressionString, null);
                     string falseReturns = "false";
 
                     //for handling invalid tokens
-                    if (!string.IsNullOrEmpty(tempString) && tempString.Contains(falseReturns))
+                    if (!string.IsNullOrEmpty(compiledExpression) && compiledExpression.Contains(falseReturns))
                     {
                         isValid = false;
                         throw new ArgumentException(InvalidExpressionMessage);
                     }
-                    isValid = ValidateExpressionString(tempString);
+                    isValid = ValidateExpressionString(compiledExpression);
                     if (isValid)
                         UpdateNotificationList(compiler.OptionNamesList, expressionId, wizardExpressionManager, optionManager);
                 }
