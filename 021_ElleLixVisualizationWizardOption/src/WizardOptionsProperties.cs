@@ -116,8 +116,8 @@ namespace ElleLix.Visualization.WizardOptions
         {
             // This is the length of the compiled assembly block that follows. Save writes 0 when
             // there is no assembly, and that loads as empty.
-            int nextAssemblyBlock = reader.ReadInt32();
-            if (nextAssemblyBlock == 0)
+            int assemblyBlockSize = reader.ReadInt32();
+            if (assemblyBlockSize == 0)
             {
                 IsEmpty = true;
                 return;
@@ -134,7 +134,7 @@ namespace ElleLix.Visualization.WizardOptions
 
             if (assemblyData == null)
             {
-                assemblyData = new AssemblyData(nextAssemblyBlock);
+                assemblyData = new AssemblyData(assemblyBlockSize);
                 assemblyData.Load(reader, version);
 
                 // Data is only cached under a non-empty id, so an instance without an id always
@@ -150,7 +150,7 @@ namespace ElleLix.Visualization.WizardOptions
                 // A cache hit still has to move past this block. The Int32 read above is the byte
                 // length of the data that follows, so a length of 5000 moves the stream from p to
                 // p+5000, as if the block had been read.
-                reader.BaseStream.Position += nextAssemblyBlock;
+                reader.BaseStream.Position += assemblyBlockSize;
             }
         }
 
