@@ -385,25 +385,25 @@ int choiceGroupCount = {0};
 
         private string GenerateInternalToOptionDictionary()
         {
-            StringBuilder rules = new StringBuilder();
+            StringBuilder entries = new StringBuilder();
             foreach (KeyValuePair<string, string> item in NameConverter.DictInternalToOptionNames)
             {
                 // Keys and values are written into string literals without escaping.
-                rules.AppendFormat(" {{\"{0}\",\"{1}\"}}, \r\n", item.Key, item.Value);
+                entries.AppendFormat(" {{\"{0}\",\"{1}\"}}, \r\n", item.Key, item.Value);
             }
 
-            return rules.ToString();
+            return entries.ToString();
         }
 
         private string GenerateOptionToInternalDictionary()
         {
-            StringBuilder rules = new StringBuilder();
+            StringBuilder entries = new StringBuilder();
             foreach (KeyValuePair<string, string> item in NameConverter.DictOptionToInternalNames)
             {
-                rules.AppendFormat(" {{\"{0}\",\"{1}\"}}, \r\n", item.Key, item.Value);
+                entries.AppendFormat(" {{\"{0}\",\"{1}\"}}, \r\n", item.Key, item.Value);
             }
 
-            return rules.ToString();
+            return entries.ToString();
         }
 
         private string GenerateWizardCustomRulesDictionary()
@@ -471,17 +471,17 @@ int choiceGroupCount = {0};
         {
             if (wizardOptionList != null)
             {
-                StringBuilder rules = new StringBuilder();
+                StringBuilder refreshStatements = new StringBuilder();
 
                 foreach (aaWizardOption node in wizardOptionList)
                 {
                     if (node.Type == NodeType.ChoiceGroup && node.ChildNodes != null && node.ChildNodes.Count > 0)
                     {
-                        rules.AppendFormat(@"_{0} = (Enum{0})CheckRuleOrFindNextChoice(_{0});
+                        refreshStatements.AppendFormat(@"_{0} = (Enum{0})CheckRuleOrFindNextChoice(_{0});
 ", NameConverter.GetInternalName(node.HierarchicalName));
                     }
                 }
-                return rules.ToString();
+                return refreshStatements.ToString();
             }
             return string.Empty;
         }
