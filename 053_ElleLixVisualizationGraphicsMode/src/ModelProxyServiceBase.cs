@@ -616,8 +616,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 			}
 			else if (asyncTask != null)
 			{
-				Task<bool> task = asyncTask;
-				task.ContinueWith(t =>
+				asyncTask.ContinueWith(t =>
 				{
 					if (!t.IsGood() || !t.GetResult())
 					{

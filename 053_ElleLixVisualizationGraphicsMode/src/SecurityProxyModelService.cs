@@ -53,8 +53,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         {
             // No constructor arguments or event wiring; this model only answers calls and pushes
             // nothing by itself.
-            var instance = ContractHelper.CreateInstance<ISecurityProxy>();
-            return instance;
+            return ContractHelper.CreateInstance<ISecurityProxy>();
         }
 
         /// <summary>

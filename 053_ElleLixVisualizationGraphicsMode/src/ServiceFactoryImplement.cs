@@ -199,21 +199,17 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
         public static Binding GetDefaultBinding()
         {
-            var dfaultBinding = GetDefaultNetTcpBinding();
-
-            return dfaultBinding;
+            return GetDefaultNetTcpBinding();
         }
 
         public static EndpointAddress GetDefaultAddress(System.Reflection.MemberInfo type)
         {
-            var dfaultAddress = GetDefaultNetTcpAddress(type);
-
-            return dfaultAddress;
+            return GetDefaultNetTcpAddress(type);
         }
 
         public static Binding GetDefaultNamedPipeBinding()
         {
-            var binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport)
+            return new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport)
             {
                 MaxBufferPoolSize = Int32.MaxValue,
                 MaxBufferSize = Int32.MaxValue,
@@ -224,8 +220,6 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
                 ReceiveTimeout = TimeSpan.FromSeconds(30),
                 SendTimeout = TimeSpan.FromSeconds(30)
             };
-
-            return binding;
         }
 
         public static EndpointAddress GetDefaultNamedPipeAddress(System.Reflection.MemberInfo type)
@@ -236,7 +230,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
         public static Binding GetDefaultNetTcpBinding()
         {
-            var binding = new NetTcpBinding(SecurityMode.Transport)
+            return new NetTcpBinding(SecurityMode.Transport)
             {
                 MaxBufferPoolSize = Int32.MaxValue,
                 MaxBufferSize = Int32.MaxValue,
@@ -248,8 +242,6 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
                 SendTimeout = TimeSpan.FromSeconds(120),
                 TransferMode = TransferMode.Buffered
             };
-
-            return binding;
         }
 
         public static EndpointAddress GetDefaultNetTcpAddress(System.Reflection.MemberInfo type)
