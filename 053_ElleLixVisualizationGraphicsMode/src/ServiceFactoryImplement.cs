@@ -115,20 +115,20 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
             where T : IDisposable
         {
             string strServiceName = typeof(T).Name;
-            lock (dicLock)
+            lock (servicesLock)
             {
-                if (dicClients.ContainsKey(strServiceName))
+                if (services.ContainsKey(strServiceName))
                 {
-                    var svrInfo = dicClients[strServiceName] as ModelProxyService<T>;
+                    var service = services[strServiceName] as ModelProxyService<T>;
 
-                    if (svrInfo != null)
+                    if (service != null)
                     {
                         // The entry is removed even if it is not a ModelProxyService of T and
                         // therefore was not disposed.
-                        svrInfo.Dispose();
+                        service.Dispose();
                     }
 
-                    dicClients.Remove(strServiceName);
+                    services.Remove(strServiceName);
                 }
             }
         }
@@ -155,11 +155,11 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         {
             var strServiceName = typeof(T).Name;
 
-            lock (dicLock)
+            lock (servicesLock)
             {
-                if (dicClients.ContainsKey(strServiceName))
+                if (services.ContainsKey(strServiceName))
                 {
-                    return (ModelProxyService<T>)dicClients[strServiceName];
+                    return (ModelProxyService<T>)services[strServiceName];
                 }
                 else if (ignoreCreating)
                 {
@@ -170,7 +170,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
                 if (ret != null)
                 {
-                    dicClients.Add(strServiceName, ret);
+                    services.Add(strServiceName, ret);
                     // The service is cached before its host starts, so if start-up throws, the
                     // entry stays in the cache.
                     ret.StartServiceHost();
@@ -185,7 +185,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         static ModelProxyService<T> CreateInstance<T>(Binding binding, EndpointAddress address)
             where T : IDisposable
         {
-            return clients.Create(() =>
+            return factory.Create(() =>
             {
                 var typesMapping = ModelsMapping.GetMapping<T>();
                 if (typesMapping != null)
@@ -252,9 +252,9 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         /// <summary>
         /// One shared factory disposes every created proxy when the domain unloads.
         /// </summary>
-        private static FactoryBase clients = new FactoryBase();
-        private static Dictionary<string, object> dicClients = new Dictionary<string, object>(StringComparer.CurrentCultureIgnoreCase);
-        private static object dicLock = new object();
+        private static FactoryBase factory = new FactoryBase();
+        private static Dictionary<string, object> services = new Dictionary<string, object>(StringComparer.CurrentCultureIgnoreCase);
+        private static object servicesLock = new object();
 
 
     }
