@@ -56,7 +56,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         /// <summary>
         /// Object for ensure thread safe when edit service host.
         /// </summary>
-        private object clientLock = new object();
+        private object hostLock = new object();
 
         /// <summary>
         /// Object for ensure thread safe when process timer callback.
@@ -112,7 +112,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
                 }
             }
 
-            // Base disposal runs before the host is aborted; CloseChannel takes clientLock, so it
+            // Base disposal runs before the host is aborted; CloseChannel takes hostLock, so it
             // waits for any StartServiceHost in progress.
             base.DisposeManaged();
 
@@ -148,7 +148,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         {
             try
             {
-                lock (this.clientLock)
+                lock (this.hostLock)
                 {
                     // A second call while the host is open is a no-op, which is what lets
                     // TimerTick call this repeatedly.
@@ -262,9 +262,9 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         /// <param name="address">WCF address object of service host.</param>
         public void ChangeBindingAndAddress(Binding binding, EndpointAddress address)
         {
-            // Binding and address are swapped under clientLock so a concurrent StartServiceHost
+            // Binding and address are swapped under hostLock so a concurrent StartServiceHost
             // never pairs the old binding with the new address.
-            lock (this.clientLock)
+            lock (this.hostLock)
             {
                 this.channelBinding = binding;
                 this.channelAddress = address;
@@ -281,9 +281,9 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         /// </summary>
         private void CloseChannel()
         {
-            // clientLock makes this a serial step with StartServiceHost, so a host is never
+            // hostLock makes this a serial step with StartServiceHost, so a host is never
             // aborted half-way through being opened.
-            lock (this.clientLock)
+            lock (this.hostLock)
             {
                 if (this.host != null)
                 {
@@ -379,10 +379,10 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
             IModelProxyCallback callback = OperationContext.Current.GetCallbackChannel<IModelProxyCallback>();
             // The channel is captured now because OperationContext.Current is thread-bound and is
             // gone when Closed or Faulted fire later.
-            var context = OperationContext.Current.Channel;
+            var channel = OperationContext.Current.Channel;
 
             // 3. log info for session
-            Logger.LogInfo(() => "[ModelProxy-Service] Service Session of type: " + typeof(T).Name + " is opened. Session Id: " + context.SessionId);
+            Logger.LogInfo(() => "[ModelProxy-Service] Service Session of type: " + typeof(T).Name + " is opened. Session Id: " + channel.SessionId);
 
             // The handler is declared first and assigned after, so the lambda can refer to itself
             // when unsubscribing.
@@ -391,21 +391,21 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
             {
                 // Both subscriptions are removed first, so a channel that faults and then closes
                 // disposes the session model only once.
-                context.Faulted -= onClosed;
-                context.Closed -= onClosed;
+                channel.Faulted -= onClosed;
+                channel.Closed -= onClosed;
 
                 // 4. log close info.
-                Logger.LogInfo(() => "[ModelProxy-Service] Service Session of type: " + typeof(T).Name + " is closed. Session Id: " + context.SessionId);
+                Logger.LogInfo(() => "[ModelProxy-Service] Service Session of type: " + typeof(T).Name + " is closed. Session Id: " + channel.SessionId);
 
                 // 5. releases any resources held by the current object.
                 base.Dispose();
             };
 
             // 6. do releases after session is closed.
-            context.Closed += onClosed;
+            channel.Closed += onClosed;
             // Faulted is handled as well as Closed because a client that drops without a graceful
             // close only faults the channel.
-            context.Faulted += onClosed;
+            channel.Faulted += onClosed;
 
             // 7. Set callback instance to services, and then T instanse can send message back to GR client.
             this.OnSetCallbackInstance(callback);
