@@ -218,20 +218,20 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
 		public virtual object InvokeMethod(string modelId, string methodName, params object[] parameters)
 		{
-			object[] actualValue = parameters;
+			object[] actualParameters = parameters;
 			if ((parameters.Length > 0) && (parameters[0] != null))
 			{
 				var deserializedParameters = (parameters[0] as byte[]).DeserializeBytes() as object[];
 				if (deserializedParameters != null)
 				{
-					actualValue = deserializedParameters;
+					actualParameters = deserializedParameters;
 				}
 			}
 
 			Task<object> asyncTask;
 			// This path never runs asynchronously. A missing model blocks the caller until it
 			// appears or the wait times out, and then null is serialized.
-			return Execute(modelId, (TModelServer model) => { return OnInvokeMethod(model, methodName, actualValue); },
+			return Execute(modelId, (TModelServer model) => { return OnInvokeMethod(model, methodName, actualParameters); },
 				null, out asyncTask).SerializeBytes();
 		}
 
@@ -392,12 +392,12 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 		{
 			if (isSupportCallback && pushbackViaCallback)
 			{
-				IModelProxyCallback c = null;
+				IModelProxyCallback currentCallback = null;
 				lock (callbackLock)
 				{
-					c = callback;
+					currentCallback = callback;
 				}
-				if (!PushChangedItemToCallback(c, item))
+				if (!PushChangedItemToCallback(currentCallback, item))
 				{
 					PushChangedItemToCache(item);
 					SetCallbackTimer();
@@ -539,13 +539,13 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 					// decides its next due time itself.
 					callbackTimer = new Timer(_ =>
 					{
-						bool changeTimer = false;
+						bool stopTimer = false;
 						try
 						{
 							// A null item with pushbackViaCallback set sends only what is already
 							// cached. The result is true only when the push succeeded.
-							changeTimer = PushChangedItemsToCacheOrCallback(null, true);
-							if (changeTimer)
+							stopTimer = PushChangedItemsToCacheOrCallback(null, true);
+							if (stopTimer)
 							{
 								// The timer stops only when the push succeeded and nothing arrived
 								// meanwhile. Otherwise it is rescheduled 500 ms later, so it keeps
@@ -554,7 +554,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 								{
 									if (changedItems.Count > 0)
 									{
-										changeTimer = false;
+										stopTimer = false;
 									}
 								}
 							}
@@ -572,10 +572,10 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 								{
 									if (changedItems.Count > 0)
 									{
-										changeTimer = false;
+										stopTimer = false;
 									}
 								}
-								if (changeTimer)
+								if (stopTimer)
 								{
 									callbackTimer.Change(Timeout.Infinite, Timeout.Infinite);
 									isCallbackTimerExecuting = false;
