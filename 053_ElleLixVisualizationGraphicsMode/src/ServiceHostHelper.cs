@@ -143,10 +143,10 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
 
         public void ReleaseInstance(InstanceContext instanceContext, object instance)
         {
-            IDisposable dispose = instance as IDisposable;
-            if (dispose != null)
+            IDisposable disposable = instance as IDisposable;
+            if (disposable != null)
             {
-                dispose.Dispose();
+                disposable.Dispose();
             }
         }
 
@@ -168,12 +168,12 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         {
             foreach (ChannelDispatcher cd in serviceHostBase.ChannelDispatchers)
             {
-                foreach (var endpointDispatchers in cd.Endpoints)
+                foreach (var endpointDispatcher in cd.Endpoints)
                 {
-                    if (!endpointDispatchers.IsSystemEndpoint)
+                    if (!endpointDispatcher.IsSystemEndpoint)
                     {
                         // System endpoints such as metadata keep their default provider.
-                        endpointDispatchers.DispatchRuntime.InstanceProvider = this;
+                        endpointDispatcher.DispatchRuntime.InstanceProvider = this;
                     }
                 }
             }

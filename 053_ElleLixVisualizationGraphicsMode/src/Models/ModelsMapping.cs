@@ -15,9 +15,9 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary.Models
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         public static Type[] GetAllMappingContractsType()
         {
-            return MappingTable.Select(TypesMapping =>
+            return MappingTable.Select(mapping =>
             {
-                Type t = TypesMapping.GetType();
+                Type t = mapping.GetType();
                 return t.GetGenericArguments()[0];
             }).ToArray();
         }
@@ -31,11 +31,11 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary.Models
         {
             foreach (object item in MappingTable)
             {
-                TypesMapping<T> list = item as TypesMapping<T>;
+                TypesMapping<T> mapping = item as TypesMapping<T>;
 
-                if (list != null && list.ModelType == typeof(T).Name)
+                if (mapping != null && mapping.ModelType == typeof(T).Name)
                 {
-                    return list;
+                    return mapping;
                 }
             }
 
