@@ -262,29 +262,29 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         }
 
         /// <summary>
-        /// Retrieve the multiple strings of sectionstr section with keyname of provider in alarm_distributed.ini
+        /// Retrieve the multiple strings of sectionName section with keyname of provider in alarm_distributed.ini
         /// provider must be appended to the key name, counting starts with 1 For example provider1, provider2...
         /// Once any provider is failed to get , we stop counting and return with whatever value we could find so far , providing atleast
         /// one values was retreived successfully.
         /// </summary>
-        /// <param name="sectionstr">
+        /// <param name="sectionName">
         /// the distribute server name
         /// </param>
-        /// <param name="almgrpPath">
+        /// <param name="configFilePath">
         /// the distribute configuration file path
         /// </param>
         /// <returns>
         /// Returns the string retrieved otherwise returns null.
         /// </returns>
-        private static string[] GetProviderStrs(string sectionstr, string almgrpPath)
+        private static string[] GetProviderStrs(string sectionName, string configFilePath)
         {
             // Reads the keys Provider1, Provider2 and so on from the section named after the
             // server, and stops at the first key that is missing, empty or throws. With Provider1
             // and Provider2 set and Provider3 missing, Provider4 is never read.
-            bool strFound = false;
+            bool isProviderFound = false;
             int index = 1;
-            string[] putStrs = new string[100];
-            string[] providerStrs = new string[100];
+            string[] providers = new string[100];
+            string[] providerKeys = new string[100];
 
             // One 1000-character buffer is reused for every key; longer values come back cut to
             // fit.
@@ -295,26 +295,26 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
             // we support 100 provider at most
             for (; index <= 100; index++)
             {
-                providerStrs[index - 1] = "Provider" + index;
-                uint uLen = 0;
+                providerKeys[index - 1] = "Provider" + index;
+                uint copiedLength = 0;
 
                 try
                 {
                     // The empty default makes a missing key return length 0, which ends the scan.
-                    uLen = GetPrivateProfileString(sectionstr, providerStrs[index - 1], string.Empty, stringBuilder, size, almgrpPath);
+                    copiedLength = GetPrivateProfileString(sectionName, providerKeys[index - 1], string.Empty, stringBuilder, size, configFilePath);
                 }
                 catch (Exception exp)
                 {
                     // A failed read is logged and handled like a missing key, so it also ends the
                     // scan.
                     Extensions.LogToSmc(exp);
-                    uLen = 0;
+                    copiedLength = 0;
                 }
 
-                if (uLen > 0 && stringBuilder.Length > 0)
+                if (copiedLength > 0 && stringBuilder.Length > 0)
                 {
-                    putStrs[index - 1] = stringBuilder.ToString();
-                    strFound = true;
+                    providers[index - 1] = stringBuilder.ToString();
+                    isProviderFound = true;
                 }
                 else
                 {
@@ -324,14 +324,14 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 }
             }
 
-            if (!strFound)
+            if (!isProviderFound)
             {
                 // Null when Provider1 itself was not found; otherwise a 100-slot array with nulls
                 // after the last provider found.
                 return null;
             }
 
-            return putStrs;
+            return providers;
         }
 
         /// <summary>
