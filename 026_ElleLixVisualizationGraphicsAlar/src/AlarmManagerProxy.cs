@@ -52,9 +52,9 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         private const string GetAlarmsMethodName = "GetAlarms";
 
         /// <summary>
-        /// The is get alarms method
+        /// Whether the get alarms method was looked up.
         /// </summary>
-        private static bool isGotAlarmsMethod = false;
+        private static bool isGetAlarmsMethodLookedUp = false;
 
         /// <summary>
         /// The get alarms method
@@ -616,11 +616,11 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
             {
                 // The lookup is tried only once per process. If it fails, getAlarmsMethod stays
                 // null and is never looked up again.
-                if (!AlarmManagerProxy.isGotAlarmsMethod)
+                if (!AlarmManagerProxy.isGetAlarmsMethodLookedUp)
                 {
                     // The flag is set before the lookup, so a failing lookup is not repeated. The
                     // field has no lock, so two threads may both run the lookup.
-                    AlarmManagerProxy.isGotAlarmsMethod = true;
+                    AlarmManagerProxy.isGetAlarmsMethodLookedUp = true;
                     try
                     {
                         // GetAlarms is looked up as a non-public instance method of
@@ -934,7 +934,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
             this.CreateSnapshot(out totalSnapshot);
 
             var ackSuccessList = new List<Guid>();
-            var tStatus = this.Execute(
+            var isAnyAcked = this.Execute(
                 provider =>
                 {
                     bool result = false;
@@ -947,11 +947,11 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                         {
                             try
                             {
-                                var bAck = provider.AlarmAckByGUID(selectedAlarmGuid, comment, operatorName, operatorNode, operatorDomain, operatorFullName);
+                                var isAcked = provider.AlarmAckByGUID(selectedAlarmGuid, comment, operatorName, operatorNode, operatorDomain, operatorFullName);
                                 // The overall result is true if at least one alarm was
                                 // acknowledged.
-                                result |= bAck;
-                                if (bAck)
+                                result |= isAcked;
+                                if (isAcked)
                                 {
                                     ackSuccessList.Add(selectedAlarmGuid);
                                 }
@@ -991,7 +991,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
 
             ackSuccessList.Clear();
             ackSuccessList = null;
-            return tStatus;
+            return isAnyAcked;
         }
 
         #endregion
