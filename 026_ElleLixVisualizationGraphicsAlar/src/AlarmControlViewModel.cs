@@ -319,8 +319,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         {
             get
             {
-                var modeV = ClientModeType.VirtualGrid;
-                return this.clientMode == (ClientMode)modeV;
+                return this.clientMode == (ClientMode)ClientModeType.VirtualGrid;
             }
         }
 
@@ -1274,10 +1273,8 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 {
                     if (this.proxy != null)
                     {
-                        bool result = this.proxy.AckSelectedAlarms(selectedAlarmsId, comment,
+                        return this.proxy.AckSelectedAlarms(selectedAlarmsId, comment,
                             operatorName, operatorNode, operatorDomain, operatorFullName);
-
-                        return result;
                     }
 
                     return false;

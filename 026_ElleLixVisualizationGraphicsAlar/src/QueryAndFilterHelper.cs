@@ -149,9 +149,8 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 }
                 else
                 {
-                    DistributedAlarmConfig distributeAlarmConfig = new DistributedAlarmConfig(path);
-                    distributeMapping.Add(path, distributeAlarmConfig);
-                    distributedAlarmConfig = distributeAlarmConfig;
+                    distributedAlarmConfig = new DistributedAlarmConfig(path);
+                    distributeMapping.Add(path, distributedAlarmConfig);
                 }
             }
 
@@ -170,8 +169,7 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         private static string[] SplitQuerys(string querys)
         {
             char[] splitChar = new char[] { '\t', '\r', '\n', ' ', ',' };
-            string[] aggregatedQuery = querys.Split(splitChar);
-            return aggregatedQuery;
+            return querys.Split(splitChar);
         }
     }
 }
