@@ -753,14 +753,14 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                 Func<AlarmMgrDataProvider, AlarmRecord> func = null;
                 // Fallback when the reflective bulk read fails. It reads records one by one, by
                 // index, up to the snapshot's active-alarm count.
-                for (int alarmUID = 0; alarmUID < totalSnapAlarms; alarmUID++)
+                for (int alarmIndex = 0; alarmIndex < totalSnapAlarms; alarmIndex++)
                 {
                     if (func == null)
                     {
                         // The lambda is built once but captures the loop variable. A for-loop
                         // variable is a single shared variable, so each call sees the current
                         // index.
-                        func = provider => provider.GetAlarm(alarmUID);
+                        func = provider => provider.GetAlarm(alarmIndex);
                     }
 
                     var record = this.Execute(func, default(AlarmRecord), callerName: "GetAllAlarms - GetAlarm");
