@@ -30,12 +30,12 @@ namespace WPFDocument.Base
         /// </summary>
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            int age = 0;
+            int number = 0;
 
             try
             {
                 if (((string)value).Length > 0)
-                    age = Int32.Parse((String)value);
+                    number = Int32.Parse((String)value);
             }
             catch (Exception e)
             {
@@ -43,7 +43,7 @@ namespace WPFDocument.Base
             }
 
             // Both bounds are inclusive; with Min and Max left at 0, only 0 passes.
-            if ((age < Min) || (age > Max))
+            if ((number < Min) || (number > Max))
             {
                 return new ValidationResult(false,
                   "Please enter an age in the range: " + Min + " - " + Max + ".");
