@@ -17,15 +17,15 @@ namespace WPFDocument.Base
         {
             InitializeComponent();
 
-            string codeBase = Assembly.GetCallingAssembly().Location;
-            string path = Path.GetDirectoryName(codeBase);
+            string callerLocation = Assembly.GetCallingAssembly().Location;
+            string path = Path.GetDirectoryName(callerLocation);
             Assembly loadedAssembly = System.Reflection.Assembly.LoadFrom(Path.Combine(path, assemblyName));
             
-            Type t = loadedAssembly.GetType(controlName);
+            Type controlType = loadedAssembly.GetType(controlName);
 
             // The control type must declare a constructor whose single parameter is object[]; args
             // is passed as that one array.
-            ConstructorInfo ctor = t.GetConstructor(new Type[] { args.GetType() });
+            ConstructorInfo ctor = controlType.GetConstructor(new Type[] { args.GetType() });
             UIElement control = ctor.Invoke(new object[] { args }) as UIElement;
             GridControl.Children.Add(control);
             // Document is null when the created control does not implement IDocumentControl.
