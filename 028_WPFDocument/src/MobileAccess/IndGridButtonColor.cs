@@ -48,23 +48,23 @@ namespace WPFDocument.MobileAccess
             // minus quarter). Example: a 100x30 cell gives a 70x24 bitmap, a 66x20 swatch rect, so
             // it is placed 5px below the cell top and 2px in from the left.
             roundRect.Offset(cellBounds.Left, cellBounds.Top + (roundRect.Height / 2) - (roundRect.Height / 4));
-            ButtonRenderer.DrawButton(graphics, cellBounds, roundedBitmap, roundRect, false, _bntStyle);
+            ButtonRenderer.DrawButton(graphics, cellBounds, roundedBitmap, roundRect, false, _buttonState);
             roundedBitmap.Dispose();
         }
         protected override void OnMouseDown(DataGridViewCellMouseEventArgs e)
         {
             // Only records the state; the pressed look shows when the cell is next painted.
-            _bntStyle = System.Windows.Forms.VisualStyles.PushButtonState.Pressed;
+            _buttonState = System.Windows.Forms.VisualStyles.PushButtonState.Pressed;
         }
         protected override void OnMouseUp(DataGridViewCellMouseEventArgs e)
         {
-            _bntStyle = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
+            _buttonState = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
         }
 
         #endregion
 
         #region Properties 
-        private System.Windows.Forms.VisualStyles.PushButtonState _bntStyle = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
+        private System.Windows.Forms.VisualStyles.PushButtonState _buttonState = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
         #endregion
 
 
