@@ -24,7 +24,7 @@ namespace WPFDocument.MobileAccess
         #region properties
 
         public static readonly DependencyProperty ContextmenuPropery = DependencyProperty.RegisterAttached("ContextMenu", typeof(FrameworkElement), typeof(MobileAccessContextMenuBehavior),
-            new PropertyMetadata(OnIsEnabledPropertyChanged));
+            new PropertyMetadata(OnContextMenuPropertyChanged));
 
         public static void SetContextMenu(DependencyObject dependencyObject, FrameworkElement contextmenu)
         {
@@ -41,7 +41,7 @@ namespace WPFDocument.MobileAccess
         /// Runs when the ContextMenu attached property changes; targets that are not a RadGridView
         /// and null menus are ignored.
         /// </summary>
-        public static void OnIsEnabledPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
+        public static void OnContextMenuPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
             RadGridView radGrid = dependencyObject as RadGridView;
             if (radGrid != null)
