@@ -32,10 +32,10 @@ namespace WPFDocument.Base
             base.OnPropertyChanged(args);
             // After a removal the rows below must be renumbered, so the column refreshes; other
             // collection changes do not trigger a refresh.
-            if (args.PropertyName == "DataControl" && (object)base.DataControl != null)
+            if (args.PropertyName == "DataControl" && base.DataControl != null)
             {
                 DataItemCollection dic = base.DataControl.Items as DataItemCollection;
-                if ((object)dic != null)
+                if (dic != null)
                 {
                     NotifyCollectionChangedEventHandler notifyCollectionChanged = null;
                     if (notifyCollectionChanged == null)

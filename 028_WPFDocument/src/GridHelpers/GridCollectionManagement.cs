@@ -27,7 +27,7 @@ namespace WPFDocument.GridHelpers
         {
             foreach (T item in this._lastItems)
             {
-                ((INotifyPropertyChanged)item).PropertyChanged -= GridCollectionManagement_PropertyChanged;
+                item.PropertyChanged -= GridCollectionManagement_PropertyChanged;
                 this._collection.Remove(item);
             }
         }
@@ -37,7 +37,7 @@ namespace WPFDocument.GridHelpers
             for (int i = 0; i < this._lastItems.Length; ++i)
             {
                 this._lastItems[i] = new T();
-                ((INotifyPropertyChanged)this._lastItems[i]).PropertyChanged += GridCollectionManagement_PropertyChanged;
+                this._lastItems[i].PropertyChanged += GridCollectionManagement_PropertyChanged;
                 this._collection.Add(this._lastItems[i]);
             }
         }
@@ -51,12 +51,12 @@ namespace WPFDocument.GridHelpers
         {
             for (int i = 0; i < this._lastItems.Length; ++i)
             {
-                ((INotifyPropertyChanged)this._lastItems[i]).PropertyChanged -= GridCollectionManagement_PropertyChanged;
+                this._lastItems[i].PropertyChanged -= GridCollectionManagement_PropertyChanged;
                 if (this._lastItems[i] == (sender as T))
                 {
                     for (int j = i + 1; j < this._lastItems.Length; ++j)
                     {
-                        ((INotifyPropertyChanged)this._lastItems[j]).PropertyChanged -= GridCollectionManagement_PropertyChanged;
+                        this._lastItems[j].PropertyChanged -= GridCollectionManagement_PropertyChanged;
                         this._collection.Remove(this._lastItems[j]);
                     }
                     break;
