@@ -134,7 +134,7 @@ namespace ElleLix.Toolkit.FENNOVEX
             // Save the current status in case we need to postfix text to it.
             CurrentStatusDescription = status_description;
             // Update the display information.
-            labelStatusDescription.Text = TruncateMessage(CurrentStatusDescription.ToString(), 70);
+            labelStatusDescription.Text = TruncateMessage(CurrentStatusDescription, 70);
             // Check if we have already reached the limit, if so display the progress bar
             // in red color.
             if (progressBarStatus.Value >= progressBarStatus.Maximum)
