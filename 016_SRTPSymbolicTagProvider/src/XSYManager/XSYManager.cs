@@ -282,8 +282,8 @@ namespace XSYManager
                         // DATE_AND_TIME" becomes "ARRAY[1..5] OF STRING".
                         if (deviceType.Contains("ARRAY["))
                         {
-                            string transform = deviceType.Replace("DATE_AND_TIME", "");
-                            typeDesc = transform + typeDesc;
+                            string arrayPrefix = deviceType.Replace("DATE_AND_TIME", "");
+                            typeDesc = arrayPrefix + typeDesc;
                         }
                     }
 
@@ -468,11 +468,11 @@ namespace XSYManager
                     // are none.
                     foreach (XElement xElement in xElements)
                     {
-                        IEnumerable<XElement> xElements2 = this.GetDDTSource();
+                        IEnumerable<XElement> definitions = this.GetDDTSource();
 
-                        XElement xElement2 = this.GetMembersOfDDTSource(xElements2, typeName);
+                        XElement matchingDefinition = this.GetMembersOfDDTSource(definitions, typeName);
 
-                        if (xElement2 != null)
+                        if (matchingDefinition != null)
                         {
                             returnValue = true;
                         }
@@ -512,17 +512,17 @@ namespace XSYManager
                     // becomes 2.
                     int indexOfOF = typeDescription.IndexOf(Constants.OFString) + offset;
                     typeName = typeDescription.Substring(indexOfOF);
-                    string s1 = typeDescription.Split(Constants.arryStartChar)[1];
-                    string array = s1.Split(Constants.arryEndChar)[0];
-                    this.SetArrayDims(array, dbType, true);
+                    string afterBracket = typeDescription.Split(Constants.arryStartChar)[1];
+                    string arrayInfo = afterBracket.Split(Constants.arryEndChar)[0];
+                    this.SetArrayDims(arrayInfo, dbType, true);
                 }
                 else if (typeDescription.Contains(Constants.arryStartChar) && !typeDescription.ToUpper().Contains(Constants.StringType.ToUpper()))
                 {
                     dbType.isArray = true;
                     typeName = typeDescription.Split(Constants.arryStartChar)[0];
-                    string s1 = typeDescription.Split(Constants.arryStartChar)[1];
-                    string array = s1.Split(Constants.arryEndChar)[0];
-                    this.SetArrayDims(array, dbType, false);
+                    string afterBracket = typeDescription.Split(Constants.arryStartChar)[1];
+                    string arrayInfo = afterBracket.Split(Constants.arryEndChar)[0];
+                    this.SetArrayDims(arrayInfo, dbType, false);
                 }
                 else
                 {
@@ -549,25 +549,25 @@ namespace XSYManager
         /// </summary>
         /// <param name="arrayInfo">Array with appropriate row and col dimensions.</param>
         /// <param name="dbType">Type of the dbType.</param>
-        private void SetArrayDims(string arrayInfo, DataBlockType dbType, bool isSingle)
+        private void SetArrayDims(string arrayInfo, DataBlockType dbType, bool isRangeForm)
         {
             try
             {
-                List<int> range = new List<int>();
-                if (isSingle)
+                List<int> dimensions = new List<int>();
+                if (isRangeForm)
                 {
                     string[] ranges = arrayInfo.Split(Constants.commaChar);
                     foreach (string r in ranges)
                     {
                         // The lower bound ends at "..", or after one character when there is none.
                         int indexOf = Math.Max(r.IndexOf(".."), 1); ;
-                        int valMin = -1, valMax = -1, val = -1;
+                        int valMin = -1, valMax = -1, size = -1;
                         int.TryParse(r.Substring(0, indexOf), out valMin);
                         // For "0..9" the bounds are 0 and 9, giving a length of 10; a missing
                         // upper bound leaves it -1.
                         if ((indexOf + 2) < r.Length) { int.TryParse(r.Substring(indexOf + 2), out valMax); }
-                        val = valMax - valMin + 1;
-                        range.Add(val);
+                        size = valMax - valMin + 1;
+                        dimensions.Add(size);
                     }
                 }
                 else
@@ -575,15 +575,15 @@ namespace XSYManager
                     string[] ranges = arrayInfo.Split(Constants.commaChar);
                     foreach (string r in ranges)
                     {
-                        int val = 1;
+                        int size = 1;
                         // A non-numeric size leaves the out value at 0, since TryParse overwrites
                         // it on failure.
-                        int.TryParse(r, out val);
-                        range.Add(val);
+                        int.TryParse(r, out size);
+                        dimensions.Add(size);
                     }
                 }
 
-                dbType.ArrayDims = range;
+                dbType.ArrayDims = dimensions;
                 if (dbType.ArrayDims.Count() > 0)
                 {
                     // arraySize holds the last dimension only, for example [2,3] gives 3.
