@@ -108,14 +108,14 @@ namespace SRTPSymbolicTagProvider
             try
             {
                 LoadPlatforms();
-                string ipAdress = _config.IP;
+                string ipAddress = _config.IP;
 
 
                 // The stored value has the form "address:SYMBOLIC". A part without ':' can match
                 // here, so only an IPv4 address is recovered. IsValidIp itself writes the matching
                 // part into the text box.
-                string[] ipAdressSplits = ipAdress.Split(':');
-                foreach (string substring in ipAdressSplits)
+                string[] ipAddressParts = ipAddress.Split(':');
+                foreach (string substring in ipAddressParts)
                 {
                     if (IsValidIp(substring))
                     {
@@ -135,20 +135,20 @@ namespace SRTPSymbolicTagProvider
         /// <summary>
         /// Validates an IP Address of the format XXX.XXX.XXX.XXX and shows the parsed address in the IP textbox.
         /// </summary>
-        /// <param name="ipAdress">IP address in the string format</param>
+        /// <param name="ipAddress">IP address in the string format</param>
         /// <returns>bool true/false</returns>
-        private bool IsValidIp(string ipAdress)
+        private bool IsValidIp(string ipAddress)
         {
             try
             {
                 // On success this overwrites the IP text box with the parsed address in canonical
                 // form. Every call therefore changes the UI, including calls made only to test a
                 // value.
-                IPAddress txtIP;
-                bool isIpAddress = IPAddress.TryParse(ipAdress, out txtIP);
+                IPAddress parsedIp;
+                bool isIpAddress = IPAddress.TryParse(ipAddress, out parsedIp);
                 if (isIpAddress)
                 {
-                    txtPLCIP.Text = txtIP.ToString();
+                    txtPLCIP.Text = parsedIp.ToString();
                  }
 
                 return isIpAddress;
@@ -168,9 +168,9 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                Int32 txtPortNo;
+                Int32 portNo;
                 // Accepts 0 through 65535. Text that is not a number fails TryParse.
-                if (Int32.TryParse(portNumber, out txtPortNo) && txtPortNo >= 0 && txtPortNo <= UInt16.MaxValue)
+                if (Int32.TryParse(portNumber, out portNo) && portNo >= 0 && portNo <= UInt16.MaxValue)
                 {
                     return true;
                 }
@@ -195,11 +195,11 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                Int32 txtSlaveId;
-                bool isValidSlave = Int32.TryParse(slaveId, out txtSlaveId);
-                // When parsing fails, txtSlaveId is 0 and the flag is already false. Zero counts
+                Int32 slaveIdValue;
+                bool isValidSlave = Int32.TryParse(slaveId, out slaveIdValue);
+                // When parsing fails, slaveIdValue is 0 and the flag is already false. Zero counts
                 // as valid, and negative numbers do not.
-                if (txtSlaveId < 0)
+                if (slaveIdValue < 0)
                 {
                     isValidSlave = false;
                 }
@@ -221,13 +221,13 @@ namespace SRTPSymbolicTagProvider
         {
             try
             {
-                string tempPath = path;
+                string fullPath = path;
                 // A relative path is resolved as ConfigPath followed by "..\" and the path, so it
                 // is relative to the parent of the configuration location. A null or empty path is
                 // still combined here, and the check below then rejects it.
                 if (!Path.IsPathRooted(path))
-                    tempPath = Path.GetFullPath(_config.ConfigPath + @"..\" + path);
-                if (!String.IsNullOrEmpty(path) && File.Exists(tempPath))
+                    fullPath = Path.GetFullPath(_config.ConfigPath + @"..\" + path);
+                if (!String.IsNullOrEmpty(path) && File.Exists(fullPath))
                     return true;
                 else
                     return false;
