@@ -33,24 +33,24 @@ namespace SRTPSymbolicTagProvider
         }
         public void AddMember(string name, string dataType, int structType)
         {
-            SEDatablock dataList = new SEDatablock();
-            dataList.SetName(name);
-            dataList.SetTypeName(dataType);
-            dataList.SetStructType(structType);
-            m_variables.Add(dataList);
+            SEDatablock member = new SEDatablock();
+            member.SetName(name);
+            member.SetTypeName(dataType);
+            member.SetStructType(structType);
+            m_variables.Add(member);
         }
         /// <summary>
         /// Also stores array dimensions. The shorter overload leaves both at 0.
         /// </summary>
         public void AddMember(string name, string dataType, int structType, int arrayDim1, int arrayDim2)
         {
-            SEDatablock dataList = new SEDatablock();
-            dataList.SetName(name);
-            dataList.SetTypeName(dataType);
-            dataList.SetStructType(structType);
-            dataList.SetArrayDim1(arrayDim1);
-            dataList.SetArrayDim2(arrayDim2);
-            m_variables.Add(dataList);
+            SEDatablock member = new SEDatablock();
+            member.SetName(name);
+            member.SetTypeName(dataType);
+            member.SetStructType(structType);
+            member.SetArrayDim1(arrayDim1);
+            member.SetArrayDim2(arrayDim2);
+            m_variables.Add(member);
         }
         public string GetName()
         {

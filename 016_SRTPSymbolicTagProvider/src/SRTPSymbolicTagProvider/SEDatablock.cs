@@ -91,17 +91,17 @@ namespace SRTPSymbolicTagProvider
             m_strTopologicalAddress = topologicalAddr;
         }
         
-        public void SetArrayType(int nArray)
+        public void SetArrayType(int arrayType)
         {
-            m_nArrayType = nArray;
+            m_nArrayType = arrayType;
         }
-        public void SetArrayDimFor2DArray(int nArray)
+        public void SetArrayDimFor2DArray(int arrayDim)
         {
             // Zero and negative values are ignored, so the field keeps its previous value, which
             // is 0 by default.
-            if (nArray > 0)
+            if (arrayDim > 0)
             {
-                m_nArrayDimFor2DArray = nArray;
+                m_nArrayDimFor2DArray = arrayDim;
             }
         }
         public void SetStructType(int nStructType)
