@@ -114,17 +114,17 @@ namespace SRTPSymbolicTagProvider
             {
                 if (Directory.Exists(this.ConfigPath) && !(String.IsNullOrEmpty(this.XMLFile)))
                 {
-                    string absolutePath = this.XMLFile;                    
+                    string relativePath = this.XMLFile;                    
                     DirectoryInfo pathUp = new DirectoryInfo(this.ConfigPath);
                     // String.Remove returns a new string and the result here is not assigned, so
-                    // the prefix stays in absolutePath.
-                    if (absolutePath.StartsWith(".\\"))
+                    // the prefix stays in relativePath.
+                    if (relativePath.StartsWith(".\\"))
                     {
-                        absolutePath.Remove(0, 2);
+                        relativePath.Remove(0, 2);
                     }
                     // Joins onto the parent of the config folder, so a relative file name resolves
                     // beside that folder rather than inside it.
-                    return pathUp.Parent.FullName + "\\" + absolutePath;
+                    return pathUp.Parent.FullName + "\\" + relativePath;
                 }
                 else
                 {

@@ -67,18 +67,18 @@ namespace SRTPSymbolicTagProvider
                     // source is not found, so the cast result can be null here.
                     if(analyst != null && !String.IsNullOrEmpty((Config as SRTPSymbolicConfig).FullPathSourceFile))
                     {
-                        int success = analyst.ParseByXMLDocument((Config as SRTPSymbolicConfig).FullPathSourceFile);
+                        int parseResult = analyst.ParseByXMLDocument((Config as SRTPSymbolicConfig).FullPathSourceFile);
                         // Only a zero result from parsing leads to generating the definition file;
                         // any other value skips straight to reading whatever manager exists.
-                        if (success == 0)
+                        if (parseResult == 0)
                         {
                             FileInfo fi = new FileInfo((Config as SRTPSymbolicConfig).FullPathSourceFile);
                             if (fi != null)
                             {
-                                String dictory = fi.Directory.ToString();
+                                String directory = fi.Directory.ToString();
                                
                                 String filename = Path.GetFileNameWithoutExtension((Config as SRTPSymbolicConfig).FullPathSourceFile);
-                                if (!String.IsNullOrEmpty(dictory) && !String.IsNullOrEmpty(filename))
+                                if (!String.IsNullOrEmpty(directory) && !String.IsNullOrEmpty(filename))
                                 {
                                     List<SEDatablock> datablocklist = analyst.GetDataBlockList();
                                     if(datablocklist.Count > 0)
@@ -86,12 +86,12 @@ namespace SRTPSymbolicTagProvider
                                         // Generation is skipped when there are no data blocks, but
                                         // the manager still opens the expected .xsy path, which
                                         // then must already exist.
-                                        analyst.GenerateXSYFileArray(datablocklist, dictory + "\\" + filename);
+                                        analyst.GenerateXSYFileArray(datablocklist, directory + "\\" + filename);
                                     }
                                     // The output name is the source file name without extension
                                     // plus ".xsy" in the same folder, for example C:\plc\line1.xml
                                     // gives C:\plc\line1.xsy.
-                                    _manager = new XSYManager.XSYManager(dictory + "\\" + filename + ".xsy");
+                                    _manager = new XSYManager.XSYManager(directory + "\\" + filename + ".xsy");
                                 }
                             }
                         }
