@@ -99,13 +99,13 @@ namespace SRTPSymbolicTagProvider
                         //Generate DDT sources
                         for (int idx = 0; idx < m_ListDDTs.Count; idx++)
                         {
-                            XmlElement DDTSource_ = xmlDocument.CreateElement(Constants.DDTSource);
+                            XmlElement ddtSource = xmlDocument.CreateElement(Constants.DDTSource);
                             // Each definition is stamped with the current time in the current
                             // culture's format.
                             DateTime dat = DateTime.Now;
-                            DDTSource_.SetAttribute(Constants.DDTName, m_ListDDTs[idx].GetName());
-                            DDTSource_.SetAttribute(Constants.version, Constants.versionNo);
-                            DDTSource_.SetAttribute(Constants.dateTime, dat.ToString());
+                            ddtSource.SetAttribute(Constants.DDTName, m_ListDDTs[idx].GetName());
+                            ddtSource.SetAttribute(Constants.version, Constants.versionNo);
+                            ddtSource.SetAttribute(Constants.dateTime, dat.ToString());
 
                             XmlElement structure = xmlDocument.CreateElement(Constants.structure);
 
@@ -142,9 +142,9 @@ namespace SRTPSymbolicTagProvider
                                     structure.AppendChild(variables);
                                 
                             }
-                            DDTSource_.AppendChild(structure);
+                            ddtSource.AppendChild(structure);
                             XmlNode node = xmlDocument.DocumentElement.LastChild;
-                            variablesExchangeFile.AppendChild(DDTSource_);
+                            variablesExchangeFile.AppendChild(ddtSource);
                         }
 
                         // ".xsy" is appended to the given path, and an existing file there is
@@ -197,7 +197,7 @@ namespace SRTPSymbolicTagProvider
                                         // these names may appear anywhere else in the subtree. An
                                         // empty element makes ChildNodes[0] null, and parsing then
                                         // ends with -1.
-                                        var xLists = xmlDoc.GetElementsByTagName("Name");
+                                        var xListsName = xmlDoc.GetElementsByTagName("Name");
                                         var xListsArrayDim1 = xmlDoc.GetElementsByTagName("ArrayDimension1");
                                         var xListsArrayDim2 = xmlDoc.GetElementsByTagName("ArrayDimension2");
                                         var xListsDT = xmlDoc.GetElementsByTagName("DataType");
@@ -210,7 +210,7 @@ namespace SRTPSymbolicTagProvider
                                             SEDatablock varDataBlock = new SEDatablock();
                                             if (varDataBlock != null)
                                             {
-                                                string nameData = xLists[k].ChildNodes[0].InnerText;
+                                                string nameData = xListsName[k].ChildNodes[0].InnerText;
                                                 string strArrayDimension1 = xListsArrayDim1[k].ChildNodes[0].InnerText;
                                                 string strArrayDimension2 = xListsArrayDim2[k].ChildNodes[0].InnerText;
                                                 string strDataType = xListsDT[k].ChildNodes[0].InnerText;
@@ -267,7 +267,7 @@ namespace SRTPSymbolicTagProvider
                                                              + Constants.OFString + " " + strDataType);
                                                             m_ListDataBlocks.Add(varDataBlock);
                                                         }
-                                                        k = FillStruct2DArray(xLists, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k, Convert.ToInt16(strArrayDimension1));
+                                                        k = FillStruct2DArray(xListsName, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k, Convert.ToInt16(strArrayDimension1));
                                                     }
                                                     else if (nameData.Contains("[") || Convert.ToInt16(strArrayDimension1) > 0)  
                                                     {
@@ -280,13 +280,13 @@ namespace SRTPSymbolicTagProvider
 
                                                             m_ListDataBlocks.Add(varDataBlock);
                                                         }
-                                                        k = FillStruct1DArray(xLists, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k);
+                                                        k = FillStruct1DArray(xListsName, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k);
                                                     }
                                                     else
                                                     {
                                                         varDataBlock.SetStructType(0);
                                                         m_ListDataBlocks.Add(varDataBlock);
-                                                        k = FillStructValues(xLists, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k);
+                                                        k = FillStructValues(xListsName, xListsDT, xListsArrayDim1, varDataBlock, nameData, strDataType, ref k);
 
                                                     }
                                                     k--;
@@ -336,16 +336,16 @@ namespace SRTPSymbolicTagProvider
         /// without '.', or at a matching member whose dimension is not positive. Returns the index
         /// of the first entry not consumed.
         /// </summary>
-        public int FillStruct2DArray(XmlNodeList xLists, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1, SEDatablock varDataBlock, string strName, string strDDTName, ref int k, int arrDim1)
+        public int FillStruct2DArray(XmlNodeList xListsName, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1, SEDatablock varDataBlock, string strName, string strDDTName, ref int k, int arrDim1)
         {
             string[] splitedName = new string[10];
 
             SEDDT varDDT = new SEDDT();
             varDDT.SetName(strDDTName);
 
-            while (k < xLists.Count)
+            while (k < xListsName.Count)
             {
-                string tmpName = xLists[k].ChildNodes[0].InnerText;
+                string tmpName = xListsName[k].ChildNodes[0].InnerText;
                 int tmpDim1 = Convert.ToInt16(xListsArrayDim1[k].ChildNodes[0].InnerText);
                 if (tmpName.Contains(".") == false)
                 {
@@ -391,15 +391,15 @@ namespace SRTPSymbolicTagProvider
         /// Same walk as FillStruct2DArray. Members are stored with struct type 1, their own first
         /// dimension, and a second dimension of 0.
         /// </summary>
-        public int FillStruct1DArray(XmlNodeList xLists, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1,  SEDatablock varDataBlock, string strName, string strDDTName, ref int k)
+        public int FillStruct1DArray(XmlNodeList xListsName, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1,  SEDatablock varDataBlock, string strName, string strDDTName, ref int k)
         {
             string[] splitedName = new string[10];
             SEDDT varDDT = new SEDDT();
             varDDT.SetName(strDDTName);
 
-            while ( k < xLists.Count)
+            while ( k < xListsName.Count)
             {
-                string tmpName = xLists[k].ChildNodes[0].InnerText;
+                string tmpName = xListsName[k].ChildNodes[0].InnerText;
                 int tmpDim1 = Convert.ToInt16(xListsArrayDim1[k].ChildNodes[0].InnerText);
                 if (tmpName.Contains(".") == false)
                 {
@@ -437,13 +437,13 @@ namespace SRTPSymbolicTagProvider
         /// Delegates to the one-dimensional path when the entry at k has a positive dimension.
         /// Otherwise it takes consecutive "strName.member" entries, one entry per member.
         /// </summary>
-        public int FillStructValues(XmlNodeList xLists, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1,  SEDatablock varDataBlock, string strName, string strDDTName, ref int k)
+        public int FillStructValues(XmlNodeList xListsName, XmlNodeList xListsDT, XmlNodeList xListsArrayDim1,  SEDatablock varDataBlock, string strName, string strDDTName, ref int k)
         {
             int tmpDim1 = Convert.ToInt16(xListsArrayDim1[k].ChildNodes[0].InnerText);
 
             if (tmpDim1 > 0)
             {
-                 return FillStruct1DArray(xLists, xListsDT, xListsArrayDim1, varDataBlock, strName, strDDTName, ref k);
+                 return FillStruct1DArray(xListsName, xListsDT, xListsArrayDim1, varDataBlock, strName, strDDTName, ref k);
             }
 
             string[] splitedName = new string[0];
@@ -451,9 +451,9 @@ namespace SRTPSymbolicTagProvider
             SEDDT varDDT = new SEDDT();
             varDDT.SetName(strDDTName);
 
-            while (k < xLists.Count)
+            while (k < xListsName.Count)
             {
-                string tmpName = xLists[k].ChildNodes[0].InnerText;
+                string tmpName = xListsName[k].ChildNodes[0].InnerText;
                 // Contains matches anywhere in the name, so the split test below also rejects
                 // names where strName appears after the first part.
                 if (tmpName.Contains(strName + ".") == false)
