@@ -88,10 +88,7 @@ namespace SRTPSymbolicTagProvider
         {
             return m_bStruct;
         }
-        /// <summary>
-        /// Despite its name, this overload sets the structure flag.
-        /// </summary>
-        public void GetStructType(bool structtype)
+        public void SetStructType(bool structtype)
         {
             m_bStruct = structtype;
         }
