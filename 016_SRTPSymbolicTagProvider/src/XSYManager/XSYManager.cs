@@ -124,10 +124,9 @@ namespace XSYManager
         {
             try
             {
-                IEnumerable<XElement> xElements = xElement.Elements(Constants.structure)
+                return xElement.Elements(Constants.structure)
                     .Elements(Constants.variables)
                     .Select(el => el);
-                return xElements;
 
             }
             catch (Exception exception)
@@ -149,11 +148,10 @@ namespace XSYManager
             {
                 // Attribute comparison is exact and case-sensitive; a missing attribute casts to
                 // null and never matches a name.
-                XElement xElement = (from el in xElements
+                return (from el in xElements
                                      where (string)el.Attribute(Constants.DDTName) == name
                                      select el).FirstOrDefault();
 
-                return xElement;
 
             }
             catch (Exception exception)
@@ -171,10 +169,9 @@ namespace XSYManager
         {
             try
             {
-                IEnumerable<XElement> xElements = _doc.Elements(Constants.variablesExchangeFile)
+                return _doc.Elements(Constants.variablesExchangeFile)
                     .Elements(Constants.DDTSource)
                     .Select(el => el);
-                return xElements;
 
             }
             catch (Exception exception)
@@ -195,18 +192,16 @@ namespace XSYManager
                 {
                     // With the requirement on, variables without a topological address attribute
                     // are dropped.
-                    IEnumerable<XElement> xElements = _doc.Elements(Constants.variablesExchangeFile)
+                    return _doc.Elements(Constants.variablesExchangeFile)
                     .Elements(Constants.dataBlock)
                     .Elements(Constants.variables).Where(el => !(el.Attribute(Constants.topologicalAddress) == null));
-                    return xElements;
                 }
                 else
                 {
-                    IEnumerable<XElement> xElements = _doc.Elements(Constants.variablesExchangeFile)
+                    return _doc.Elements(Constants.variablesExchangeFile)
                     .Elements(Constants.dataBlock)
                     .Elements(Constants.variables)
                     .Select(el => el);
-                    return xElements;
 
                 }
 
@@ -312,8 +307,7 @@ namespace XSYManager
         {
             try
             {
-                string name = element.Attribute(Constants.DDTName).Value.ToString();
-                return name;
+                return element.Attribute(Constants.DDTName).Value.ToString();
 
             }
             catch (Exception exception)
@@ -332,8 +326,7 @@ namespace XSYManager
         {
             try
             {
-                string name = element.Attribute(Constants.name).Value.ToString();
-                return name;
+                return element.Attribute(Constants.name).Value.ToString();
 
             }
             catch (Exception exception)
