@@ -229,11 +229,11 @@ namespace XSYManager
                 {
                     // Throws, and is wrapped, if an attribute element lacks the name or value
                     // attribute.
-                    if (xAttribute.Attribute(Constants.name).Value.ToString() == Constants.isVariableHMI)
+                    if (xAttribute.Attribute(Constants.name).Value == Constants.isVariableHMI)
                     {
                         int val = 0;
                         // A value that does not parse stays 0 and counts as not HMI.
-                        int.TryParse(xAttribute.Attribute(Constants.value).Value.ToString(), out val);
+                        int.TryParse(xAttribute.Attribute(Constants.value).Value, out val);
                         if (val == -1)
                         {
                             return true;
@@ -262,13 +262,13 @@ namespace XSYManager
             try
             {
                 DataBlockType returnValue = new DataBlockType();
-                string typeDesc = xElement.Attribute(Constants.typeName).Value.ToString();
+                string typeDesc = xElement.Attribute(Constants.typeName).Value;
 
                 try
                 {
                     // A missing device type attribute throws here and is swallowed, leaving the
                     // type description unchanged.
-                    string deviceType = xElement.Attribute(Constants.deviceType).Value.ToString();
+                    string deviceType = xElement.Attribute(Constants.deviceType).Value;
                     // Date and time values are handled as strings
                     if (deviceType.Length != 0 && deviceType.Contains("DATE_AND_TIME"))
                     {
@@ -307,7 +307,7 @@ namespace XSYManager
         {
             try
             {
-                return element.Attribute(Constants.DDTName).Value.ToString();
+                return element.Attribute(Constants.DDTName).Value;
 
             }
             catch (Exception exception)
@@ -326,7 +326,7 @@ namespace XSYManager
         {
             try
             {
-                return element.Attribute(Constants.name).Value.ToString();
+                return element.Attribute(Constants.name).Value;
 
             }
             catch (Exception exception)
