@@ -420,9 +420,9 @@ namespace CustomWidgetLib
 					// info[0] is the security level and info[1] the disable flag; missing or
 					// wrongly typed entries default to 0 and false. For example, { 2 } gives
 					// security 2, enabled.
-					var arg0 = info.Length > 0 && info[0] is int ? (int)info[0] : 0;
-					var arg1 = info.Length > 1 && info[1] is bool ? (bool)info[1] : false;
-					this.ExecSetCommandInfo(key, arg0, arg1).Wait();
+					var security = info.Length > 0 && info[0] is int ? (int)info[0] : 0;
+					var disable = info.Length > 1 && info[1] is bool ? (bool)info[1] : false;
+					this.ExecSetCommandInfo(key, security, disable).Wait();
 				}
 			}
 		}
