@@ -34,7 +34,7 @@ namespace CustomWidgetLib
 		private const string ProxyApplyAutoSizeMethodName = "cef_apply_auto_size";
 		private const string CallbackSdkInstName = "cefSdkCallback";
 		private const string SdkGetWidgetIdMethodName = "window.cefSdkCallback.sdkGetWidgetId";
-		private const string SdkGetExecuteMethodName = "window.cefSdkCallback.sdkExecuteMethod";
+		private const string SdkExecuteMethodName = "window.cefSdkCallback.sdkExecuteMethod";
 		private const string SdkRegPropertyChangedMethodName = "window.cefSdkCallback.sdkRegPropertyChanged";
 		private const string SdkWritePropertyValueMethodName = "window.cefSdkCallback.sdkWritePropertyValue";
 		/// <summary>
@@ -512,7 +512,7 @@ namespace CustomWidgetLib
 			{
 				this.proxy.ExecuteJavascriptAsync(
 					"window." + CustomWidgetModel.ProxySdkGetWidgetId + " = " + CustomWidgetModel.SdkGetWidgetIdMethodName + ";" +
-					"window." + CustomWidgetModel.ProxySdkExecuteMethod + " = " + CustomWidgetModel.SdkGetExecuteMethodName + ";" +
+					"window." + CustomWidgetModel.ProxySdkExecuteMethod + " = " + CustomWidgetModel.SdkExecuteMethodName + ";" +
 					"window." + CustomWidgetModel.ProxySdkRegPropertyChanged + " = " + CustomWidgetModel.SdkRegPropertyChangedMethodName + ";" +
 					"window." + CustomWidgetModel.ProxySdkWritePropertyValue + " = " + CustomWidgetModel.SdkWritePropertyValueMethodName + ";");
 			}
