@@ -33,7 +33,7 @@ namespace CustomWidgetLib
         /// </summary>
         private const String AllowedCrossOrigin = "(Any)";
         private MobileAccessWidgetProxy proxy;
-        private Boolean isUnscribedEvents = false;
+        private Boolean isUnsubscribedEvents = false;
         private Boolean isRegisteredDispose = false;
 
         /// <summary> 
@@ -221,11 +221,11 @@ namespace CustomWidgetLib
         {
             // This guard lets Dispose and OnApplicationClosed both call here without removing
             // handlers twice.
-            if(this.isUnscribedEvents)
+            if(this.isUnsubscribedEvents)
             {
                 return;
             }
-            this.isUnscribedEvents = true;
+            this.isUnsubscribedEvents = true;
             AppDomain.CurrentDomain.DomainUnload -= this.OnApplicationClosed;
             AppDomain.CurrentDomain.ProcessExit -= OnApplicationClosed;
         }
