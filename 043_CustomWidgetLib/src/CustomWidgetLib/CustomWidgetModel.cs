@@ -781,9 +781,9 @@ namespace CustomWidgetLib
 			}
 			else
 			{
-				await this.Execute<object>((obj) =>
+				await this.Execute<object>((state) =>
 				{
-					action(obj);
+					action(state);
 					return null;
 				}, null, param);
 			}
@@ -810,7 +810,7 @@ namespace CustomWidgetLib
 			return Task.Factory.StartNew(() =>
 			{
 				var syncResult = defaultValue;
-				context.Send((obj) => { syncResult = function(obj); }, param);
+				context.Send((state) => { syncResult = function(state); }, param);
 				return syncResult;
 			});
 		}

@@ -109,9 +109,9 @@ namespace CustomWidgetLib
                     // Injection happens only when the page lacks window.RenmenoCustomWidget, so an
                     // already prepared page is left alone. A non-Boolean result counts as missing.
                     proxy.ExecuteJavascriptAsync("(function() { return window.RenmenoCustomWidget != null; })();", true)
-                    .ContinueWith((result) =>
+                    .ContinueWith((task) =>
                     {
-                        if (!(result.Result is Boolean) || !((bool)result.Result))
+                        if (!(task.Result is Boolean) || !((bool)task.Result))
                         {
                             // Registration runs and waits on a pool thread, off the UI thread.
                             Task.Run(() => { this.RegisterWidget(url).Wait(); });
@@ -149,9 +149,9 @@ namespace CustomWidgetLib
                             continue;
                         }
                         // The ContinueWith only observes the task, so the sets are not awaited.
-                        this.view.ProxyModel.ExecSetPropertyValueAsync(key, strVal).ContinueWith((p) => p.Status);
+                        this.view.ProxyModel.ExecSetPropertyValueAsync(key, strVal).ContinueWith((task) => task.Status);
                     }
-                }, null).ContinueWith((p) => p.Status); ;
+                }, null).ContinueWith((task) => task.Status); ;
             };
             // Register reset hook
             if (!isRegWidgetReady)

@@ -1016,7 +1016,7 @@ namespace CustomWidgetLib
                     {
                         // Each push is started without awaiting. ContinueWith only observes the
                         // task's result.
-                        this.ExecSetPropertyValueAsync(propertyName, this.pendingProperties[propertyName]).ContinueWith(o => o.Status);
+                        this.ExecSetPropertyValueAsync(propertyName, this.pendingProperties[propertyName]).ContinueWith(task => task.Status);
                     }
                     
                     // DO NOT clear pending properties here, but after SetPropertyValueAsync() called.
