@@ -244,7 +244,7 @@ namespace CustomWidgetLib
 			// The flag is set before handlers run, so a WidgetReady handler can already call the
 			// Exec* methods. Handlers run on a thread-pool thread, not awaited.
 			this.isWidgetReady = true;
-			var widgetReadyTask = Task.Run(() =>
+			Task.Run(() =>
 			{
 				if (this.WidgetReady != null)
 				{

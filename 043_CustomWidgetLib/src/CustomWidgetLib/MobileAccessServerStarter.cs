@@ -244,7 +244,7 @@ namespace CustomWidgetLib
             {
                 // The server runs hidden with its own folder as working directory. Any start
                 // failure returns null and is not thrown.
-                Process process = Process.Start(new ProcessStartInfo
+                return Process.Start(new ProcessStartInfo
                 {
                     FileName = executionPath,
                     CreateNoWindow = true,
@@ -253,11 +253,6 @@ namespace CustomWidgetLib
                     WorkingDirectory = new FileInfo(executionPath).DirectoryName,
                     Arguments = GenerateCommandArguments(baseUrl, allowedCrossOrigin, folderInfo)
                 });
-                if (process == null)
-                {
-                    return null;
-                }
-                return process;
             }
             catch
             {
