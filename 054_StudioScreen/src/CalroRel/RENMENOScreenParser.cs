@@ -314,7 +314,7 @@ namespace CalroRel
         private string InsertDataBasesNodesToWidgetTemplateDoc(string widgetTemplate, XmlNode node)
         {
             string widgetTemplateResult = widgetTemplate;
-            int point_index = 0;
+            int database_index = 0;
             int indexInsert = 0;
 
             XmlNode dataBaseNodes = node.SelectSingleNode("DataBases");
@@ -323,9 +323,9 @@ namespace CalroRel
             foreach (XmlNode dataBase in dataBaseNodes)
             {
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                global::CalroRel.Util.DataBase dataBaseColumn = new global::CalroRel.Util.DataBase(point_index, dataBase);
-                widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, dataBaseColumn.ToString());
-                point_index++;
+                global::CalroRel.Util.DataBase gridDataBase = new global::CalroRel.Util.DataBase(database_index, dataBase);
+                widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, gridDataBase.ToString());
+                database_index++;
             }
             return widgetTemplateResult;
         }
@@ -337,18 +337,18 @@ namespace CalroRel
         private string InsertSelectedValuesNodesToWidgetTemplateDoc(string widgetTemplate, XmlNode node)
         {
             string widgetTemplateResult = widgetTemplate;
-            int column_index = 0;
+            int value_index = 0;
             int indexInsert = 0;
 
-            XmlNode selectedValuesColumns = node.SelectSingleNode("SelectedValues");
-            if (selectedValuesColumns == null) return widgetTemplate;
+            XmlNode selectedValuesNode = node.SelectSingleNode("SelectedValues");
+            if (selectedValuesNode == null) return widgetTemplate;
 
-            foreach (XmlNode column in selectedValuesColumns)
+            foreach (XmlNode valueNode in selectedValuesNode)
             {
                 indexInsert = widgetTemplateResult.IndexOf("</Properties>");
-                global::CalroRel.Util.SelectedValue gridColumn = new global::CalroRel.Util.SelectedValue(column_index, column);
-                widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, gridColumn.ToString());
-                column_index++;
+                global::CalroRel.Util.SelectedValue selectedValue = new global::CalroRel.Util.SelectedValue(value_index, valueNode);
+                widgetTemplateResult = widgetTemplateResult.Insert(indexInsert, selectedValue.ToString());
+                value_index++;
             }
             return widgetTemplateResult;
         }
@@ -363,10 +363,10 @@ namespace CalroRel
             if (_trendControlWidgetTemplateDoc != null) return;
 
             Assembly _assembly = Assembly.GetExecutingAssembly();
-            using (Stream xmlSchemaStream = _assembly.GetManifestResourceStream("CalroRel.Resources.TrendControlWidgetTemplate.xml"))
+            using (Stream templateStream = _assembly.GetManifestResourceStream("CalroRel.Resources.TrendControlWidgetTemplate.xml"))
             {
-                StreamReader schemaReader = new StreamReader(xmlSchemaStream);
-                string templOut = InsertTrendPointNodesToWidgetTemplateDoc(schemaReader.ReadToEnd(), node);
+                StreamReader templateReader = new StreamReader(templateStream);
+                string templOut = InsertTrendPointNodesToWidgetTemplateDoc(templateReader.ReadToEnd(), node);
                 _trendControlWidgetTemplateDoc = LoadXMLDocument(templOut);
             }
         }
@@ -381,14 +381,14 @@ namespace CalroRel
             if (_gridControlWidgetTemplateDoc != null) return;
 
             Assembly _assembly = Assembly.GetExecutingAssembly();
-            using (Stream xmlSchemaStream = _assembly.GetManifestResourceStream("CalroRel.Resources.GridControlWidgetTemplate.xml"))
+            using (Stream templateStream = _assembly.GetManifestResourceStream("CalroRel.Resources.GridControlWidgetTemplate.xml"))
             {
-                if (xmlSchemaStream == null)
+                if (templateStream == null)
                     return;
 
-                StreamReader schemaReader = new StreamReader(xmlSchemaStream);
+                StreamReader templateReader = new StreamReader(templateStream);
 
-                string templOut = InsertGridColumnNodesToWidgetTemplateDoc(schemaReader.ReadToEnd(), node);
+                string templOut = InsertGridColumnNodesToWidgetTemplateDoc(templateReader.ReadToEnd(), node);
                 templOut = InsertDataBasesNodesToWidgetTemplateDoc(templOut, node);
                 templOut = InsertSelectedValuesNodesToWidgetTemplateDoc(templOut, node);
 
