@@ -1487,18 +1487,18 @@ namespace CalroRel
         /// </summary>
         private void ParseCustomWidgetEvents(XmlNode node, XmlAttribute cw_attr, int obj_security, CustomWidgetOriginType type)
         {
-            XmlNodeList ndl = null;
+            XmlNodeList eventNodes = null;
             XmlAttribute pAtrr = null, pdAttr = null;
             RENMENOScreenParserCommand pCmd;
             CustomCommandType customCmd = null;
             CommandEventType cEvt = null;
             int rsecurity = 0;
-            List<string> p_json = new List<string>();
+            List<string> commandNames = new List<string>();
 
-            ndl = node.SelectSingleNode("Events").SelectNodes("Event");
-            for (int i = 0; i < ndl.Count; i++)
+            eventNodes = node.SelectSingleNode("Events").SelectNodes("Event");
+            for (int i = 0; i < eventNodes.Count; i++)
             {
-                customCmd = (CustomCommandType)UnSerializeStudioScreenObjects(ndl[i]); // proxy conversion
+                customCmd = (CustomCommandType)UnSerializeStudioScreenObjects(eventNodes[i]); // proxy conversion
                 if (customCmd != null)
                 {
                     // Prepare objects
@@ -1604,14 +1604,14 @@ namespace CalroRel
                         pdAttr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
                     }
 
-                    p_json.Add(pAtrr.Name);
+                    commandNames.Add(pAtrr.Name);
 
                     cw_attr.Value += "'" + pAtrr.Name + "':" + pAtrr.Value + ",";
                     cw_attr.Value += "'" + pdAttr.Name + "':" + pdAttr.Value + ",";
                 }
             }
             pAtrr = _htmlDoc.CreateAttribute("commands");
-            pAtrr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(p_json);
+            pAtrr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(commandNames);
 
             cw_attr.Value += "'" + pAtrr.Name + "':" + pAtrr.Value;
         }
@@ -1624,23 +1624,23 @@ namespace CalroRel
         {
             XmlAttribute xatr = null;
             string xName = null;
-            bool isExp = false;
+            bool isStringExp = false;
             object exp = null;
-            XmlNodeList ndl = null;
+            XmlNodeList propertyNodes = null;
             RENMENOScreenParserExpression expr;
-            List<string> cw_jsonp = new List<string>();//names
-            int obj_id = 0, rsecurity = 0;
+            List<string> propertyNames = new List<string>();//names
+            int exp_id = 0, rsecurity = 0;
 
-            ndl = node.SelectSingleNode("Properties").SelectNodes("Property");
-            for (int i = 0; i < ndl.Count; i++)
+            propertyNodes = node.SelectSingleNode("Properties").SelectNodes("Property");
+            for (int i = 0; i < propertyNodes.Count; i++)
             {
-                xName = ndl[i]["Name"].InnerText;
+                xName = propertyNodes[i]["Name"].InnerText;
                 xatr = _htmlDoc.CreateAttribute(xName);
                 exp = null;
 
                 // Null pattern
-                if (ndl[i]["Expression"] != null)
-                    exp = ndl[i]["Expression"].InnerText;
+                if (propertyNodes[i]["Expression"] != null)
+                    exp = propertyNodes[i]["Expression"].InnerText;
 
                 if (exp == null)
                 {
@@ -1648,23 +1648,23 @@ namespace CalroRel
                     exp = "\'\'";
                 }
 
-                obj_id = GenerateId();
-                rsecurity = Convert.ToInt32(ndl[i]["Security"].InnerText);
+                exp_id = GenerateId();
+                rsecurity = Convert.ToInt32(propertyNodes[i]["Security"].InnerText);
 
                 // Expression node
                 expr = new RENMENOScreenParserExpression();
                 // IsStringExpression decides which collection receives the entry; both kinds use
                 // the same id counter.
-                isExp = Convert.ToBoolean(ndl[i]["IsStringExpression"].InnerText);
+                isStringExp = Convert.ToBoolean(propertyNodes[i]["IsStringExpression"].InnerText);
 
-                expr.Id = obj_id;
+                expr.Id = exp_id;
                 expr.Expression = exp.ToString();
                 expr.Security = rsecurity;
-                expr.Writable = Convert.ToBoolean(ndl[i]["Writable"].InnerText);
+                expr.Writable = Convert.ToBoolean(propertyNodes[i]["Writable"].InnerText);
                 if (expr.Security == 0) // Security is "as widget's object security level"
                     expr.Security = obj_security;
 
-                if (!isExp) // Add to expressions collection
+                if (!isStringExp) // Add to expressions collection
                 {
                     expr.Context = "Object: " + _current_object_id.ToString() + " (Expression)";
                     _expressions.Add(expr.Id, expr);
@@ -1683,7 +1683,7 @@ namespace CalroRel
                         _trend_datasource.Columns.Add(exp.ToString());
                     else if (xName.IndexOf("QueryResults") == 0)
                     {
-                        _trend_datasource.Id = obj_id;
+                        _trend_datasource.Id = exp_id;
                         _expressions.Remove(_trend_datasource.Id);
                     }
                 }
@@ -1694,26 +1694,26 @@ namespace CalroRel
                 {
                     if (xName.IndexOf("QueryResults") == 0)
                     {
-                        _grid_datasource.Id = obj_id;
+                        _grid_datasource.Id = exp_id;
                         _expressions.Remove(_grid_datasource.Id);
                     }
                 }
 
                 var jsonExpressionAttr = new global::CalroRel.Util.JsonExpressionAttr();
-                jsonExpressionAttr.id = obj_id;
+                jsonExpressionAttr.id = exp_id;
                 jsonExpressionAttr.isExp = true;
                 jsonExpressionAttr.security = rsecurity;
                 var jsonExpressionAttrValue = global::CalroRel.Util.JsonHelper.JsonSerializer<JsonExpressionAttr>(jsonExpressionAttr);
 
                 xatr.Value = jsonExpressionAttrValue;
 
-                cw_jsonp.Add(xName);
+                propertyNames.Add(xName);
 
                 cw_attr.Value += "'" + xatr.Name + "':" + xatr.Value + ",";
             }
             xatr = _htmlDoc.CreateAttribute("properties");
 
-            xatr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(cw_jsonp);
+            xatr.Value = global::CalroRel.Util.JsonHelper.JsonSerializer<List<string>>(propertyNames);
 
             cw_attr.Value += "'" + xatr.Name + "':" + xatr.Value;
         }
