@@ -498,14 +498,14 @@ namespace CalroRel
             _htmlDoc.AppendChild(parentHtmlNode);
         }
 
-        void RemoveChild(XmlNode screenNode, string[] strNode)
+        void RemoveChild(XmlNode parentNode, string[] childNames)
         {
             XmlNodeList xnl;
-            foreach (string str in strNode)
+            foreach (string childName in childNames)
             {
-                xnl = screenNode.SelectNodes(str);
+                xnl = parentNode.SelectNodes(childName);
                 foreach (XmlNode node in xnl)
-                    screenNode.RemoveChild(node);
+                    parentNode.RemoveChild(node);
             }
         }
         /// <summary>
@@ -2027,15 +2027,15 @@ namespace CalroRel
 
                 for (int i = 0; i < _grid_columns_count; i++)
                 {
-                    XmlNode c = node.SelectSingleNode(string.Format("//Property[Name = \'ColumnField{0:D4}\']", i));
+                    XmlNode fieldNode = node.SelectSingleNode(string.Format("//Property[Name = \'ColumnField{0:D4}\']", i));
                     string val = "";
-                    if (c["Expression"].InnerText.Length == 0)
+                    if (fieldNode["Expression"].InnerText.Length == 0)
                     {
-                        XmlNode c2 = node.SelectSingleNode(string.Format("//Property[Name = \'ColumnLabel{0:D4}\']", i));
-                        val = c2["Expression"].InnerText;
+                        XmlNode labelNode = node.SelectSingleNode(string.Format("//Property[Name = \'ColumnLabel{0:D4}\']", i));
+                        val = labelNode["Expression"].InnerText;
                     }
                     else
-                        val = c["Expression"].InnerText;
+                        val = fieldNode["Expression"].InnerText;
 
                     _grid_datasource.Columns.Add(val);
                 }
@@ -2178,14 +2178,14 @@ namespace CalroRel
             return ToJsonEx(colorEx);
         }
 
-        private string BorderParser(XmlNode boder)
+        private string BorderParser(XmlNode border)
         {
-            return ToJsonEx(boder);
+            return ToJsonEx(border);
         }
 
-        private string PenParser(XmlNode boder)
+        private string PenParser(XmlNode pen)
         {
-            return ToJsonEx(boder);
+            return ToJsonEx(pen);
         }
 
         private string FontParser(XmlNode font)
@@ -2280,9 +2280,9 @@ namespace CalroRel
         /// </summary>
         private static object UnSerializeStudioScreenObjects(XmlNode node)
         {
-            string nt = node.SchemaInfo.SchemaType.Name;
+            string schemaTypeName = node.SchemaInfo.SchemaType.Name;
 
-            string typeName = "StudioScreen" + "." + nt; // note use local (defined) namespace of StudioScreen
+            string typeName = "StudioScreen" + "." + schemaTypeName; // note use local (defined) namespace of StudioScreen
 
             Type type = null;
             XmlSerializer mySerializer = null;
@@ -2291,7 +2291,7 @@ namespace CalroRel
             mySerializer = new XmlSerializer(type);
 
             return mySerializer.Deserialize(new StringReader("<?xml version='1.0'?><"
-                + nt + ">" + node.InnerXml + "</" + nt + ">"));
+                + schemaTypeName + ">" + node.InnerXml + "</" + schemaTypeName + ">"));
         }
         #endregion
     }
