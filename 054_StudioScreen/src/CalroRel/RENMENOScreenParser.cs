@@ -1904,7 +1904,7 @@ namespace CalroRel
                             if (convStr.Length >= 3)
                                 duration_seconds += Convert.ToInt32(convStr[2]);
 
-                            tNode["Expression"].InnerText = String.Format(CultureInfo.InvariantCulture, "{0:0.###}", ((double)((double)duration_seconds / 3600)));
+                            tNode["Expression"].InnerText = String.Format(CultureInfo.InvariantCulture, "{0:0.###}", ((double)duration_seconds / 3600));
                         }
                         else
                             tNode["Expression"].InnerText = node[str].InnerText;
