@@ -160,7 +160,7 @@ namespace BrivoVia
             {
                 DataTypeMember member = new DataTypeMember();
 
-                DataBlockType type = (DataBlockType)_manager.GetType(variable);
+                DataBlockType type = _manager.GetType(variable);
 
                 if(type.ArrayDims != null)
                 {
@@ -271,7 +271,7 @@ namespace BrivoVia
                         // Variables without a name produce no tags.
                         if (!String.IsNullOrEmpty(name))
                         {
-                            DataBlockType dataType = (DataBlockType)_manager.GetType(variable);
+                            DataBlockType dataType = _manager.GetType(variable);
                             
                             String typeName = "";
                             
