@@ -106,9 +106,8 @@ namespace XSYManager
             {
                 // Query is deferred, so errors in enumeration surface at the caller, outside this
                 // try block.
-                IEnumerable<XElement> members = from el in xElement.Elements(BrivoVia.Constants.structure).Elements(BrivoVia.Constants.variables)
-                                                select el;
-                return members;
+                return from el in xElement.Elements(BrivoVia.Constants.structure).Elements(BrivoVia.Constants.variables)
+                       select el;
             }
             catch (Exception e)
             {
@@ -127,12 +126,9 @@ namespace XSYManager
             try
             {
                 // Returns the first match by DDT name, or null when none matches.
-                var member = (from el in xElements
-                              where (string)el.Attribute(BrivoVia.Constants.DDTName) == name
-                              select el).FirstOrDefault();
-
-
-                return member;
+                return (from el in xElements
+                        where (string)el.Attribute(BrivoVia.Constants.DDTName) == name
+                        select el).FirstOrDefault();
             }
             catch (Exception e)
             {
@@ -148,9 +144,8 @@ namespace XSYManager
         {
             try
             {
-                IEnumerable<XElement> ddtSources = from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.DDTSource)
-                                                   select el;
-                return ddtSources;
+                return from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.DDTSource)
+                       select el;
             }
             catch (Exception e)
             {
@@ -170,15 +165,13 @@ namespace XSYManager
                 {
                     // Only variables carrying a topological address attribute are returned while
                     // the address is required, which is the default.
-                    IEnumerable<XElement> datablocksWithADDess = from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.dataBlock).Elements(BrivoVia.Constants.variables)
+                    return from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.dataBlock).Elements(BrivoVia.Constants.variables)
 
-                                                                 where el.Attribute(BrivoVia.Constants.topologicalAddress) != null
-                                                                 select el;
-                    return datablocksWithADDess;
+                           where el.Attribute(BrivoVia.Constants.topologicalAddress) != null
+                           select el;
                 }
-                IEnumerable<XElement> datablocksWithOutADDess = from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.dataBlock).Elements(BrivoVia.Constants.variables)
-                                                                select el;
-                return datablocksWithOutADDess;
+                return from el in _doc.Elements(BrivoVia.Constants.variablesExchangeFile).Elements(BrivoVia.Constants.dataBlock).Elements(BrivoVia.Constants.variables)
+                       select el;
 
 
             }
@@ -273,8 +266,7 @@ namespace XSYManager
         {
             try
             {
-                string TypeName = element.Attribute(BrivoVia.Constants.DDTName).Value.ToString();
-                return TypeName;
+                return element.Attribute(BrivoVia.Constants.DDTName).Value.ToString();
             }
             catch (Exception e)
             {
@@ -291,8 +283,7 @@ namespace XSYManager
         {
             try
             {
-                string Name = element.Attribute(BrivoVia.Constants.name).Value.ToString();
-                return Name;
+                return element.Attribute(BrivoVia.Constants.name).Value.ToString();
             }
             catch (Exception e)
             {
