@@ -32,11 +32,11 @@ namespace BrivoVia
             {
                 // The parse ignores case, and numeric text also parses, so "1" gives Premium. Text
                 // that fails to parse falls back to M340 instead of throwing.
-                String temp = ReadSetting<String>("Platform", Platform.M340.ToString());
+                String platformText = ReadSetting<String>("Platform", Platform.M340.ToString());
 
                 try
                 {
-                    return (Platform)Enum.Parse(typeof(Platform), temp, true);
+                    return (Platform)Enum.Parse(typeof(Platform), platformText, true);
                 }
                 catch
                 {

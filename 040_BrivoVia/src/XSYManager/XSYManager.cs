@@ -223,7 +223,7 @@ namespace XSYManager
         {
             try
             {
-                DataBlockType Type = new DataBlockType();
+                DataBlockType dbType = new DataBlockType();
                 string initType = xElement.Attribute(BrivoVia.Constants.typeName).Value.ToString();
                 // A missing device-type attribute throws here and is swallowed, so the type
                 // attribute is used unchanged.
@@ -247,9 +247,9 @@ namespace XSYManager
                 { }
                 // Must run before SetTagType: it sets typeName and may already mark the type
                 // Unsupported, which SetTagType then keeps.
-                InitializeDataBlockType(initType, Type);
-                SetTagType(Type);
-                return Type;
+                InitializeDataBlockType(initType, dbType);
+                SetTagType(dbType);
+                return dbType;
             }
             catch (Exception e)
             {
@@ -437,12 +437,12 @@ namespace XSYManager
                     dbType.isArray = true;
                     // Skips past the OF marker by offsetOF characters; the remainder after that is
                     // taken as the element type name.
-                    int poOF = typeDescription.IndexOf(BrivoVia.Constants.OFString) + offsetOF;
-                    typeName = typeDescription.Substring(poOF);
+                    int typeNameStart = typeDescription.IndexOf(BrivoVia.Constants.OFString) + offsetOF;
+                    typeName = typeDescription.Substring(typeNameStart);
 
                     //get number of dimensions
-                    string splitT = typeDescription.Split(BrivoVia.Constants.arryStartChar)[1];
-                    string arraySizes = splitT.Split(BrivoVia.Constants.arryEndChar)[0];
+                    string textAfterBracket = typeDescription.Split(BrivoVia.Constants.arryStartChar)[1];
+                    string arraySizes = textAfterBracket.Split(BrivoVia.Constants.arryEndChar)[0];
 
                     //for ARRAY_ xxx_OF use (0..9) token 
                     SetArrayDims(arraySizes, dbType, true);
@@ -454,8 +454,8 @@ namespace XSYManager
                     typeName = typeDescription.Split(BrivoVia.Constants.arryStartChar)[0];
 
                     //get number of dimensions
-                    string splitT = typeDescription.Split(BrivoVia.Constants.arryStartChar)[1];
-                    string arraySizes = splitT.Split(BrivoVia.Constants.arryEndChar)[0];
+                    string textAfterBracket = typeDescription.Split(BrivoVia.Constants.arryStartChar)[1];
+                    string arraySizes = textAfterBracket.Split(BrivoVia.Constants.arryEndChar)[0];
 
                     //for STRING[] use size token
                     SetArrayDims(arraySizes, dbType, false);
