@@ -224,12 +224,12 @@ namespace XSYManager
             try
             {
                 DataBlockType dbType = new DataBlockType();
-                string initType = xElement.Attribute(BrivoVia.Constants.typeName).Value.ToString();
+                string initType = xElement.Attribute(BrivoVia.Constants.typeName).Value;
                 // A missing device-type attribute throws here and is swallowed, so the type
                 // attribute is used unchanged.
                 try
                 {
-                    string initDeviceType = xElement.Attribute(BrivoVia.Constants.deviceType).Value.ToString();
+                    string initDeviceType = xElement.Attribute(BrivoVia.Constants.deviceType).Value;
                     // DATE_AND_TIME device types are exposed as strings; for arrays the
                     // device-type text minus that word is prefixed to STRING so the array parse
                     // below still sees the bracketed bounds.
@@ -266,7 +266,7 @@ namespace XSYManager
         {
             try
             {
-                return element.Attribute(BrivoVia.Constants.DDTName).Value.ToString();
+                return element.Attribute(BrivoVia.Constants.DDTName).Value;
             }
             catch (Exception e)
             {
@@ -283,7 +283,7 @@ namespace XSYManager
         {
             try
             {
-                return element.Attribute(BrivoVia.Constants.name).Value.ToString();
+                return element.Attribute(BrivoVia.Constants.name).Value;
             }
             catch (Exception e)
             {
