@@ -16,7 +16,7 @@ namespace Logix5000TagProvider
         Logix5000Config _config;
         private Dictionary<string, PLC.DataType> _providerTypes  = new Dictionary<string, PLC.DataType>();
         L5KReader l5kReader;
-        Dictionary<string, DataStructures.DataType> dict = new Dictionary<string, DataStructures.DataType>();
+        Dictionary<string, DataStructures.DataType> dataTypesByName = new Dictionary<string, DataStructures.DataType>();
 
         private class Constants
         {
@@ -94,7 +94,7 @@ namespace Logix5000TagProvider
             // loaded file cannot leak into this one.
             Structures.Clear();
             _providerTypes.Clear();
-            dict.Clear();
+            dataTypesByName.Clear();
 
             l5kReader = new L5KReader();
             l5kReader.ReadFile(filePath, predefinedFile);
@@ -108,7 +108,7 @@ namespace Logix5000TagProvider
 
             // Throws if two data types or add-on instructions share a name, because ToDictionary
             // rejects duplicate keys.
-            dict = dataList.ToDictionary(x => x.Name);
+            dataTypesByName = dataList.ToDictionary(x => x.Name);
             // The built-in types are filled in before the project types are converted, so a
             // project type with the same trimmed name replaces the built-in entry.
             TagTypeConverter.FillProviderTypes(_providerTypes, this);
@@ -119,7 +119,7 @@ namespace Logix5000TagProvider
             // GetTags looks the tag's type up there.
             foreach(DataStructures.DataType old_datatype in dataList)
             {
-                new_datatype = ConvertDataType(old_datatype, dict);
+                new_datatype = ConvertDataType(old_datatype, dataTypesByName);
                 datatypeList.Add(new_datatype);
             }
 
@@ -139,11 +139,11 @@ namespace Logix5000TagProvider
 
             // Runs last, once every tag has been expanded and Structures holds each structure that
             // was used.
-            FixCommUrlForStructures(Structures, dict);
+            FixCommUrlForStructures(Structures, dataTypesByName);
             return tagList;
         }
 
-        private PLC.DataType ConvertDataType(DataStructures.DataType oldDataType, Dictionary<string, DataStructures.DataType> structList)
+        private PLC.DataType ConvertDataType(DataStructures.DataType oldDataType, Dictionary<string, DataStructures.DataType> dataTypesByName)
         {
             // The same provider-type map and Structures collection are shared by every converted
             // type, so expanding a tag can reach nested structure types.
@@ -153,7 +153,7 @@ namespace Logix5000TagProvider
             newDataType.Members = new List<PLC.DataTypeMember>();
             foreach (var old_mem in oldDataType.MembersList)
             {
-                newDataType.Members.Add(ConvertDataTypeMember(old_mem, structList));
+                newDataType.Members.Add(ConvertDataTypeMember(old_mem, dataTypesByName));
             }
 
             // Remove-then-add keeps only the last definition for a name instead of throwing on a
@@ -167,7 +167,7 @@ namespace Logix5000TagProvider
             return newDataType;
         }
 
-        private PLC.DataTypeMember ConvertDataTypeMember(DataStructures.DataTypeMember oldMember, Dictionary<string, DataStructures.DataType> structList)
+        private PLC.DataTypeMember ConvertDataTypeMember(DataStructures.DataTypeMember oldMember, Dictionary<string, DataStructures.DataType> dataTypesByName)
         {
             PLC.DataTypeMember newMember = new PLC.DataTypeMember();
             // Bit members carry their name in BitName, not Name.
@@ -197,7 +197,7 @@ namespace Logix5000TagProvider
             type.Name = oldMember.Type;
             // Structure membership is checked first, so a data type named like an IEC type is
             // still treated as a structure.
-            if (IsTypeStruct(oldMember.Type, structList))
+            if (IsTypeStruct(oldMember.Type, dataTypesByName))
             {
                 type.Type = TagType.Structure;
             }
@@ -213,9 +213,9 @@ namespace Logix5000TagProvider
             return newMember;
         }
 
-        private bool IsTypeStruct(string type, Dictionary<string, DataStructures.DataType> structList)
+        private bool IsTypeStruct(string type, Dictionary<string, DataStructures.DataType> dataTypesByName)
         {
-            return structList.ContainsKey(type);
+            return dataTypesByName.ContainsKey(type);
         }
 
         private List<Tag> GetTags(DataStructures.TagClass controllerTag, List<DataStructures.DataType> datatypes, string programName)
@@ -255,7 +255,7 @@ namespace Logix5000TagProvider
 
             // The address must be built before program prefixing, because FixCommUrlForProgram
             // searches the finished CommUrl for the tag name.
-            FixCommUrlForTagType(tags, dict, controllerTag);
+            FixCommUrlForTagType(tags, dataTypesByName, controllerTag);
 
             if(programName != "")
             {
@@ -265,13 +265,13 @@ namespace Logix5000TagProvider
             return tags;
         }
 
-        private void FixCommUrlForStructures(Dictionary<string, TagSourceLibrary.Data.Structure> structures, Dictionary<string, DataStructures.DataType> dict)
+        private void FixCommUrlForStructures(Dictionary<string, TagSourceLibrary.Data.Structure> structures, Dictionary<string, DataStructures.DataType> dataTypesByName)
         {
             DataStructures.DataType dtype;
             string type;
             foreach(KeyValuePair<string, TagSourceLibrary.Data.Structure> pair in structures)
             {
-                if (dict.TryGetValue(pair.Key.Trim(), out dtype))
+                if (dataTypesByName.TryGetValue(pair.Key.Trim(), out dtype))
                 {
                     foreach (var member in pair.Value.Members)
                     {
@@ -382,7 +382,7 @@ namespace Logix5000TagProvider
                 // known data type, which yields UNSUPPORTED.
                 do
                 {
-                    if (dict.TryGetValue(newTypeSize.type, out dt))
+                    if (dataTypesByName.TryGetValue(newTypeSize.type, out dt))
                     {
                         foreach (DataStructures.DataTypeMember member in dt.MembersList)
                         {
@@ -440,7 +440,7 @@ namespace Logix5000TagProvider
             }
         }
 
-        private void FixCommUrlForTagType(List<Tag> tags, Dictionary<string, DataStructures.DataType> dict, DataStructures.TagClass controllerTag)
+        private void FixCommUrlForTagType(List<Tag> tags, Dictionary<string, DataStructures.DataType> dataTypesByName, DataStructures.TagClass controllerTag)
         {
             AddressAndNameStruct addressAndName = new AddressAndNameStruct();
             foreach (Tag tag in tags)
@@ -523,7 +523,7 @@ namespace Logix5000TagProvider
             bool complete = false;
             do
             {
-                if (dict.TryGetValue(tagType, out dtype))
+                if (dataTypesByName.TryGetValue(tagType, out dtype))
                 {
                     // The first part is the tag or the enclosing member itself, so it is dropped
                     // before the next part is matched against the members of the current type.
