@@ -113,14 +113,14 @@ namespace Logix5000TagProvider
             // project type with the same trimmed name replaces the built-in entry.
             TagTypeConverter.FillProviderTypes(_providerTypes, this);
             List<PLC.DataType> datatypeList = new List<PLC.DataType>();
-            PLC.DataType new_datatype;
+            PLC.DataType newDataType;
             
             // Every type must be in _providerTypes before any tag is expanded below, because
             // GetTags looks the tag's type up there.
-            foreach(DataStructures.DataType old_datatype in dataList)
+            foreach(DataStructures.DataType oldDataType in dataList)
             {
-                new_datatype = ConvertDataType(old_datatype, dataTypesByName);
-                datatypeList.Add(new_datatype);
+                newDataType = ConvertDataType(oldDataType, dataTypesByName);
+                datatypeList.Add(newDataType);
             }
 
             foreach (var controllerTag in l5kReader.GetTagList())
@@ -151,9 +151,9 @@ namespace Logix5000TagProvider
             newDataType.Name = oldDataType.Name;
             newDataType.Type = TagType.Structure;
             newDataType.Members = new List<PLC.DataTypeMember>();
-            foreach (var old_mem in oldDataType.MembersList)
+            foreach (var oldMember in oldDataType.MembersList)
             {
-                newDataType.Members.Add(ConvertDataTypeMember(old_mem, dataTypesByName));
+                newDataType.Members.Add(ConvertDataTypeMember(oldMember, dataTypesByName));
             }
 
             // Remove-then-add keeps only the last definition for a name instead of throwing on a
@@ -180,13 +180,13 @@ namespace Logix5000TagProvider
                 newMember.Name = oldMember.BitName;
             }
 
-            int tempsize;
+            int size;
             if(oldMember.Size != null)
             {
                 // A member array has exactly one dimension; a non-numeric size throws
                 // FormatException.
-                tempsize = Int32.Parse(oldMember.Size);
-                newMember.Dimensions = new int[] { tempsize };
+                size = Int32.Parse(oldMember.Size);
+                newMember.Dimensions = new int[] { size };
             }
             else
             {
@@ -351,9 +351,9 @@ namespace Logix5000TagProvider
         {
             TypeAndSizeStruct newTypeSize = new TypeAndSizeStruct();
             List<String> parts = alias.Split('.').ToList();
-            int n;
+            int bitIndex;
             // A numeric last part means a bit index, e.g. "Status.5" is a BOOL.
-            if (Int32.TryParse(parts[parts.Count - 1], out n))
+            if (Int32.TryParse(parts[parts.Count - 1], out bitIndex))
             {
                 newTypeSize.type = "BOOL";
                 //is bit
