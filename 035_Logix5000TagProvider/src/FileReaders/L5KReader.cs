@@ -80,11 +80,11 @@ namespace Logix5000TagProvider.FileReaders
 
             // We want the PredefinedFile and the L5kFile to be used to create the list of datatypes in one function so we merge the L5K,
             // before we delete the datatypes in the L5K.
-            List<string> constCombinedBlock = new List<string>();
+            List<string> dataTypeBlocks = new List<string>();
             // Predefined types are added first, so they come before the project's own types in the
             // combined list and in DataTypeList.
-            constCombinedBlock.AddRange(StringManipulation.GetAllBlocks(PredefinedFile, constDataType, constDataTypeEnd));
-            constCombinedBlock.AddRange(StringManipulation.GetAllBlocks(L5Kfile, constDataType, constDataTypeEnd));
+            dataTypeBlocks.AddRange(StringManipulation.GetAllBlocks(PredefinedFile, constDataType, constDataTypeEnd));
+            dataTypeBlocks.AddRange(StringManipulation.GetAllBlocks(L5Kfile, constDataType, constDataTypeEnd));
 
             // The DATATYPE blocks must be removed before the TAG block is located, since GetBlock
             // and GetAllBlocks match "TAG" anywhere, including inside a type definition.
@@ -92,7 +92,7 @@ namespace Logix5000TagProvider.FileReaders
 
             // First we will extract and build all the different lists that make up what a L5K contains,
             // So let's start with the datatypes. Call GetAllBlocks with the strings above and get a list of all DataType blocks.
-            DataTypeList = BuildDataTypeList(constCombinedBlock);
+            DataTypeList = BuildDataTypeList(dataTypeBlocks);
 
             // Get all blocks of ENCODED_DATA
             IList<string> aoiEncodedDataBlocks = StringManipulation.GetAllBlocks(L5Kfile_original, constEncodedData, constEncodedDataEnd);
@@ -275,7 +275,7 @@ namespace Logix5000TagProvider.FileReaders
         // Function to build datatype list, takes list of strings containing datatype blocks
         private IList<Logix5000TagProvider.DataStructures.DataType> BuildDataTypeList(IList<string> dataTypeBlocks)
         {
-            List<Logix5000TagProvider.DataStructures.DataType> addonList = new List<Logix5000TagProvider.DataStructures.DataType>();
+            List<Logix5000TagProvider.DataStructures.DataType> dataTypes = new List<Logix5000TagProvider.DataStructures.DataType>();
 
             // Iterate through each datatype block and save values from the inside out.
             foreach (string dataTypeSection in dataTypeBlocks)
@@ -296,9 +296,9 @@ namespace Logix5000TagProvider.FileReaders
                 string members = dataTypeSection.Substring(end + 1, dataTypeSection.Length - end - 1);
 
                 // Call the build datatype function on the top list to get the entire datatype
-                addonList.Add(BuildDataType(name, attributes, members));
+                dataTypes.Add(BuildDataType(name, attributes, members));
             }
-            return addonList;
+            return dataTypes;
         }
 
         // Function to build a single datatype. Takes those 3 strings
@@ -470,10 +470,10 @@ namespace Logix5000TagProvider.FileReaders
                 string programName = programSection.Substring(0, programSection.IndexOf('('));
 
                 // blocks of tags are indentified the same way.
-                IList<string> constProgramTagBlock = StringManipulation.GetAllBlocks(programSection, constTag, constTagEnd);
+                IList<string> programTagBlocks = StringManipulation.GetAllBlocks(programSection, constTag, constTagEnd);
 
                 // We only need the first tag block
-                programList.Add(BuildProgram(programName, constProgramTagBlock.Count > 0 ? constProgramTagBlock[0] : ""));
+                programList.Add(BuildProgram(programName, programTagBlocks.Count > 0 ? programTagBlocks[0] : ""));
             }
             return programList;
         }
