@@ -153,9 +153,9 @@ namespace Logix5000TagProvider.FileReaders
         /// This method is used to retrieve all AOI structures with the parameters from the l5p.
         /// </summary>
         /// <param name="file">Current l5p.</param>
-        /// <param name="control">This variable lets us know if we should read from the param or local tags.</param>
+        /// <param name="readParameters">This variable lets us know if we should read from the param or local tags.</param>
         /// <returns>AOI structure containing all input, output, InOut parameters, as well as local tags.</returns>
-        private IList<AddOnInstructionsStructure> GetAddOnInstructions(string file, bool control)
+        private IList<AddOnInstructionsStructure> GetAddOnInstructions(string file, bool readParameters)
         {
             List<AddOnInstructionsStructure> addOnList = new List<AddOnInstructionsStructure>();
             List<Parameter> paramList = new List<Parameter>();
@@ -168,21 +168,21 @@ namespace Logix5000TagProvider.FileReaders
                 {
                     int startLoc = -1;
                     int stopLoc = -1;
-                    string words = "";
+                    string sectionKeyword = "";
 
                     // True reads the PARAMETERS section, false the LOCAL_TAGS section of each
                     // definition.
-                    if (control)
+                    if (readParameters)
                     {
                         startLoc = instructions[i].IndexOf(constParam);
                         stopLoc = instructions[i].LastIndexOf(constParamEnd);
-                        words = constParam;
+                        sectionKeyword = constParam;
                     }
                     else
                     {
                         startLoc = instructions[i].IndexOf(constLocalTags);
                         stopLoc = instructions[i].LastIndexOf(constLocalTagsEnd);
-                        words = constLocalTags;
+                        sectionKeyword = constLocalTags;
                     }
 
                     if (startLoc >= 0 && stopLoc >= startLoc)
@@ -190,7 +190,7 @@ namespace Logix5000TagProvider.FileReaders
                         string buff = instructions[i].Substring(startLoc, stopLoc - startLoc).Trim();
                         // Only the first occurrence of the section keyword is expected here; the
                         // END keyword is already outside the Substring.
-                        buff = StringManipulation.RemoveSubstring(buff, words).Trim();
+                        buff = StringManipulation.RemoveSubstring(buff, sectionKeyword).Trim();
                         paramList = GetParameters(buff).ToList();
 
                         // Instructions whose section yields no entries are left out entirely.
