@@ -52,11 +52,11 @@ namespace Logix5000TagProvider
 			OpcServerComboBox.Text = _config.OPCServer;
 			RemoteServerTextBox.Text = _config.OPCServerIP;
 			UpdateRateTextBox.Text = _config.OPCServerUpdateRate.ToString();
-            var configstring = _config.DriverStation;
-            string[] splitlist = configstring.Split(':');
-			PLCAddressTextBox.Text = splitlist[0];
-            if (splitlist.Length > 1)
-                CPUSlotTextBox.Text = splitlist[1];
+            var driverStation = _config.DriverStation;
+            string[] stationParts = driverStation.Split(':');
+			PLCAddressTextBox.Text = stationParts[0];
+            if (stationParts.Length > 1)
+                CPUSlotTextBox.Text = stationParts[1];
             else
                 CPUSlotTextBox.Text = "0";
 		}
@@ -93,21 +93,21 @@ namespace Logix5000TagProvider
                 {
                     _config.CommMethod = SourceConfig.CommunicationMethod.DRIVER;
                     _config.DriverName = "ABCIP";
-					var tempip = PLCAddressTextBox.Text.Trim();
+					var plcAddress = PLCAddressTextBox.Text.Trim();
 				    IPAddress ip;
                     if (!IPAddress.TryParse(PLCAddressTextBox.Text.Trim(),out ip))
                     {
                         var valid = true;
-						foreach (var dummy in tempip.Split('.'))
+						foreach (var ipBlock in plcAddress.Split('.'))
                         {
-                            var ipblock = -1;
-                            if (int.TryParse(dummy, out ipblock))
+                            var ipBlockValue = -1;
+                            if (int.TryParse(ipBlock, out ipBlockValue))
                                 continue;
                             valid = false;
                             break;
                         }
 
-                        if ((valid || Uri.CheckHostName(tempip) == UriHostNameType.Unknown) && (!IsValidTagName(tempip)))
+                        if ((valid || Uri.CheckHostName(plcAddress) == UriHostNameType.Unknown) && (!IsValidTagName(plcAddress)))
                         {
                             MessageBox.Show("Invalid PLC IP address or hostname", "RSLogix 5000 Family",
                                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -118,12 +118,12 @@ namespace Logix5000TagProvider
                         }
 					}
 					else
-                        tempip = ip.ToString();
-                    uint cpuslot = 0;
-				    var tempcpuslot = CPUSlotTextBox.Text.Trim();
-                    // An empty slot is allowed and keeps cpuslot at 0, so it is saved as
+                        plcAddress = ip.ToString();
+                    uint cpuSlot = 0;
+				    var cpuSlotText = CPUSlotTextBox.Text.Trim();
+                    // An empty slot is allowed and keeps cpuSlot at 0, so it is saved as
                     // "address:0".
-                    if (!string.IsNullOrEmpty(CPUSlotTextBox.Text.Trim()) && !uint.TryParse(CPUSlotTextBox.Text.Trim(), out cpuslot) && (!IsValidTagName(tempcpuslot)))
+                    if (!string.IsNullOrEmpty(CPUSlotTextBox.Text.Trim()) && !uint.TryParse(CPUSlotTextBox.Text.Trim(), out cpuSlot) && (!IsValidTagName(cpuSlotText)))
                     {
                         MessageBox.Show("Invalid CPU slot number", "RSLogix 5000 Family",
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -132,10 +132,10 @@ namespace Logix5000TagProvider
                         CPUSlotTextBox.SelectionLength = CPUSlotTextBox.Text.Length;
                         return;
                     }
-			        if (IsValidTagName(tempcpuslot))
-                        _config.DriverStation = tempip + ":" + tempcpuslot;
+			        if (IsValidTagName(cpuSlotText))
+                        _config.DriverStation = plcAddress + ":" + cpuSlotText;
                     else
-                        _config.DriverStation = tempip + ":" + cpuslot;
+                        _config.DriverStation = plcAddress + ":" + cpuSlot;
                 }
 			}
 		    
