@@ -226,8 +226,7 @@ namespace Logix5000TagProvider
             // to and written back onto the tag object.
             if (controllerTag.Type == null)
             {
-                TypeAndSizeStruct typeAndSize = new TypeAndSizeStruct();
-                typeAndSize = FindTagTypeAndSizeFromAlias(controllerTag);
+                TypeAndSizeStruct typeAndSize = FindTagTypeAndSizeFromAlias(controllerTag);
                 controllerTag.Type = typeAndSize.type;
                 controllerTag.Size = typeAndSize.size;
             }
@@ -496,13 +495,10 @@ namespace Logix5000TagProvider
 
         private AddressAndNameStruct BuildCommUrlForStructureAsFolder(Tag tag, DataStructures.TagClass controllerTag)
         {
-            AddressAndNameStruct addressAndName = new AddressAndNameStruct();
             var tagParts = tag.SourceName.Split('.').ToList();
             // Indexes are stripped so each part matches a member name in the type definitions.
             RemoveSquareBrackets(tagParts);
-            var tagType = controllerTag.Type;
-            addressAndName = BuildAddressAndName(tag, tagParts, tagType);
-            return addressAndName;
+            return BuildAddressAndName(tag, tagParts, controllerTag.Type);
         }
 
         private void RemoveSquareBrackets(List<string> stringList)

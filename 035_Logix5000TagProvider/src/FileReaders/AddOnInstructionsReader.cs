@@ -210,19 +210,12 @@ namespace Logix5000TagProvider.FileReaders
 
         public IList<AddOnInstructionsStructure> GetAddOnInstructionsParameters(string file)
         {
-            List<AddOnInstructionsStructure> addOnListParameters = new List<AddOnInstructionsStructure>();
-
-            addOnListParameters = (GetAddOnInstructions(file, true) as List<AddOnInstructionsStructure>);
-
-            return addOnListParameters;
+            return GetAddOnInstructions(file, true);
         }
 
         public IList<AddOnInstructionsStructure> GetAddOnInstructionsLocalTags(string file)
         {
-            List<AddOnInstructionsStructure> addOnLisLocalTags = new List<AddOnInstructionsStructure>();
-            addOnLisLocalTags = (GetAddOnInstructions(file, false) as List<AddOnInstructionsStructure>);
-
-            return addOnLisLocalTags;
+            return GetAddOnInstructions(file, false);
         }
     }
 }
