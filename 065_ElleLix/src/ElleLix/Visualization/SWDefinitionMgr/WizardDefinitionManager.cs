@@ -346,9 +346,9 @@ namespace ElleLix.Visualization.SWDefinitionMgr
                 // unknown node type aborts the load.
                 NodeType type = (NodeType)Enum.Parse(typeof(NodeType), Enum.GetName(typeof(NodeType), nodeType));
                 // Only option and ChoiceGroup nodes are created; any other type gives null.
-                OptionBase wizardOptionType = this.CreateWizardOption(type);
-                wizardOptionType.Load(binaryReader, version);
-                this.WizardOptions.Add(wizardOptionType);
+                OptionBase wizardOption = this.CreateWizardOption(type);
+                wizardOption.Load(binaryReader, version);
+                this.WizardOptions.Add(wizardOption);
             }
         }
 
