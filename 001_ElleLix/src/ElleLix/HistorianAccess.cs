@@ -33,18 +33,15 @@ namespace ElleLix
         }
         public HistoryQuery CreateHistoryQuery()
         {
-            HistoryQuery hQuery = new HistoryQuery(this);
-            return hQuery;
+            return new HistoryQuery(this);
         }
         public AnalogSummaryQuery CreateAnalogSummaryQuery()
         {
-            AnalogSummaryQuery hQuery = new AnalogSummaryQuery(this);
-            return hQuery;
+            return new AnalogSummaryQuery(this);
         }
         public StateSummaryQuery CreateStateSummaryQuery()
         {
-            StateSummaryQuery sQuery = new StateSummaryQuery(this);
-            return sQuery;
+            return new StateSummaryQuery(this);
         }
         /// <summary>
         /// Returns null when there is no client or the category is not one of the six listed below.

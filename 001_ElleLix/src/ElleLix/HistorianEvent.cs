@@ -577,12 +577,10 @@ namespace ElleLix
         unsafe internal static Guid FromGUID(_GUID* guid)
         {
             byte* guidBytes = (byte*)guid;
-            Guid convertedGuid = new Guid(*(uint*)guidBytes, *(ushort*)(guidBytes + 4), *(ushort*)(guidBytes + 6),
+            return new Guid(*(uint*)guidBytes, *(ushort*)(guidBytes + 4), *(ushort*)(guidBytes + 6),
                                 guidBytes[8], guidBytes[9], guidBytes[10],
                                 guidBytes[11], guidBytes[12], guidBytes[13],
                                 guidBytes[14], guidBytes[15]);
-
-            return convertedGuid;
         }
 
         //Check whether any of the chars in input string is unprintable.
