@@ -423,9 +423,9 @@ namespace ElleLix
             {
                 // Enumeration visits the partner failures, not this status. Adding partners while
                 // a foreach is running makes the List enumerator throw InvalidOperationException.
-                return (IEnumerator)(this.statusObjects.GetEnumerator());
+                return this.statusObjects.GetEnumerator();
             }
-            return (IEnumerator)null;
+            return null;
         }
 #pragma warning restore 0419
 
