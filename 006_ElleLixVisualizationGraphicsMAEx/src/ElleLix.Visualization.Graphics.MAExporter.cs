@@ -19,11 +19,11 @@ namespace ElleLix.Visualization.Graphics.MAExporter {
     }
     public static string MD5Encryption(byte[] data) {
       try {
-        var MD5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-        byte[] array = MD5.ComputeHash(data);
-        MD5.Clear();
+        var md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+        byte[] hash = md5.ComputeHash(data);
+        md5.Clear();
         var sb = new System.Text.StringBuilder();
-        foreach (byte b in array)
+        foreach (byte b in hash)
           sb.Append(b.ToString("X", System.Globalization.CultureInfo.CurrentCulture).PadLeft(2, '0'));
         return sb.ToString().ToUpper(System.Globalization.CultureInfo.CurrentCulture);
       }
