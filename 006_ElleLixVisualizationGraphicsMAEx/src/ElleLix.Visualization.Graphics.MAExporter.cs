@@ -384,8 +384,8 @@ namespace ElleLix.Visualization.Graphics.MAExporter {
     public string MakeConstantValue(string value) {
       return System.String.Format(System.Globalization.CultureInfo.CurrentCulture, this.constantValueFormat, value);
     }
-    public string MarkCustomProperty(int customerPropertyIndex) {
-      return System.String.Format(System.Globalization.CultureInfo.CurrentCulture, "s:[{0}],i:[13,{1}]", this, customerPropertyIndex);
+    public string MarkCustomProperty(int customPropertyIndex) {
+      return System.String.Format(System.Globalization.CultureInfo.CurrentCulture, "s:[{0}],i:[13,{1}]", this, customPropertyIndex);
     }
     public static void Subscribe(string expressionLocator) {
       // Entries go into one static list shared by every locator and every export, duplicates
