@@ -19,17 +19,17 @@ namespace ProjectBrowser
         {
             // Stays empty unless OK is pressed with a project selected.
             string projectDirectory= "";
-            List<string> liste = new List<string>();
-            List<string> ar=new List<string>();
+            List<string> projectNames = new List<string>();
+            List<string> projectFolders=new List<string>();
             
             foreach (KeyValuePair<string,string> item in projects)
             {
-                liste.Add(item.Key);
-                ar.Add(item.Value);
+                projectNames.Add(item.Key);
+                projectFolders.Add(item.Value);
             }
               
             // The dialog lists only the keys; folders are looked up after it closes.
-            SelectProjectForm fenetre = new SelectProjectForm(liste);
+            SelectProjectForm fenetre = new SelectProjectForm(projectNames);
             if (fenetre.ShowDialog() == DialogResult.OK)
             {
                 string result;

@@ -20,12 +20,12 @@ namespace ProjectBrowser
 
         //constructeur
 
-        public SelectProjectForm(List<string> arProject)
+        public SelectProjectForm(List<string> projectNames)
         {
             Studio.Libraries.Globalization.Localization.Localize();
             InitializeComponent();
             this.selectedProject = "";
-            this.projectList = arProject;
+            this.projectList = projectNames;
             UpdateControlData(true);
             KeyPreview=true;
         }
