@@ -78,21 +78,21 @@ namespace CSysTagProvider
             }
 
             // Store tags
-            Dictionary<string, Tag> t = tagList.GetTags();
-            foreach (Tag tag in t.Values)
+            Dictionary<string, Tag> tagsByName = tagList.GetTags();
+            foreach (Tag tag in tagsByName.Values)
             {
                 tags.Add(tag);
             }
 
             // Store structures
-            Dictionary<string, Structure> s = tagList.GetStructures();
+            Dictionary<string, Structure> structures = tagList.GetStructures();
             this.Structures.Clear();
-            foreach (string key in s.Keys)
+            foreach (string key in structures.Keys)
             {
                 // Duplicate keys are skipped, so the first structure seen is kept.
                 if (!this.Structures.ContainsKey(key))
                 {
-                    this.Structures.Add(key, s[key]);
+                    this.Structures.Add(key, structures[key]);
                 }
             }
 
