@@ -285,16 +285,16 @@ namespace CSysTagProvider
         {
             //First sort by amount of name parts
             List<SimpleSymbol> inSymbols = new List<SimpleSymbol>(_inSymbols);
-            inSymbols.Sort(delegate(SimpleSymbol firstPair, SimpleSymbol nextPair)
+            inSymbols.Sort(delegate(SimpleSymbol firstSymbol, SimpleSymbol nextSymbol)
             {
-                return GetAmountOfParts(firstPair.Name).CompareTo(GetAmountOfParts(nextPair.Name));
+                return GetAmountOfParts(firstSymbol.Name).CompareTo(GetAmountOfParts(nextSymbol.Name));
             });
 
             //Then sort by name
             List<SimpleSymbol> sortSymbols = new List<SimpleSymbol>(inSymbols);
-            sortSymbols.Sort(delegate(SimpleSymbol firstPair, SimpleSymbol nextPair)
+            sortSymbols.Sort(delegate(SimpleSymbol firstSymbol, SimpleSymbol nextSymbol)
             {
-                return string.CompareOrdinal(firstPair.Name.Replace('.', '\u0001').Replace('[', '\u0002'), nextPair.Name.Replace('.', '\u0001').Replace('[', '\u0002'));
+                return string.CompareOrdinal(firstSymbol.Name.Replace('.', '\u0001').Replace('[', '\u0002'), nextSymbol.Name.Replace('.', '\u0001').Replace('[', '\u0002'));
             });
 
             //copy sorted back to original.
