@@ -147,10 +147,10 @@ namespace CSysTagProvider
 
                 if (config.BrowsePLCAddressV3 != "")
                 {
-                    string[] plcD = config.BrowsePLCAddressV3.Split('.');
-                    for (index = 0; index < plcD.Length; index++)
+                    string[] addressParts = config.BrowsePLCAddressV3.Split('.');
+                    for (index = 0; index < addressParts.Length; index++)
                     {
-                        plcAddressList.Add(string.Format("{0:X2}", int.Parse(plcD[index])));
+                        plcAddressList.Add(string.Format("{0:X2}", int.Parse(addressParts[index])));
                     }
                 }
 
