@@ -28,7 +28,7 @@ namespace CSysTagProvider
             tag.TargetName = SymbolToTagConverter.ConvertTargetName(symbol.Name);
 
             string commName = "";
-            string commPev = tag.SourceName;
+            string commOriginalName = tag.SourceName;
 
             switch (config.ConnectType)
             { 
@@ -36,7 +36,7 @@ namespace CSysTagProvider
                     if (tag.Type == TagType.Structure)
                     {
                         commName = tag.SourceName + ".%%m%%";
-                        commPev = tag.SourceName + ".%%mcurl%%";
+                        commOriginalName = tag.SourceName + ".%%mcurl%%";
                     }
                     else if (config.IsCoSysDriver)
                     {
@@ -51,7 +51,7 @@ namespace CSysTagProvider
                     if (tag.Type == TagType.Structure)
                     {
                         commName = "%%mcurl%%," + config.ConnectOpcPlcName + ",Plc.PVL," + tag.SourceName + ".%%m%%";
-                        commPev = tag.SourceName + ".%%mcurl%%";
+                        commOriginalName = tag.SourceName + ".%%mcurl%%";
                     }
                     else
                     {
@@ -73,7 +73,7 @@ namespace CSysTagProvider
             }
 
             tag.CommUrl = TagSourceLibrary.Data.CommURL.StringFromParams(device, commName, 1, 0,
-                                                                    CommURL.Action.Read, CommURL.Scan.Cyclic, commPev);
+                                                                    CommURL.Action.Read, CommURL.Scan.Cyclic, commOriginalName);
             tag.CommUrl = tag.CommUrl.Replace("?", "%%i%%");
             return tag;
         }
@@ -106,7 +106,7 @@ namespace CSysTagProvider
             tag.Type = TagType.Structure;
 
             string commName = "";
-            string commPev = tag.SourceName;
+            string commOriginalName = tag.SourceName;
 
             switch (config.ConnectType)
             {
@@ -116,7 +116,7 @@ namespace CSysTagProvider
                     if (tag.Type == TagType.Structure)
                     {
                         commName = tag.SourceName + ".%%m%%";
-                        commPev = tag.SourceName + ".%%mcurl%%";
+                        commOriginalName = tag.SourceName + ".%%mcurl%%";
                     }
                     else if (config.IsCoSysDriver)
                     {
@@ -131,7 +131,7 @@ namespace CSysTagProvider
                     if (tag.Type == TagType.Structure)
                     {
                         commName = "%%mcurl%%," + config.ConnectOpcPlcName + ",Plc.PVL," + tag.SourceName + ".%%m%%";
-                        commPev = tag.SourceName + ".%%mcurl%%";
+                        commOriginalName = tag.SourceName + ".%%mcurl%%";
                     }
                     else
                     {
@@ -154,7 +154,7 @@ namespace CSysTagProvider
             }
 
             tag.CommUrl = TagSourceLibrary.Data.CommURL.StringFromParams(device, commName, 1, 0,
-                                                                    CommURL.Action.Read, CommURL.Scan.Cyclic, commPev);
+                                                                    CommURL.Action.Read, CommURL.Scan.Cyclic, commOriginalName);
             // Replacing "?" runs after the URL is built, so every "?" in device or name is also
             // replaced, not just the index placeholder.
             tag.CommUrl = tag.CommUrl.Replace("?", "%%i%%");
@@ -255,7 +255,7 @@ namespace CSysTagProvider
                 tagArray.StructureName = SymbolToTagConverter.ConvertStructure(symbol.Type);
 
                 string commName = "";
-                string commPev = tagArray.SourceName;
+                string commOriginalName = tagArray.SourceName;
                 
                 switch (config.ConnectType)
                 { 
@@ -265,7 +265,7 @@ namespace CSysTagProvider
                             // As in Convert, this BR_WS structure address has a ".%%m%%" member
                             // part and a separate ".%%mcurl%%" value.
                             commName = tagArray.SourceName + ".%%m%%";
-                            commPev = tagArray.SourceName + ".%%mcurl%%";
+                            commOriginalName = tagArray.SourceName + ".%%mcurl%%";
                         }
                         else if (config.IsCoSysDriver)
                         {
@@ -301,7 +301,7 @@ namespace CSysTagProvider
                 }
 
                 tagArray.CommUrl = TagSourceLibrary.Data.CommURL.StringFromParams(device, commName, 1, 0,
-                                                                        CommURL.Action.Read, CommURL.Scan.Cyclic, commPev);
+                                                                        CommURL.Action.Read, CommURL.Scan.Cyclic, commOriginalName);
 
                 tagArray.CommUrl = tagArray.CommUrl.Replace("?", "%%i%%");
  
