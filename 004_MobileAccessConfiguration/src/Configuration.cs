@@ -180,7 +180,6 @@ namespace MobileAccessConfiguration
         {
             XmlDictionaryReader reader = null;
             FileStream fs = null;
-            Configuration config = null;
             try
             {
                 if (!File.Exists(path))
@@ -191,8 +190,7 @@ namespace MobileAccessConfiguration
                 // Default reader quotas apply, so documents beyond those limits fail to load.
                 reader = XmlDictionaryReader.CreateTextReader(fs, new XmlDictionaryReaderQuotas());
                 var ser = new DataContractSerializer(typeof(Configuration));
-                config = (Configuration)ser.ReadObject(reader);
-                return config;
+                return (Configuration)ser.ReadObject(reader);
             }
             catch (Exception x)
             {
@@ -221,8 +219,7 @@ namespace MobileAccessConfiguration
             {
                 reader = XmlDictionaryReader.CreateTextReader(config, new XmlDictionaryReaderQuotas());
                 var ser = new DataContractSerializer(typeof(Configuration));
-                var res = (Configuration)ser.ReadObject(reader);
-                return res;
+                return (Configuration)ser.ReadObject(reader);
             }
             catch (Exception x)
             {

@@ -23,13 +23,12 @@ namespace MobileAccessConfiguration
         /// </summary>
         public static string ReplaceCaseInsensitive(this string input, string search, string replacement)
         {
-            string result = Regex.Replace(
+            return Regex.Replace(
                 input,
                 Regex.Escape(search),
                 replacement.Replace("$", "$$"),
                 RegexOptions.IgnoreCase
             );
-            return result;
         }
 
         /// <summary>
