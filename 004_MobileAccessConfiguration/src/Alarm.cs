@@ -89,26 +89,26 @@ namespace MobileAccessConfiguration
             {
                 _groupFilterArray = new List<List<uint>>();
 
-                string[] sparr = _groupFilter.Split(';');
-                foreach (var s in sparr)
+                string[] parts = _groupFilter.Split(';');
+                foreach (var part in parts)
                 {
-                    List<uint> listuint = new List<uint>();
-                    string[] sssarr = s.Split('-');
-                    foreach (var ss in sssarr)
+                    List<uint> interval = new List<uint>();
+                    string[] bounds = part.Split('-');
+                    foreach (var bound in bounds)
                     {
-                        var trimmed = ss.Trim();
+                        var trimmed = bound.Trim();
                         if (trimmed.Length > 0)
-                            listuint.Add(Convert.ToUInt32(trimmed));
+                            interval.Add(Convert.ToUInt32(trimmed));
                     }
 
                     // Empty parts such as ";;" are skipped. A single number becomes a one-value
                     // range.
-                    if (listuint.Count == 0)
+                    if (interval.Count == 0)
                         continue;
-                    else if (listuint.Count == 1)
-                        listuint.Add(listuint[0]);
+                    else if (interval.Count == 1)
+                        interval.Add(interval[0]);
                     
-                    _groupFilterArray.Add(listuint);
+                    _groupFilterArray.Add(interval);
                 }
             }
 
@@ -116,9 +116,9 @@ namespace MobileAccessConfiguration
             if (_groupFilterArray.Count == 0)
                 return true;
 
-            foreach (var x in _groupFilterArray)
+            foreach (var interval in _groupFilterArray)
             {
-                if (group >= x[0] && group <= x[1])
+                if (group >= interval[0] && group <= interval[1])
                     return true;
             }
 
