@@ -180,7 +180,7 @@ namespace MobileAccessConfiguration
             }
         }
 
-        string _contentType = "none";
+        string _widget = "none";
 
         /// <summary>
         /// Not a data member; only the Widget key is stored.
@@ -193,7 +193,7 @@ namespace MobileAccessConfiguration
                 // yields entry 0 while Widget keeps the unknown key.
                 for (int i = 0; i < GlobalSettings.StandardWidgets.Count; i++)
                 {
-                    if (GlobalSettings.StandardWidgets[i].Key == _contentType)
+                    if (GlobalSettings.StandardWidgets[i].Key == _widget)
                     {
                         return GlobalSettings.StandardWidgets[i];
                     }
@@ -210,13 +210,13 @@ namespace MobileAccessConfiguration
         [DataMember]
         public string Widget
         {
-            get { return _contentType; }
+            get { return _widget; }
             set { 
-                var old = _contentType;
+                var old = _widget;
                 // WidgetDefinition is derived from this key, so it is raised too.
-                _contentType = value; 
-                SetChanged(_contentType, old, "Widget");
-                SetChanged(_contentType, old, "WidgetDefinition");
+                _widget = value; 
+                SetChanged(_widget, old, "Widget");
+                SetChanged(_widget, old, "WidgetDefinition");
             }
         }
 
