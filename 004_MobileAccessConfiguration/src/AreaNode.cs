@@ -412,11 +412,11 @@ namespace MobileAccessConfiguration
         internal List<KeyValuePair<String, String>> ReplaceAll(String find_text, String replace_text)
         {
             List<KeyValuePair<String, String>> reps = new List<KeyValuePair<String, String>>();
-            var func = new Func<String, String, StringBuilder, bool>((value, locator, sbb) =>
+            var replacer = new Func<String, String, StringBuilder, bool>((value, locator, sb) =>
                 {
-                    return UtilFunctions.CheckReplaceRegister(value, find_text, replace_text, locator, reps, sbb);
+                    return UtilFunctions.CheckReplaceRegister(value, find_text, replace_text, locator, reps, sb);
                 });
-            ReplaceAll(func);
+            ReplaceAll(replacer);
             return reps;
         }
 
