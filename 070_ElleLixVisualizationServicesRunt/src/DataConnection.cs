@@ -548,10 +548,10 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                 // A reference keeps its existing id. InvalidSubscriptionItemId (0) means it has
                 // none, so a new id is taken from ExternalDataReferenceFactory, which must be set
                 // before such references are added.
-                var subscriptionId = (externalReferenceItem.SubscriptionItemId == DataConnection.InvalidSubscriptionItemId) ? ExternalDataReferenceFactory.GetNextSubscriptionItemID() : externalReferenceItem.SubscriptionItemId;
-                externalReferenceItem.SubscriptionItemId = subscriptionId;
+                var subscriptionItemId = (externalReferenceItem.SubscriptionItemId == DataConnection.InvalidSubscriptionItemId) ? ExternalDataReferenceFactory.GetNextSubscriptionItemID() : externalReferenceItem.SubscriptionItemId;
+                externalReferenceItem.SubscriptionItemId = subscriptionItemId;
 
-                itemIdWithName.Id = subscriptionId;
+                itemIdWithName.Id = subscriptionItemId;
                 itemIdWithName.Name = externalReferenceItem.ReferenceString;
                 itemIdWithName.ContextName = externalReferenceItem.ContextObject; // Context name will be overriden with a valid value if the Data server is aware of a context name on the external reference string.  If the Data server is not aware of a Context Name it will remain intact.  This is required to maintain backwards compatibility. 
 
@@ -768,8 +768,8 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                         return true;
                     }
 
-                    var monitoredItemList = monitorItemList.ToArray();
-                    var resultCode = this.dataProvider.DeleteMonitoredItems(out status, connectionId, subscriptionId, monitoredItemList);
+                    var monitoredItems = monitorItemList.ToArray();
+                    var resultCode = this.dataProvider.DeleteMonitoredItems(out status, connectionId, subscriptionId, monitoredItems);
 
                     // not all errors will result in a status return
                     if (resultCode.ResultCodeAsError != ElleLixError.ElleLixErrorNone)
@@ -1570,12 +1570,12 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
             return itemWriteCollectionCopy.ToArray();
         }
 
-        private ElleLix.RuntimeData.RuntimeDataContracts.ItemWriteComplete ToGRMItemWriteComplete(Asb.Runtime.V3.ItemWriteComplete itemWriteCollection)
+        private ElleLix.RuntimeData.RuntimeDataContracts.ItemWriteComplete ToGRMItemWriteComplete(Asb.Runtime.V3.ItemWriteComplete itemWriteComplete)
         {
             var itemStatusCollection = new List<ElleLix.RuntimeData.RuntimeDataContracts.ItemStatus>();
             // Status must not be null. Entries are copied in order with their error code and item
             // id.
-            foreach (var status in itemWriteCollection.Status)
+            foreach (var status in itemWriteComplete.Status)
             {
                 itemStatusCollection.Add
                 (
@@ -1589,7 +1589,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
             
             return new ElleLix.RuntimeData.RuntimeDataContracts.ItemWriteComplete()
             {
-                WriteHandle = itemWriteCollection.WriteHandle,
+                WriteHandle = itemWriteComplete.WriteHandle,
                 Status = itemStatusCollection.ToArray()
             };
         }
@@ -2395,13 +2395,13 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
         {
             // The pending status takes the reference's current status when that is below Good, and
             // Good otherwise.
-            StatusSettingType white = StatusSettingType.Good;
+            StatusSettingType pendingStatusType = StatusSettingType.Good;
             if (externalReference.Status < (byte)StatusSettingType.Good)
             {
-                white = (StatusSettingType)(byte)externalReference.Status;
+                pendingStatusType = (StatusSettingType)(byte)externalReference.Status;
             }
 
-            newVTS.WriteStatus = StatusHelper.QualityStatus != null ? StatusHelper.QualityStatus.GetStatusFromStatusType(white) : 2;
+            newVTS.WriteStatus = StatusHelper.QualityStatus != null ? StatusHelper.QualityStatus.GetStatusFromStatusType(pendingStatusType) : 2;
             var item = new WritePendingItem()
             {
                 UIContext = uiConext ?? SynchronizationContext.Current,
@@ -2632,22 +2632,22 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                         return null;
                     }
 
-                    var mitItem = monitoredItemValues[index];
+                    var monitoredItemValue = monitoredItemValues[index];
                     IExternalDataReference dataReference;
 
                     // A null id is looked up as 0, the InvalidSubscriptionItemId. Values whose id
                     // is not in referenceMap are dropped.
-                    if (referenceMap.TryGetValue(mitItem.Item.Id ?? 0, out dataReference))
+                    if (referenceMap.TryGetValue(monitoredItemValue.Item.Id ?? 0, out dataReference))
                     {
                         // Each reference's own VTS is updated in place and also returned in the
                         // item.
                         var vts = dataReference.ReferenceVTS;
 
-                        DataConverter.MonitoredItemToVTS(mitItem, vts, dataReference.ReferenceString);
+                        DataConverter.MonitoredItemToVTS(monitoredItemValue, vts, dataReference.ReferenceString);
 
                         itemValues.Add(new ItemValue()
                         {
-                            ID = mitItem.Item.Id,
+                            ID = monitoredItemValue.Item.Id,
                             Value = vts
                         });
                     }
