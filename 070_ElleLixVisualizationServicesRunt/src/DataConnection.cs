@@ -1458,7 +1458,7 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                 {
                     // -1 is the id SyncAddSubscription returns for a failed subscription, and
                     // polling it is skipped.
-                    if (subscriptionId == -1)
+                    if (subscriptionId == InvalidSubscriptionId)
                     {
                         return false;
                     }
@@ -2497,9 +2497,9 @@ namespace ElleLix.Visualization.Services.RuntimeData.ASBIdataProvider
                     DataProviderSampleInterval);
                 // A -1 id from the service is treated as a failure even when the result is good,
                 // because callers test for -1.
-                if (result.ResultCodeAsError != ElleLixError.ElleLixErrorNone || subscriptionId == -1)
+                if (result.ResultCodeAsError != ElleLixError.ElleLixErrorNone || subscriptionId == InvalidSubscriptionId)
                 {
-                    subscriptionId = -1;
+                    subscriptionId = InvalidSubscriptionId;
                     Diagnostics.Logger.LogWarning(() => string.Format(ASBIDataProviderResources.Culture, ASBIDataProviderResources.ID_ADD_SUBSCRIPTION_ERR, result.ResultCodeAsError));
                 }
             }
