@@ -804,7 +804,7 @@ namespace ElleLix.Client.Navigation.Internal
                 string itemRoles = item.LoggedInUserRoles;
                 // If access level is '-1' or roles list is null, then its open for all. 
                 // So it can be added.
-                if (itemAccessLevel != -1 || !string.IsNullOrEmpty(itemRoles))
+                if (itemAccessLevel != NavItemDefaultAccessLevel || !string.IsNullOrEmpty(itemRoles))
                 {
                     // If user's role is matching with the one configured for the item 
                     // & have proper access level then only add.
