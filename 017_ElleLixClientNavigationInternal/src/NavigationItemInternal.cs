@@ -884,10 +884,8 @@ namespace ElleLix.Client.Navigation.Internal
 
             // A match needs one user role equal to one item role after trimming. Contains uses
             // ordinal, case-sensitive equality, so "admin" does not match "Admin".
-            bool matchFound = userRolesData.Select(role => role.Trim()).ToArray()
+            return userRolesData.Select(role => role.Trim()).ToArray()
                 .Any(role => roles.Contains(role));
-
-            return matchFound;
         }
         #endregion
 
