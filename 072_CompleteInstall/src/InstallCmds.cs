@@ -157,11 +157,11 @@ namespace CompleteInstall
         /// 
         /// ret - void
         /// 
-        /// params - bool instAux:
+        /// params - bool install:
         /// string path:
         /// 
         /// </summary>
-        public static void InstallKBDBlock(bool instAux, string path)
+        public static void InstallKBDBlock(bool install, string path)
         {
             Process process = null;
             string file = null;
@@ -170,7 +170,7 @@ namespace CompleteInstall
             // Tries the x64 installer first. Any failure to start it, such as a missing file,
             // falls back to the x86 build with the same arguments.
             file = Path.Combine(path, "Redist\\KBDBlock\\kbdblockinstallx64\\KBDBLOCKINSTALL.EXE");
-            if (instAux == true)
+            if (install == true)
             {
                 parameters = " /install /silent";
             }
