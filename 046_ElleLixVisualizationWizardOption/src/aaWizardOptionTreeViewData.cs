@@ -378,20 +378,20 @@ namespace ElleLix.Visualization.WizardOptionsEditor
             this.nodesList = new Hashtable();
             string key = Properties.Resources.ChoiceGroup;
             this.treeViewControl.ImageList = new ImageList();
-            Image iconImage1 = aaWizardOptionEditorResource.GetImageResource("GroupCollapsed.ico");
+            Image iconImage = aaWizardOptionEditorResource.GetImageResource("GroupCollapsed.ico");
             // The insertion order sets the image indices GetImageIndex returns: ChoiceGroup 0,
             // Option 1, Choice 2, open group 3.
-            this.treeViewControl.ImageList.Images.Add(key, iconImage1);
+            this.treeViewControl.ImageList.Images.Add(key, iconImage);
             key = Properties.Resources.Option;
-            iconImage1 = aaWizardOptionEditorResource.GetImageResource("TreeOption.ico");
-            this.treeViewControl.ImageList.Images.Add(key, iconImage1);
+            iconImage = aaWizardOptionEditorResource.GetImageResource("TreeOption.ico");
+            this.treeViewControl.ImageList.Images.Add(key, iconImage);
             key = Properties.Resources.Choice;
-            iconImage1 = aaWizardOptionEditorResource.GetImageResource("TreeChoice.ico");
-            this.treeViewControl.ImageList.Images.Add(key, iconImage1);
+            iconImage = aaWizardOptionEditorResource.GetImageResource("TreeChoice.ico");
+            this.treeViewControl.ImageList.Images.Add(key, iconImage);
             this.treeViewControl.ImageIndex = -1;
             key = "ChoiceGroupOpen";
-            iconImage1 = aaWizardOptionEditorResource.GetImageResource("GroupExpanded.ico");
-            this.treeViewControl.ImageList.Images.Add(key, iconImage1);
+            iconImage = aaWizardOptionEditorResource.GetImageResource("GroupExpanded.ico");
+            this.treeViewControl.ImageList.Images.Add(key, iconImage);
         }
 
         /// <summary>
