@@ -911,12 +911,12 @@ namespace ElleLix.Visualization.WizardOptionsEditor
         /// This is Event Handler for options property grid entries.
         /// </summary>
         /// <param name="sender">Sender event for property `Object`.</param>
-        /// <param name="args1">Event argument `Args`.</param>
-        private void Options_PropertyChanged(object sender, PropertyChangedEventArgs args1)
+        /// <param name="e">Event argument `Args`.</param>
+        private void Options_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The direct cast throws for any other PropertyChangedEventArgs type. The null check
             // below therefore only catches a null argument.
-            WizardOptionPropertyChangedEventArgs args = (WizardOptionPropertyChangedEventArgs)args1;
+            WizardOptionPropertyChangedEventArgs args = (WizardOptionPropertyChangedEventArgs)e;
 
             if (args != null)
             {
