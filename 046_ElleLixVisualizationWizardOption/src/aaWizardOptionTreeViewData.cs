@@ -1993,14 +1993,14 @@ namespace ElleLix.Visualization.WizardOptionsEditor
         /// <summary>
         /// This function will create the Options Pane view with initial data.
         /// </summary>
-        /// <param name="m_wizardOptionList">aaWizardOptionList.</param>
-        /// <param name="m_wizardExpressionList">aaWizardExpressionManager.</param>
+        /// <param name="wizardOptionList">aaWizardOptionList.</param>
+        /// <param name="wizardExpressionList">aaWizardExpressionManager.</param>
         internal void PopulateOptionsView(
-                                aaWizardOptionList m_wizardOptionList,
-                                aaWizardExpressionList m_wizardExpressionList)
+                                aaWizardOptionList wizardOptionList,
+                                aaWizardExpressionList wizardExpressionList)
         {
-            this.wizardOptionList = m_wizardOptionList;
-            this.wizardExpressionList = m_wizardExpressionList;
+            this.wizardOptionList = wizardOptionList;
+            this.wizardExpressionList = wizardExpressionList;
             // Only ChoiceGroup children get tree nodes, so the tree has at most two levels. Every
             // node is registered by hierarchical name, and a duplicate name keeps the first node.
             foreach (aaWizardOption option in this.wizardOptionList)
