@@ -99,13 +99,13 @@ namespace ElleLix.Historian.CloudConfigurator.ViewModels
                         CreateNoWindow = true
                     };
 
-                    var processAfterImport = Process.Start(publisherProcessInfo);
-                    processAfterImport.StandardInput.Close();
-                    processAfterImport.StandardOutput.ReadToEnd();
+                    var publisherProcess = Process.Start(publisherProcessInfo);
+                    publisherProcess.StandardInput.Close();
+                    publisherProcess.StandardOutput.ReadToEnd();
                     // Blocks the calling thread, which is the UI thread when called from
                     // DocumentCompleted, until the publisher exits.
-                    processAfterImport.WaitForExit();
-                    exitCode = processAfterImport.ExitCode;
+                    publisherProcess.WaitForExit();
+                    exitCode = publisherProcess.ExitCode;
                     ElleLix.Diagnostics.Logger.LogTrace(string.Format(CultureInfo.InvariantCulture, Resource.ImportRetCode, exitCode));
                 }
             }
@@ -240,10 +240,10 @@ namespace ElleLix.Historian.CloudConfigurator.ViewModels
             }
 
             // Get the type to use.
-            var myAssembly = Assembly.LoadFrom(assemblyPath);
+            var prerequisitesAssembly = Assembly.LoadFrom(assemblyPath);
             // Matches the interface by name only; First() throws if no class in the assembly
             // implements it, and that exception is caught by CheckRegistrationPrerequisites.
-            var pluginTypes = myAssembly.GetTypes().Where(type => type.IsClass && type.GetInterface(@"IPublisherContract") != null);
+            var pluginTypes = prerequisitesAssembly.GetTypes().Where(type => type.IsClass && type.GetInterface(@"IPublisherContract") != null);
 
             // Create instance of class implementing our interface
             this.PublisherPrerequisites = (IPublisherContract)Activator.CreateInstance(pluginTypes.First());

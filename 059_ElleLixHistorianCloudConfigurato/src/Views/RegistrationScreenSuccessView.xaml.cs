@@ -20,8 +20,8 @@ namespace ElleLix.Historian.CloudConfigurator.Views
             string dataSourceUrl = ConfigurationManager.AppSettings["DataSourceRegistrationUrl"]; 
             // Plain string concatenation, so a configured URL ending in a slash yields a double
             // slash before Success.
-            Uri myUri = new Uri(dataSourceUrl + "/Success");
-            Browser.Navigate(myUri.AbsoluteUri); 
+            Uri successPageUri = new Uri(dataSourceUrl + "/Success");
+            Browser.Navigate(successPageUri.AbsoluteUri); 
         }
     }
 }
