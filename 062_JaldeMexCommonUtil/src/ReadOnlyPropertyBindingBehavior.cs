@@ -16,7 +16,7 @@ namespace JaldeMex.Common.Util
                 nameof(Value),
                 typeof(object),
                 typeof(ReadOnlyPropertyBindingBehavior),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         internal static readonly DependencyProperty InternalValueProperty =
             DependencyProperty.Register(

@@ -15,14 +15,14 @@ namespace JaldeMex.Common.Util
                 "Source",
                 typeof(RoutedCommand),
                 typeof(RoutedCommandBridge),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public static readonly DependencyProperty TargetProperty =
             DependencyProperty.Register(
                 "Target",
                 typeof(ICommand),
                 typeof(RoutedCommandBridge),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         private CommandBinding commandBinding;
 

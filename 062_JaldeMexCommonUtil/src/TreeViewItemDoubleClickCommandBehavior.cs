@@ -12,14 +12,14 @@ namespace JaldeMex.Common.Util
                 "Command",
                 typeof(ICommand),
                 typeof(TreeViewItemDoubleClickCommandBehavior),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public static readonly DependencyProperty CommandParameterProperty =
             DependencyProperty.RegisterAttached(
                 "CommandParameter",
                 typeof(object),
                 typeof(TreeViewItemDoubleClickCommandBehavior),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand Command
         {

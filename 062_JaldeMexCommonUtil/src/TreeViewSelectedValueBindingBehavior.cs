@@ -12,7 +12,7 @@ namespace JaldeMex.Common.Util
                 "SelectedValue",
                 typeof(object),
                 typeof(TreeViewSelectedValueBindingBehavior),
-                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, null));
 
         public object SelectedValue
         {
