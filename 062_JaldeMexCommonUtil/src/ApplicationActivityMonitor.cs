@@ -19,7 +19,7 @@ namespace JaldeMex.Common.Util
         /// Background priority so the tick yields to input and rendering work.
         /// </summary>
         private readonly DispatcherTimer activityTimer = new DispatcherTimer(DispatcherPriority.Background);
-        private IntPtr mainWindow;
+        private IntPtr mainWindowHandle;
         private DateTime lastActivityTime;
         #endregion
 
@@ -103,7 +103,7 @@ namespace JaldeMex.Common.Util
 
         private void HookUpWndProc()
         {
-            mainWindow = new WindowInteropHelper(Application.Current.MainWindow).Handle;
+            mainWindowHandle = new WindowInteropHelper(Application.Current.MainWindow).Handle;
             var source = (HwndSource)PresentationSource.FromVisual(Application.Current.MainWindow);
             source?.AddHook(WndProc);
             RegisterRawInput();
@@ -128,23 +128,23 @@ namespace JaldeMex.Common.Util
 
         private void RegisterRawInput()
         {
-            NativeMethods.RawInputDevice[] device = new NativeMethods.RawInputDevice[2];
+            NativeMethods.RawInputDevice[] devices = new NativeMethods.RawInputDevice[2];
 
             // Raw Mouse 
-            device[0].usagePage = 0x0001;
-            device[0].usage = 0x0002;
+            devices[0].usagePage = 0x0001;
+            devices[0].usage = 0x0002;
             // INPUTSINK delivers input even when the main window is not in the foreground.
-            device[0].flags = NativeMethods.RawInputDeviceFlags.RIDEV_INPUTSINK;
-            device[0].hwndTarget = mainWindow;
+            devices[0].flags = NativeMethods.RawInputDeviceFlags.RIDEV_INPUTSINK;
+            devices[0].hwndTarget = mainWindowHandle;
 
             // Raw Keyboard 
-            device[1].usagePage = 0x0001;
-            device[1].usage = 0x0006;
-            device[1].flags = NativeMethods.RawInputDeviceFlags.RIDEV_INPUTSINK;
-            device[1].hwndTarget = mainWindow;
+            devices[1].usagePage = 0x0001;
+            devices[1].usage = 0x0006;
+            devices[1].flags = NativeMethods.RawInputDeviceFlags.RIDEV_INPUTSINK;
+            devices[1].hwndTarget = mainWindowHandle;
 
             // Register the raw input devices 
-            if (!NativeMethods.RegisterRawInputDevices(device, 2, Marshal.SizeOf(device[0])))
+            if (!NativeMethods.RegisterRawInputDevices(devices, 2, Marshal.SizeOf(devices[0])))
             {
                 logger.Warn("RegisterRawInputDevices failed");
             }
@@ -153,23 +153,23 @@ namespace JaldeMex.Common.Util
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "To keep register and unregister methods close to each  other.")]
         private void UnregisterRawInput()
         {
-            NativeMethods.RawInputDevice[] device = new NativeMethods.RawInputDevice[2];
+            NativeMethods.RawInputDevice[] devices = new NativeMethods.RawInputDevice[2];
 
             // Raw Mouse
-            device[0].usagePage = 0x0001;
-            device[0].usage = 0x0002;
-            device[0].flags = NativeMethods.RawInputDeviceFlags.RIDEV_REMOVE;
+            devices[0].usagePage = 0x0001;
+            devices[0].usage = 0x0002;
+            devices[0].flags = NativeMethods.RawInputDeviceFlags.RIDEV_REMOVE;
             // With RIDEV_REMOVE the target window must be zero.
-            device[0].hwndTarget = IntPtr.Zero;
+            devices[0].hwndTarget = IntPtr.Zero;
 
             // Raw Keyboard
-            device[1].usagePage = 0x0001;
-            device[1].usage = 0x0006;
-            device[1].flags = NativeMethods.RawInputDeviceFlags.RIDEV_REMOVE;
-            device[1].hwndTarget = IntPtr.Zero;
+            devices[1].usagePage = 0x0001;
+            devices[1].usage = 0x0006;
+            devices[1].flags = NativeMethods.RawInputDeviceFlags.RIDEV_REMOVE;
+            devices[1].hwndTarget = IntPtr.Zero;
 
             // Remove the raw input devices
-            if (!NativeMethods.RegisterRawInputDevices(device, 2, Marshal.SizeOf(device[0])))
+            if (!NativeMethods.RegisterRawInputDevices(devices, 2, Marshal.SizeOf(devices[0])))
             {
                 logger.Warn("UnregisterRawInputDevices failed");
             }
