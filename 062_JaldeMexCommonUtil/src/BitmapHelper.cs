@@ -37,8 +37,8 @@ namespace JaldeMex.Common.Util
                 targetBitmap = NativeMethods.CreateCompatibleBitmap(deviceContext, clientRectangle.Right - clientRectangle.Left, clientRectangle.Bottom - clientRectangle.Top);
 
                 hOldBitmap = NativeMethods.SelectObject(memoryDeviceContext, targetBitmap);
-                IntPtr parameter = new IntPtr(0x4 | 0x8 | 0x10);
-                NativeMethods.SendMessage(hwnd, NativeMethods.WmPrintClient, memoryDeviceContext, parameter);
+                IntPtr drawingOptions = new IntPtr(0x4 | 0x8 | 0x10);
+                NativeMethods.SendMessage(hwnd, NativeMethods.WmPrintClient, memoryDeviceContext, drawingOptions);
 
                 // Restores the original bitmap so targetBitmap is no longer selected into the
                 // memory DC when it is read and deleted.
