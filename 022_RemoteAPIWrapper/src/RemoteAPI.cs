@@ -1289,14 +1289,14 @@ namespace RemoteAPIWrapper
         {
             needSaveRegistry = 0;
             errorFileName = "";
-            ReApiSendAppExDelegate reApiSendApp;
+            ReApiSendAppExDelegate reApiSendAppEx;
 
-            if (!DynamicNativeDll.GetMethod("ReApiSendAppEx", _reApiLibraryHandle, out reApiSendApp))
+            if (!DynamicNativeDll.GetMethod("ReApiSendAppEx", _reApiLibraryHandle, out reApiSendAppEx))
                 return RE_API_ERROR_EXCEPTION;
             try
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
-                int nRet = reApiSendApp(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles);
+                int nRet = reApiSendAppEx(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles);
                 if (0 == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
@@ -1323,14 +1323,14 @@ namespace RemoteAPIWrapper
         {
             needSaveRegistry = 0;
             errorFileName = "";
-            ReApiSendAppEx2Delegate reApiSendApp;
+            ReApiSendAppEx2Delegate reApiSendAppEx2;
 
-            if (!DynamicNativeDll.GetMethod("ReApiSendAppEx2", _reApiLibraryHandle, out reApiSendApp))
+            if (!DynamicNativeDll.GetMethod("ReApiSendAppEx2", _reApiLibraryHandle, out reApiSendAppEx2))
                 return RE_API_ERROR_EXCEPTION;
             try
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
-                int nRet = reApiSendApp(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles, sendDriverFiles, redistPath, systemTargetDir, language);
+                int nRet = reApiSendAppEx2(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles, sendDriverFiles, redistPath, systemTargetDir, language);
                 if (0 == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
@@ -1396,15 +1396,15 @@ namespace RemoteAPIWrapper
             // As in ReApiSendSystemFiles, the incoming value of errorFileName is discarded before
             // the call.
             errorFileName = "";
-            ReApiSendSystemFilesExDelegate reApiSendSystemFiles;
+            ReApiSendSystemFilesExDelegate reApiSendSystemFilesEx;
 
-            if (!DynamicNativeDll.GetMethod("ReApiSendSystemFilesEx", _reApiLibraryHandle, out reApiSendSystemFiles))
+            if (!DynamicNativeDll.GetMethod("ReApiSendSystemFilesEx", _reApiLibraryHandle, out reApiSendSystemFilesEx))
                 return RE_API_ERROR_EXCEPTION;
 
             try
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
-                int nRet = reApiSendSystemFiles(srcDir, targetDir, language, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, allDriverFiles, driverList);
+                int nRet = reApiSendSystemFilesEx(srcDir, targetDir, language, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, allDriverFiles, driverList);
                 if (0 == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
