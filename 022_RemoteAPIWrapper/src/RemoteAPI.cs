@@ -1055,7 +1055,7 @@ namespace RemoteAPIWrapper
             {
                 int nRet;
                 nRet = reApiGetInfo(ptr);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     deviceInfo = (REAPIDEVICEINFO)Marshal.PtrToStructure(ptr, typeof(REAPIDEVICEINFO));
                 return nRet;
             }
@@ -1124,7 +1124,7 @@ namespace RemoteAPIWrapper
                 int nRet = reApiGetCurrentAppFile(sb, MAX_PATH);
                 // srcFileName is replaced only when the call returns 0. On any error code it stays
                 // empty.
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     srcFileName = sb.ToString(0,sb.Length);
                 return nRet;
                 
@@ -1274,7 +1274,7 @@ namespace RemoteAPIWrapper
                 int nRet = reApiSendApp(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry);
                 // errorFileName is copied only when the call returns 0. After a failing transfer
                 // it stays empty, whatever the library wrote into the buffer.
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1297,7 +1297,7 @@ namespace RemoteAPIWrapper
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
                 int nRet = reApiSendAppEx(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1331,7 +1331,7 @@ namespace RemoteAPIWrapper
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
                 int nRet = reApiSendAppEx2(srcDir, targetDir, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, keepUserFiles, sendDriverFiles, redistPath, systemTargetDir, language);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1353,7 +1353,7 @@ namespace RemoteAPIWrapper
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
                 int nRet = reApiGetApp(srcDir, targetDir, sb, MAX_PATH, callBack);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1379,7 +1379,7 @@ namespace RemoteAPIWrapper
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
                 int nRet = reApiSendSystemFiles(srcDir, targetDir, language, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1405,7 +1405,7 @@ namespace RemoteAPIWrapper
             {
                 StringBuilder sb = new StringBuilder(MAX_PATH + 1);
                 int nRet = reApiSendSystemFilesEx(srcDir, targetDir, language, onlyNewer, sb, MAX_PATH, callBack, out needSaveRegistry, allDriverFiles, driverList);
-                if (0 == nRet)
+                if (RE_API_OK == nRet)
                     errorFileName = sb.ToString(0, sb.Length);
                 return nRet;
             }
@@ -1457,7 +1457,7 @@ namespace RemoteAPIWrapper
                 // The pointer is read and released only when the call returns 0 and the pointer is
                 // non-null. A buffer handed back together with a nonzero code is neither read nor
                 // released here, and dirList stays empty.
-                if (nRet == 0 && dirListPtr != IntPtr.Zero)
+                if (nRet == RE_API_OK && dirListPtr != IntPtr.Zero)
                 {
                     // The list is read as a null-terminated UTF-16 string and then released with
                     // FreeHGlobal. After a successful call the buffer belongs to this wrapper, so
@@ -1491,7 +1491,7 @@ namespace RemoteAPIWrapper
                  // null pointer still lets the other string through. Both are ignored unless the
                  // code is 0.
                  int nRet = reApiGetDirectoryList2(dir,ref dirListPtr, ref containsSubFoldersPtr);
-                 if (0 == nRet)
+                 if (RE_API_OK == nRet)
                  {
                      if (dirListPtr != IntPtr.Zero)
                      {
@@ -1527,7 +1527,7 @@ namespace RemoteAPIWrapper
                  // Same ownership rule as the directory lists: on code 0 the string is copied and
                  // the native buffer is released here with FreeHGlobal.
                  int nRet = reApiGetDriveList(ref driveListPtr);
-                 if (0 == nRet)
+                 if (RE_API_OK == nRet)
                  {
                    if (driveListPtr != IntPtr.Zero)
                    {
@@ -1558,7 +1558,7 @@ namespace RemoteAPIWrapper
                  // Same ownership rule as the directory lists: on code 0 the string is copied and
                  // the native buffer is released here with FreeHGlobal.
                  int nRet = reApiGetAppFiles(dir,ref listPtr);
-                 if (0 == nRet)
+                 if (RE_API_OK == nRet)
                  {
                     if (listPtr != IntPtr.Zero)
                     {
