@@ -54,8 +54,8 @@ namespace ScreenDataContracts
         settings.ValidationType = ValidationType.Schema;
         settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler( ValidationEventHandler );
 
-        System.Xml.XmlReader Sxml = System.Xml.XmlReader.Create( path );
-        settings.Schemas.Add(null, Sxml);
+        System.Xml.XmlReader schemaReader = System.Xml.XmlReader.Create( path );
+        settings.Schemas.Add(null, schemaReader);
 
         reader = System.Xml.XmlReader.Create(file, settings );
 
@@ -179,14 +179,14 @@ namespace ScreenDataContracts
         System.IO.MemoryStream stream = new System.IO.MemoryStream();
         // The document is re-read from an in-memory UTF-16 copy so the serializer sees the added
         // xmlns attribute.
-        byte[] array = Encoding.Unicode.GetBytes( doc.InnerXml );
+        byte[] xmlBytes = Encoding.Unicode.GetBytes( doc.InnerXml );
 
-        stream.Write( array, 0, array.Length );
+        stream.Write( xmlBytes, 0, xmlBytes.Length );
         stream.Position = 0;
 
-        XmlTextReader reader2 = new XmlTextReader( stream );
+        XmlTextReader memoryReader = new XmlTextReader( stream );
 
-        Screen scr = dcs.ReadObject(reader2) as Screen;
+        Screen scr = dcs.ReadObject(memoryReader) as Screen;
    
         return scr;
       }
