@@ -186,9 +186,7 @@ namespace ScreenDataContracts
 
         XmlTextReader memoryReader = new XmlTextReader( stream );
 
-        Screen scr = dcs.ReadObject(memoryReader) as Screen;
-   
-        return scr;
+        return dcs.ReadObject(memoryReader) as Screen;
       }
       catch (Exception e)
       {
@@ -249,9 +247,7 @@ namespace ScreenDataContracts
           return null;
 
         XmlSerializer xms = new XmlSerializer( typeof (ScreenDataContracts.Root) );
-        ScreenDataContracts.Root root = (ScreenDataContracts.Root)xms.Deserialize( sr );
-
-        return root;
+        return (ScreenDataContracts.Root)xms.Deserialize( sr );
       }
       catch (Exception e)
       {
@@ -310,9 +306,7 @@ namespace ScreenDataContracts
           return null;
 
         XmlSerializer xms = new XmlSerializer( typeof (ScreenDataContracts.alarm.Root) );
-        ScreenDataContracts.alarm.Root root = (ScreenDataContracts.alarm.Root)xms.Deserialize( sr );
-
-        return root;
+        return (ScreenDataContracts.alarm.Root)xms.Deserialize( sr );
       }
       catch (Exception e)
       {
@@ -373,9 +367,7 @@ namespace ScreenDataContracts
 
      
         XmlSerializer xms = new XmlSerializer( typeof (ScreenDataContracts.driver.Root) );
-        ScreenDataContracts.driver.Root root = (ScreenDataContracts.driver.Root)xms.Deserialize( sr );
-
-        return root;
+        return (ScreenDataContracts.driver.Root)xms.Deserialize( sr );
       }
       catch (Exception e)
       {
