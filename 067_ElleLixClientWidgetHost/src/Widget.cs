@@ -175,7 +175,7 @@ namespace ElleLix.Client.WidgetHost
     public class WidgetProperty : INotifyPropertyChanged
     {
         private object value;
-        private bool hasValue;
+        private bool hasClientValue;
 
         /// <summary>
         /// The initial value does not count as a client value.
@@ -216,11 +216,11 @@ namespace ElleLix.Client.WidgetHost
         {
             get
             {
-                return hasValue;
+                return hasClientValue;
             }
             set
             {
-                hasValue = value;
+                hasClientValue = value;
                 Logger.LogCustom("WidgetProperty", () => $"HasClientValue = '{value}' for property '{Name}' with hashcode '{GetHashCode()}'");
             }
         }
