@@ -485,12 +485,12 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
         }
 
         /// <summary>
-        /// Here mid is the center of this control in root coordinates, not the tab's edge.
+        /// Here buttonCenter is the center of this control in root coordinates, not the tab's edge.
         /// </summary>
-        private static void MoveButtonsUpOrDown(Button button, double rootElementHeight, double mid, double oldY, double maxY, double minY)
+        private static void MoveButtonsUpOrDown(Button button, double rootElementHeight, double buttonCenter, double oldY, double maxY, double minY)
         {
             //There is space between ACF element edges to the EllelixChart - so if item is on last 50px of EllelixChart, move it down, otherwise move it up.
-            if (mid > rootElementHeight / 2)
+            if (buttonCenter > rootElementHeight / 2)
             {
                 // The button is vertically centered, so a one-sided top margin moves it by only
                 // half its size. Doubling the distance (plus 1) shifts it by about the full
@@ -513,10 +513,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
         /// <summary>
         /// A center exactly on the midline counts as the upper half and returns false.
         /// </summary>
-        private static bool SlideButtonToporBottomSpaceAvailable(double rootElementHeight, double mid)
+        private static bool SlideButtonToporBottomSpaceAvailable(double rootElementHeight, double buttonCenter)
         {
             //There is space between ACF element edges to the EllelixChart, try the lower space
-            if (mid > rootElementHeight / 2)    //in bottom half
+            if (buttonCenter > rootElementHeight / 2)    //in bottom half
             {
                 return true;
             }
@@ -685,10 +685,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             Logger.LogTrace(() => $"AdjustBottomButtonPosition End Time:{DateTime.Now:hh:mm:ss:ffffff}",null);
         }
 
-        private static void MoveButtonLeftOrRight(Button button, double rootElementWidth, double mid, double oldX, double maxX, double minX)
+        private static void MoveButtonLeftOrRight(Button button, double rootElementWidth, double buttonCenter, double oldX, double maxX, double minX)
         {
             //There is space between ACF element edges to the EllelixChart - so if item is on first half of EllelixChart, move it left, otherwise move it right.
-            if (mid < rootElementWidth / 2)
+            if (buttonCenter < rootElementWidth / 2)
             {
                 // The button is horizontally centered, so a left margin moves it by half its size.
                 // Doubling the distance beyond minX shifts it by about the full distance.
@@ -705,10 +705,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
         /// <summary>
         /// A center exactly on the midline counts as the right half and returns false.
         /// </summary>
-        private static bool SlideButtonLeftOrRightSpaceAvailable(double rootElementWidth, double mid)
+        private static bool SlideButtonLeftOrRightSpaceAvailable(double rootElementWidth, double buttonCenter)
         {
             //There is space between ACF element edges to the EllelixChart, try the left space
-            if (mid < rootElementWidth / 2) //in left half
+            if (buttonCenter < rootElementWidth / 2) //in left half
             {
                 return true;
             }
