@@ -335,14 +335,14 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             double rootElementHeight = acfWindowRootElement.ActualHeight;
             double EllelixChartLengthHeight = GetSlideInTabLength(rootElementHeight);
 
-            // Here minY equals mid. Only maxY adds the button length (ActualWidth, which is
+            // Here minY equals tabStart. Only maxY adds the button length (ActualWidth, which is
             // vertical after rotation).
             double minY = rootElementHeight / 2 - EllelixChartLengthHeight / 2;
             double maxY = rootElementHeight / 2 + EllelixChartLengthHeight / 2 + leftButton.ActualWidth;
-            double mid = rootElementHeight / 2 - EllelixChartLengthHeight / 2;
+            double tabStart = rootElementHeight / 2 - EllelixChartLengthHeight / 2;
 
             // Compute the region the LHS EllelixChart occupies
-            Rect ellelixChartRegion = new Rect(0, mid, SlideInPaneTabThickness - 1, EllelixChartLengthHeight);
+            Rect ellelixChartRegion = new Rect(0, tabStart, SlideInPaneTabThickness - 1, EllelixChartLengthHeight);
 
             // Compute current ODN button's region, apply all lhs + rhs + top + bottom space, this will force all buttons apart from each other
             Point buttonPosition = TranslatePoint(new Point(0, 0), acfWindowRootElement);
@@ -426,10 +426,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
 
             double minY = rootElementHeight / 2 - EllelixChartLengthHeight / 2 - rightButton.ActualWidth;
             double maxY = rootElementHeight / 2 + EllelixChartLengthHeight / 2;
-            double mid = rootElementHeight / 2 - EllelixChartLengthHeight / 2;
+            double tabStart = rootElementHeight / 2 - EllelixChartLengthHeight / 2;
 
             // Compute the region the RHS EllelixChart occupies
-            Rect ellelixChartRegion = new Rect(acfWindowRootElement.ActualWidth - (SlideInPaneTabThickness - 1), mid, SlideInPaneTabThickness - 1, EllelixChartLengthHeight);
+            Rect ellelixChartRegion = new Rect(acfWindowRootElement.ActualWidth - (SlideInPaneTabThickness - 1), tabStart, SlideInPaneTabThickness - 1, EllelixChartLengthHeight);
 
             // Compute current ODN button's region
             Point buttonPosition = TranslatePoint(new Point(0, 0), acfWindowRootElement);
@@ -548,10 +548,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
 
             double minX = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - buttonWidth;
             double maxX = rootElementWidth / 2 + EllelixChartLengthWidth / 2;
-            double mid = rootElementWidth / 2 - EllelixChartLengthWidth / 2;
+            double tabStart = rootElementWidth / 2 - EllelixChartLengthWidth / 2;
 
             // Compute the region the Top EllelixChart occupies
-            Rect ellelixChartRegion = new Rect(mid, 0, EllelixChartLengthWidth, SlideInPaneTabThickness - 1);
+            Rect ellelixChartRegion = new Rect(tabStart, 0, EllelixChartLengthWidth, SlideInPaneTabThickness - 1);
 
             // Compute current ODN button's region
             Point buttonPosition = TranslatePoint(new Point(0, 0), acfWindowRootElement);
@@ -628,10 +628,10 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
 
             double minX = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - buttonWidth;
             double maxX = rootElementWidth / 2 + EllelixChartLengthWidth / 2;
-            double mid = rootElementWidth / 2 - EllelixChartLengthWidth / 2;
+            double tabStart = rootElementWidth / 2 - EllelixChartLengthWidth / 2;
 
             // Compute the region the Bottom EllelixChart occupies
-            Rect ellelixChartRegion = new Rect(mid, acfWindowRootElement.ActualHeight - (SlideInPaneTabThickness - 1), EllelixChartLengthWidth, SlideInPaneTabThickness - 1);
+            Rect ellelixChartRegion = new Rect(tabStart, acfWindowRootElement.ActualHeight - (SlideInPaneTabThickness - 1), EllelixChartLengthWidth, SlideInPaneTabThickness - 1);
 
             // Compute current ODN button's region
             Point buttonPosition = TranslatePoint(new Point(0, 0), acfWindowRootElement);
