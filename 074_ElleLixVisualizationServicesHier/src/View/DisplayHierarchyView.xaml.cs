@@ -358,9 +358,9 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             {
 
                 // Compute available space on top and bottom to place the button, this include distance between acf window root and the outer most reference element to acf window root.
-                double tankElementTop = buttonPosition.Y;
-                double tankElementBottom = buttonPosition.Y + this.ActualHeight;
-                buttonCenter = tankElementTop + this.ActualHeight / 2;
+                double viewTop = buttonPosition.Y;
+                double viewBottom = buttonPosition.Y + this.ActualHeight;
+                buttonCenter = viewTop + this.ActualHeight / 2;
 
                 // A true result means the control's center lies strictly below the root's midline.
                 // The else branch then measures the part of the control below the tab.
@@ -369,13 +369,13 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 if (!topSpaceAvailable)
                 {
                     // Top space available is from start of root element to slide in mid - 50 / 2 (gap)
-                    topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - tankElementTop;
+                    topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - viewTop;
 
                 }
                 else
                 {
                     double bottomSlideInLocation = rootElementHeight / 2 + EllelixChartLengthHeight / 2;
-                    topOrBottomSpace = tankElementBottom - bottomSlideInLocation;
+                    topOrBottomSpace = viewBottom - bottomSlideInLocation;
                 }
 
                 // With less than 1 pixel of room, the button gets Width 0, which hides it. Its
@@ -443,21 +443,21 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             // Add top and bottom space, move the ODN buttons
             if (movingRequired)
             {
-                double tankElementTop = buttonPosition.Y; // distance between acf window and outermost reference element.
-                double tankElementBottom = buttonPosition.Y + this.ActualHeight;    //distance between acf window and outermost reference element.
-                buttonCenter = tankElementTop + this.ActualHeight / 2;
+                double viewTop = buttonPosition.Y; // distance between acf window and outermost reference element.
+                double viewBottom = buttonPosition.Y + this.ActualHeight;    //distance between acf window and outermost reference element.
+                buttonCenter = viewTop + this.ActualHeight / 2;
 
                 bool topSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
                 double topOrBottomSpace;
                 if (!topSpaceAvailable)
                 {
                     // Top space available is from start of root element to slide in mid - 50 / 2  (gap)
-                    topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - tankElementTop;
+                    topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - viewTop;
                 }
                 else
                 {
                     double bottomSlideInLocation = rootElementHeight / 2 + EllelixChartLengthHeight / 2;
-                    topOrBottomSpace = tankElementBottom - bottomSlideInLocation;
+                    topOrBottomSpace = viewBottom - bottomSlideInLocation;
                 }
 
                 if (topOrBottomSpace < 1)
@@ -565,9 +565,9 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             // Add top and bottom space, move the ODN buttons
             if (movingRequired)
             {
-                double tankElementLeft = buttonPosition.X; // distance between acf window and outermost reference element.
-                double tankElementRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
-                buttonCenter = tankElementLeft + this.ActualWidth / 2;
+                double viewLeft = buttonPosition.X; // distance between acf window and outermost reference element.
+                double viewRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
+                buttonCenter = viewLeft + this.ActualWidth / 2;
 
                 bool topSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
                 double leftOrRightSpace;
@@ -576,12 +576,12 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 if (topSpaceAvailable)
                 {
                     // Left space available is from start of root element to slide in mid - 50 / 2  (gap)
-                    leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - tankElementLeft;
+                    leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - viewLeft;
                 }
                 else
                 {
                     double rightSlideInLocation = rootElementWidth / 2 + EllelixChartLengthWidth / 2;
-                    leftOrRightSpace = tankElementRight - rightSlideInLocation;
+                    leftOrRightSpace = viewRight - rightSlideInLocation;
                 }
 
                 if (leftOrRightSpace < 1)
@@ -645,21 +645,21 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
             // Add top and bottom space, move the ODN buttons
             if (movingRequired)
             {
-                double tankElementLeft = buttonPosition.X; // distance between acf window and outermost reference element.
-                double tankElementRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
-                buttonCenter = tankElementLeft + this.ActualWidth / 2;
+                double viewLeft = buttonPosition.X; // distance between acf window and outermost reference element.
+                double viewRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
+                buttonCenter = viewLeft + this.ActualWidth / 2;
 
                 bool topSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
                 double leftOrRightSpace;
                 if (topSpaceAvailable)
                 {
                     // Left space available is from start of root element to slide in mid - 50 / 2 (gap)
-                    leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - tankElementLeft;
+                    leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - viewLeft;
                 }
                 else
                 {
                     double rightSlideInLocation = rootElementWidth / 2 + EllelixChartLengthWidth / 2;
-                    leftOrRightSpace = tankElementRight - rightSlideInLocation;
+                    leftOrRightSpace = viewRight - rightSlideInLocation;
                 }
 
                 if (leftOrRightSpace < 1)
