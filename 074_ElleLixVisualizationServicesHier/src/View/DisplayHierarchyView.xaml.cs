@@ -364,9 +364,9 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
 
                 // A true result means the control's center lies strictly below the root's midline.
                 // The else branch then measures the part of the control below the tab.
-                bool topSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
+                bool bottomSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
                 double topOrBottomSpace;
-                if (!topSpaceAvailable)
+                if (!bottomSpaceAvailable)
                 {
                     // Top space available is from start of root element to slide in mid - 50 / 2 (gap)
                     topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - viewTop;
@@ -447,9 +447,9 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 double viewBottom = buttonPosition.Y + this.ActualHeight;    //distance between acf window and outermost reference element.
                 buttonCenter = viewTop + this.ActualHeight / 2;
 
-                bool topSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
+                bool bottomSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
                 double topOrBottomSpace;
-                if (!topSpaceAvailable)
+                if (!bottomSpaceAvailable)
                 {
                     // Top space available is from start of root element to slide in mid - 50 / 2  (gap)
                     topOrBottomSpace = (rootElementHeight / 2 - EllelixChartLengthHeight / 2) - viewTop;
@@ -569,11 +569,11 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 double viewRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
                 buttonCenter = viewLeft + this.ActualWidth / 2;
 
-                bool topSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
+                bool leftSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
                 double leftOrRightSpace;
                 // A true result means the control's center is strictly left of the root's midline.
                 // The space measured is then from the control's left edge to the tab's left edge.
-                if (topSpaceAvailable)
+                if (leftSpaceAvailable)
                 {
                     // Left space available is from start of root element to slide in mid - 50 / 2  (gap)
                     leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - viewLeft;
@@ -649,9 +649,9 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 double viewRight = buttonPosition.X + this.ActualWidth;    //distance between acf window and outermost reference element.
                 buttonCenter = viewLeft + this.ActualWidth / 2;
 
-                bool topSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
+                bool leftSpaceAvailable = SlideButtonLeftOrRightSpaceAvailable(rootElementWidth, buttonCenter);
                 double leftOrRightSpace;
-                if (topSpaceAvailable)
+                if (leftSpaceAvailable)
                 {
                     // Left space available is from start of root element to slide in mid - 50 / 2 (gap)
                     leftOrRightSpace = rootElementWidth / 2 - EllelixChartLengthWidth / 2 - viewLeft;
