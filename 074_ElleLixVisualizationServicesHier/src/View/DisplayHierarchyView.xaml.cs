@@ -364,7 +364,7 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
 
                 // A true result means the control's center lies strictly below the root's midline.
                 // The else branch then measures the part of the control below the tab.
-                bool bottomSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
+                bool bottomSpaceAvailable = SlideButtonTopOrBottomSpaceAvailable(rootElementHeight, buttonCenter);
                 double topOrBottomSpace;
                 if (!bottomSpaceAvailable)
                 {
@@ -447,7 +447,7 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                 double viewBottom = buttonPosition.Y + this.ActualHeight;    //distance between acf window and outermost reference element.
                 buttonCenter = viewTop + this.ActualHeight / 2;
 
-                bool bottomSpaceAvailable = SlideButtonToporBottomSpaceAvailable(rootElementHeight, buttonCenter);
+                bool bottomSpaceAvailable = SlideButtonTopOrBottomSpaceAvailable(rootElementHeight, buttonCenter);
                 double topOrBottomSpace;
                 if (!bottomSpaceAvailable)
                 {
@@ -513,7 +513,7 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
         /// <summary>
         /// A center exactly on the midline counts as the upper half and returns false.
         /// </summary>
-        private static bool SlideButtonToporBottomSpaceAvailable(double rootElementHeight, double buttonCenter)
+        private static bool SlideButtonTopOrBottomSpaceAvailable(double rootElementHeight, double buttonCenter)
         {
             //There is space between ACF element edges to the EllelixChart, try the lower space
             if (buttonCenter > rootElementHeight / 2)    //in bottom half
