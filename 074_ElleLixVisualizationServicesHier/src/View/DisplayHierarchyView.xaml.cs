@@ -752,11 +752,11 @@ namespace ElleLix.Visualization.Services.HierarchyNavigation.View
                     // Distance is measured to the offset that GetOffset reports for the button
                     // relative to its visual parent, which is the button's corner, not its center.
                     Vector offset = VisualTreeHelper.GetOffset(navButtons[i]);
-                    double d = Math.Sqrt(Math.Pow(mousePosition.X - offset.X, 2) + Math.Pow(mousePosition.Y - offset.Y, 2));
-                    if (d < closeDistance)
+                    double distance = Math.Sqrt(Math.Pow(mousePosition.X - offset.X, 2) + Math.Pow(mousePosition.Y - offset.Y, 2));
+                    if (distance < closeDistance)
                     {
                         closestButton = i;
-                        closeDistance = d;
+                        closeDistance = distance;
                     }
                 }
             }
