@@ -76,11 +76,11 @@ namespace TagSourceLibrary
         {
             Dictionary<int, int> indices_positions = IndexAndPositionsFromUniqueName(tagUniqueName);
 
-            foreach(KeyValuePair<int,int> k_p in indices_positions)
+            foreach(KeyValuePair<int,int> indexPosition in indices_positions)
             {
                 // Only index placeholders that also have a position marker in the unique name get
                 // replaced. Any others stay in the target name unchanged.
-                tagTargetName = tagTargetName.Replace(PlaceHolders.GetArrayIndex(k_p.Key), k_p.Value.ToString());
+                tagTargetName = tagTargetName.Replace(PlaceHolders.GetArrayIndex(indexPosition.Key), indexPosition.Value.ToString());
             }
 
             return tagTargetName;
@@ -102,13 +102,13 @@ namespace TagSourceLibrary
 
             Dictionary<int, int> indices_positions = IndexAndPositionsFromUniqueName(tagUniqueName);
 
-            foreach (KeyValuePair<int, int> k_p in indices_positions)
+            foreach (KeyValuePair<int, int> indexPosition in indices_positions)
             {
                 // The target address receives the bare position number. The connection address
                 // keeps the full "index:position" marker, so the connection string can still be
                 // mapped back to its indices.
-                dev_target_addr = dev_target_addr.Replace(PlaceHolders.GetArrayIndex(k_p.Key), string.Format("{0}", k_p.Value));
-                dev_conn_addr = dev_conn_addr.Replace(PlaceHolders.GetArrayIndex(k_p.Key), PlaceHolders.GetIndexAndPositionMarker(k_p.Key, k_p.Value) );
+                dev_target_addr = dev_target_addr.Replace(PlaceHolders.GetArrayIndex(indexPosition.Key), string.Format("{0}", indexPosition.Value));
+                dev_conn_addr = dev_conn_addr.Replace(PlaceHolders.GetArrayIndex(indexPosition.Key), PlaceHolders.GetIndexAndPositionMarker(indexPosition.Key, indexPosition.Value) );
             }
 
             return CommURL.StringFromParams(dev_source_addr, dev_target_addr, dataLen, daType, act, scan, dev_conn_addr);

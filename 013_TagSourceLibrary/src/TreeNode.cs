@@ -29,8 +29,8 @@ namespace TagSourceLibrary
 
              if (ipStart > 0)
              {
-                 string intent = name.Substring(ipStart + 1, name.Length - ipStart - 2);//gets just the (x,y,z)
-                 string[] strSizes = intent.Split(',');
+                 string sizesText = name.Substring(ipStart + 1, name.Length - ipStart - 2);//gets just the (x,y,z)
+                 string[] strSizes = sizesText.Split(',');
                  _sizes = new int[strSizes.Length];
 
                  for (int i = 0; i < _sizes.Length; ++i)
@@ -174,7 +174,7 @@ namespace TagSourceLibrary
             string[] aStructure = aFolders[last].Split('.');
             int lastStructure = aStructure.Length - 1;
 
-            for (int len = 0; len < lastStructure; ++len)
+            for (int iStructure = 0; iStructure < lastStructure; ++iStructure)
             {
                 if (parent == null)
                 {
@@ -187,8 +187,8 @@ namespace TagSourceLibrary
                 }
 
                 // Empty pieces, as from "s..m", are skipped and keep the current node.
-                if (aStructure[len] != "")
-                    parent = parent.FindChild(aStructure[len]);
+                if (aStructure[iStructure] != "")
+                    parent = parent.FindChild(aStructure[iStructure]);
                
             }
 

@@ -1738,14 +1738,14 @@ namespace TagSourceLibrary.PLC
                                 DataType dataType = null;
                                 if (!_types.TryGetValue(mem.Type.Name, out dataType)) { return; }
 
-                                Tag tArray = GetTag(tags, name, mem, dimensions, arraySize, arrayIndexCount, t, "");
-                                if (!_types.TryGetValue(tArray.StructureName, out dataType)) { return; }
+                                Tag arrayTag = GetTag(tags, name, mem, dimensions, arraySize, arrayIndexCount, t, "");
+                                if (!_types.TryGetValue(arrayTag.StructureName, out dataType)) { return; }
                                 // Array members whose structure holds nested structures were
                                 // already expanded by the recursion. Only the other kinds are
                                 // added here.
-                                if (!isChildStruct(dataType.Members) && tArray != null)
+                                if (!isChildStruct(dataType.Members) && arrayTag != null)
                                 {
-                                    tags.Add(tArray);
+                                    tags.Add(arrayTag);
                                 }
 
                             }
@@ -1926,7 +1926,7 @@ namespace TagSourceLibrary.PLC
                 targetName = arrayTag.TargetName;
                 commUrlName = arrayTag.CommUrl;
                 browseName = arrayTag.BrowseName;
-                string cs = sourceName;
+                string originalSourceName = sourceName;
                 if (dimensions == null) { return arrayIndexCount; }
                 // arraySize is not used further in this method.
                 int arraySize = dimensions[dimensions.Length - 1];
@@ -1963,7 +1963,7 @@ namespace TagSourceLibrary.PLC
                             browseName = browseName + Constants.commaString + dimensions[i];
                         }
                     }
-                    if (cs != null && cs[cs.Length - 1] != Constants.arrayEndChar)
+                    if (originalSourceName != null && originalSourceName[originalSourceName.Length - 1] != Constants.arrayEndChar)
                     {
                         arrayIndexCount++;
                     }
@@ -1983,28 +1983,28 @@ namespace TagSourceLibrary.PLC
         {
             try
             {
-                Tag tagx = new Tag();
-                tagx.Type = type;
-                tagx.SourceName = name;
-                tagx.TargetName = sanitizedTargetName;
-                tagx.BrowseName = sanitizedTargetName;
-                tagx.Size = arraySize;
-                if (tagx.Type == TagType.Structure)
+                Tag tag = new Tag();
+                tag.Type = type;
+                tag.SourceName = name;
+                tag.TargetName = sanitizedTargetName;
+                tag.BrowseName = sanitizedTargetName;
+                tag.Size = arraySize;
+                if (tag.Type == TagType.Structure)
                 {
-                    tagx.StructureName = Name;
+                    tag.StructureName = Name;
                 }
 
                 if (type == TagType.Structure)
                 {
-                    if (arraySize == 0) { tagx.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.structureSeperator + "%%m%%"); }
-		    else { tagx.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString + Constants.structureSeperator + "%%m%%"); }
+                    if (arraySize == 0) { tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.structureSeperator + "%%m%%"); }
+		    else { tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString + Constants.structureSeperator + "%%m%%"); }
                 }
                 else
                 {
-		    if (arraySize == 0) { tagx.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name, Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  name); }
-		    else { tagx.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString, Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString); }
+		    if (arraySize == 0) { tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name, Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  name); }
+		    else { tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString, Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, name + Constants.arrayStartString + "%%i%%" + Constants.arrayEndString); }
                 }
-                tags.Add(tagx);
+                tags.Add(tag);
             }
             catch (Exception ex) { throw new Exception("Exception in DataType::AddTag", ex); }
         }
@@ -2198,9 +2198,9 @@ namespace TagSourceLibrary.PLC
         /// </summary>
         private string[] ValidateTagParts(string[] tagParts)
         {
-            List<string> tagParts1 = new List<string>(tagParts);
-            tagParts1.Remove("");
-            return tagParts1.ToArray<string>();
+            List<string> validTagParts = new List<string>(tagParts);
+            validTagParts.Remove("");
+            return validTagParts.ToArray<string>();
         }
 
         private class Constants
