@@ -305,8 +305,7 @@ namespace TagSourceLibrary.Config
                 }
                 else
                 {
-                    string str = ReadSetting<string>(_sourceFileEntryName, "");
-                    return str;
+                    return ReadSetting<string>(_sourceFileEntryName, "");
                 }
             }
             set
