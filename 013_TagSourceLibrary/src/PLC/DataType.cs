@@ -638,19 +638,17 @@ namespace TagSourceLibrary.PLC
                         {
                             if (!isChildStruct(dataType.Members) && tag.CommUrl != null && !tag.CommUrl.Contains("SOURCE://")) 
 			        { 
-				    // The literal 1 and 0 have the same values as Constants.tagDivValue and
-				    // Constants.tagAddValue.
-				    tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl + Constants.structureSeperator + "%%mcurl%%", 1, 0, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  tag.CommUrl + Constants.structureSeperator + "%%m%%");  
+				    tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  tag.CommUrl + Constants.structureSeperator + "%%m%%");  
 			    }
                         }
                         else if (tag.CommUrl != null && !tag.CommUrl.Contains("SOURCE://")) 
 		        { 
-			    tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl + Constants.structureSeperator + "%%mcurl%%", 1, 0, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  tag.CommUrl + Constants.structureSeperator + "%%m%%");  
+			    tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl + Constants.structureSeperator + "%%mcurl%%", Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto,  tag.CommUrl + Constants.structureSeperator + "%%m%%");  
 		        }
                     }
                     else if (tag.CommUrl != null && !tag.CommUrl.Contains("SOURCE://"))
                     {
-			tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl,  1, 0, CommURL.Action.ReadWrite, CommURL.Scan.Auto, tag.CommUrl);
+			tag.CommUrl = CommURL.StringFromParams(_device, _addressPrefix + tag.CommUrl,  Constants.tagDivValue, Constants.tagAddValue, CommURL.Action.ReadWrite, CommURL.Scan.Auto, tag.CommUrl);
                     }
                     // A "?" in the source name marks a last dimension left for the importer to
                     // expand, so the size must be the element count. Example: "A[%%...,?]" with
@@ -2219,8 +2217,7 @@ namespace TagSourceLibrary.PLC
             public static string doubleunderScore = "__";
             public static string questionMark = "?";
             /// <summary>
-            /// Passed to CommURL.StringFromParams as its two numeric arguments. UpdateTag passes
-            /// the same values as literals.
+            /// Passed to CommURL.StringFromParams as its two numeric arguments.
             /// </summary>
             public static int tagDivValue = 1;
             public static int tagAddValue = 0;
