@@ -175,18 +175,18 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
         /// <param name="values">item monitored values</param>
         public void Publish(out ItemStatus[] status, out MonitoredItemValue[] values)
         {
-            var itemStatus = new List<ItemStatus>();
+            var itemStatuses = new List<ItemStatus>();
             var itemValues = new List<MonitoredItemValue>();
-            EdgeDataItem peekResult = new EdgeDataItem();
+            EdgeDataItem dequeuedItem = new EdgeDataItem();
             var index = 0;
             // At most maxQueueSize items leave the queue per call. Anything left stays queued in
             // order for the next Publish, so one call never drains an unbounded backlog. An empty
             // queue yields two empty arrays.
-            while (index < maxQueueSize && itemChangedList.TryDequeue(out peekResult))
+            while (index < maxQueueSize && itemChangedList.TryDequeue(out dequeuedItem))
             {
                 index++;
-                itemStatus.Add(peekResult.EdgeItemStatus);
-                itemValues.Add(peekResult.EdgeMonitoredItemValue);
+                itemStatuses.Add(dequeuedItem.EdgeItemStatus);
+                itemValues.Add(dequeuedItem.EdgeMonitoredItemValue);
             }
 
             // Reaching the cap is logged even when the queue held exactly maxQueueSize items and
@@ -198,7 +198,7 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
 
             // The status and value arrays are filled together from the same dequeued entries, so
             // index i in both refers to the same change.
-            status = itemStatus.ToArray();
+            status = itemStatuses.ToArray();
             values = itemValues.ToArray();
         }
 
@@ -217,15 +217,15 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
                 // Matching is by name, ignoring case under the current culture. One incoming
                 // change fans out to every monitored id that shares the name, each getting its own
                 // queued entry.
-                var itemQualityList = monitoredItems.Where(x => string.Compare(x.Value.Name, updateItemStatus.Item.Name, true, CultureInfo.CurrentCulture) == 0);
+                var matchingItems = monitoredItems.Where(x => string.Compare(x.Value.Name, updateItemStatus.Item.Name, true, CultureInfo.CurrentCulture) == 0);
                 // Where never returns null; a name with no match simply produces an empty sequence
                 // and nothing is queued.
-                if (itemQualityList == null)
+                if (matchingItems == null)
                 {
                     return;
                 }
 
-                foreach (var item in itemQualityList)
+                foreach (var item in matchingItems)
                 {
                     var insertItem = new EdgeDataItem();
                     var monitoredItemIdentity = new ItemIdentity
