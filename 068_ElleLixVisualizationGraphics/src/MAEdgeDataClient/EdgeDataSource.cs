@@ -556,8 +556,7 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
                 // registers them, so only newly added items get an initial value pushed below.
                 foreach (var item in items)
                 {
-                    var monitoredItemValue = item;
-                    if (group.HasEdgeDataItem(monitoredItemValue) == false)
+                    if (group.HasEdgeDataItem(item) == false)
                     {
                         needUpdateItems.Add(item);
                     }

@@ -196,8 +196,7 @@ namespace ElleLix.Visualization.Graphics.MAEdgeDataClient
             // The quality is cast to ushort without a check, so a negative or larger value wraps;
             // for example -1 becomes 65535.
             ASBStatusElement element = new ASBStatusElement(ASBStatusType.Error, (ushort)quality);
-            var result = ASBStatus.Create(new[] { element });
-            return result;
+            return ASBStatus.Create(new[] { element });
         }
 
         /// <summary>
