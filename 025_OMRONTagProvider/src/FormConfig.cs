@@ -31,8 +31,8 @@ namespace OMRONTagProvider
         {
             try
             {
-                textBoxIPAddress.Text = _config.IP.ToString();
-                textBoxNodeID.Text = _config.NodeID.ToString();
+                textBoxIPAddress.Text = _config.IP;
+                textBoxNodeID.Text = _config.NodeID;
                 // Item order fixes the indices used below: 0 is "CJ2" and 1 is "NJ/NX".
                 comboBoxModels.Items.Add("CJ2");
                 comboBoxModels.Items.Add("NJ/NX");
