@@ -16,7 +16,7 @@ namespace ElleLix.Client.App.AttributeSDKInternal
         /// <summary>
         /// The system tag/attribute name
         /// </summary>
-        private readonly string nameSpace;
+        private readonly string attributeName;
 
         /// <summary>
         /// Parent that holds the structure of subscribed attributes
@@ -40,13 +40,13 @@ namespace ElleLix.Client.App.AttributeSDKInternal
         /// <summary>
         /// Initializes a new instance of the <see cref="SubscriptionItem" /> class.
         /// </summary>
-        /// <param name="nameSpace">The name space.</param>
+        /// <param name="attributeName">The attribute name.</param>
         /// <param name="parent">The parent.</param>
-        internal SubscriptionItem(string nameSpace, SystemGroup parent)
+        internal SubscriptionItem(string attributeName, SystemGroup parent)
         {
-            // nameSpace holds the full attribute name as registered, which is also the dictionary
+            // attributeName holds the full attribute name as registered, which is also the dictionary
             // key in SystemGroup.
-            this.nameSpace = nameSpace;
+            this.attributeName = attributeName;
             this.parent = parent;
         }
         #endregion
@@ -62,7 +62,7 @@ namespace ElleLix.Client.App.AttributeSDKInternal
         public string AttributeNamespace
         {
             // Derived from the full name on every access rather than stored.
-            get { return AttributeHelper.GetNamespace(nameSpace); }
+            get { return AttributeHelper.GetNamespace(attributeName); }
         }
 
         #endregion

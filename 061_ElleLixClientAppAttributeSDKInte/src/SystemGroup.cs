@@ -113,11 +113,11 @@ namespace ElleLix.Client.App.AttributeSDKInternal
             if (AttributeManager != null)
             {
                 // Registering the attributes(system tags or extension name space items)
-                foreach (var a in attributes)
+                foreach (var attributeName in attributes)
                 {
                     // Add throws ArgumentException on a name already present, including one
                     // registered by an earlier call.
-                    SubscriptionItems.Add(a, new SubscriptionItem(a, this));
+                    SubscriptionItems.Add(attributeName, new SubscriptionItem(attributeName, this));
                 }
 
                 // Subscribes all items in the dictionary, so a second call would also resubscribe
