@@ -366,7 +366,7 @@ namespace CustomWidgetSdkCore
         /// <returns></returns>
         private OnSdkPropertyChangedHandler GetPropertyChangeDelegate(Action<Exception> onError, Action<string> callback, Func<Object> valueGetter)
         {
-            return (obj, e) =>
+            return (sender, e) =>
             {
                 // The event's NewValue is preferred. When it or the args are null, the current
                 // value is read through the getter, so a null NewValue cannot be passed on as null
@@ -440,8 +440,8 @@ namespace CustomWidgetSdkCore
             {
                 // The "as" cast yields null unless the deserialized value is a string, so the
                 // credential name must arrive as a JSON string value.
-                var parameters = (serialization.JsonDeserializeDynamic(parametersJson) as string);
-                return this.sdk.GetNamedCredentials(parameters);
+                var credentialName = (serialization.JsonDeserializeDynamic(parametersJson) as string);
+                return this.sdk.GetNamedCredentials(credentialName);
             }
             else
             {
