@@ -113,8 +113,7 @@ namespace CustomWidgetSdkCore
         public string SdkGetWidgetId()
         {
             var guid = Guid.NewGuid();
-            string id = guid.GetHashCode().ToString(CultureInfo.CurrentCulture);
-            return id;
+            return guid.GetHashCode().ToString(CultureInfo.CurrentCulture);
         }
 
         /// <summary>
