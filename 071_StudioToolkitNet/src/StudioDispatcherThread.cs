@@ -586,7 +586,7 @@ namespace StudioToolkitNet
                     // The queue size is the base size plus the publish period. For example, a base
                     // of 100 and a period of 30 give 130.
                     if (_tagsAlarmsPublishRate >= 0)
-                        queue = StudioAlarm.WatcherQueueSize + (uint)Convert.ToUInt32(_tagsAlarmsPublishRate);
+                        queue = StudioAlarm.WatcherQueueSize + Convert.ToUInt32(_tagsAlarmsPublishRate);
                     else
                         queue = StudioAlarm.WatcherQueueSize;
 
@@ -932,7 +932,7 @@ namespace StudioToolkitNet
         {
             _changeTimeout = true;
             if (timeout >= 0)
-                _timeout = StudioAlarm.WatcherQueueSize + (uint)Convert.ToUInt32(timeout);
+                _timeout = StudioAlarm.WatcherQueueSize + Convert.ToUInt32(timeout);
             else
                 _timeout = StudioAlarm.WatcherQueueSize;
         }

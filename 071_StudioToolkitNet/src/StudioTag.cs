@@ -145,7 +145,7 @@ namespace StudioToolkitNet
                 // Only the latest change of a tag since the last GetChangedTags call is kept; later
                 // changes of the same tag before that call replace the earlier entry and
                 // still raise TagChanged.
-                _changedTags[changedTag.TagName] = (TagInfo)changedTag;
+                _changedTags[changedTag.TagName] = changedTag;
             }
 
             // Fire 'OnTagChanged' event

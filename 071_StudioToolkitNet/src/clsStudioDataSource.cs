@@ -122,7 +122,7 @@ namespace StudioToolkitNet
                 if (_completedRequests == null || _completedRequests.Count == 0 || !_completedRequests.ContainsKey(id))
                     return null;
                 
-                DataSourceRequest req = (DataSourceRequest)_completedRequests[id];
+                DataSourceRequest req = _completedRequests[id];
                 
                 if (!_completedRequests.Remove(id))
                     throw new Exception("Was not possible to remove a data source request from the completed request map.");

@@ -83,7 +83,7 @@ namespace StudioToolkitNet
         {
             UInt32 tmp_id = _dispatcher.Subscribe(expression, this, exprType, enable);
             _subscribedExpressions.Add(tmp_id);
-            return (uint) tmp_id;
+            return tmp_id;
         }
 
         public bool Write(String tag, String value, String user, String station, DateTime timeStamp, uint quality)
