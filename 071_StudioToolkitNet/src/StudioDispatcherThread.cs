@@ -311,9 +311,9 @@ namespace StudioToolkitNet
                     sa.NotifyStatusChanged((int)error, ss);
                 }
 
-                foreach (StudioTag sa in _tags)
+                foreach (StudioTag st in _tags)
                 {
-                    sa.NotifyStatusChanged((int)error, ss);
+                    st.NotifyStatusChanged((int)error, ss);
                 }
             }
         }
@@ -357,11 +357,11 @@ namespace StudioToolkitNet
             if (_completedTrendRequests == null || _completedTrendRequests.Count == 0)
                 return;
 
-            foreach (object st in _completedTrendRequests.Keys)
+            foreach (object key in _completedTrendRequests.Keys)
             {
-                StudioTrend? sta = st as StudioTrend;
-                if (sta != null)
-                    sta.CompleteRequest(_completedTrendRequests[st]);
+                StudioTrend? st = key as StudioTrend;
+                if (st != null)
+                    st.CompleteRequest(_completedTrendRequests[key]);
             }
             _completedTrendRequests.Clear();//Clear requests;
         }
@@ -643,26 +643,26 @@ namespace StudioToolkitNet
             }
         }
 
-        private void AddTrendWatcher(StudioTrend aw, string user, string password)
+        private void AddTrendWatcher(StudioTrend tw, string user, string password)
         {
             lock (_lock_obj)
             {
                 _user = user;
                 _password = password;
-                _trends.Add(aw);
+                _trends.Add(tw);
                 if (_trendWrapper == null)
                     _trendWrapper = new TrendWrapper();
 
                 CheckThreadStart();
             }
         }
-        private void AddDataSourceWatcher(StudioDataSource aw, string user, string password)
+        private void AddDataSourceWatcher(StudioDataSource dsw, string user, string password)
         {
             lock (_lock_obj)
             {
                 _user = user;
                 _password = password;
-                _dataSources.Add(aw);
+                _dataSources.Add(dsw);
                 if (_dataSourceWrapper == null)
                     _dataSourceWrapper = new DataSourceWrapper();
 
@@ -683,19 +683,19 @@ namespace StudioToolkitNet
             }
         }
 
-        public void RemoveTrendWatcher(StudioTrend aw)
+        public void RemoveTrendWatcher(StudioTrend tw)
         {
             lock (_lock_obj)
             {
-                _trends.RemoveAll((x) => { return x == aw; });
+                _trends.RemoveAll((x) => { return x == tw; });
             }
         }
 
-        public void RemoveDataSourceWatcher(StudioDataSource aw)
+        public void RemoveDataSourceWatcher(StudioDataSource dsw)
         {
             lock (_lock_obj)
             {
-                _dataSources.RemoveAll((x) => { return x == aw; });
+                _dataSources.RemoveAll((x) => { return x == dsw; });
             }
         }
         public void RemoveHelperWatcher(StudioHelper sh)
@@ -706,13 +706,13 @@ namespace StudioToolkitNet
             }
         }
 
-        private void AddTagWatcher(StudioTag aw, string user, string password)
+        private void AddTagWatcher(StudioTag tw, string user, string password)
         {
             lock (_lock_obj)
             {
                 _user = user;
                 _password = password;
-                _tags.Add(aw);
+                _tags.Add(tw);
                 if (_tagsWrapper == null)
                     _tagsWrapper = new TagWrapper();
             
@@ -848,7 +848,7 @@ namespace StudioToolkitNet
             }
         }
 
-        public static StudioDispatcherThread AddDataSourceWatcher(string server, int port, bool secureChannel, string user, string password, StudioDataSource tw)
+        public static StudioDispatcherThread AddDataSourceWatcher(string server, int port, bool secureChannel, string user, string password, StudioDataSource dsw)
         {
             lock (_threads)
             {
@@ -858,7 +858,7 @@ namespace StudioToolkitNet
                 {
                     _threads.Add(key, new StudioDispatcherThread(server, port, secureChannel, user, password));
                 }
-                _threads[key].AddDataSourceWatcher(tw, user, password);
+                _threads[key].AddDataSourceWatcher(dsw, user, password);
                 return _threads[key];
             }
         }
