@@ -65,7 +65,7 @@ namespace StudioToolkitNet
         /// </summary>
         private void ThreadProc()
         {
-            StudioToolkit t = new StudioToolkit();
+            StudioToolkit toolkit = new StudioToolkit();
             int start_tag = Environment.TickCount;
             int start_trend = Environment.TickCount;
             int start_expr = Environment.TickCount;
@@ -76,21 +76,21 @@ namespace StudioToolkitNet
             bool publishTags = false;
             uint error;
             ErrorType et;
-            t.Connect(_server, _port, _secureChannel, _user, _password);
-            t.GetLastError(out error, out et);
+            toolkit.Connect(_server, _port, _secureChannel, _user, _password);
+            toolkit.GetLastError(out error, out et);
             ReportConnStatus(error, et);
 
             while (!_stopThread && _executionThread == Thread.CurrentThread)
             {
                 try
                 {
-                    if (!t.IsConnected)
+                    if (!toolkit.IsConnected)
                     {
                         // Any reconnect forces the next tag read to be a full refresh, because
                         // values may have changed while the link was down.
                         tagGroupRestarted = true;
-                        t.Connect(_server, _port, _secureChannel, _user, _password);
-                        t.GetLastError(out error, out et);
+                        toolkit.Connect(_server, _port, _secureChannel, _user, _password);
+                        toolkit.GetLastError(out error, out et);
                         ReportConnStatus(error, et);
                         if (error != 0)
                         {
@@ -232,10 +232,10 @@ namespace StudioToolkitNet
                     if (_completedDataSourceRequests != null)
                         GenerateADOEvents();
                         // generate helpers events
-                    GenerateHelperEvents(t);
+                    GenerateHelperEvents(toolkit);
 
                     // ACKS
-                    AckAlarms(t);
+                    AckAlarms(toolkit);
 
                     // WRITES
                     if (_tagsWrapper != null)
@@ -261,7 +261,7 @@ namespace StudioToolkitNet
                 catch { }
             }
 
-            t.Dispose();
+            toolkit.Dispose();
         }
 
         /// <summary>
@@ -273,33 +273,33 @@ namespace StudioToolkitNet
         private void ReportConnStatus(uint error, ErrorType error_type)
         {
             _connStatus = error;
-            string ss;
+            string statusMessage;
             if (error == 0)
-                ss = string.Format("Connected to server '{0}:{1}'", _server, _port);
+                statusMessage = string.Format("Connected to server '{0}:{1}'", _server, _port);
             else
             {
-                string s = string.Format("Fail to connect to server '{0}:{1}'.", _server, _port);
+                string failure = string.Format("Fail to connect to server '{0}:{1}'.", _server, _port);
                 // Default text for error types that have no case below.
-                string d = "Internal error ({0}).";
+                string detail = "Internal error ({0}).";
                 switch (error_type)
                 {
                     case ErrorType.EXECUTION:
-                        d = "Function execution error: {0}.";
+                        detail = "Function execution error: {0}.";
                         break;
                     case ErrorType.SOCKET:
-                        d = "Communication error: {0}.";
+                        detail = "Communication error: {0}.";
                         break;
                     case ErrorType.SECURE_CHANNEL:
-                        d = "Encrypted Channel is not trusted ({0}).";
+                        detail = "Encrypted Channel is not trusted ({0}).";
                         break;
                     case ErrorType.CREDENTIALS:
-                        d = "Invalid Credentials ({0}).";
+                        detail = "Invalid Credentials ({0}).";
                         break;
                 }
 
-                d = string.Format(d, error);
+                detail = string.Format(detail, error);
 
-                ss = s + " " + d;
+                statusMessage = failure + " " + detail;
             }
 
             // Watchers are notified under the lock, so a watcher must not call back into the add
@@ -308,12 +308,12 @@ namespace StudioToolkitNet
             {
                 foreach (StudioAlarm sa in _alarms)
                 {
-                    sa.NotifyStatusChanged((int)error, ss);
+                    sa.NotifyStatusChanged((int)error, statusMessage);
                 }
 
                 foreach (StudioTag st in _tags)
                 {
-                    st.NotifyStatusChanged((int)error, ss);
+                    st.NotifyStatusChanged((int)error, statusMessage);
                 }
             }
         }

@@ -158,11 +158,11 @@ namespace StudioToolkitNet
         /// <summary>
         /// Raises TagCreated with the tag name and the code returned for the creation.
         /// </summary>
-        internal void NotifyTagCreated(string name, int ret)
+        internal void NotifyTagCreated(string name, int created)
         {
             if (TagCreated != null)
             {
-                KeyValuePair<string, int> parms = new KeyValuePair<string,int>(name, ret);
+                KeyValuePair<string, int> parms = new KeyValuePair<string,int>(name, created);
                 TagCreated(this, parms);
             }
         }

@@ -209,9 +209,9 @@ namespace StudioToolkitNet
             if (secureChannel)
                 Connection_EnableSecureChannel(this._connHandle);
             
-            bool ret = (Connection_Connect(this._connHandle) != 0);
+            bool connected = (Connection_Connect(this._connHandle) != 0);
 
-            if (ret) // No errors
+            if (connected) // No errors
             {
                 // Makes this connection the target of the toolkit's global functions, such as
                 // AL.AckAlarms. With several instances, the last successful Connect or Activate

@@ -54,9 +54,9 @@ namespace StudioToolkitNet
         {
             lock (_object_lock)
             {
-                Dictionary<Object, ExprInfo>.ValueCollection tmp = _changedExpressions.Values;
+                Dictionary<Object, ExprInfo>.ValueCollection changedExpressions = _changedExpressions.Values;
                 _changedExpressions = new Dictionary<object, ExprInfo>();
-                return tmp;
+                return changedExpressions;
             }
         }
 
@@ -81,9 +81,9 @@ namespace StudioToolkitNet
         /// </summary>
         public uint Subscribe(String expression, ExprType exprType, bool enable)
         {
-            UInt32 tmp_id = _dispatcher.Subscribe(expression, this, exprType, enable);
-            _subscribedExpressions.Add(tmp_id);
-            return tmp_id;
+            UInt32 exprId = _dispatcher.Subscribe(expression, this, exprType, enable);
+            _subscribedExpressions.Add(exprId);
+            return exprId;
         }
 
         public bool Write(String tag, String value, String user, String station, DateTime timeStamp, uint quality)
