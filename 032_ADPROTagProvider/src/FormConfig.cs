@@ -141,19 +141,19 @@ namespace ADPROTagProvider
             try
             {
                 int port; //Port Number
-                bool b;   // To find Port number is Number or String
+                bool valid;   // To find Port number is Number or String
 
-                b = int.TryParse(portNo, out port);
+                valid = int.TryParse(portNo, out port);
                 // Text that fails to parse, or a number outside 0 to 65535, is rejected.
                 if (port < 0 || port > 65535)
                 {
-                    b = false;
+                    valid = false;
                 }
-                if (b)
+                if (valid)
                 {
                     txtPortNumber.Text = port.ToString();
                 }
-                return b;
+                return valid;
                 
             }
             catch (Exception ex)
