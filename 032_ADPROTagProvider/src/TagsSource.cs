@@ -80,12 +80,12 @@ namespace ADPROTagProvider
             }
         }
 
-        internal List<Tag> GetTags(Dictionary<string, Variable> dic)
+        internal List<Tag> GetTags(Dictionary<string, Variable> variables)
         {
             List<Tag> returnTags = new List<Tag>();
             try
             {
-                foreach (KeyValuePair<string, Variable> item in dic)
+                foreach (KeyValuePair<string, Variable> item in variables)
                 {
                     DataType type;
                     // Variables whose type name is not among the provider types are skipped
