@@ -82,7 +82,7 @@ namespace ADPROTagProvider
                 {
                     _config.CommMethod = SourceConfig.CommunicationMethod.UseDriver;
                     _config.DriverName = "ADPRO";
-                    _config.DriverStation = validatedStation.ToString() + ":" + _config.Port + ";" + CSVFilePathTextBox.Text;
+                    _config.DriverStation = validatedStation + ":" + _config.Port + ";" + CSVFilePathTextBox.Text;
                     _config.SourceFile = CSVFilePathTextBox.Text;
                 }
                 else
