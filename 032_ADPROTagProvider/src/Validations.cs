@@ -58,9 +58,8 @@ namespace ADPROTagProvider
             IPAddress validateAddress;
             bool validIP;
             validIP = IPAddress.TryParse(ip, out validateAddress);
-            bool ipValid = validIP;
             // The IP is returned in IPAddress.ToString form, not as typed.
-            if (ipValid)
+            if (validIP)
                 validatedIP = validateAddress.ToString();
             else
             {
@@ -88,14 +87,14 @@ namespace ADPROTagProvider
                 }
                 else
                     validatedPort = "";
-                if (ipValid)
+                if (validIP)
                     validatedIP = validateAddress.ToString();
                 else
                     validatedIP = "";
             }
             else
                 validatedPort = "";
-            return ipValid;
+            return validIP;
         }
     }
 }
