@@ -38,16 +38,16 @@ namespace ADPROTagProvider
         private static bool ValidateDeviceID(string deviceId, out string validatedDeviceId)
         {
             bool valid;
-            int validateDevice;
-            valid = int.TryParse(deviceId, out validateDevice);
+            int deviceNumber;
+            valid = int.TryParse(deviceId, out deviceNumber);
             validatedDeviceId = "";
             if (valid)
             {
                 // A device ID that is missing, non-numeric or outside 1 to 255 yields an empty
                 // string.
-                if ((validateDevice >= 1) &&
-                    (validateDevice <= 255))
-                    validatedDeviceId = validateDevice.ToString();
+                if ((deviceNumber >= 1) &&
+                    (deviceNumber <= 255))
+                    validatedDeviceId = deviceNumber.ToString();
                 else
                     valid = false;
             }
@@ -55,12 +55,12 @@ namespace ADPROTagProvider
         }
         private static bool ValidateIpAndPort(string ip, string port, out string validatedIP, out string validatedPort)
         {
-            IPAddress validateAddress;
+            IPAddress address;
             bool validIP;
-            validIP = IPAddress.TryParse(ip, out validateAddress);
+            validIP = IPAddress.TryParse(ip, out address);
             // The IP is returned in IPAddress.ToString form, not as typed.
             if (validIP)
-                validatedIP = validateAddress.ToString();
+                validatedIP = address.ToString();
             else
             {
                 validatedIP = "";
@@ -70,25 +70,25 @@ namespace ADPROTagProvider
             // 65535 rather than dropped, and non-numeric ports become empty.
             if (validIP && !String.IsNullOrEmpty(port))
             {
-                int validatePort;
+                int portNumber;
                 bool validPort;
-                validPort = int.TryParse(port, out validatePort);
+                validPort = int.TryParse(port, out portNumber);
                 if (validPort)
                 {
-                    if ((validatePort < 1) || (validatePort > 65535))
+                    if ((portNumber < 1) || (portNumber > 65535))
                     {
-                        if (validatePort <= 0)
+                        if (portNumber <= 0)
                             validatedPort = "1";
                         else
                             validatedPort = "65535";
                     }
                     else
-                        validatedPort = validatePort.ToString();
+                        validatedPort = portNumber.ToString();
                 }
                 else
                     validatedPort = "";
                 if (validIP)
-                    validatedIP = validateAddress.ToString();
+                    validatedIP = address.ToString();
                 else
                     validatedIP = "";
             }
