@@ -11,9 +11,9 @@ namespace NativeWrappers
 		/// </summary>
 		public unsafe PlcSymbolDescWrapper(PlcSymbolDesc* symbol)
 		{
-			Name = new string((sbyte*)symbol->Name);
+			Name = new string(symbol->Name);
 			TypeId = symbol->TypeId;
-			Type = new string((sbyte*)symbol->Type);
+			Type = new string(symbol->Type);
 			RefId = symbol->RefId;
 			Offset = symbol->Offset;
 			Size = symbol->Size;
