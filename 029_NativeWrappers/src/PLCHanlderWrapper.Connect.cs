@@ -79,7 +79,7 @@ namespace NativeWrappers
 		/// <summary>
 		/// Releases the native handler once.
 		/// </summary>
-		protected unsafe void fd()
+		protected unsafe void FreeNativeHandler()
 		{
 			if (m_pPlcHandler != null)
 			{

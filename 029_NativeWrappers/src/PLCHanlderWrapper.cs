@@ -15,7 +15,7 @@ namespace NativeWrappers
 		{
 			if (disposing)
 			{
-				fd();
+				FreeNativeHandler();
 			}
 		}
 
