@@ -58,7 +58,7 @@ namespace NativeWrappers
 		/// </summary>
 		public unsafe PlcSymbolDescWrapper[] GetAllItems()
 		{
-			lock (m_Static)
+			lock (m_GetAllItemsLock)
 			{
 				PlcSymbolDesc* items;
 				uint count;

@@ -48,7 +48,7 @@ namespace NativeWrappers
 		/// </summary>
 		protected unsafe CEasyPLCHandler* m_pPlcHandler;
 		// not the greatest way to use the object member ...
-		protected static System.Object m_Static = new System.Object();
+		protected static System.Object m_GetAllItemsLock = new System.Object();
 
 		protected int m_nLastGetAllItemsStatus;
 		#endregion
