@@ -61,7 +61,7 @@ namespace StudioToolkitNetSample
         }
 
         private List<AlarmItem> _alarmBuffer = new List<AlarmItem>();
-        private void AlarmChanged(object obj, StudioAlarmEventArgs e)
+        private void AlarmChanged(object sender, StudioAlarmEventArgs e)
         {
             if(PropertyChanged != null)
                 SetPropertyChanged("AlarmList");
@@ -166,7 +166,7 @@ namespace StudioToolkitNetSample
             }
         }
 
-        private void ConnectionChanged(object obj, StudioAlarmConnectionStatusArgs e)
+        private void ConnectionChanged(object sender, StudioAlarmConnectionStatusArgs e)
         {
             ConnectionStatus = e.StatusMessage;
             SetPropertyChanged("ConnectionStatus");
