@@ -91,15 +91,15 @@ namespace ElleLix.Visualization.Graphics.IGConverter
                // The path is put in quotes so that spaces in it stay inside one value; a quote
                // inside appPath is not escaped.
                string path = "\"" + Path.Combine(appPath, @"web") + "\"";
-               string configPath = "{ ";
-               configPath += "InTouchSymbolsPath: " + path + ",";
-               configPath += "OutputPath: " + path + ",";
-               configPath += "AppConfigPath: " + path + ",";
-               configPath += "StylesPath: " + path + ",";
-               configPath += "SymbolMetadataPath: " + path + ",";
-               configPath += "AlarmGroupConfigPath: " + path;
-               configPath += " }";
-               Environment.SetEnvironmentVariable("InTouchConfig", configPath);
+               string inTouchConfig = "{ ";
+               inTouchConfig += "InTouchSymbolsPath: " + path + ",";
+               inTouchConfig += "OutputPath: " + path + ",";
+               inTouchConfig += "AppConfigPath: " + path + ",";
+               inTouchConfig += "StylesPath: " + path + ",";
+               inTouchConfig += "SymbolMetadataPath: " + path + ",";
+               inTouchConfig += "AlarmGroupConfigPath: " + path;
+               inTouchConfig += " }";
+               Environment.SetEnvironmentVariable("InTouchConfig", inTouchConfig);
 
                // The environment variables above must be set before this call, since they are set
                // in-process only and the exporter reads them from this process.
@@ -124,15 +124,15 @@ namespace ElleLix.Visualization.Graphics.IGConverter
                Environment.SetEnvironmentVariable("MASymbolFilesPath", Path.Combine(appPath, @"web\DisplayFiles"));
                Environment.SetEnvironmentVariable("AppXmlPath", Path.Combine(appPath, @"web\App.xml"));
                string path = "\"" + Path.Combine(appPath, @"web") + "\"";
-               string configPath = "{ ";
-               configPath += "InTouchSymbolsPath: " + path + ",";
-               configPath += "OutputPath: " + path + ",";
-               configPath += "AppConfigPath: " + path + ",";
-               configPath += "StylesPath: " + path + ",";
-               configPath += "SymbolMetadataPath: " + path + ",";
-               configPath += "AlarmGroupConfigPath: " + path;
-               configPath += " }";
-               Environment.SetEnvironmentVariable("InTouchConfig", configPath);
+               string inTouchConfig = "{ ";
+               inTouchConfig += "InTouchSymbolsPath: " + path + ",";
+               inTouchConfig += "OutputPath: " + path + ",";
+               inTouchConfig += "AppConfigPath: " + path + ",";
+               inTouchConfig += "StylesPath: " + path + ",";
+               inTouchConfig += "SymbolMetadataPath: " + path + ",";
+               inTouchConfig += "AlarmGroupConfigPath: " + path;
+               inTouchConfig += " }";
+               Environment.SetEnvironmentVariable("InTouchConfig", inTouchConfig);
                MAApp.Initialize();
                // Export the screen using the exporter
                bool exportScreenSuccess = MAExporter.MobileAccessExporter.Export(null, "hmi!" + screenName, out sca_filename, out sca_filepath, out symbol_filename, out symbol_filepath);
