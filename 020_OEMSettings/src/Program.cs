@@ -19,24 +19,24 @@ namespace OEMSettings
             string installPath = null;
             string oemPath = null;
             string path = null;
-            string line = null;
+            string option = null;
             string val = null;
             string language = null;
             string[] subLine;
             string[] parameters;
-            Boolean emptyLine = false;
+            Boolean valuePending = false;
             List<string> arguments = new List<string>();
 
             //Separates the command line arguments by space
-            foreach (string line1 in args)
+            foreach (string argument in args)
             {
                 //If the line includes a quotation mark then the line is separated by quotation mark
-                if (line1.Contains("\""))
+                if (argument.Contains("\""))
                 {
                     // Splitting on the quote character drops the quotes and leaves "/oempath=" and
                     // the quoted path as separate pieces, which the pending-value logic below
                     // joins again.
-                    parameters = line1.Split('"');
+                    parameters = argument.Split('"');
                     foreach (string parameter in parameters)
                     {
                         // Empty and single-space pieces come from text next to the quotes and
@@ -49,24 +49,24 @@ namespace OEMSettings
                 }
                 else
                 {
-                    arguments.Add(line1);
+                    arguments.Add(argument);
                 }
             }
 
             //At this point arguments should contain all the arguments before and after the "/argument="
             //Example:  arguments = ["/argument", "value", "today", "/secondargument" "havefun"]
-            foreach (string line1 in arguments)
+            foreach (string argument in arguments)
             {
                 //If the value is not pending the line is split into option and value,
                 //otherwise the line is used as the value
-                if (!emptyLine)
+                if (!valuePending)
                 {
                     // A limit of 2 keeps any '=' inside the value, so "/oempath=C:\a=b" gives
                     // option "/oempath" and value "C:\a=b".
-                    subLine = line1.Split(new char[] { '=' }, 2);
+                    subLine = argument.Split(new char[] { '=' }, 2);
                     // Options are lowercased so "/InstallPath" matches the switch cases; the value
                     // keeps its case.
-                    line = subLine[0].ToLower();
+                    option = subLine[0].ToLower();
                     if (subLine.Length == 2)
                     {
                         if (!subLine[1].Equals(""))
@@ -76,36 +76,36 @@ namespace OEMSettings
                         else
                         {
                             //The value comes in the next argument
-                            emptyLine = true;
+                            valuePending = true;
                         }
                     }
                     else
                     {
                         //The value comes in the next argument
-                        emptyLine = true;
+                        valuePending = true;
                     }
                 }
                 else
                 {
                     // A leading '=' is stripped so "/oempath" followed by "=C:\OEM" still yields
                     // the path.
-                    path = line1.TrimStart('=');
+                    path = argument.TrimStart('=');
                     //Check if the path is a "/" which is used as delimeter for many cases
                     if (!path.Equals("") && !path.StartsWith("/"))
                     {
                         // A piece starting with "/" is never taken as the pending value, so the
                         // pending option keeps waiting and the next option is dropped.
                         val = path;
-                        emptyLine = false;
+                        valuePending = false;
                     }
                 }
 
                 //If the line is not empty and is properly terminated
                 //The it will do the delimiter action
-                if (line != null && val != null)
+                if (option != null && val != null)
                 {
-                    line = line.TrimStart(' ');
-                    line = line.TrimEnd(' ');
+                    option = option.TrimStart(' ');
+                    option = option.TrimEnd(' ');
                     val = val.TrimStart(' ');
                     val = val.TrimEnd(' ');
 
@@ -118,7 +118,7 @@ namespace OEMSettings
 
                     // Every option except /language must name an existing directory; the first bad
                     // one is logged and shown, and the program exits without changing any file.
-                    if (!Directory.Exists(val) && !line.Equals("/language"))
+                    if (!Directory.Exists(val) && !option.Equals("/language"))
                     {
                         Exception ex = new Exception("The directory " + val + " is invalid");
                         ExceptionControl ec = new ExceptionControl(ex, "OEMSettings");
@@ -128,7 +128,7 @@ namespace OEMSettings
                     }
 
                     //Evaluate if the command line arguments are valid
-                    switch (line)
+                    switch (option)
                     {
                         case "/installpath":
                             installPath = val;
@@ -142,15 +142,15 @@ namespace OEMSettings
                         default:
                             // An unknown option also stops the whole run, even when earlier
                             // options were valid.
-                            Exception ex = new Exception("The option " + line + " is invalid");
+                            Exception ex = new Exception("The option " + option + " is invalid");
                             ExceptionControl ec = new ExceptionControl(ex, "OEMSettings");
                             ec.WriteLog();
-                            MessageBox.Show("Error in OEMSettings.exe: " + "The option " + line + " is invalid");
+                            MessageBox.Show("Error in OEMSettings.exe: " + "The option " + option + " is invalid");
                             return;
                     }
 
                     //Reset parameters for the next argument
-                    line = null;
+                    option = null;
                     // Both are cleared so a value is never paired with the next option.
                     val = null;
                 }
