@@ -272,7 +272,7 @@ namespace OEMSettings
             string keyCount;
             string value;
             string keyName;
-            List<string> toSections;
+            List<string> sectionKeys;
             try
             {
                 keyCount = CoreFunctions.IniReadValue(sSection, "keyCount", fromPath, "");
@@ -295,15 +295,15 @@ namespace OEMSettings
                 }
                 else
                 {
-                    toSections = CoreFunctions.GetSectionKeysNames(sSection, fromPath);
-                    foreach (string tS in toSections)
+                    sectionKeys = CoreFunctions.GetSectionKeysNames(sSection, fromPath);
+                    foreach (string sectionKey in sectionKeys)
                     {
-                        value = CoreFunctions.IniReadValue(sSection, tS, fromPath, "");
+                        value = CoreFunctions.IniReadValue(sSection, sectionKey, fromPath, "");
                         // Empty Protection values are skipped so blank OEM entries never overwrite
                         // existing protection settings; other sections copy empties too.
                         if ((sSection.Equals("Protection") && (value != "")) || !(sSection.Equals("Protection")))
                         {
-                            CoreFunctions.IniWriteValue(sSection, tS, value, toPath);
+                            CoreFunctions.IniWriteValue(sSection, sectionKey, value, toPath);
                         }
                     }
                 }
