@@ -38,7 +38,7 @@ namespace OPCUAServerCertStore
             this.labelIssuedTo = new System.Windows.Forms.Label();
             this.textIssuedTo = new System.Windows.Forms.TextBox();
             this.textClientUri = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelClientUri = new System.Windows.Forms.Label();
             this.buttonAddCertificate = new System.Windows.Forms.Button();
             this.buttonOk = new System.Windows.Forms.Button();
             this.listTrusted = new System.Windows.Forms.ListBox();
@@ -127,14 +127,14 @@ namespace OPCUAServerCertStore
             this.textClientUri.Size = new System.Drawing.Size(527, 20);
             this.textClientUri.TabIndex = 9;
             // 
-            // label1
+            // labelClientUri
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 282);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(58, 13);
-            this.label1.TabIndex = 8;
-            this.label1.Text = "Client URI:";
+            this.labelClientUri.AutoSize = true;
+            this.labelClientUri.Location = new System.Drawing.Point(12, 282);
+            this.labelClientUri.Name = "labelClientUri";
+            this.labelClientUri.Size = new System.Drawing.Size(58, 13);
+            this.labelClientUri.TabIndex = 8;
+            this.labelClientUri.Text = "Client URI:";
             // 
             // buttonAddCertificate
             // 
@@ -188,7 +188,7 @@ namespace OPCUAServerCertStore
             this.Controls.Add(this.buttonOk);
             this.Controls.Add(this.buttonAddCertificate);
             this.Controls.Add(this.textClientUri);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelClientUri);
             this.Controls.Add(this.textIssuedTo);
             this.Controls.Add(this.labelIssuedTo);
             this.Controls.Add(this.buttonTrust);
@@ -220,7 +220,7 @@ namespace OPCUAServerCertStore
         private System.Windows.Forms.Label labelIssuedTo;
         private System.Windows.Forms.TextBox textIssuedTo;
         private System.Windows.Forms.TextBox textClientUri;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelClientUri;
         private System.Windows.Forms.Button buttonAddCertificate;
         private System.Windows.Forms.Button buttonOk;
         private System.Windows.Forms.ListBox listTrusted;
