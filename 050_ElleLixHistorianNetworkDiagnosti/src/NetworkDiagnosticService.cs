@@ -292,7 +292,7 @@ namespace ElleLix.Historian.NetworkDiagnostics
                 {
                     var adapters = GetValidNetworkAdapters();
 
-                    string ipv4Maks = null;
+                    string ipv4Mask = null;
 
                     foreach (var adapter in adapters)
                     {
@@ -304,12 +304,12 @@ namespace ElleLix.Historian.NetworkDiagnostics
 
                         if (ipv4AddressInfo != null)
                         {
-                            ipv4Maks = ipv4AddressInfo.IPv4Mask.ToString();
+                            ipv4Mask = ipv4AddressInfo.IPv4Mask.ToString();
                             break;
                         }
                     }
 
-                    ipAddress = ipv4Address.ToString() + "/" + ipv4Maks;
+                    ipAddress = ipv4Address.ToString() + "/" + ipv4Mask;
                 }
                 else
                 {
