@@ -69,9 +69,9 @@ namespace KoyoTagProvider
 				// Rows with no driver address add no tags; only the type is read from such rows.
 				if(!String.IsNullOrEmpty(data.DriverAddress))
 				{
-					var dataType = new DataType((Dictionary<string, DataType>)null, Constants.addressPrefix, Constants.sanitizationPrefix, SourceName, (Dictionary<string, Structure>)null);
+					var dataType = new DataType(null, Constants.addressPrefix, Constants.sanitizationPrefix, SourceName, null);
 					dataType.Type = data.Type;
-					dataType.GetTags(tags, data.DriverAddress, (int[])null);
+					dataType.GetTags(tags, data.DriverAddress, null);
 				}
 			}
 			catch(Exception ex)
