@@ -91,9 +91,9 @@ namespace StudioAES
             try
             {
                 byte[] encryptedData = Convert.FromBase64String(cipherText);
-                byte[] plainBytes1 = Decrypt(encryptedData, passPhrase, saltValue,
+                byte[] plainBytes = Decrypt(encryptedData, passPhrase, saltValue,
                     hashAlgorithm, passwordIterations, initVector, keySize);
-                string plainText1 = Encoding.UTF8.GetString(plainBytes1, 0, plainBytes1.Length);
+                string plainText1 = Encoding.UTF8.GetString(plainBytes, 0, plainBytes.Length);
                 return plainText1;
             }
             catch (Exception e)
