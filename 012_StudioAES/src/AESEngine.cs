@@ -18,8 +18,7 @@ namespace StudioAES
 
         public string Decrypt(string cipherText)
         {
-            String plainText = RijndaelSimple.Decrypt(cipherText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return plainText;
+            return RijndaelSimple.Decrypt(cipherText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
         }
         public int Decrypt(Array cipherData, Array plainData)
         {
@@ -29,8 +28,7 @@ namespace StudioAES
         }
         public string Encrypt(string plainText)
         {
-            String cipherText = RijndaelSimple.Encrypt(plainText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return cipherText;
+            return RijndaelSimple.Encrypt(plainText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
         }
         public int Encrypt(Array plainData, Array cipherData)
         {
@@ -42,8 +40,7 @@ namespace StudioAES
         public string ReadFromEncryptedFile(string filePath)
         {
             String cipherText = ReadFileContent(filePath);
-            String plainText = RijndaelSimple.Decrypt(cipherText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return plainText;
+            return RijndaelSimple.Decrypt(cipherText, password, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
         }
         public bool WriteToEncryptedFile(string filePath, string plainText)
         {

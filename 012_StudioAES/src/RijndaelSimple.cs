@@ -42,8 +42,7 @@ namespace StudioAES
                 byte[] plainBytes = Encoding.UTF8.GetBytes(plainText);
                 byte[] cipherBytes = Encrypt(plainBytes, passPhrase, saltValue,
                     hashAlgorithm, passwordIterations, initVector, keySize);
-                string cipherText = Convert.ToBase64String(cipherBytes);
-                return cipherText;
+                return Convert.ToBase64String(cipherBytes);
             }
             catch (Exception e)
             {
@@ -93,8 +92,7 @@ namespace StudioAES
                 byte[] encryptedData = Convert.FromBase64String(cipherText);
                 byte[] plainBytes = Decrypt(encryptedData, passPhrase, saltValue,
                     hashAlgorithm, passwordIterations, initVector, keySize);
-                string plainText1 = Encoding.UTF8.GetString(plainBytes, 0, plainBytes.Length);
-                return plainText1;
+                return Encoding.UTF8.GetString(plainBytes, 0, plainBytes.Length);
             }
             catch (Exception e)
             {
