@@ -482,12 +482,12 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
             IntPtr[] SIDs = new IntPtr[nSpecifiedUsersCount];
             short[] accessLevels = new short[nSpecifiedUsersCount];
 
-            bool errorCodeForUsers = false;
+            bool recordsFetched = false;
             try
             {
                 Logger.LogEntry(() => "Start [Native] GetAuthenticationHistoryRecords.");
 #pragma warning disable CA1806 // Do not ignore method results
-                errorCodeForUsers = NativeMethods.GetAuthenticationHistoryRecords(SIDs, accessLevels, ref nSpecifiedUsersCount);
+                recordsFetched = NativeMethods.GetAuthenticationHistoryRecords(SIDs, accessLevels, ref nSpecifiedUsersCount);
 #pragma warning restore CA1806 // Do not ignore method results
                 Logger.LogExit(() => "Exit [Native] GetAuthenticationHistoryRecords.");
             }
@@ -496,7 +496,7 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
                 e.LogToSmc("GetInTouchAccessLevel");
             }
 
-            if (errorCodeForUsers && nSpecifiedUsersCount > 0)
+            if (recordsFetched && nSpecifiedUsersCount > 0)
             {
                 // Get SID strings.
                 string[] sidStrings = new string[nSpecifiedUsersCount];
@@ -527,20 +527,20 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
         {
             Logger.LogEntry(() => "Start GetUserAccessLevelIndex.");
 
-            int paramNum = -1;
+            int sidIndex = -1;
 
             // Check user group SIDs
             if (userGroupSid != null)
             {
-                foreach (string localUserSid in userGroupSid)
+                foreach (string groupSid in userGroupSid)
                 {
-                    if (string.IsNullOrEmpty(localUserSid))
+                    if (string.IsNullOrEmpty(groupSid))
                     {
                         continue;
                     }
 
-                    paramNum = SearchSidInInTouchGroups(intouchSidStrings, localUserSid);
-                    if (paramNum != -1)
+                    sidIndex = SearchSidInInTouchGroups(intouchSidStrings, groupSid);
+                    if (sidIndex != -1)
                     {
                         break;
                     }
@@ -548,23 +548,23 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
             }
 
             // Check user Sid
-            if (paramNum == -1 && !string.IsNullOrEmpty(userSid))
+            if (sidIndex == -1 && !string.IsNullOrEmpty(userSid))
             {
-                paramNum = SearchSidInInTouchGroups(intouchSidStrings, userSid);
+                sidIndex = SearchSidInInTouchGroups(intouchSidStrings, userSid);
             }
 
             Logger.LogExit(() => "Exit GetUserAccessLevelIndex.");
 
-            return paramNum;
+            return sidIndex;
         }
 
-        private static int SearchSidInInTouchGroups(string[] intouchSidStrings, string userGroupSid)
+        private static int SearchSidInInTouchGroups(string[] intouchSidStrings, string sid)
         {
             int returnVal = -1;
             int intouchSidStringsCount = intouchSidStrings.Length;
             for (int i = 0; i < intouchSidStringsCount; i++)
             {
-                if (string.Compare(intouchSidStrings[i], userGroupSid, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare(intouchSidStrings[i], sid, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     returnVal = i;
                     break;
