@@ -117,8 +117,7 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
         private string GetKey(string userName, string domainName = null, string password = null)
         {
-            string key = $"{domainName ?? string.Empty}\\{userName}";
-            return key;
+            return $"{domainName ?? string.Empty}\\{userName}";
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters")]

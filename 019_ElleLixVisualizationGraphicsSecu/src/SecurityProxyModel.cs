@@ -106,8 +106,7 @@ namespace ElleLix.Visualization.Graphics.SecurityProxyLib
         public UserInfo GetUserTokenAndInfo(
             string userName, string domainName = null, string password = null)
         {
-            UserInfo info = InTouchSecurityManager.DefaultManager.GetUserInfo(false, userName, domainName, password);
-            return info;
+            return InTouchSecurityManager.DefaultManager.GetUserInfo(false, userName, domainName, password);
         }
 
         /// <summary>
