@@ -14,7 +14,7 @@ namespace ElleLix.Client.Navigation.Internal.Action
         private void LoadVersion10(BinaryReader reader)
         {
             this.ContentIndex = reader.ReadInt32();
-            this.Content = this.GetContentNameByIndex(this.ContentIndex);
+            this.Content = this.GetContentByIndex(this.ContentIndex);
         }
     }
 }

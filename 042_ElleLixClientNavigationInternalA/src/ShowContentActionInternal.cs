@@ -882,7 +882,7 @@ namespace ElleLix.Client.Navigation.Internal.Action
             }
         }
 
-        private Content GetContentNameByIndex(int index)
+        private Content GetContentByIndex(int index)
         {
             if (this.ParentItem is NavigationItemInternal navigationItem)
             {
