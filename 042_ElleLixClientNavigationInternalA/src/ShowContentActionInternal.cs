@@ -527,10 +527,10 @@ namespace ElleLix.Client.Navigation.Internal.Action
                     this.propertyOverrides = null;
                 }
 
-                var cache = this.contentController as IDisposable;
-                if (cache != null)
+                var contentControllerAsIDisposable = this.contentController as IDisposable;
+                if (contentControllerAsIDisposable != null)
                 {
-                    cache.Dispose();
+                    contentControllerAsIDisposable.Dispose();
                 }
 
                 this.contentController = null;
