@@ -123,7 +123,7 @@ namespace CWImportExport
                 }
 
                 var zip = ZipFile.OpenRead(_in);
-                string wjsonFilename = "";
+                string widgetName = "";
                 bool isDir = false;
                 string outRoot = Path.GetFullPath(_out);
                 if (!outRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
@@ -142,7 +142,7 @@ namespace CWImportExport
                         // Keeps the text before the first dot, so "clock.v2.wjson" registers as
                         // "clock". With several .wjson entries the last one wins; with none the
                         // key stays empty.
-                        wjsonFilename = entry.Name.Split('.')[0];
+                        widgetName = entry.Name.Split('.')[0];
                     }
 
                     // Entries whose resolved path falls outside the output folder are skipped, so
@@ -183,7 +183,7 @@ namespace CWImportExport
 
                 // Dictionary.Add throws on a key already listed, and the catch below swallows it,
                 // so the list file is left unchanged.
-                cwf.widgets.Add(wjsonFilename, new Widget());
+                cwf.widgets.Add(widgetName, new Widget());
 
                 jsonText = new JavaScriptSerializer().Serialize(cwf);
 
