@@ -41,13 +41,11 @@ namespace SetupTools
         /// <returns>Returns a nonzero value on success, or zero on failure</returns>
         public static Int64 IniWriteValue(string sSection, string sKey, string sValue, string sPath)
         {
-            Int64 liRetVal = 0;
             try
             {
                 // The Win32 result is zero on failure. Callers must check it, because no exception
                 // is raised for a failed write.
-                liRetVal = WritePrivateProfileString(sSection, sKey, sValue, sPath);
-                return liRetVal;
+                return WritePrivateProfileString(sSection, sKey, sValue, sPath);
             }
             catch (Exception)
             {
@@ -91,8 +89,7 @@ namespace SetupTools
             {
                 // A null key tells WritePrivateProfileString to remove the whole section with all
                 // its keys.
-                Int64 ilRetVal = IniWriteValue(sectionName, null, null, sPath);
-                return ilRetVal;
+                return IniWriteValue(sectionName, null, null, sPath);
             }
             catch (Exception)
             {
@@ -114,8 +111,7 @@ namespace SetupTools
             try
             {
                 // Set value to null
-                Int64 ilRetVal = IniWriteValue(sectionName, sKeyName, null, sPath);
-                return ilRetVal;
+                return IniWriteValue(sectionName, sKeyName, null, sPath);
             }
             catch (Exception)
             {
