@@ -5,7 +5,7 @@ namespace FenroRa
 {
     public class Stwldr 
     {
-        public static void sp () 
+        public static void PrependSearchPath () 
         {
             string searchPath = System.AppDomain.CurrentDomain.RelativeSearchPath;
 
@@ -28,7 +28,7 @@ namespace FenroRa
         public static void Initialize()
         {
 
-            sp();
+            PrependSearchPath();
 
         }
     }

@@ -12,7 +12,7 @@ namespace FenroRa
         protected void Application_Start()
         {
             // Called before the proxy is configured or started.
-            Stwldr.sp();
+            Stwldr.PrependSearchPath();
 
             // Fallbacks when the app settings are absent; a key that is present but empty still
             // replaces them.
