@@ -20,7 +20,7 @@ namespace StudioCollaborationVisibleNamespace
             m_pCallBacks = pCallBacks;
         }
 
-        private unsafe void sm()
+        private unsafe void ClearCallBacks()
         {
             m_pCallBacks = null;
         }
@@ -41,7 +41,7 @@ namespace StudioCollaborationVisibleNamespace
 
         #endregion
         /// <summary>
-        /// Raw native pointer, null after Dispose() or sm(), so it must not be dereferenced after
+        /// Raw native pointer, null after Dispose() or ClearCallBacks(), so it must not be dereferenced after
         /// either.
         /// </summary>
         private unsafe SourceControl.ICollaborationProviderCallBacksStudio* m_pCallBacks;
