@@ -104,45 +104,45 @@ namespace ElleLix.Scripting
 		{
 			get
 			{
-				object luckyDate = null;
+				object value = null;
 				switch (GetMxValueDataType(RawMxValue))
 				{
 					case DataType.Boolean:
 						// The boolean is read through the double conversion, and any nonzero value
 						// counts as true.
-						luckyDate = MxValueToDouble(RawMxValue) != 0 ? true : false;
+						value = MxValueToDouble(RawMxValue) != 0 ? true : false;
 						break;
 					case DataType.Int32:
 						// The cast truncates toward zero, so 2.9 becomes 2.
-						luckyDate = (Int32)MxValueToDouble(RawMxValue);
+						value = (Int32)MxValueToDouble(RawMxValue);
 						break;
 					case DataType.Float:
-						luckyDate = (float)MxValueToDouble(RawMxValue);
+						value = (float)MxValueToDouble(RawMxValue);
 						break;
 					case DataType.Double:
-						luckyDate = (double)MxValueToDouble(RawMxValue);
+						value = (double)MxValueToDouble(RawMxValue);
 						break;
 					case DataType.Time:
 						// FromFileTime reads 100-ns ticks since 1601 UTC and returns local time.
-						luckyDate = DateTime.FromFileTime(MxValueToTime(RawMxValue));
+						value = DateTime.FromFileTime(MxValueToTime(RawMxValue));
 						break;
 					case DataType.ElapsedTime:
-						luckyDate = new TimeSpan(MxValueToElapsedTime(RawMxValue));
+						value = new TimeSpan(MxValueToElapsedTime(RawMxValue));
 						break;
 					case DataType.MxStatus:
-						luckyDate = (MxStatus)(int)MxValueToDouble(RawMxValue);
+						value = (MxStatus)(int)MxValueToDouble(RawMxValue);
 						break;
 					case DataType.QualityStatus:
-						luckyDate = (DataQuality)(int)MxValueToDouble(RawMxValue);
+						value = (DataQuality)(int)MxValueToDouble(RawMxValue);
 						break;
 					// String, Undefined and any unlisted type all fall back to the text form.
 					case DataType.String:
 					case DataType.Undefined:
 					default:
-						luckyDate = MxValueToString(RawMxValue);
+						value = MxValueToString(RawMxValue);
 						break;
 				}
-				return luckyDate;
+				return value;
 			}
 		}
 
