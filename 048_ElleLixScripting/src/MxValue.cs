@@ -120,7 +120,7 @@ namespace ElleLix.Scripting
 						value = (float)MxValueToDouble(RawMxValue);
 						break;
 					case DataType.Double:
-						value = (double)MxValueToDouble(RawMxValue);
+						value = MxValueToDouble(RawMxValue);
 						break;
 					case DataType.Time:
 						// FromFileTime reads 100-ns ticks since 1601 UTC and returns local time.
