@@ -28,11 +28,9 @@ namespace ElleLix.Scripting
 		{
 			if (RawMxValue != IntPtr.Zero)
 			{
-				int releaseRef = 0;
-
 				// Release is called once, so only the reference this wrapper took is dropped and
 				// other holders of the native value keep theirs.
-				releaseRef = Marshal.Release(RawMxValue);
+				Marshal.Release(RawMxValue);
 
 				// Zeroing the pointer makes a second call, from the finalizer or the caller, do
 				// nothing.
