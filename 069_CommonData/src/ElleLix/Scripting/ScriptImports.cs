@@ -190,7 +190,7 @@ namespace ElleLix.Scripting
 			}
 			// The assemblies defining these framework types are always offered to scripts, even
 			// with no library folder.
-			Type[] array = new Type[]
+			Type[] frameworkTypes = new Type[]
 			{
 				typeof(int),
 				typeof(System.Timers.Timer),
@@ -199,40 +199,40 @@ namespace ElleLix.Scripting
 				typeof(HttpRequest),
 				typeof(WebService)
 			};
-			foreach (Type type in array)
+			foreach (Type type in frameworkTypes)
 			{
 				this.Assemblies.Add(type.Assembly);
 			}
 
 			if (Directory.Exists(libraryPath))
 			{
-				foreach (string text in Directory.GetFiles(libraryPath, "*.xml"))
+				foreach (string xmlFile in Directory.GetFiles(libraryPath, "*.xml"))
 				{
 					XmlDocument xmlDocument = new XmlDocument();
-					xmlDocument.Load(text);
-					XmlNode xmlNode = xmlDocument.SelectSingleNode("/scriptLibrary");
-					if (xmlNode != null)
+					xmlDocument.Load(xmlFile);
+					XmlNode libraryNode = xmlDocument.SelectSingleNode("/scriptLibrary");
+					if (libraryNode != null)
 					{
-						XmlNode xmlNode2 = xmlNode["name"];
-						if (xmlNode2 != null)
+						XmlNode nameNode = libraryNode["name"];
+						if (nameNode != null)
 						{
-							XmlNode xmlNode3 = xmlNode["vendor"];
-							if (xmlNode3 != null)
+							XmlNode vendorNode = libraryNode["vendor"];
+							if (vendorNode != null)
 							{
-								string innerText = xmlNode2.InnerText;
-								string path = Path.Combine(libraryPath, Path.GetFileNameWithoutExtension(text) + ".aaslib");
+								string libraryName = nameNode.InnerText;
+								string aaslibPath = Path.Combine(libraryPath, Path.GetFileNameWithoutExtension(xmlFile) + ".aaslib");
 								// Stored in UTC so the version string does not shift with the
 								// local time zone.
-								DateTime lastWriteTime = File.GetLastWriteTime(path).ToUniversalTime();
+								DateTime lastWriteTime = File.GetLastWriteTime(aaslibPath).ToUniversalTime();
 								// Expected layout is repository\vendor\name.dll, e.g. "R", "V",
 								// "N" gives "R\V\N.dll".
-								string path2 = string.Format("{0}\\{1}\\{2}.dll", repositoryPath, xmlNode3.InnerText, innerText);
+								string assemblyPath = string.Format("{0}\\{1}\\{2}.dll", repositoryPath, vendorNode.InnerText, libraryName);
 								try
 								{
-									this.Assemblies.Add(Assembly.LoadFrom(path2));
+									this.Assemblies.Add(Assembly.LoadFrom(assemblyPath));
 									// A library is recorded only after its assembly loads. A
 									// failed load leaves it out of both lists.
-									this.Libraries[innerText] = lastWriteTime;
+									this.Libraries[libraryName] = lastWriteTime;
 								}
 								catch
 								{
@@ -392,8 +392,8 @@ namespace ElleLix.Scripting
 
 			// The object lives in the other domain. Renewing its lease for 7300 days (about 20
 			// years) keeps remoting lifetime from disconnecting it while this host still holds it.
-			ILease obj = (ILease)RemotingServices.GetLifetimeService(ScriptImportsInternal);
-			obj.Renew(TimeSpan.FromDays(7300.0));
+			ILease lease = (ILease)RemotingServices.GetLifetimeService(ScriptImportsInternal);
+			lease.Renew(TimeSpan.FromDays(7300.0));
 			this.ScriptImportsInternal.LoadImportedLibraries(libraryPath, repositoryPath);
 			this.CopyOptionsToDomain(this.AppDomain);
 			if (Directory.Exists(libraryPath))
