@@ -267,9 +267,7 @@ namespace CommonData
             }
 
             //Upon success, load assembly from the .dll path.
-            Assembly myAssembly = Assembly.LoadFrom(destPath);
-
-            return myAssembly;
+            return Assembly.LoadFrom(destPath);
         }
     }
 }

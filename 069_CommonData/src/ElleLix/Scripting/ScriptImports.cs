@@ -438,8 +438,7 @@ namespace ElleLix.Scripting
 			}
 
 			//Upon success, load assembly from the .dll path.
-			Assembly myAssembly = Assembly.LoadFrom(destPath);
-			return myAssembly;
+			return Assembly.LoadFrom(destPath);
 		}
 
 		
