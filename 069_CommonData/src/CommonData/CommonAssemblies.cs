@@ -90,36 +90,36 @@ namespace CommonData
                 customPath = EllelixSEditorsCommonPath();
 
                 //Get API schema.
-                string cGenerateAssembliesPath = customPath + "\\CommonAssembliesInfo.xml";
+                string assembliesInfoPath = customPath + "\\CommonAssembliesInfo.xml";
 
                 //Validate API file.
-                if (Validate(cGenerateAssembliesPath) > 0)
+                if (Validate(assembliesInfoPath) > 0)
                 {
                     bErrors = true;
                     // A validation failure returns before AssembliesList is built.
                     return bErrors;
                 }
 
-                XmlDocument xmlformAssembliesInfo = new XmlDocument();
+                XmlDocument xmlAssembliesInfo = new XmlDocument();
                 // The first child is taken to be the XML declaration, so the root element is its
                 // next sibling. Each child's text is one assembly name.
-                xmlformAssembliesInfo.Load(cGenerateAssembliesPath);
+                xmlAssembliesInfo.Load(assembliesInfoPath);
 
                 //Get the first child of the xml.
-                XmlNode FormsInfoNode = xmlformAssembliesInfo.FirstChild;
+                XmlNode declarationNode = xmlAssembliesInfo.FirstChild;
 
                 //Get its chlid and starting point for traversal.
-                XmlNode FormsToBuildNode = FormsInfoNode.NextSibling;
+                XmlNode assembliesNode = declarationNode.NextSibling;
 
-                if (FormsToBuildNode.HasChildNodes == true)
+                if (assembliesNode.HasChildNodes == true)
                 {
                     // Without child nodes under the root, AssembliesList stays null.
                     AssembliesList = new List<string>();
 
                     //Loop through each of its child nodes.
-                    for (int sChildRecords = 0; sChildRecords < FormsToBuildNode.ChildNodes.Count; sChildRecords++)
+                    for (int childIndex = 0; childIndex < assembliesNode.ChildNodes.Count; childIndex++)
                     {
-                        AssembliesList.Add(FormsToBuildNode.ChildNodes[sChildRecords].InnerText);
+                        AssembliesList.Add(assembliesNode.ChildNodes[childIndex].InnerText);
                     }
                 }
             }
