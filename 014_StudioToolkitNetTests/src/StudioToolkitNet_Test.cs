@@ -121,10 +121,10 @@ namespace StudioToolkitNet_Tests
             // changing at least every couple of seconds.
             Assert.IsTrue(GetChangedTag( 5, 10, out changes ), "Time out while waiting for Tag Changes" );
 
-            foreach( TagInfo var in changes )
+            foreach( TagInfo ti in changes )
             {
                 // Quality 0 is treated as bad; any nonzero quality passes.
-                Assert.IsFalse( var.quality == 0, "Tag quality is BAD" );
+                Assert.IsFalse( ti.quality == 0, "Tag quality is BAD" );
             }
 
             st.Dispose();
