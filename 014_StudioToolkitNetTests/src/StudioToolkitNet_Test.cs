@@ -143,7 +143,7 @@ namespace StudioToolkitNet_Tests
 
         }
 
-        void ConnectionChangedHandler( object obj, StudioAlarmConnectionStatusArgs e )
+        void ConnectionChangedHandler( object sender, StudioAlarmConnectionStatusArgs e )
         {
             // Locked because ConnectionChanged arrives on another thread while
             // CheckConnectionStatus reads both fields.
@@ -154,7 +154,7 @@ namespace StudioToolkitNet_Tests
             }
         }
 
-        void AlarmChangedHandler( object obj, StudioAlarmEventArgs e )
+        void AlarmChangedHandler( object sender, StudioAlarmEventArgs e )
         {
             if (e == null || e.Alarm == null)
                 return;
