@@ -87,13 +87,13 @@ namespace OEMSettings
                 //update the Version and Service Pack values
                 string version = CoreFunctions.IniReadValue("Install", "Version", fromPath, "");
                 string servicePack = CoreFunctions.IniReadValue("Install", "ServicePack", fromPath, "");
-                // Here only a service pack of "0" is left off, and then Version is not written at
-                // all; an empty service pack still adds a trailing dot, e.g. "8.1.".
+                // Here only a service pack of "0" is left off; an empty service pack still adds a
+                // trailing dot, e.g. "8.1.".
                 if (servicePack != "0")
                 {
                     version = version + '.' + servicePack;
-                    CoreFunctions.IniWriteValue("Install", "Version", version, toPath);
                 }
+                CoreFunctions.IniWriteValue("Install", "Version", version, toPath);
             }
             catch
             {

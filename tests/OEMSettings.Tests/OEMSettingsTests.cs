@@ -90,10 +90,10 @@ namespace OEMSettings.Tests
         {
             Write("OEM/OEMSettings.ini", "[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=8.1\r\nServicePack=0\r\n");
             Assert.AreEqual(0, Run("/installpath=" + inst));
-            // CEView appends any service pack and sets DisableDataProtection only for company 40; IoTView leaves the
-            // version alone for service pack 0.
+            // CEView appends any service pack and sets DisableDataProtection only for company 40; IoTView writes the
+            // version without a service pack of 0.
             Assert.AreEqual("[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=8.1.0\r\n", Read(Views[0]));
-            Assert.AreEqual("[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=1.0\r\n", Read(Views[3]));
+            Assert.AreEqual("[OEM]\r\nCompanyID=7\r\n[Install]\r\nVersion=8.1\r\n", Read(Views[3]));
             // Without Target or SoftPLC sections in the OEM file, the settings keep their own.
             StringAssert.Contains(Read("Bin/Program Settings.ini"), "[Target]\r\nCount=3\r\n[Target3]\r\nName=old\r\n");
         }
