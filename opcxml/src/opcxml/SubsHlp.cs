@@ -111,13 +111,13 @@ namespace opcxml
       {
         if (qc == 0)
           iVal.Quality.QualityField = xmldanet.xmlda.qualityBits.uncertain;
-        if (qc == 4)
+        if (qc == 1)
           iVal.Quality.QualityField = xmldanet.xmlda.qualityBits.uncertainLastUsableValue;
-        if (qc == 5)
+        if (qc == 4)
           iVal.Quality.QualityField = xmldanet.xmlda.qualityBits.uncertainSensorNotAccurate;
-        if (qc == 6)
+        if (qc == 5)
           iVal.Quality.QualityField = xmldanet.xmlda.qualityBits.uncertainEUExceeded;
-        if (qc == 7)
+        if (qc == 6)
           iVal.Quality.QualityField = xmldanet.xmlda.qualityBits.uncertainSubNormal;
       }
       else if (qm == 0)   // bad
