@@ -161,9 +161,8 @@ namespace TagSourceLibrary.TFC
                 sw.WriteLine(_parity == null ? "2" : _parity);
 
                 // server file has the service name and the topic here
-                // we need to store the station name instead
+                // we need to store the station name instead of the service name
                 sw.WriteLine(_station == null ? "" : _station);             // see comment
-                sw.WriteLine(_string1 == null ? "" : _string1);
                 sw.WriteLine(_string2 == null ? "" : _string2);
                 sw.WriteLine(_long1 == null ? "0" : _long1);
                 sw.WriteLine(_long2 == null ? "0" : _long2);
