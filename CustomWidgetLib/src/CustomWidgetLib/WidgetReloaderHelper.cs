@@ -90,14 +90,16 @@ namespace CustomWidgetLib
         /// <param name="url"></param>
         private async void OnLoadingStateChange(LoadingState state, String url)
         {
-            // When given, this callback takes over completely. Its return value is ignored and the
-            // default injection never runs.
+            // When given, this callback decides in place of the URL check whether the page gets
+            // the widget proxy; the injection below then runs as it does by default.
             if (onIsRegisterWidgetProxy != null)
             {
-                onIsRegisterWidgetProxy(url, state);
-                return;
+                if (!onIsRegisterWidgetProxy(url, state))
+                {
+                    return;
+                }
             }
-            if (String.IsNullOrEmpty(url) || url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            else if (String.IsNullOrEmpty(url) || url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 return;
             }
