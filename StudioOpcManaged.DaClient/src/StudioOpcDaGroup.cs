@@ -456,9 +456,9 @@ namespace StudioOpcManaged.DaClient
                 _subscription.SetResultFilters((int)ResultFilter.All);
 
                 Trace(TraceOption.DO_TO_FILE, TraceVerbosity.MAX_VERBOSITY, string.Format(Strings.CreatedSubscription, (Number + 1)));
+                _hasFailed = false;
                 //Adds items in this group to subscription
                 CreateMonitorItems();
-                _hasFailed = false;
             }
             catch (System.Exception e)
             {

@@ -17,6 +17,7 @@ namespace StudioOpcManaged.DaClient.Tests
             public readonly List<string> Traces = new List<string>();
             public readonly List<IStudioOpcStatus> Statuses = new List<IStudioOpcStatus>();
             public int ItemsAdded = -1;
+            public int AddItemsFailures;
             public int ReadsCompleted;
             public int WritesCompleted;
 
@@ -28,7 +29,12 @@ namespace StudioOpcManaged.DaClient.Tests
                     Values.Add(Tuple.Create(nItem, copy, isDataChange, itemPath));
             }
 
-            public void OnCompleteAddItems(int nGroup, int itemsAdded) { ItemsAdded = itemsAdded; }
+            public void OnCompleteAddItems(int nGroup, int itemsAdded)
+            {
+                if (AddItemsFailures-- > 0)
+                    throw new InvalidOperationException("driver busy");
+                ItemsAdded = itemsAdded;
+            }
             public void OnUpdateStatus(int nGroup, StatusType type, IStudioOpcStatus status) { Statuses.Add(status); }
             public void OnCompleteRead(int nGroup) { ReadsCompleted++; }
             public void OnCompleteWrite(int nGroup) { WritesCompleted++; }
@@ -135,6 +141,17 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 1, 2000));
             Assert.IsTrue(host.Traces.Any(t => t.Contains("Pump.Missing") && t.Contains("E_UNKNOWN_ITEM_NAME")));
             Assert.IsTrue(host.Traces.Any(t => t.Contains("out of the range")));
+        }
+
+        // A failure while the items are added tears the subscription down, and the next pool adds them again.
+        [TestMethod]
+        public void FailedAddOfItemsIsRetried()
+        {
+            host.AddItemsFailures = 1;
+            AddGroup("Tank.Level");
+
+            Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 1, 2000));
+            Assert.IsTrue(host.Traces.Any(t => t.Contains("recreating the subscription")));
         }
 
         // An item that fails after array rows (added as one item) gets the bad quality on its own row, under its own path.
