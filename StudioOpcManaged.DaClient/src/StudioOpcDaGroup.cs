@@ -1199,23 +1199,22 @@ namespace StudioOpcManaged.DaClient
         /// <param name="server">Opc server object</param>
         public void PerformWriteRequest(object server)
         {
-            if (Dead) //initiated by WriteItemValues or by 
-                return;
-            
-            if (server.GetType() != typeof(Opc.Da.Server))
-                return;
-
             //If server isn't connected, nothing will happen, but the request 
             //must be completed, to avoid blocking operations
-
-            if (this.WriteRequestPending == null)
-                return;
-
-            if (_opcXMLItems.Length == 0)
-                return;
-
             try
             {
+                if (Dead) //initiated by WriteItemValues or by 
+                    return;
+
+                if (server.GetType() != typeof(Opc.Da.Server))
+                    return;
+
+                if (this.WriteRequestPending == null)
+                    return;
+
+                if (_opcXMLItems.Length == 0)
+                    return;
+
                 //Number of Writes to be performed
                 int iNumWrites = WriteRequestPending.MaxItemsPerWrite > 0 ? WriteRequestPending.values.Length / WriteRequestPending.MaxItemsPerWrite : 1;
                 if ((WriteRequestPending.values.Length % WriteRequestPending.MaxItemsPerWrite) != 0)
@@ -1247,9 +1246,12 @@ namespace StudioOpcManaged.DaClient
             finally
             {
                 // The pending write is always released in finally, matching the read path, so the
-                // waiting caller wakes on both success and failure.
-                this.WriteRequestPending.Completed.Set();
-                this.WriteRequestPending = null;
+                // waiting caller wakes on both success and failure, and on early return.
+                if (this.WriteRequestPending != null)
+                {
+                    this.WriteRequestPending.Completed.Set();
+                    this.WriteRequestPending = null;
+                }
             }
         }
 

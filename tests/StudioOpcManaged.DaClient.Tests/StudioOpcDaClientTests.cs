@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using StudioOpcManaged;
 
@@ -207,6 +208,16 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.AreEqual(7.0, Read("Tank.Level"));
             Assert.AreEqual(8.0, Read("Tank.Flow"));
             Assert.AreEqual(9, Read("Tank.Count"));
+        }
+
+        // A write to a group without items completes at once.
+        [TestMethod]
+        public void WriteToEmptyGroupCompletes()
+        {
+            client.AddGroup(0, 0, false, "");
+
+            Task<bool> write = Task.Run(() => client.WriteItemValues(0, new int[0], new OpcValue[0], 10, false));
+            Assert.IsTrue(write.Wait(2000));
         }
     }
 }
