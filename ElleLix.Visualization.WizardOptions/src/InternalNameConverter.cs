@@ -41,13 +41,13 @@ namespace ElleLix.Visualization.WizardOptions
                 return string.Empty;
 
             string internalName;
-            if (DictOptionToInternalNames.TryGetValue(optionName, out internalName))
-                return internalName;
-
-            //Create new Internal Name for the option.
-            internalName = GenerateInternalName();
             lock (this)
             {
+                if (DictOptionToInternalNames.TryGetValue(optionName, out internalName))
+                    return internalName;
+
+                //Create new Internal Name for the option.
+                internalName = GenerateInternalName();
                 DictOptionToInternalNames.Add(optionName, internalName);
                 DictInternalToOptionNames.Add(internalName, optionName);
             }

@@ -70,6 +70,34 @@ namespace ElleLix.Visualization.WizardOptions.Tests
             Assert.AreEqual(0, properties.OverriddenValues.Count);
         }
 
+        // Four threads ask at once for the names of the same new options.
+        [TestMethod]
+        public void ThreadsAskingForTheSameNewOptionGetOneInternalName()
+        {
+            var converter = new InternalNameConverter();
+            var results = new string[4, 2000];
+            var errors = new List<Exception>();
+            var barrier = new System.Threading.Barrier(4);
+            var threads = Enumerable.Range(0, 4).Select(t => new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 2000; i++)
+                {
+                    barrier.SignalAndWait();
+                    try { results[t, i] = converter.GetInternalName("Option" + i); }
+                    catch (Exception e) { lock (errors) errors.Add(e); }
+                }
+            })).ToArray();
+            foreach (var thread in threads) thread.Start();
+            foreach (var thread in threads) thread.Join();
+
+            Assert.AreEqual(0, errors.Count, errors.FirstOrDefault()?.ToString());
+            for (int i = 0; i < 2000; i++)
+            {
+                for (int t = 1; t < 4; t++) Assert.AreEqual(results[0, i], results[t, i]);
+                Assert.AreEqual("Option" + i, converter.GetOptionName(results[0, i]));
+            }
+        }
+
         [TestMethod]
         public void BadNamesAreRefused()
         {
