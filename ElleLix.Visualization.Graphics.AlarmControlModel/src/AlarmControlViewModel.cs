@@ -1223,11 +1223,12 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         /// <returns>True if filter state changed, otherwise false.</returns>
         private bool CheckAndUpdateFilterShelveState()
         {
-            // A null or empty filter leaves the shelve state unchanged, even if it was previously
-            // IsShelved.
+            // A null or empty filter is no shelve filter, so a previous IsShelved state is cleared.
             if (string.IsNullOrEmpty(this.filter))
             {
-                return false;
+                bool isCleared = this.filterState != FilterState.None;
+                this.filterState = FilterState.None;
+                return isCleared;
             }
 
             var currentFilterState = FilterState.None;

@@ -92,6 +92,19 @@ namespace AlarmControlModel.Tests
         }
 
         [TestMethod]
+        public void ClearingAShelveFilterShowsTheAlarmsAgain()
+        {
+            AlarmMgrDataProvider.RaiseAlarm(this.plant, "Tanks", "TankHigh", 100, "95");
+            this.Start(this.plant, "SHELVED = 1");
+            Thread.Sleep(2500);
+            Assert.AreEqual(0, this.Alarms().Length);
+
+            this.viewModel.Filter = null;
+
+            this.WaitFor(alarms => alarms.Length == 1);
+        }
+
+        [TestMethod]
         public void AlarmsArriveChangeAndLeaveThroughTheChangeList()
         {
             Guid tank = AlarmMgrDataProvider.RaiseAlarm(this.plant, "Tanks", "TankHigh", 100, "95");
