@@ -286,15 +286,10 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
         /// </summary>
         public InitialConfig InitConfig
         {
-            // Once InitializeSettings has stored a config, that stored snapshot is returned as is.
-            // Later property changes do not show up in it.
+            // The settings are read from the fields, so later property changes show up. Only the
+            // alarm group config path, which no field holds, comes from the config InitializeSettings stored.
             get
             {
-                if (this.initConfig.HasValue)
-                {
-                    return this.initConfig.Value;
-                }
-
                 return new InitialConfig()
                 {
                     ClientMode = this.clientMode,
@@ -303,7 +298,8 @@ namespace ElleLix.Visualization.Graphics.AlarmControlModel
                     MinPriority = this.minPriority,
                     MaxPriority = this.maxPriority,
                     LocaleId = this.localeId,
-                    IsRetainHidden = this.isRetainHidden
+                    IsRetainHidden = this.isRetainHidden,
+                    AlarmGroupConfigPath = this.initConfig.HasValue ? this.initConfig.Value.AlarmGroupConfigPath : null
                 };
             }
         }
