@@ -140,6 +140,11 @@ namespace ElleLix.Visualization.Graphics.MAModel
             if (disposing && !disposedManaged)
             {
                 disposedManaged = true;
+                // The element no longer reaches this render once it is disposed.
+                if (graphicElement.GetRenderElement == this)
+                {
+                    graphicElement.AddElementRender(null);
+                }
                 DisposeManaged();
             }
             if (!disposedUnmanaged)

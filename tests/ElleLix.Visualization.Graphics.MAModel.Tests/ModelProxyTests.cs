@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using AlarmMgrDataProviderCOM;
 using Asb.Runtime.V3;
 using ElleLix.Visualization.Graphics.MAContractsLib.Contracts.ServicesContracts;
@@ -87,6 +88,25 @@ namespace MAModel.Tests
             Assert.AreEqual(AlarmState.AckAlm, record.ar_State);
             Assert.AreEqual(Environment.UserName, record.AckOperatorName, "the client user acknowledges, whoever the request names");
             Assert.AreEqual("node1", record.AckNode);
+        }
+
+        [TestMethod]
+        public void StoppedSessionAcknowledgesNoAlarm()
+        {
+            this.StartSession(false).Open("Plant");
+            Guid alarm = AlarmMgrDataProvider.RaiseAlarm("Plant", "Tanks" + Guid.NewGuid().ToString("N"), "TankHigh", 100, "95");
+            this.WaitFor("alarm Alarms Add " + alarm + " TankHigh UnAckAlm ");
+
+            this.host.Proxy.Stop();
+
+            // The stop's teardown runs in the background; once it has disposed the alarm control, no ack is taken.
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (this.host.Proxy.AckAlarm("s:[4],i:[4,0]", alarm.ToString(), "late", @"plant\op1", @"plant\node1") && DateTime.Now < deadline)
+            {
+                Thread.Sleep(100);
+            }
+
+            Assert.IsFalse(this.host.Proxy.AckAlarm("s:[4],i:[4,0]", alarm.ToString(), "late", @"plant\op1", @"plant\node1"));
         }
 
         [TestMethod]
