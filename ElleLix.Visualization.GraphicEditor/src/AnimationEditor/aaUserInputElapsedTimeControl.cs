@@ -132,8 +132,8 @@ namespace ElleLix.Visualization.AnimationEditor
                 userInputAnimation.UseKeypad = m_useKeypadCheckBox.Checked;
                 userInputAnimation.ShowDays = m_showDaysCheckBox.Checked;
                 userInputAnimation.ShowMilliseconds = m_showMilliSecondsCheckBox.Checked;
-                // The data type is always stored as Discrete, whatever was set before.
-                userInputAnimation.AnimationDataType = aaAnimationDataType.Discrete;
+                // The data type is always stored as ElapsedTime, whatever was set before.
+                userInputAnimation.AnimationDataType = aaAnimationDataType.ElapsedTime;
             }
         }
 
