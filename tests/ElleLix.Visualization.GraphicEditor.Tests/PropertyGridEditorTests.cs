@@ -61,6 +61,9 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Assert.AreEqual(aaLineCapType.Round, line1.LineStyleData.StartCap);
                 Assert.AreEqual(aaLineCapType.Round, line2.LineStyleData.StartCap);
                 Assert.IsTrue(changed);
+                // Both lines, the drop-down closed with no cap taken: the grid gets its value back.
+                var cancelled = new Grid(new object[] { line1, line2 }, -1);
+                Assert.AreEqual(aaLineCapType.Round, new aaLineEndCapEditor().EditValue(cancelled, cancelled, aaLineCapType.Round));
                 new aaLinePatternEditor().EditValue(both, new Grid(null, (int)aaLinePattern.Dot), null);
                 Assert.AreEqual(aaLinePattern.Dot, line2.LineStyleData.LinePattern);
                 Assert.AreEqual(System.Drawing.Drawing2D.LineCap.Round, line1.LinePen.StartCap);

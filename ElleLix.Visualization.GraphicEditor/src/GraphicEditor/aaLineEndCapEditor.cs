@@ -39,9 +39,9 @@ namespace ElleLix.Visualization.GraphicEditor
         /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object objValue)
         {
-            // This stays null for a multi-selection, so a cancelled drop-down returns null in that
-            // case. For a single selection it holds the current cap.
-            object value = null;
+            // This keeps the incoming value for a multi-selection, so a cancelled drop-down hands the
+            // grid back what it had. For a single selection it holds the current cap.
+            object value = objValue;
             if (context != null && context.Instance != null && provider != null)
             {
                 m_editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));

@@ -40,8 +40,8 @@ namespace ElleLix.Visualization.GraphicEditor
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object objValue)
         {
             // For a single selection this holds the current start cap, which is returned if the
-            // drop-down is cancelled. For a multi-selection it stays null.
-            object value = null;
+            // drop-down is cancelled. For a multi-selection it keeps the incoming value.
+            object value = objValue;
             if (context != null && context.Instance != null && provider != null)
             {
                 m_editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
