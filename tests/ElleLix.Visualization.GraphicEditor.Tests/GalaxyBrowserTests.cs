@@ -60,5 +60,29 @@ namespace ElleLix.Visualization.GraphicEditor.Tests
                 Assert.AreEqual("Tank1.Level", ((aaVisibilityAnimation)rect.Animations[aaAnimationType.Visibility]).Expression.ExpressionString);
             }
         }
+
+        [TestMethod]
+        public void AttributeEditBrowsesTheGalaxyAndTakesTheAttributePicked()
+        {
+            var edit = new aaAttributeEdit();
+            edit.Initialize((IGalaxyBrowser)Services()[typeof(IGalaxyBrowser)]);
+            string changed = null;
+            edit.AttributeChanged += (sender, e) => changed = e.Attribute;
+            using (var form = new Form())
+            {
+                form.Controls.Add(edit);
+                form.Show();
+                bool returned = false;
+                var pick = EditorHost.PickAttribute("Pump1", "Speed");
+                EditorHost.RunToEnd(
+                    // The user clicks the edit's browse button, then picks in the browser once it shows.
+                    () => { form.BeginInvoke((Action)(() => { EditorHost.Find<Button>(edit, "m_showGalaxyBrowserButton").PerformClick(); returned = true; }));
+                            return true; },
+                    () => returned || pick(),
+                    () => returned);
+            }
+            Assert.AreEqual("Pump1.Speed", edit.Text);
+            Assert.AreEqual("Pump1.Speed", changed);
+        }
     }
 }

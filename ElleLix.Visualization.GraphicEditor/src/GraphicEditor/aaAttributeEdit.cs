@@ -200,10 +200,11 @@ namespace ElleLix.Visualization.GraphicEditor
                 IObjectFilter objFilter = new ObjectFilter();
                 objFilter.BrowseScope = EBrowseScope.BROWSE_LOCAL_GALAXY;
 
-                // Only the attribute types add an included extension. For any other type the
-                // browser opens only if the mask no longer equals BEM_NONE.
+                // Only the expression and attribute types add an included extension. For any other
+                // type the browser opens only if the mask no longer equals BEM_NONE.
                 switch (m_textboxType)
                 {
+                    case ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Expression:
                     case ElleLix.Visualization.AnimationEditor.aaExpressionEditType.Attribute:
                     case ElleLix.Visualization.AnimationEditor.aaExpressionEditType.AttributeReference:
                         {
