@@ -154,13 +154,13 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 
         public void SetDataContext(List<GroupNamedStyle> empList)
         {
-            // Source is captured only on the first call. Later calls change the displayed list,
-            // but search and ShowDropDown still use the first one.
+            // Source is the list of the latest call, so search and ShowDropDown use the items
+            // shown.
             if (this.isFirstTime)
             {
-                this.Source = empList;
                 this.isFirstTime = false;
             }
+            this.Source = empList;
             // This control is the DataContext so the list view's StyleSelected binding resolves.
             this.DataContext = this;
             var collectionView = new ListCollectionView(empList);

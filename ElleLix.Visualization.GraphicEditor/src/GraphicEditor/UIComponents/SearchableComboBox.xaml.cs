@@ -39,8 +39,8 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
 
         private void CutomComboBox_DropDownOpened(object sender, EventArgs e)
         {
-            // Lookup, subscription and data hand-off run only on the open that first finds the
-            // GroupCombo. Items set later through SetItems are not passed on here.
+            // Lookup, subscription and data hand-off run on the open that first finds the
+            // GroupCombo, and again on the first open after SetItems gives new items.
             if (this.groupCombo == null)
             {
                 // The named part exists only once the template is applied, which has happened by
@@ -103,6 +103,8 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
             {
                 List<aaNamedStyleInfo> items = new List<aaNamedStyleInfo>();
 
+                // The next open looks the GroupCombo up again and hands it the new items.
+                this.groupCombo = null;
                 styleInfo = new List<GroupNamedStyle>();
                 foreach (aaNamedStyleInfo item in namedStyleCollection)
                 {
