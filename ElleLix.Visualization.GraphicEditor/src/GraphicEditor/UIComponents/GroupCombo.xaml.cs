@@ -57,7 +57,7 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         }
 
         /// <summary>
-        /// With false, InitializeComponent never runs, so searchTxt, lvUsers and popUp stay null.
+        /// With false, the list view sits directly in the panel, as with the constructor above.
         /// </summary>
         public GroupCombo(Boolean IncludePopUpControl)
         {
@@ -74,6 +74,19 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
                 lvUsers.Background = new SolidColorBrush(SystemColors.ControlColor);
                 lvUsers.Loaded += this.LvUsers_Loaded;
                 popUp.Opened += this.PopUp_Opened;
+                this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
+            }
+            else
+            {
+                this.InitializeComponent();
+                Popup peripheralPopup = this.FindResource("popUp") as Popup;
+                ListView listView = this.FindResource("lvUsers") as ListView;
+                this.stkpnlMain.Children.Add(listView);
+                lvUsers = listView;
+                popUp = peripheralPopup;
+                lvUsers.Background = Brushes.White;
+                lvUsers.Loaded += this.LvUsers_Loaded;
+                this.IsVisibleChanged += GroupCombo_IsVisibleChanged;
                 this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
             }
         }
