@@ -240,8 +240,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
         public static bool CreateProxyServices()
         {
             bool isSuccess = true;
-            // ModelTypes.Unknown is skipped. A type that throws is swallowed and does not clear
-            // isSuccess; only a null result does.
+            // ModelTypes.Unknown is skipped. A type that throws or returns null clears isSuccess.
             foreach (ModelTypes type in Enum.GetValues(typeof(ModelTypes)))
             {
                 if (type == ModelTypes.Unknown)
@@ -257,6 +256,7 @@ namespace ElleLix.Visualization.Graphics.ModelProxyLibrary
                 }
                 catch
                 {
+                    isSuccess = false;
                 }
             }
 
