@@ -136,12 +136,14 @@ namespace StudioToolkitNet
             this.Status = LogonHelperStatus.WAITING;
             this._taskCode = LogonHelperTaskCode.LOGON;
 
+            // The handle is created before the watcher is added, because the dispatcher thread may
+            // run DoWork as soon as it is added.
+            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _dispatcher = StudioDispatcherThread.AddHelperWatcher(_dispatcherServer, _dispatcherPort, _dispatcherSecureChannel, _dispatcherUser, _dispatcherPassword, this);
 
-            // The handle is created after the watcher is added, so DoWork must not run before this
-            // line or it finds no handle to signal.
-            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _eventWaitHandle.WaitOne();
+            _eventWaitHandle.Close();
+            _eventWaitHandle = null;
         }
 
         /// <summary>
@@ -153,10 +155,12 @@ namespace StudioToolkitNet
             this.Status = LogonHelperStatus.WAITING;
             this._taskCode = LogonHelperTaskCode.LOGOUT;
 
+            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _dispatcher = StudioDispatcherThread.AddHelperWatcher(_dispatcherServer, _dispatcherPort, _dispatcherSecureChannel, _dispatcherUser, _dispatcherPassword, this);
 
-            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _eventWaitHandle.WaitOne();
+            _eventWaitHandle.Close();
+            _eventWaitHandle = null;
 
         }
 
@@ -169,10 +173,12 @@ namespace StudioToolkitNet
             this.Status = LogonHelperStatus.WAITING;
             this._taskCode = LogonHelperTaskCode.CHECK_SECURITY_SYSTEM;
 
+            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _dispatcher = StudioDispatcherThread.AddHelperWatcher(_dispatcherServer, _dispatcherPort, _dispatcherSecureChannel, _dispatcherUser, _dispatcherPassword, this);
 
-            _eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
             _eventWaitHandle.WaitOne();
+            _eventWaitHandle.Close();
+            _eventWaitHandle = null;
 
             return (this.Status == LogonHelperStatus.SECURITY_SYSTEM_ENABLED);
         }
@@ -253,11 +259,9 @@ namespace StudioToolkitNet
             this.AutoLogoffCountingFromLogon = objRemoteAuthentication.IsAutoLogoffCountingFromLogon();
             this.MinutesToAutoLogoff = objRemoteAuthentication.GetAutoLogoffMinutes();
 
-            // The handle is closed and cleared right after it is set, so each blocking call needs
-            // a fresh handle.
+            // The waiting call closes and clears the handle once it is set, so each blocking call
+            // needs a fresh handle.
             _eventWaitHandle.Set();
-            _eventWaitHandle.Close();
-            _eventWaitHandle = null;
         }
 
         /// <summary>
