@@ -42,22 +42,13 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         /// <summary>
         /// The list view sits directly in the panel, and the popup resource holds nothing.
         /// </summary>
-        public GroupCombo()
+        public GroupCombo() : this(false)
         {
-            this.InitializeComponent();
-            Popup peripheralPopup = this.FindResource("popUp") as Popup;
-            ListView listView = this.FindResource("lvUsers") as ListView;
-            this.stkpnlMain.Children.Add(listView);
-            lvUsers = listView;
-            popUp = peripheralPopup;
-            lvUsers.Background = Brushes.White;
-            lvUsers.Loaded += this.LvUsers_Loaded;
-            this.IsVisibleChanged += GroupCombo_IsVisibleChanged;
-            this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
         }
 
         /// <summary>
-        /// With false, the list view sits directly in the panel, as with the constructor above.
+        /// With false, the list view sits directly in the panel, as with the constructor above,
+        /// which comes here.
         /// </summary>
         public GroupCombo(Boolean IncludePopUpControl)
         {
