@@ -24,7 +24,6 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         /// Down in the search box move focus into it.
         /// </summary>
         private readonly bool includePopUpControl;
-        private bool isFirstTime = true;
 
         public delegate void ItemSelected(GroupNamedStyle e);
         public ItemSelected ItemSelectedionChanged;
@@ -53,33 +52,26 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         public GroupCombo(Boolean IncludePopUpControl)
         {
             this.includePopUpControl = IncludePopUpControl;
+            this.InitializeComponent();
+            Popup peripheralPopup = this.FindResource("popUp") as Popup;
+            ListView listView = this.FindResource("lvUsers") as ListView;
+            lvUsers = listView;
+            popUp = peripheralPopup;
             if (IncludePopUpControl == true)
             {
-                this.InitializeComponent();
-                Popup peripheralPopup = this.FindResource("popUp") as Popup;
-                ListView listView = this.FindResource("lvUsers") as ListView;
                 peripheralPopup.Child = listView;
                 this.stkpnlMain.Children.Add(peripheralPopup);
-                lvUsers = listView;
-                popUp = peripheralPopup;
                 lvUsers.Background = new SolidColorBrush(SystemColors.ControlColor);
-                lvUsers.Loaded += this.LvUsers_Loaded;
                 popUp.Opened += this.PopUp_Opened;
-                this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
             }
             else
             {
-                this.InitializeComponent();
-                Popup peripheralPopup = this.FindResource("popUp") as Popup;
-                ListView listView = this.FindResource("lvUsers") as ListView;
                 this.stkpnlMain.Children.Add(listView);
-                lvUsers = listView;
-                popUp = peripheralPopup;
                 lvUsers.Background = Brushes.White;
-                lvUsers.Loaded += this.LvUsers_Loaded;
                 this.IsVisibleChanged += GroupCombo_IsVisibleChanged;
-                this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
             }
+            lvUsers.Loaded += this.LvUsers_Loaded;
+            this.lvUsers.PreviewKeyDown += LvUsers_PreviewKeyDown;
         }
 
         public string SelectedItem
@@ -160,10 +152,6 @@ namespace ElleLix.Visualization.GraphicEditor.UIComponents
         {
             // Source is the list of the latest call, so search and ShowDropDown use the items
             // shown.
-            if (this.isFirstTime)
-            {
-                this.isFirstTime = false;
-            }
             this.Source = empList;
             // This control is the DataContext so the list view's StyleSelected binding resolves.
             this.DataContext = this;
