@@ -1868,10 +1868,11 @@ internal partial class Module1 {
 
     /// Retry the failed items.
     internal static unsafe void ServerRetryFailedItems(CStudioManagedServer* t) {
-        // Unlike the other Server methods, this one does not return early on an empty connection
-        // handle. It must be called only after ServerSetConfig has produced a connection.
         nint pointer = new System.IntPtr(*(int*)((nint)t + 4));
         System.Runtime.InteropServices.GCHandle connectionHandle = (System.Runtime.InteropServices.GCHandle)pointer;
+        if (connectionHandle.Target == null) {
+            return;
+        }
         ((StudioOpcManaged.IStudioOpcClientConnection)connectionHandle.Target).RetryFailedItems();
     }
 
