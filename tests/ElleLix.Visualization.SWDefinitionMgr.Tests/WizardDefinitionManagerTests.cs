@@ -122,6 +122,14 @@ namespace ElleLix.Visualization.SWDefinitionMgr.Tests
 
             Assert.IsTrue(loaded.ApplyOverrides(new Dictionary<string, string> { { "Alarm", "False" }, { "Pump", "Off" } }));
             CollectionAssert.AreEquivalent(new uint[] { 1, 2 }, loaded.GetInvisibleGraphicElementIndexes().ToArray());
+
+            // A copy of an option saves its rule too.
+            var copied = new MemoryStream();
+            ((Option)new Option(manager.ConfigMappingTable) { Name = "Lamp", ExpressionString = "[Alarm]" }.Clone()).Save(new BinaryWriter(copied));
+            copied.Position = 0;
+            var lamp = new Option(manager.ConfigMappingTable);
+            lamp.Load(new BinaryReader(copied), 7);
+            Assert.AreEqual("Alarm", lamp.ExpressionString);
         }
 
         [TestMethod]

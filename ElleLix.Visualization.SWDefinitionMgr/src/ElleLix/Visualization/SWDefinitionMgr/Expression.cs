@@ -229,8 +229,9 @@ namespace ElleLix.Visualization.SWDefinitionMgr
         /// <param name="expression">The expression.</param>
         protected virtual void CloneInternal(Expression expression)
         {
-            // Only the text is copied; the target's index string and visibility stay as they were.
+            // The text and its index string are copied; the target's visibility stays as it was.
             expression._visibleExpression = this._visibleExpression;
+            expression.visibleExpressionIndexes = this.visibleExpressionIndexes;
         }
     }
 }
