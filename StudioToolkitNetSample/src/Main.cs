@@ -386,13 +386,13 @@ namespace StudioToolkitNetSample
 
         public string TrendSelectedPen { get; set; }
         /// <summary>
-        /// Only the samples of the pen selected at completion time are kept; the request returns
-        /// samples keyed by pen name.
+        /// Only the samples of the pen selected at completion time are kept, none when no pen is
+        /// selected; the request returns samples keyed by pen name.
         /// </summary>
         void _trendWatcher_RequestCompleted(object sender, StudioTrendEventArgs e)
         {
 
-            _trendSamples = e.Request.Samples[TrendSelectedPen];
+            _trendSamples = TrendSelectedPen == null ? null : e.Request.Samples[TrendSelectedPen];
 
             if (PropertyChanged != null)
                 SetPropertyChanged("TrendSamples");
