@@ -115,6 +115,20 @@ namespace SRTPSymbolicTagProvider.Tests
         }
 
         [TestMethod]
+        public void ABoolArrayListsItsElementsUnderTheArrayOnly()
+        {
+            File.WriteAllText(Path.Combine(project, "cell.xml"), "<?xml version=\"1.0\"?>\n<Project><Variables>\n"
+                + Variable("Bits", 2, "bool", "%M00010") + Variable("Bits[0]", 0, "bool", "%M00010") + Variable("Bits[1]", 0, "bool", "%M00011")
+                + Variable("Run", 0, "BOOL", "%M00001")
+                + "</Variables><Target><Name>Cell1</Name></Target></Project>\n");
+            ReadSymbolFile(manager =>
+            {
+                CollectionAssert.AreEqual(new[] { "Bits ARRAY[0..1] OF bool", "Run BOOL" },
+                    XDocument.Load(Path.Combine(project, "cell.xsy")).Root.Element("dataBlock").Elements("variables").Select(v => v.Attribute("name").Value + " " + v.Attribute("typeName").Value).ToArray());
+            });
+        }
+
+        [TestMethod]
         public void FormConfigShowsAndSavesTheSettings()
         {
             File.WriteAllText(ini, "[Source.GE]\r\nPLCIP=10.1.1.8:SYMBOLIC\r\nXSYFile=.\\cell.xml\r\n");

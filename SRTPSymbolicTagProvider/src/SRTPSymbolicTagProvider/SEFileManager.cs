@@ -291,7 +291,7 @@ namespace SRTPSymbolicTagProvider
                                                     }
                                                     k--;
                                                 }
-                                                else if (Array.IndexOf(Constants.atomicTypeLists, strDataType) > 0 && Convert.ToInt16(strArrayDimension1) > 0)
+                                                else if (Array.IndexOf(Constants.atomicTypeLists, strDataType) >= 0 && Convert.ToInt16(strArrayDimension1) > 0)
                                                 {
                                                     if (Convert.ToInt16(strArrayDimension1) > 0 && Convert.ToInt16(strArrayDimension2) > 0)
                                                     {
