@@ -43,6 +43,8 @@ namespace CustomWidgetSdkCore.Tests
             Assert.AreEqual("\"\"", proxy.SdkExecuteMethod("SecurityCategory", "SdkLib", "Unknown", "{}"));
             Assert.AreEqual(string.Empty, proxy.SdkExecuteMethod("Other", "SdkLib", "GetNamedCredentials", "\"Plant\""));
             StringAssert.Contains(proxy.SdkExecuteMethod("SecurityCategory", "SDKLib", "GetNamedCredentials", "\"Plant\""), "Plant.user");
+            // The documented form: the name in a parameters object.
+            StringAssert.Contains(proxy.SdkExecuteMethod("SecurityCategory", "SdkLib", "GetNamedCredentials", "{ \"credentialName\": \"Plant\" }"), "Plant.user");
         }
 
         [TestMethod]

@@ -437,9 +437,14 @@ namespace CustomWidgetSdkCore
         {
             if (StringEquals("GetNamedCredentials", action))
             {
-                // The "as" cast yields null unless the deserialized value is a string, so the
-                // credential name must arrive as a JSON string value.
+                // The credential name arrives in the "credentialName" member of a parameters
+                // object, as SdkExecuteMethod documents; a bare JSON string is taken as the name.
                 var credentialName = (serialization.JsonDeserializeDynamic(parametersJson) as string);
+                if (credentialName == null)
+                {
+                    serialization.JsonDeserializeObject<Dictionary<string, string>>(parametersJson)?.TryGetValue("credentialName", out credentialName);
+                }
+
                 return this.sdk.GetNamedCredentials(credentialName);
             }
             else
