@@ -476,8 +476,8 @@ namespace CSysTagProvider
 
         /// <summary>
         /// Parses the bounds of the first bracket pair. "[1..3,5]" gives {1,3} and {0,5}; a single
-        /// number is read as an upper bound with 0 as lower. An entry that does not parse becomes
-        /// null, and an empty entry keeps 0..0.
+        /// number is read as an upper bound with 0 as lower. An entry that does not parse throws,
+        /// as the type is not supported, and an empty entry keeps 0..0.
         /// </summary>
         public static ArrayLimits[] GetArraysSizes(string type)
         {
@@ -507,7 +507,7 @@ namespace CSysTagProvider
                     {
                         result[i].Lower = 0;
                         // Convert.ToInt16 limits bounds to -32768..32767; larger values go to the
-                        // catch and give a null entry.
+                        // catch and throw.
                         result[i].Upper = System.Convert.ToInt16(values[0]);
                     }
                     else if (values.Length >= 2)
@@ -518,7 +518,7 @@ namespace CSysTagProvider
                 }
                 catch
                 {
-                    result[i] = null;
+                    throw new ArgumentOutOfRangeException("The type " + type + " retrieved from the data source is not supported");
                 }
             }
 

@@ -133,6 +133,16 @@ namespace CSysTagProvider.Tests
         }
 
         [TestMethod]
+        public void AnArrayBoundThatIsNotANumberIsReportedAsNotSupported()
+        {
+            File.WriteAllText(Path.Combine(project, "plc.sym"), V2Symbols + "PLC_PRG.Rest : ARRAY [0..MAX] OF INT\n");
+
+            CollectionAssert.AreEqual(new[] { "state: FailToConnect, last error: 0" }, Host("SYM", "browse"));
+            StringAssert.Contains(File.ReadAllText(Path.Combine(project, "Web", "Dump", "TagIntegration.txt")),
+                "The type ARRAY [0..MAX] OF INT retrieved from the data source is not supported");
+        }
+
+        [TestMethod]
         public void ImportedTagsShowTheChangedSymbols()
         {
             Assert.AreEqual(8, Host("SYM", "import").Count(l => l.StartsWith("imported ")));
