@@ -171,6 +171,27 @@ namespace FTConverter.Tests
                 (string)objects[2].Descendants("OnDown").Single().Element("VBScript"));
         }
 
+        // Converts a screen holding one button with this press action and gives its script.
+        private string ButtonPressScript(string pressAction)
+        {
+            File.WriteAllText(Path.Combine(root, "Main.xml"), ScreenXml.Replace(ScreenXml.Substring(ScreenXml.IndexOf("  <rectangle")),
+@"  <button name=""B1"" height=""30"" width=""80"" left=""300"" top=""300"" style=""raised"">
+    <command pressAction=""" + pressAction + @""" repeatAction="""" releaseAction=""""/>
+    <up backColor=""#C0C0C0"" foreColor=""#000000""><caption fontFamily=""Arial"" fontSize=""10"" caption=""Go""/><imageSettings imageReference=""doNotUseImageReference"" imageName="""" scaled=""true""/></up>
+  </button>
+</gfx>"));
+            Run("-out:%/out", "-tag:%/tags.csv", "-screen:%/Main.xml");
+            return (string)XDocument.Load(Out("Screen/screen1.xml")).Descendants("OnDown").Single().Element("VBScript");
+        }
+
+        [TestMethod]
+        public void ButtonAppStartWithoutQuotesIsMarkedUnsupported()
+        {
+            // The other commands of the button are still converted.
+            Assert.AreEqual("$Open(\"A\",, , , , 1, 0, \"\")\n//COMMAND_NOT_SUPPORTED: AppStart notepad.exe\n",
+                ButtonPressScript("Display A&#xA;AppStart notepad.exe"));
+        }
+
         [TestMethod]
         public void AlarmFilesBecomeAlarmWorksheet()
         {

@@ -514,13 +514,14 @@ namespace FTConverter
         }
         /// <summary>
         /// Runs the first double-quoted string through $WinExec. Any text outside the quotes is
-        /// dropped. The command must contain both an opening and a closing quote, otherwise
-        /// Substring throws.
+        /// dropped. A command without both an opening and a closing quote is not supported.
         /// </summary>
         public string GenerateCmdAppStart(string cmd)
         {
             int from = cmd.IndexOf("\"") + 1;
             int to = cmd.IndexOf("\"", from);
+            if (to < 0)
+                return "//COMMAND_NOT_SUPPORTED: " + cmd;
             string str = cmd.Substring(from, to - from);
             return "$WinExec(\"" + str + "\")";
         }
