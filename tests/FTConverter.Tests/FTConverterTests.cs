@@ -193,6 +193,14 @@ namespace FTConverter.Tests
         }
 
         [TestMethod]
+        public void ButtonCommandExpressionsKeepScriptTagNames()
+        {
+            // Every tag of an operator expression, also in an If condition, is a script tag name.
+            Assert.AreEqual("$Tank_Level = $Tank_Level + 1\nIf $Tank_Level > 5 Then\n     $Tank_Level = 0\nEnd If\n\n",
+                ButtonPressScript("Tank\\Level = Tank\\Level + 1&#xA;If Tank\\Level &gt; 5 Then Tank\\Level = 0 EndIf"));
+        }
+
+        [TestMethod]
         public void AlarmFilesBecomeAlarmWorksheet()
         {
             Run("-out:%/out", "-tag:%/tags.csv", "-alarm:%/alarms.xml");

@@ -1017,7 +1017,7 @@ namespace FTConverter
                     {
                         end = endifMatch.Index;
                         cif = cmd.Substring(start, end - start);
-                        cif = genObj.ConvertExpression(cif.Trim(), false, false);
+                        cif = genObj.ConvertExpression(cif.Trim(), true, false);
                     }
                 }
                 endifMatch = Regex.Match(cmd, thenPattern);

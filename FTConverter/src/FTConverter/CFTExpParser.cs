@@ -1219,8 +1219,7 @@ namespace FTConverter
 		}
 		/// <summary>
 		/// Renders a parse tree as script: tags and built-ins get a '$' prefix, '?' is quoted, and
-		/// if-then-else becomes a multi-line If block. Sub nodes are rendered by GetIWSExpression,
-		/// so only the top node uses script syntax.
+		/// if-then-else becomes a multi-line If block. Sub nodes are rendered the same way.
 		/// </summary>
 		public string GetVBScriptExpression(FTExprNode pExpr, string sTagPrefix)
 		{
@@ -1371,7 +1370,7 @@ namespace FTConverter
 			case FTExprNode.ExprType.func:
 			{
 				nodeText = pExpr.GetValue().ToUpper();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
 				switch (nodeText)
 				{
 				case "ARCCOS":
@@ -1430,15 +1429,15 @@ namespace FTConverter
 				break;
 			}
 			case FTExprNode.ExprType.T0:
-				result = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				result = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
 				break;
 			case FTExprNode.ExprType.T1:
 				nodeText = pExpr.GetValue().ToLower();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
 				if (nodeText.ToUpper().Equals("IF"))
 				{
-					secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
-					string thirdText = this.GetIWSExpression(pExpr.GetSubNode(2), sTagPrefix);
+					secondText = this.GetVBScriptExpression(pExpr.GetSubNode(1), sTagPrefix);
+					string thirdText = this.GetVBScriptExpression(pExpr.GetSubNode(2), sTagPrefix);
 					result = string.Concat(new string[]
 					{
 						"If ",
@@ -1461,7 +1460,7 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.T2:
 				nodeText = pExpr.GetValue().ToLower();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
 				if (nodeText.ToUpper().Equals("NOT"))
 				{
 					result = "(Not " + firstText + ")";
@@ -1477,8 +1476,8 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.T3:
 				nodeText = pExpr.GetValue().ToLower();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetVBScriptExpression(pExpr.GetSubNode(1), sTagPrefix);
 				if (nodeText.ToUpper().Equals("MOD") || nodeText.ToUpper().Equals("%"))
 				{
 					result = firstText + " Mod " + secondText;
@@ -1497,8 +1496,8 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.T4:
 				nodeText = pExpr.GetValue();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetVBScriptExpression(pExpr.GetSubNode(1), sTagPrefix);
 				if (nodeText.Equals("**"))
 				{
 					result = string.Concat(new string[]
@@ -1528,8 +1527,8 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.T5:
 				nodeText = pExpr.GetValue();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetVBScriptExpression(pExpr.GetSubNode(1), sTagPrefix);
 				if (nodeText.Equals("||") || nodeText.ToUpper().Equals("OR"))
 				{
 					result = firstText + " Or " + secondText;
@@ -1548,8 +1547,8 @@ namespace FTConverter
 				break;
 			case FTExprNode.ExprType.T6:
 				nodeText = pExpr.GetValue();
-				firstText = this.GetIWSExpression(pExpr.GetSubNode(0), sTagPrefix);
-				secondText = this.GetIWSExpression(pExpr.GetSubNode(1), sTagPrefix);
+				firstText = this.GetVBScriptExpression(pExpr.GetSubNode(0), sTagPrefix);
+				secondText = this.GetVBScriptExpression(pExpr.GetSubNode(1), sTagPrefix);
 				if (nodeText.Equals("==") || nodeText.ToUpper().Equals("EQ") || nodeText.Equals("="))
 				{
 					result = firstText + " = " + secondText;
