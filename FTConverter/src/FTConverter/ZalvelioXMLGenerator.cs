@@ -265,7 +265,7 @@ namespace FTConverter
                                         indexHihi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                         positionHihi = k;
                                     }
-                                    else if ((Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHihi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexHi == null)
+                                    else if ((Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexHi == null)
                                     {
                                         indexHi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                         positionHi = k;
@@ -315,7 +315,7 @@ namespace FTConverter
                                         indexHihi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                         positionHihi = k;
                                     }
-                                    else if (Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHihi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexHi == null)
+                                    else if (Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexHi == null)
                                     {
                                         indexHi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                         positionHi = k;
@@ -1557,7 +1557,7 @@ End Sub";
                                     indexHihi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                     positionHihi = k;
                                 }
-                                else if ((Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHihi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexHi == null)
+                                else if ((Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity)) || indexHi == null)
                                 {
                                     indexHi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                     positionHi = k;
@@ -1607,7 +1607,7 @@ End Sub";
                                     indexHihi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                     positionHihi = k;
                                 }
-                                else if (Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHihi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexHi == null)
+                                else if (Convert.ToInt32(thresholdsListIncreasing[k].threshold) > indexHi && indexHi != null && Convert.ToInt32(thresholdHi.severity) > Convert.ToInt32(thresholdsListIncreasing[k].severity) || indexHi == null)
                                 {
                                     indexHi = Convert.ToInt32(thresholdsListIncreasing[k].threshold);
                                     positionHi = k;
