@@ -528,9 +528,9 @@ namespace ElleLix.Visualization.GraphicLibrary
                     ts = new TimeSpan(value);
                 }
 
-                // The dialog is hidden before the write is attempted.
-                Hide();
+                // The dialog is hidden only after the write, so a write that throws leaves it open.
                 m_link.WriteData(ts, m_bSilentMode);
+                Hide();
             }
             catch (SystemException ex)
             {

@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Asb.Runtime.V3;
+using ElleLix.UOP.UI.GraphicWindow;
 using ElleLix.Visualization.GraphicLibrary;
 
 namespace ElleLix.Visualization.GraphicLibrary.Tests
@@ -127,6 +130,54 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 Assert.AreEqual(DialogResult.OK, analog.DialogResult);
                 Assert.AreEqual(55.0, manager.ReadData(id).Double);
                 Assert.AreEqual(55.0, setPoint.m_expressionValue.Double);
+            }
+        }
+
+        [TestMethod]
+        public void ElapsedTimeInputStaysOpenWithItsTimeWhenTheWriteFails()
+        {
+            var service = DataService.Start("Plant");
+            var graphic = new aaGraphicContainer();
+            var rect = new aaRectangle(0, 0, 10, 10) { Name = "Pump" };
+            graphic.Add(rect);
+            var manager = new aaDataSubscriptionManager { m_dataProviderManager = new DataProvider("Plant", 20) };
+            graphic.SubscriptionManager = manager;
+            var runTime = new aaExpression { ExpressionString = "Pump1.RunTime" };
+            string message;
+            runTime.Compile(null, rect, aaCompileContext.Animation, false, null, out message);
+            manager.SubscribeExpression(runTime, rect, null, null, string.Empty);
+            int id = ((aaDataSource)runTime.ReferenceDataList[0]).m_dataSourceID;
+
+            var link = new aaElapsedTimeUserInputLink();
+            link.Initialize(graphic, new aaData(TimeSpan.FromMinutes(5)), id, rect);
+            using (var elapsed = new ElapsedTimeUserInput())
+            {
+                elapsed.Initialize(graphic, link, new aaLocalizedTimeInputStrings());
+                var minutes = (NumericUpDown)elapsed.Controls.Find("m_minuteNumericUpDown", true)[0];
+                bool openAfterError = false;
+                var closeMessage = new Timer { Interval = 200 };
+                closeMessage.Tick += (s, e) =>
+                {
+                    Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != elapsed && f.Visible);
+                    if (shown != null)
+                        shown.Close();
+                };
+                elapsed.Shown += (s, e) => elapsed.BeginInvoke(new Action(() =>
+                {
+                    // The data service stops while the dialog is open, so the write throws.
+                    service.Stop();
+                    minutes.Value = 20;
+                    closeMessage.Start();
+                    ((Button)elapsed.Controls.Find("btnOK", true)[0]).PerformClick();
+                    closeMessage.Stop();
+                    openAfterError = elapsed.Visible;
+                    elapsed.DialogResult = DialogResult.Cancel;
+                }));
+                elapsed.ShowDialog();
+                closeMessage.Dispose();
+                Assert.IsTrue(openAfterError);
+                Assert.AreEqual(20m, minutes.Value);
+                Assert.AreEqual(TimeSpan.FromMinutes(5), link.Value);
             }
         }
     }
