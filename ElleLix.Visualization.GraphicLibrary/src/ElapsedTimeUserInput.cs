@@ -528,9 +528,13 @@ namespace ElleLix.Visualization.GraphicLibrary
                     ts = new TimeSpan(value);
                 }
 
-                // The dialog is hidden only after the write, so a write that throws leaves it open.
-                m_link.WriteData(ts, m_bSilentMode);
-                Hide();
+                // The dialog is hidden only after a write that succeeded, so a write that throws or
+                // is refused (None) leaves it open.
+                this.DialogResult = m_link.WriteData(ts, m_bSilentMode);
+                if (this.DialogResult == DialogResult.OK)
+                {
+                    Hide();
+                }
             }
             catch (SystemException ex)
             {

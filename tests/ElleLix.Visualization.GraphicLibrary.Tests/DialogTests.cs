@@ -133,11 +133,13 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
             }
         }
 
-        [TestMethod]
-        public void ElapsedTimeInputStaysOpenWithItsTimeWhenTheWriteFails()
+        /// <summary>
+        /// An elapsed time input link on Pump1.RunTime, at 5 minutes, whose writes go to the
+        /// running data service "Plant".
+        /// </summary>
+        private static aaElapsedTimeUserInputLink RunTimeLink(out aaGraphicContainer graphic)
         {
-            var service = DataService.Start("Plant");
-            var graphic = new aaGraphicContainer();
+            graphic = new aaGraphicContainer();
             var rect = new aaRectangle(0, 0, 10, 10) { Name = "Pump" };
             graphic.Add(rect);
             var manager = new aaDataSubscriptionManager { m_dataProviderManager = new DataProvider("Plant", 20) };
@@ -150,6 +152,15 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
 
             var link = new aaElapsedTimeUserInputLink();
             link.Initialize(graphic, new aaData(TimeSpan.FromMinutes(5)), id, rect);
+            return link;
+        }
+
+        [TestMethod]
+        public void ElapsedTimeInputStaysOpenWithItsTimeWhenTheWriteFails()
+        {
+            var service = DataService.Start("Plant");
+            aaGraphicContainer graphic;
+            aaElapsedTimeUserInputLink link = RunTimeLink(out graphic);
             using (var elapsed = new ElapsedTimeUserInput())
             {
                 elapsed.Initialize(graphic, link, new aaLocalizedTimeInputStrings());
@@ -179,6 +190,32 @@ namespace ElleLix.Visualization.GraphicLibrary.Tests
                 Assert.AreEqual(20m, minutes.Value);
                 Assert.AreEqual(TimeSpan.FromMinutes(5), link.Value);
             }
+        }
+
+        [TestMethod]
+        public void ElapsedTimeInputStaysOpenWhenTheServiceRefusesTheWrite()
+        {
+            // The service does not hold Pump1.RunTime, so it refuses the write.
+            var service = DataService.Start("Plant");
+            aaGraphicContainer graphic;
+            aaElapsedTimeUserInputLink link = RunTimeLink(out graphic);
+            using (var elapsed = new ElapsedTimeUserInput())
+            {
+                elapsed.Initialize(graphic, link, new aaLocalizedTimeInputStrings());
+                bool openAfterRefusal = false;
+                elapsed.Shown += (s, e) => elapsed.BeginInvoke(new Action(() =>
+                {
+                    ((NumericUpDown)elapsed.Controls.Find("m_minuteNumericUpDown", true)[0]).Value = 20;
+                    ((Button)elapsed.Controls.Find("btnOK", true)[0]).PerformClick();
+                    openAfterRefusal = elapsed.Visible;
+                    elapsed.DialogResult = DialogResult.Cancel;
+                }));
+                Assert.AreEqual(DialogResult.Cancel, elapsed.ShowDialog());
+                Assert.IsTrue(openAfterRefusal);
+                Assert.IsNull(service.GetValue("Pump1.RunTime"));
+                Assert.AreEqual(TimeSpan.FromMinutes(5), link.Value);
+            }
+            service.Stop();
         }
     }
 }
