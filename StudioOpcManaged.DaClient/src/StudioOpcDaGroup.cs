@@ -523,7 +523,7 @@ namespace StudioOpcManaged.DaClient
                             //Array item: added only once, covering all indexes
                             if (opcDAItemsToAdd.Exists(x => (x.ItemName == opcDAItem.ItemPath)))
                             {
-                                opcDAItem.AddFailed = true;
+                                opcDAItem.AddFailed = !opcDAItemsToAdd.Exists(x => GetItemID(x) == opcDAItem.ItemIndex);
                             }
                             else
                             {
@@ -540,6 +540,7 @@ namespace StudioOpcManaged.DaClient
                                 //Add only once: non-partial updates, active items
                                 item.ActiveSpecified = true;
                                 opcDAItemsToAdd.Add(item);
+                                opcDAItem.AddFailed = opcDAItem != monitoredItem;
                             }
                         }
                     }                    

@@ -127,6 +127,19 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.AreEqual(1, host.ItemsAdded);
         }
 
+        // Rows of an array path whose first row is not the lowest index are read through the one monitored item.
+        [TestMethod]
+        public void ArrayRowsAreReadWhenTheFirstRowIsNotTheLowestIndex()
+        {
+            AddGroup("Tank.Temps[2]", "Tank.Temps[0]");
+            Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 1, 2000));
+
+            Assert.IsTrue(client.ReadItemValues(0, 10, 0, false));
+
+            Assert.AreEqual(1, host.ReadsCompleted);
+            Assert.AreEqual((int)NodeState.Success, host.Statuses.Last().Status);
+        }
+
         // An item the server does not hold, an unconfigured row and a row beyond the group are reported, not added.
         [TestMethod]
         public void FailedRowsAreReportedWithBadQuality()
