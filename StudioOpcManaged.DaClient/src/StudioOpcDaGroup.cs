@@ -751,11 +751,9 @@ namespace StudioOpcManaged.DaClient
 
                 // Batch count is the item total divided by MaxItemsPerRead, plus one for a
                 // remainder. Example: 25 items at 10 per read gives 2 full batches plus 1, so 3
-                // reads. The remainder test on the next line divides by MaxItemsPerRead even when
-                // it is zero, so a zero limit throws here and the finally block still releases the
-                // waiter.
+                // reads. A zero limit gives one read of all items.
                 int iNumReads = ReadRequestPending.MaxItemsPerRead > 0 ? _opcXMLItems.Length / ReadRequestPending.MaxItemsPerRead : 1;
-                if ((_opcXMLItems.Length % ReadRequestPending.MaxItemsPerRead) != 0)
+                if (ReadRequestPending.MaxItemsPerRead > 0 && (_opcXMLItems.Length % ReadRequestPending.MaxItemsPerRead) != 0)
                     iNumReads++;
 
                 for (int i = 0; i < iNumReads; i++)
@@ -763,7 +761,7 @@ namespace StudioOpcManaged.DaClient
                     int startIndex = i * ReadRequestPending.MaxItemsPerRead;
                     // "endIndex" is exclusive, not a length. Example: batch 2 of 25
                     // items at 10 per read gives startIndex 20 and end 30, clamped below to 25.
-                    int endIndex = startIndex + ReadRequestPending.MaxItemsPerRead;
+                    int endIndex = ReadRequestPending.MaxItemsPerRead > 0 ? startIndex + ReadRequestPending.MaxItemsPerRead : _opcXMLItems.Length;
 
                     if (endIndex > _opcXMLItems.Length)
                         endIndex = _opcXMLItems.Length;
@@ -1218,7 +1216,7 @@ namespace StudioOpcManaged.DaClient
 
                 //Number of Writes to be performed
                 int iNumWrites = WriteRequestPending.MaxItemsPerWrite > 0 ? WriteRequestPending.values.Length / WriteRequestPending.MaxItemsPerWrite : 1;
-                if ((WriteRequestPending.values.Length % WriteRequestPending.MaxItemsPerWrite) != 0)
+                if (WriteRequestPending.MaxItemsPerWrite > 0 && (WriteRequestPending.values.Length % WriteRequestPending.MaxItemsPerWrite) != 0)
                     iNumWrites++;
 
                 // A single-item request is always sent as one write, whatever the batch arithmetic
@@ -1230,7 +1228,7 @@ namespace StudioOpcManaged.DaClient
                 for (int i = 0; i < iNumWrites; i++)
                 {
                     int startIndex = i * WriteRequestPending.MaxItemsPerWrite;
-                    int endIndex = startIndex + WriteRequestPending.MaxItemsPerWrite;
+                    int endIndex = WriteRequestPending.MaxItemsPerWrite > 0 ? startIndex + WriteRequestPending.MaxItemsPerWrite : WriteRequestPending.values.Length;
 
                     // The end index is clamped to the value count, so the last batch may be
                     // shorter than MaxItemsPerWrite.

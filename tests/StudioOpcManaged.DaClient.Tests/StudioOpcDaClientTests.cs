@@ -223,6 +223,26 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.AreEqual(9, Read("Tank.Count"));
         }
 
+        // No limit of items per request (0) reads and writes all the items at once.
+        [TestMethod]
+        public void ZeroItemsPerRequestReadsAndWritesAllItemsAtOnce()
+        {
+            Write("Tank.Flow", 4.0);
+            AddGroup("Tank.Level", "Tank.Flow");
+            Assert.IsTrue(SpinWait.SpinUntil(() => host.ItemsAdded == 2, 2000));
+
+            Assert.IsTrue(client.ReadItemValues(0, 0, 0, false));
+
+            Assert.AreEqual(1, host.ReadsCompleted);
+            Assert.AreEqual((int)NodeState.Success, host.Statuses.Last().Status);
+
+            Assert.IsTrue(client.WriteItemValues(0, new[] { 0, 1 }, new[] { new OpcValue { Value = "7" }, new OpcValue { Value = "8" } }, 0, false));
+
+            Assert.AreEqual(1, host.WritesCompleted);
+            Assert.AreEqual(7.0, Read("Tank.Level"));
+            Assert.AreEqual(8.0, Read("Tank.Flow"));
+        }
+
         // A write to a group without items completes at once.
         [TestMethod]
         public void WriteToEmptyGroupCompletes()
