@@ -158,13 +158,14 @@ namespace StudioOpcManaged.DaClient
                     {
                         //Looks for the array item from array index 0, but there might be items in the worksheet that 
                         //do not appear next to each other
-                        StudioOpcDaItem[] arrayRows = _opcXMLItems.Where(m => m.ItemPath == _opcXMLItems[nItem].ItemPath && !_opcXMLItems[nItem].AddFailed).ToArray();
+                        StudioOpcDaItem[] arrayRows = _opcXMLItems.Where(m => m != null && m.ItemPath == _opcXMLItems[nItem].ItemPath && !m.AddFailed).OrderBy(n => n.ArrayIndex).ToArray();
 
                         if (arrayRows.Length > 0)
                         {
-                            //Updated active state of first array item with same name
+                            //Updated active state of first array item with same name, and of this row
                             arrayRows.First().Active = bActive;
                             arrayRows.First().ActiveSpecified = true;
+                            _opcXMLItems[nItem].Active = bActive;
                         }
                     }
                     else

@@ -197,6 +197,26 @@ namespace StudioOpcManaged.DaClient.Tests
             Assert.IsFalse(host.Values.Any(v => Equals(v.Item2.Value, 9.0)));
         }
 
+        // An array row deactivated before the group's other rows are set deactivates the array's one item, and activated again
+        // activates it.
+        [TestMethod]
+        public void ArrayRowDeactivatedBeforeTheOtherRowsAreSet()
+        {
+            client.AddGroup(0, 3, false, "");
+            client.SetItem(0, 0, 0, "Tank.Temps", "2", true);
+            client.SetItem(0, 1, 1, "Tank.Temps", "0", true);
+            Assert.IsTrue(client.SetActive(0, new[] { 0 }, new[] { false }));
+            client.SetItem(0, 2, 2, "Tank.Level", "", true);
+            client.SetSubscription(0, true, 20, 0);
+            client.EnableGroup(0, true);
+
+            Assert.IsTrue(host.WaitFor(v => v.Item1 == 2 && Equals(v.Item2.Value, 1.5)));
+            Assert.IsFalse(host.Values.Any(v => v.Item4 == "Tank.Temps"));
+
+            Assert.IsTrue(client.SetActive(0, new[] { 0 }, new[] { true }));
+            Assert.IsTrue(host.WaitFor(v => v.Item1 == 0 && Equals(v.Item2.Value, 22.0)));
+        }
+
         // A read reports the values and a success status; a write in batches converts each of the host's values to
         // its item's type.
         [TestMethod]
