@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -14,9 +15,17 @@ namespace StudioToolkitNet
 
         /// <summary>
         /// The caller supplies the output buffer. maxLen should not exceed the StringBuilder's
-        /// capacity, or the native side may write past it.
+        /// capacity, or the native side may write past it. The native call returns a pointer into
+        /// that buffer, or into its own memory when none is given; neither is freed here. The
+        /// buffer's text comes back in translation, so that is returned when a buffer is given.
         /// </summary>
+        public static string TranslateEx(uint languageId, string message, StringBuilder translation, int maxLen)
+        {
+            IntPtr text = NativeTranslateEx(languageId, message, translation, maxLen);
+            return translation != null ? translation.ToString() : Marshal.PtrToStringUni(text);
+        }
+
         [DllImport("StudioToolkit.dll", EntryPoint = "UNTranslateEx", CharSet = CharSet.Unicode)]
-        public static extern string TranslateEx(uint languageId, string message, StringBuilder translation, int maxLen);
+        private static extern IntPtr NativeTranslateEx(uint languageId, string message, StringBuilder translation, int maxLen);
     }
 }

@@ -91,14 +91,6 @@ static int utf8_to_w(const char *s, wchar16 *out, int max)
     return n;
 }
 
-static wchar16 *utf8_to_w_alloc(const char *s)
-{
-    int max = (int)strlen(s) + 1;
-    wchar16 *w = malloc(sizeof(wchar16) * max);
-    utf8_to_w(s, w, max);
-    return w;
-}
-
 static char *escape(const char *s)
 {
     char *out = malloc(strlen(s) * 2 + 1), *o = out;
@@ -483,21 +475,23 @@ int UNGetMaxRENMENOConnections(void)
     return n;
 }
 
-/* Fills the caller's buffer and returns a malloc'd copy, which the marshaller frees. Text the runtime
-   does not translate, or any text with no connection, comes back as given. */
+/* Fills the caller's buffer and returns it; with no buffer, the text lives in a buffer of the calling thread,
+   valid until its next call. Neither is the caller's to free. Text the runtime does not translate, or any
+   text with no connection, comes back as given. */
 wchar16 *UNTranslateEx(unsigned language, const wchar16 *message, wchar16 *translation, int max_len)
 {
+    static __thread wchar16 own[1024];
     char lang[16];
     snprintf(lang, sizeof lang, "%u", language);
     char *text = w_to_utf8(message);
     const char *args[] = { lang, text };
     char *r = call_current("TRANSLATE", 2, args);
     const char *out = r ? r : text;
-    if (translation) utf8_to_w(out, translation, max_len);
-    wchar16 *ret = utf8_to_w_alloc(out);
+    if (!translation) { translation = own; max_len = 1024; }
+    utf8_to_w(out, translation, max_len);
     free(r);
     free(text);
-    return ret;
+    return translation;
 }
 
 int DBGetVar(CVar *var, const wchar16 *name)
