@@ -258,7 +258,7 @@ namespace StudioToolkitNet
                     // this act as about 30 ms.
                     Thread.Sleep(30);
                 }
-                catch { }
+                catch { Thread.Sleep(30); }
             }
 
             toolkit.Dispose();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -123,6 +124,27 @@ namespace StudioToolkitNet.Tests
                 Assert.IsFalse(tags.SetQuality("Second", 0xC0), "a system tag is not writable");
             }
             finally { tags.Dispose(); }
+        }
+
+        [TestMethod]
+        public void TagWrite_ThatFailsOnEachPassDoesNotKeepTheWorkerBusy()
+        {
+            // A runtime of its own, so the write that stays queued reaches no other test.
+            using (RuntimeServer server = RuntimeServer.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "project.txt"), "localhost", 0))
+            {
+                StudioTag tags = new StudioTag("localhost", server.Port, User, Password);
+                try
+                {
+                    Assert.IsTrue(WaitFor(() => tags.LastStatusCode == 0 && tags.LastStatusMessage != null));
+                    // A quality beyond 16 bits cannot be written, so the queued write fails on every pass.
+                    tags.Write("integrated_integer_tag", "1", User, "station1", DateTime.UtcNow, 0x10000);
+                    TimeSpan before = Process.GetCurrentProcess().TotalProcessorTime;
+                    Thread.Sleep(1000);
+                    TimeSpan used = Process.GetCurrentProcess().TotalProcessorTime - before;
+                    Assert.IsTrue(used.TotalMilliseconds < 500, "processor time in one second: " + used.TotalMilliseconds + " ms");
+                }
+                finally { tags.Dispose(); }
+            }
         }
 
         [TestMethod]
