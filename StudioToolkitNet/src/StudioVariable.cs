@@ -80,9 +80,10 @@ namespace StudioToolkitNet
         {
             get
             {
-                // Without a connection the getter returns null and the setter silently does
-                // nothing.
-                if (!_instance.IsConnected) { return null; }
+                // Without an instance the native calls act on the global (current) connection.
+                // With an instance that is not connected the getter returns null and the setter
+                // silently does nothing.
+                if (_instance != null && !_instance.IsConnected) { return null; }
                 // The buffer is allocated four times the limit passed to the native call, so the
                 // read of up to MAX_STRING_SIZE characters (1024) fits with room to spare.
                 StringBuilder Value = new StringBuilder(MAX_STRING_SIZE * 4); // 2 BYTES each char in DotNet
@@ -91,7 +92,7 @@ namespace StudioToolkitNet
             }
             set
             {
-                if (!_instance.IsConnected) { return; }
+                if (_instance != null && !_instance.IsConnected) { return; }
                 UNWriteString(_var, value, 0);
             }
         }

@@ -349,6 +349,20 @@ namespace StudioToolkitNet.Tests
         }
 
         [TestMethod]
+        public void Variable_MadeWithoutAToolkitUsesTheCurrentConnection()
+        {
+            using (StudioToolkit toolkit = new StudioToolkit())
+            {
+                Assert.AreEqual(0, toolkit.Connect("localhost", Port, User, Password));
+                StudioVariable variable = new StudioVariable();
+                variable.TagName = "Tag1";
+                variable.StringValue = "4.5";
+                Assert.AreEqual("4.5", variable.StringValue);
+                Assert.AreEqual("4.5", Value("Tag1"));
+            }
+        }
+
+        [TestMethod]
         public void GetScreenSchema_ReadsTheSchemaResource()
         {
             StringAssert.Contains(StudioToolkit.GetScreenSchema(), "XMLSchema");
