@@ -948,9 +948,9 @@ namespace StudioToolkitNet
         }
 
 
-        public bool GetTimeStamp(string tagName, DateTime timeStamp)
+        public bool GetTimeStamp(string tagName, out DateTime timeStamp)
         {
-            return _tagsWrapper!.GetTimeStamp(tagName, timeStamp);
+            return _tagsWrapper!.GetTimeStamp(tagName, out timeStamp);
         }
 
         public bool SetTimeStamp(string tagName, DateTime timeStamp)

@@ -322,11 +322,9 @@ namespace StudioToolkitNet
         /// <param name="tagName">The tag name</param>
         /// <param name="timeStamp">The time stamp</param>
         /// <returns>'true' if succeeds, 'false' if it fails</returns>
-        public bool GetTimeStamp(String tagName, DateTime timeStamp)
+        public bool GetTimeStamp(String tagName, out DateTime timeStamp)
         {
-            // timeStamp is passed by value, so a time stamp read by the dispatcher cannot reach
-            // the caller through this parameter.
-            return _dispatcher.GetTimeStamp(tagName, timeStamp);
+            return _dispatcher.GetTimeStamp(tagName, out timeStamp);
         }
 
         /// <summary>

@@ -124,10 +124,12 @@ namespace StudioToolkitWrapper
             return Channel.Call(_conn, "TAGSETQUALITY", tagName, quality) != null;
         }
 
-        /// <summary>True when the tag's time stamp can be read.</summary>
-        public bool GetTimeStamp(string tagName, DateTime timeStamp)
+        /// <summary>Reads the tag's time stamp; false when it cannot be read.</summary>
+        public bool GetTimeStamp(string tagName, out DateTime timeStamp)
         {
-            return Channel.Call(_conn, "TAGREAD", tagName) != null;
+            List<string[]> r = Channel.Call(_conn, "TAGREAD", tagName);
+            timeStamp = r == null ? DateTime.MinValue : new DateTime(long.Parse(r[0][3], CultureInfo.InvariantCulture));
+            return r != null;
         }
 
         public bool SetTimeStamp(string tagName, DateTime timeStamp)

@@ -127,6 +127,21 @@ namespace StudioToolkitNet.Tests
         }
 
         [TestMethod]
+        public void TagGetTimeStamp_GivesTheTimeOfTheLastWrite()
+        {
+            DateTime written = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
+            Assert.IsNull(Runtime.Write("Level", "40", Runtime.GoodQuality, written));
+            StudioTag tags = new StudioTag("localhost", Port, User, Password);
+            try
+            {
+                DateTime timeStamp = DateTime.MinValue;
+                Assert.IsTrue(WaitFor(() => tags.GetTimeStamp("Level", out timeStamp)));
+                Assert.AreEqual(written.Ticks, timeStamp.Ticks);
+            }
+            finally { tags.Dispose(); }
+        }
+
+        [TestMethod]
         public void TagWrite_ThatFailsOnEachPassDoesNotKeepTheWorkerBusy()
         {
             // A runtime of its own, so the write that stays queued reaches no other test.
